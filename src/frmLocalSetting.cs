@@ -70,6 +70,7 @@ namespace POS
         private ToolStripMenuItem DToolStripMenuItem;
         private StringCollection strTels = new StringCollection();
         private CheckEdit ckEditSendSms;
+        private LinkLabel lnkDayEndSet;
         private Label lblMsg;
         private Label label1;
         private RadioButton radBtnF12;
@@ -160,6 +161,7 @@ namespace POS
             this.repositoryItemCheckEdit1 = new DevExpress.XtraEditors.Repository.RepositoryItemCheckEdit();
             this.lblMsg = new System.Windows.Forms.Label();
             this.ckEditSendSms = new DevExpress.XtraEditors.CheckEdit();
+            this.lnkDayEndSet = new System.Windows.Forms.LinkLabel();
             this.tabPage4 = new System.Windows.Forms.TabPage();
             this.gbIsRunApp = new System.Windows.Forms.GroupBox();
             this.chkEtLogOff = new DevExpress.XtraEditors.CheckEdit();
@@ -584,6 +586,7 @@ namespace POS
             this.groupBox2.Controls.Add(this.gridControl1);
             this.groupBox2.Controls.Add(this.lblMsg);
             this.groupBox2.Controls.Add(this.ckEditSendSms);
+            this.groupBox2.Controls.Add(this.lnkDayEndSet);
             this.groupBox2.Location = new System.Drawing.Point(9, 10);
             this.groupBox2.Name = "groupBox2";
             this.groupBox2.Size = new System.Drawing.Size(390, 199);
@@ -694,6 +697,14 @@ namespace POS
             this.ckEditSendSms.Size = new System.Drawing.Size(127, 19);
             this.ckEditSendSms.TabIndex = 113;
             this.ckEditSendSms.CheckedChanged += new System.EventHandler(this.checkEdit1_CheckedChanged);
+            // 
+            // lnkDayEndSet
+            // 
+            this.lnkDayEndSet.AutoSize = true;
+            this.lnkDayEndSet.Location = new System.Drawing.Point(143, 33);
+            this.lnkDayEndSet.Name = "lnkDayEndSet";
+            this.lnkDayEndSet.Text = "短信内容";
+            this.lnkDayEndSet.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.lnkDayEndSet_LinkClicked);
             // 
             // tabPage4
             // 
@@ -1547,6 +1558,11 @@ namespace POS
             {
                 gridView1.OptionsBehavior.Editable = false;
             }
+        }
+
+        private void lnkDayEndSet_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+        {
+            new frmDayEndSet().ShowDialog();
         }
 
         private static string ClassName = "SELECT   *   FROM   Win32_Printer";

@@ -303,6 +303,7 @@ namespace POS
             this.navBarGroup1.Appearance.Options.UseFont = true;
             this.navBarGroup1.Caption = "POS管理";
             this.navBarGroup1.ItemLinks.AddRange(new DevExpress.XtraNavBar.NavBarItemLink[] {
+            new DevExpress.XtraNavBar.NavBarItemLink(this.NavPos),
             new DevExpress.XtraNavBar.NavBarItemLink(this.navPriceChange),
             new DevExpress.XtraNavBar.NavBarItemLink(this.navBarItem4),
             new DevExpress.XtraNavBar.NavBarItemLink(this.navBarItem5),
@@ -1121,7 +1122,6 @@ namespace POS
             this.NavPos.LargeImage = global::POS.Properties.Resources.navAttemperReport_SmallImage;
             this.NavPos.Name = "NavPos";
             this.NavPos.SmallImage = ((System.Drawing.Image)(resources.GetObject("NavPos.SmallImage")));
-            this.NavPos.Visible = false;
             this.NavPos.LinkClicked += new DevExpress.XtraNavBar.NavBarLinkEventHandler(this.NavPos_LinkClicked);
             // 
             // navBarItem1

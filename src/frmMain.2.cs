@@ -231,7 +231,9 @@ namespace POS
                 POS.Class.BaseClass.YcMsg("脱机不能执行此操作!~");
                 return;
             }
-            frmModiPsw form = new frmModiPsw();
+            frmUpdatePsw form = new frmUpdatePsw();
+            form.strUpdateUID = SysVar.sUID;
+            form.strUpdateUName = SysVar.sUName;
             form.ShowDialog();
             form.Dispose();
         }

@@ -13,10 +13,6 @@ namespace POS
         private YcMsg.frmYcMsg frmMsg = null;
         private int iOldMsgCount = 0;
         private int iNewMsgCount = 0;
-        /// <summary>
-        /// 必需的设计器变量。
-        /// </summary>
-        private System.ComponentModel.IContainer components = null;
 
         public frmMain()
         {

@@ -16,7 +16,9 @@ using POS.Class;
 
 namespace POS
 {
-    public partial class frmMain : BaseClass.frmBase
+    using BaseClass = POS.Class.BaseClass;
+
+    public partial class frmMain : global::BaseClass.frmBase
     {
 
         /// <summary>
@@ -625,7 +627,7 @@ namespace POS
                 BaseClass.YcMsg("你没有此功能权限！");
                 return;
             }
-            POS.ReportClass.frmKQReport fkq = new POS.ReportClass.frmKQReport();
+            frmDutyReport fkq = new frmDutyReport();
             fkq.ShowDialog();
             fkq.Dispose();
         }
@@ -640,7 +642,7 @@ namespace POS
                 BaseClass.YcMsg("你没有此功能权限！");
                 return;
             }
-            POS.ReportClass.frmPosReport fp = new POS.ReportClass.frmPosReport();
+            frmDayReport fp = new frmDayReport();
             fp.ShowDialog();
             fp.Dispose();
 

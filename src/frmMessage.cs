@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
-using POS.BaseClass;
+using BaseClass;
 using POS.Class;
 
 namespace POS
@@ -13,7 +13,7 @@ namespace POS
     /// Form for writing a notice to branch stores; Master stays null for a new notice and holds the
     /// loaded t_Message row when editing.
     /// </summary>
-    public class frmMessage : POS.BaseClass.frmBase
+    public class frmMessage : BaseClass.frmBase
     {
         #region 定义变量
 

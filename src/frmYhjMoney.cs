@@ -7,7 +7,7 @@ namespace POS
     /// Dialog for entering a cash-voucher amount; the caller reads spMoney after the dialog returns
     /// OK.
     /// </summary>
-    public class frmYhjMoney : POS.BaseClass.frmBase
+    public class frmYhjMoney : BaseClass.frmBase
     {
         #region 设计器生成
         private System.ComponentModel.IContainer components = null;

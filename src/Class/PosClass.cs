@@ -205,6 +205,8 @@ namespace POS.Class
                 // The state is saved to the INI file so other code reading intNetState sees
                 // offline as 1 and online as 0.
                 SysVar.IniWriteValue("Database", "intNetState", "1", SysVar.sPath + "Set.INI");
+                if (objFrm == null)
+                    return;
                 // The setting is in minutes and the timer needs milliseconds. DoLocalSet keeps the
                 // value at 10 or more, so the shortest interval is 10 × 60000 = 600000 ms.
                 objFrm.timer1.Interval = SysVar.intDetectTime * 60000;
@@ -212,7 +214,8 @@ namespace POS.Class
                 return;
             }
             SysVar.IniWriteValue("Database", "intNetState", "0", SysVar.sPath + "Set.INI");
-            objFrm.timer1.Enabled = false;
+            if (objFrm != null)
+                objFrm.timer1.Enabled = false;
 
 
         }

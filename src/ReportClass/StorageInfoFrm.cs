@@ -1,0 +1,52 @@
+using System;
+using System.Data;
+using System.Windows.Forms;
+using POS.Class;
+
+namespace POS.ReportClass
+{
+	/// <summary>
+	/// 货品库存报表: this shop's stock per storage, goods and size (t_StorageGoodsDetail); the period is not used.
+	/// </summary>
+	public class StorageInfoFrm : BaseClass.frmReport
+	{
+		public StorageInfoFrm()
+		{
+			this.ucDate.RefreshDateChanged += new Component.RefreshDateEventHandler(this.ucDate_RefreshDateChanged);
+			this.panelControl1.Visible = false;
+			this.ClientSize = new System.Drawing.Size(732, 474);
+			this.Name = "StorageInfoFrm";
+			this.Text = "货品库存报表";
+			this.KeyDown += new KeyEventHandler(this.StorageInfoFrm_KeyDown);
+		}
+
+		protected override void Retrieve(DateTime ldtStart, DateTime ldtEnd)
+		{
+			string sShop = (SysVar.sShopID ?? "").Replace("'", "''");
+			string strSQL = "select a.F_StorageNum,n.F_StorageName,a.F_GoodsNum,g.F_GoodsName,a.F_SizeNum,z.F_SizeName,a.F_Num "
+				+ "from t_StorageGoodsDetail a left join t_StorageName n on a.F_StorageNum = n.F_StorageNum "
+				+ "left join t_Goods g on a.F_GoodsNum = g.F_GoodsNum left join t_Size z on a.F_SizeNum = z.F_SizeNum "
+				+ "where a.F_ShopNum = '" + sShop + "' order by a.F_StorageNum,a.F_GoodsNum,a.F_SizeNum";
+			DataSet ds = new Base().GetDs(strSQL);
+			if (ds == null) return;
+			gcReport.DataSource = ds.Tables[0].DefaultView;
+		}
+
+		private void ucDate_RefreshDateChanged(object sender, EventArgs e)
+		{
+			Retrieve(ucDate.dtStart, ucDate.dtEnd);
+		}
+
+		private void StorageInfoFrm_KeyDown(object sender, KeyEventArgs e)
+		{
+			if (e.KeyCode == Keys.F1)
+			{
+				frmHelpMe f = new frmHelpMe();
+				f.strName = this.Name;
+				f.ShowDialog();
+				f.Dispose();
+			}
+			if (e.KeyCode == Keys.Escape) this.Close();
+		}
+	}
+}

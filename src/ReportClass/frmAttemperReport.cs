@@ -1,0 +1,54 @@
+using System;
+using System.Data;
+using System.Windows.Forms;
+using POS.Class;
+
+namespace POS.ReportClass
+{
+	/// <summary>
+	/// 调拔报表: goods transferred out of and into this shop in the period (t_Exchange, t_ExchangeDetail).
+	/// </summary>
+	public class frmAttemperReport : BaseClass.frmReport
+	{
+		public frmAttemperReport()
+		{
+			this.ucDate.RefreshDateChanged += new Component.RefreshDateEventHandler(this.ucDate_RefreshDateChanged);
+			this.ClientSize = new System.Drawing.Size(760, 480);
+			this.Name = "frmAttemperReport";
+			this.Text = "调拔报表";
+			this.KeyDown += new KeyEventHandler(this.frmAttemperReport_KeyDown);
+		}
+
+		protected override void Retrieve(DateTime ldtStart, DateTime ldtEnd)
+		{
+			string sShop = (SysVar.sShopID ?? "").Replace("'", "''");
+			string sStart = ldtStart.ToString("yyyy-MM-dd HH:mm:ss"), sEnd = ldtEnd.ToString("yyyy-MM-dd HH:mm:ss");
+			string strSQL = "select b.F_GoodsNum,g.F_GoodsName,b.F_SizeNum,"
+				+ "sum(case when a.F_OutShop = '" + sShop + "' then b.F_Qty else 0 end) F_OutQty,"
+				+ "sum(case when a.F_InShop = '" + sShop + "' then b.F_Qty else 0 end) F_InQty "
+				+ "from t_Exchange a inner join t_ExchangeDetail b on a.F_BillNum = b.F_BillNum left join t_Goods g on b.F_GoodsNum = g.F_GoodsNum "
+				+ "where a.F_Flag = 1 and isnull(a.F_Type,0) = 0 and (a.F_OutShop = '" + sShop + "' or a.F_InShop = '" + sShop + "') and a.F_BillDate between '" + sStart + "' and '" + sEnd + "' "
+				+ "group by b.F_GoodsNum,g.F_GoodsName,b.F_SizeNum order by b.F_GoodsNum,b.F_SizeNum";
+			DataSet ds = new Base().GetDs(strSQL);
+			if (ds == null) return;
+			gcReport.DataSource = ds.Tables[0].DefaultView;
+		}
+
+		private void ucDate_RefreshDateChanged(object sender, EventArgs e)
+		{
+			Retrieve(ucDate.dtStart, ucDate.dtEnd);
+		}
+
+		private void frmAttemperReport_KeyDown(object sender, KeyEventArgs e)
+		{
+			if (e.KeyCode == Keys.F1)
+			{
+				frmHelpMe f = new frmHelpMe();
+				f.strName = this.Name;
+				f.ShowDialog();
+				f.Dispose();
+			}
+			if (e.KeyCode == Keys.Escape) this.Close();
+		}
+	}
+}

@@ -1,0 +1,62 @@
+using System;
+using System.Data;
+using System.Windows.Forms;
+using POS.Class;
+
+namespace POS.ReportClass
+{
+	/// <summary>
+	/// VIP生日提醒: the members whose birthday falls within the next Set.INI VIPBirdayRemd days (default 5),
+	/// with a phone number and the F_Flag that VIPState selects (2 = any): the rows frmMain's reminder counts.
+	/// </summary>
+	public class frmBirthdayReminder : BaseClass.frmReport
+	{
+		public frmBirthdayReminder()
+		{
+			this.ucDate.RefreshDateChanged += new Component.RefreshDateEventHandler(this.ucDate_RefreshDateChanged);
+			this.panelControl1.Visible = false;
+			this.ClientSize = new System.Drawing.Size(732, 474);
+			this.Name = "frmBirthdayReminder";
+			this.Text = "VIP生日提醒";
+			this.KeyDown += new KeyEventHandler(this.frmBirthdayReminder_KeyDown);
+		}
+
+		protected override void Retrieve(DateTime ldtStart, DateTime ldtEnd)
+		{
+			string strNum = SysVar.IniReadValue("Database", "VIPBirdayRemd", SysVar.sPath + "Set.INI");
+			if (strNum.Length == 0) strNum = "5";
+			else if (!SysVar.IsInt(strNum)) strNum = strNum.Split('.')[0];
+			string strVIPState = SysVar.IniReadValue("Database", "VIPState", SysVar.sPath + "Set.INI");
+			int iVIPState;
+			if (!int.TryParse(strVIPState, out iVIPState)) strVIPState = "1";
+			DateTime dtNow = SysVar.GetDateTime(), dtLast = dtNow.AddDays(Convert.ToInt32(strNum));
+			string strMD = "substring(Convert(varchar(10),F_BornDate,120),6,2)+substring(Convert(varchar(10),F_BornDate,120),9,2)";
+			string strSQL = "select F_VIPNum,F_VIPName,F_VIPType,F_Tel,F_BornDate,F_SendShop from V_VipInfo";
+			if (SysVar.IniReadValue("System", "selectOneShop", SysVar.sPath + "Set.INI") == "1" && SysVar.iVersionFlag != 0)
+				strSQL += " as a inner join (select F_ShopNum from t_Shop where F_ShopTypeNum<>'001' and F_MClientNum in( select F_MClientNum from t_Shop where F_ShopNum='" + (SysVar.sShopID ?? "").Replace("'", "''") + "')) as b  on a.F_SendShop=b.F_ShopNum";
+			strSQL += " where len(F_Tel)>0 and (" + strMD + " >= '" + dtNow.ToString("MMdd") + "' "
+				+ (dtNow.Year != dtLast.Year ? "or " : "and ") + strMD + " <= '" + dtLast.ToString("MMdd") + "')"
+				+ " and (F_Flag=" + strVIPState + " or " + strVIPState + "=2) order by " + strMD;
+			DataSet ds = SysVar.iConnect == 1 ? new Base().GetRemoteDsEx(strSQL, SysVar.sRemotServer, SysVar.sRemotDB) : new Base().GetDs(strSQL);
+			if (ds == null) return;
+			gcReport.DataSource = ds.Tables[0].DefaultView;
+		}
+
+		private void ucDate_RefreshDateChanged(object sender, EventArgs e)
+		{
+			Retrieve(ucDate.dtStart, ucDate.dtEnd);
+		}
+
+		private void frmBirthdayReminder_KeyDown(object sender, KeyEventArgs e)
+		{
+			if (e.KeyCode == Keys.F1)
+			{
+				frmHelpMe f = new frmHelpMe();
+				f.strName = this.Name;
+				f.ShowDialog();
+				f.Dispose();
+			}
+			if (e.KeyCode == Keys.Escape) this.Close();
+		}
+	}
+}

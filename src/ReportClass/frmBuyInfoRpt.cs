@@ -1,0 +1,51 @@
+using System;
+using System.Data;
+using System.Windows.Forms;
+using POS.Class;
+
+namespace POS.ReportClass
+{
+	/// <summary>
+	/// 成交指数分析: this shop's t_BuyInfo records counted by day in the period.
+	/// </summary>
+	public class frmBuyInfoRpt : BaseClass.frmReport
+	{
+		public frmBuyInfoRpt()
+		{
+			this.ucDate.RefreshDateChanged += new Component.RefreshDateEventHandler(this.ucDate_RefreshDateChanged);
+			this.ClientSize = new System.Drawing.Size(732, 474);
+			this.Name = "frmBuyInfoRpt";
+			this.Text = "成交指数分析";
+			this.KeyDown += new KeyEventHandler(this.frmBuyInfoRpt_KeyDown);
+		}
+
+		protected override void Retrieve(DateTime ldtStart, DateTime ldtEnd)
+		{
+			string sShop = (SysVar.sShopID ?? "").Replace("'", "''");
+			string sStart = ldtStart.ToString("yyyy-MM-dd HH:mm:ss"), sEnd = ldtEnd.ToString("yyyy-MM-dd HH:mm:ss");
+			string strSQL = "select convert(varchar(10),F_BillDate,120) F_Date,count(*) F_Count from t_BuyInfo "
+				+ "where F_ShopNum = '" + sShop + "' and F_BillDate between '" + sStart + "' and '" + sEnd + "' "
+				+ "group by convert(varchar(10),F_BillDate,120) order by F_Date";
+			DataSet ds = new Base().GetDs(strSQL);
+			if (ds == null) return;
+			gcReport.DataSource = ds.Tables[0].DefaultView;
+		}
+
+		private void ucDate_RefreshDateChanged(object sender, EventArgs e)
+		{
+			Retrieve(ucDate.dtStart, ucDate.dtEnd);
+		}
+
+		private void frmBuyInfoRpt_KeyDown(object sender, KeyEventArgs e)
+		{
+			if (e.KeyCode == Keys.F1)
+			{
+				frmHelpMe f = new frmHelpMe();
+				f.strName = this.Name;
+				f.ShowDialog();
+				f.Dispose();
+			}
+			if (e.KeyCode == Keys.Escape) this.Close();
+		}
+	}
+}

@@ -1,0 +1,50 @@
+using System;
+using System.Data;
+using System.Windows.Forms;
+using POS.Class;
+
+namespace POS.ReportClass
+{
+	/// <summary>
+	/// 交款信息报表: hand-ins of the period (t_PayInInfo) summed by shop.
+	/// </summary>
+	public class frmPayInInfoReport : BaseClass.frmReport
+	{
+		public frmPayInInfoReport()
+		{
+			this.ucDate.RefreshDateChanged += new Component.RefreshDateEventHandler(this.ucDate_RefreshDateChanged);
+			this.ClientSize = new System.Drawing.Size(732, 474);
+			this.Name = "frmPayInInfoReport";
+			this.Text = "交款信息报表";
+			this.KeyDown += new KeyEventHandler(this.frmPayInInfoReport_KeyDown);
+		}
+
+		protected override void Retrieve(DateTime ldtStart, DateTime ldtEnd)
+		{
+			string sStart = ldtStart.ToString("yyyy-MM-dd HH:mm:ss"), sEnd = ldtEnd.ToString("yyyy-MM-dd HH:mm:ss");
+			string strSQL = "select a.F_ShopNum,s.F_ShopName,count(*) F_Count,sum(a.F_Cash) F_Cash,sum(a.F_Card) F_Card,"
+				+ "sum(a.F_OutMoney) F_OutMoney,sum(a.F_Money) F_Money from t_PayInInfo a left join t_Shop s on a.F_ShopNum = s.F_ShopNum "
+				+ "where a.F_BillDate between '" + sStart + "' and '" + sEnd + "' group by a.F_ShopNum,s.F_ShopName order by a.F_ShopNum";
+			DataSet ds = new Base().GetDs(strSQL);
+			if (ds == null) return;
+			gcReport.DataSource = ds.Tables[0].DefaultView;
+		}
+
+		private void ucDate_RefreshDateChanged(object sender, EventArgs e)
+		{
+			Retrieve(ucDate.dtStart, ucDate.dtEnd);
+		}
+
+		private void frmPayInInfoReport_KeyDown(object sender, KeyEventArgs e)
+		{
+			if (e.KeyCode == Keys.F1)
+			{
+				frmHelpMe f = new frmHelpMe();
+				f.strName = this.Name;
+				f.ShowDialog();
+				f.Dispose();
+			}
+			if (e.KeyCode == Keys.Escape) this.Close();
+		}
+	}
+}

@@ -1,0 +1,52 @@
+using System;
+using System.Data;
+using System.Windows.Forms;
+using POS.Class;
+
+namespace POS.ReportClass
+{
+	/// <summary>
+	/// 货品促销情况表: the promotions used on this shop's bills in the period (t_PosProm).
+	/// </summary>
+	public class frmPromSaleInfo : BaseClass.frmReport
+	{
+		public frmPromSaleInfo()
+		{
+			this.ucDate.RefreshDateChanged += new Component.RefreshDateEventHandler(this.ucDate_RefreshDateChanged);
+			this.ClientSize = new System.Drawing.Size(732, 474);
+			this.Name = "frmPromSaleInfo";
+			this.Text = "货品促销情况表";
+			this.KeyDown += new KeyEventHandler(this.frmPromSaleInfo_KeyDown);
+		}
+
+		protected override void Retrieve(DateTime ldtStart, DateTime ldtEnd)
+		{
+			string sShop = (SysVar.sShopID ?? "").Replace("'", "''");
+			string sStart = ldtStart.ToString("yyyy-MM-dd HH:mm:ss"), sEnd = ldtEnd.ToString("yyyy-MM-dd HH:mm:ss");
+			string strSQL = "select p.FAID,s.FName,count(distinct p.F_BillNum) F_BillCount,sum(b.F_Money) F_Money "
+				+ "from t_PosProm p inner join t_Pos b on p.F_BillNum = b.F_BillNum left join t_PromSale s on p.FAID = s.FAID "
+				+ "where left(b.F_BillNum,4) = '" + sShop + "' and b.F_BillDate between '" + sStart + "' and '" + sEnd + "' "
+				+ "group by p.FAID,s.FName order by p.FAID";
+			DataSet ds = new Base().GetDs(strSQL);
+			if (ds == null) return;
+			gcReport.DataSource = ds.Tables[0].DefaultView;
+		}
+
+		private void ucDate_RefreshDateChanged(object sender, EventArgs e)
+		{
+			Retrieve(ucDate.dtStart, ucDate.dtEnd);
+		}
+
+		private void frmPromSaleInfo_KeyDown(object sender, KeyEventArgs e)
+		{
+			if (e.KeyCode == Keys.F1)
+			{
+				frmHelpMe f = new frmHelpMe();
+				f.strName = this.Name;
+				f.ShowDialog();
+				f.Dispose();
+			}
+			if (e.KeyCode == Keys.Escape) this.Close();
+		}
+	}
+}

@@ -1,0 +1,53 @@
+using System;
+using System.Data;
+using System.Windows.Forms;
+using POS.Class;
+
+namespace POS.ReportClass
+{
+	/// <summary>
+	/// 目标达成分析: per month of the period, this shop's takings (t_Pos) against its target (t_ShopTarget).
+	/// </summary>
+	public class frmTargetAnly : BaseClass.frmReport
+	{
+		public frmTargetAnly()
+		{
+			this.ucDate.RefreshDateChanged += new Component.RefreshDateEventHandler(this.ucDate_RefreshDateChanged);
+			this.ClientSize = new System.Drawing.Size(732, 474);
+			this.Name = "frmTargetAnly";
+			this.Text = "目标达成分析";
+			this.KeyDown += new KeyEventHandler(this.frmTargetAnly_KeyDown);
+		}
+
+		protected override void Retrieve(DateTime ldtStart, DateTime ldtEnd)
+		{
+			string sShop = (SysVar.sShopID ?? "").Replace("'", "''");
+			string strSQL = "select x.F_Year,x.F_Month,x.F_Target,x.F_Money,"
+				+ "case when x.F_Target > 0 then round(x.F_Money*100/x.F_Target,2) else 0 end F_Rate from "
+				+ "(select t.F_Year,t.F_Month,t.F_Money F_Target,(select isnull(sum(b.F_Money),0) from t_Pos b "
+				+ "where left(b.F_BillNum,4) = t.F_ShopNum and year(b.F_BillDate) = t.F_Year and month(b.F_BillDate) = t.F_Month) F_Money "
+				+ "from t_ShopTarget t where t.F_ShopNum = '" + sShop + "' and t.F_Year*100+t.F_Month between "
+				+ (ldtStart.Year * 100 + ldtStart.Month) + " and " + (ldtEnd.Year * 100 + ldtEnd.Month) + ") x order by x.F_Year,x.F_Month";
+			DataSet ds = new Base().GetDs(strSQL);
+			if (ds == null) return;
+			gcReport.DataSource = ds.Tables[0].DefaultView;
+		}
+
+		private void ucDate_RefreshDateChanged(object sender, EventArgs e)
+		{
+			Retrieve(ucDate.dtStart, ucDate.dtEnd);
+		}
+
+		private void frmTargetAnly_KeyDown(object sender, KeyEventArgs e)
+		{
+			if (e.KeyCode == Keys.F1)
+			{
+				frmHelpMe f = new frmHelpMe();
+				f.strName = this.Name;
+				f.ShowDialog();
+				f.Dispose();
+			}
+			if (e.KeyCode == Keys.Escape) this.Close();
+		}
+	}
+}

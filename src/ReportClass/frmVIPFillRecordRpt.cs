@@ -1,0 +1,52 @@
+using System;
+using System.Data;
+using System.Windows.Forms;
+using POS.Class;
+
+namespace POS.ReportClass
+{
+	/// <summary>
+	/// 充值卡报表: the stored-value top-ups made at this shop in the period (t_VIPMRecord rows with this F_ShopNum).
+	/// </summary>
+	public class frmVIPFillRecordRpt : BaseClass.frmReport
+	{
+		public frmVIPFillRecordRpt()
+		{
+			this.ucDate.RefreshDateChanged += new Component.RefreshDateEventHandler(this.ucDate_RefreshDateChanged);
+			this.ClientSize = new System.Drawing.Size(732, 474);
+			this.Name = "frmVIPFillRecordRpt";
+			this.Text = "充值卡报表";
+			this.KeyDown += new KeyEventHandler(this.frmVIPFillRecordRpt_KeyDown);
+		}
+
+		protected override void Retrieve(DateTime ldtStart, DateTime ldtEnd)
+		{
+			string sShop = (SysVar.sShopID ?? "").Replace("'", "''");
+			string sStart = ldtStart.ToString("yyyy-MM-dd HH:mm:ss"), sEnd = ldtEnd.ToString("yyyy-MM-dd HH:mm:ss");
+			string strSQL = "select a.F_Date,a.F_BillNum,a.F_VIPNum,v.F_VIPName,v.F_VIPType,a.F_Money,v.F_VIPMoney,a.F_Opertor "
+				+ "from t_VIPMRecord a left join V_VipInfo v on a.F_VIPNum = v.F_VIPNum "
+				+ "where a.F_ShopNum = '" + sShop + "' "
+				+ "and a.F_Date between '" + sStart + "' and '" + sEnd + "' order by a.F_Date";
+			DataSet ds = new Base().GetDs(strSQL);
+			if (ds == null) return;
+			gcReport.DataSource = ds.Tables[0].DefaultView;
+		}
+
+		private void ucDate_RefreshDateChanged(object sender, EventArgs e)
+		{
+			Retrieve(ucDate.dtStart, ucDate.dtEnd);
+		}
+
+		private void frmVIPFillRecordRpt_KeyDown(object sender, KeyEventArgs e)
+		{
+			if (e.KeyCode == Keys.F1)
+			{
+				frmHelpMe f = new frmHelpMe();
+				f.strName = this.Name;
+				f.ShowDialog();
+				f.Dispose();
+			}
+			if (e.KeyCode == Keys.Escape) this.Close();
+		}
+	}
+}

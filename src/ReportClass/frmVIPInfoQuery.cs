@@ -1,0 +1,56 @@
+using System;
+using System.Data;
+using System.Windows.Forms;
+using POS.Class;
+
+namespace POS.ReportClass
+{
+	/// <summary>
+	/// 会员卡到期提醒: the active members whose card ends within t_PosParm.FVIPDateNum days (default 10):
+	/// the rows frmMain's reminder counts.
+	/// </summary>
+	public class frmVIPInfoQuery : BaseClass.frmReport
+	{
+		public frmVIPInfoQuery()
+		{
+			this.ucDate.RefreshDateChanged += new Component.RefreshDateEventHandler(this.ucDate_RefreshDateChanged);
+			this.panelControl1.Visible = false;
+			this.ClientSize = new System.Drawing.Size(732, 474);
+			this.Name = "frmVIPInfoQuery";
+			this.Text = "会员卡到期提醒";
+			this.KeyDown += new KeyEventHandler(this.frmVIPInfoQuery_KeyDown);
+		}
+
+		protected override void Retrieve(DateTime ldtStart, DateTime ldtEnd)
+		{
+			string sDate = "";
+			DataSet dsParm = SysVar.iConnect == 1 ? new Base().GetRemoteDsEx("select FVIPDateNum from t_PosParm", SysVar.sRemotServer, SysVar.sRemotDB) : new Base().GetDs("select FVIPDateNum from t_PosParm");
+			if (dsParm != null && dsParm.Tables[0].Rows.Count > 0) sDate = dsParm.Tables[0].Rows[0]["FVIPDateNum"].ToString();
+			DateTime dtBegin = SysVar.GetDateTime(), dtLast = dtBegin.AddDays(sDate.Length == 0 ? 10 : Convert.ToDouble(sDate));
+			string strSQL = "select F_VIPNum,F_VIPName,F_VIPType,F_Tel,F_EndDate,F_VIPMoney,F_Cent,F_SendShop from V_VipInfo";
+			if (SysVar.IniReadValue("System", "selectOneShop", SysVar.sPath + "Set.INI") == "1" && SysVar.iVersionFlag != 0)
+				strSQL += " as a inner join (select F_ShopNum from t_Shop where F_ShopTypeNum<>'001' and F_MClientNum in( select F_MClientNum from t_Shop where F_ShopNum='" + (SysVar.sShopID ?? "").Replace("'", "''") + "')) as b  on a.F_SendShop=b.F_ShopNum";
+			strSQL += " where F_EndDate between '" + dtBegin.ToString("yyyy-MM-dd HH:mm:ss") + "' and '" + dtLast.ToString("yyyy-MM-dd HH:mm:ss") + "' and F_Flag = 1 order by F_EndDate";
+			DataSet ds = SysVar.iConnect == 1 ? new Base().GetRemoteDsEx(strSQL, SysVar.sRemotServer, SysVar.sRemotDB) : new Base().GetDs(strSQL);
+			if (ds == null) return;
+			gcReport.DataSource = ds.Tables[0].DefaultView;
+		}
+
+		private void ucDate_RefreshDateChanged(object sender, EventArgs e)
+		{
+			Retrieve(ucDate.dtStart, ucDate.dtEnd);
+		}
+
+		private void frmVIPInfoQuery_KeyDown(object sender, KeyEventArgs e)
+		{
+			if (e.KeyCode == Keys.F1)
+			{
+				frmHelpMe f = new frmHelpMe();
+				f.strName = this.Name;
+				f.ShowDialog();
+				f.Dispose();
+			}
+			if (e.KeyCode == Keys.Escape) this.Close();
+		}
+	}
+}

@@ -1,0 +1,54 @@
+using System;
+using System.Data;
+using System.Windows.Forms;
+using POS.Class;
+
+namespace POS.ReportClass
+{
+	/// <summary>
+	/// 会员积分提醒: the active members whose points reach Set.INI VIPCent (default 5000): the rows
+	/// frmMain's reminder counts.
+	/// </summary>
+	public class frmVipCentQuery : BaseClass.frmReport
+	{
+		public frmVipCentQuery()
+		{
+			this.ucDate.RefreshDateChanged += new Component.RefreshDateEventHandler(this.ucDate_RefreshDateChanged);
+			this.panelControl1.Visible = false;
+			this.ClientSize = new System.Drawing.Size(732, 474);
+			this.Name = "frmVipCentQuery";
+			this.Text = "会员积分提醒";
+			this.KeyDown += new KeyEventHandler(this.frmVipCentQuery_KeyDown);
+		}
+
+		protected override void Retrieve(DateTime ldtStart, DateTime ldtEnd)
+		{
+			string kk = SysVar.IniReadValue("Database", "VIPCent", SysVar.sPath + "Set.INI");
+			double dVIPCent = kk.Length == 0 ? 5000 : Convert.ToDouble(kk);
+			string strSQL = "select F_VIPNum,F_VIPName,F_VIPType,F_Tel,F_Cent,F_SendShop from V_VipInfo";
+			if (SysVar.IniReadValue("System", "selectOneShop", SysVar.sPath + "Set.INI") == "1" && SysVar.iVersionFlag != 0)
+				strSQL += " as a inner join (select F_ShopNum from t_Shop where F_ShopTypeNum<>'001' and F_MClientNum in( select F_MClientNum from t_Shop where F_ShopNum='" + (SysVar.sShopID ?? "").Replace("'", "''") + "')) as b  on a.F_SendShop=b.F_ShopNum";
+			strSQL += " where F_Cent >= " + dVIPCent + " and F_Flag = 1 order by F_Cent desc";
+			DataSet ds = SysVar.iConnect == 1 ? new Base().GetRemoteDsEx(strSQL, SysVar.sRemotServer, SysVar.sRemotDB) : new Base().GetDs(strSQL);
+			if (ds == null) return;
+			gcReport.DataSource = ds.Tables[0].DefaultView;
+		}
+
+		private void ucDate_RefreshDateChanged(object sender, EventArgs e)
+		{
+			Retrieve(ucDate.dtStart, ucDate.dtEnd);
+		}
+
+		private void frmVipCentQuery_KeyDown(object sender, KeyEventArgs e)
+		{
+			if (e.KeyCode == Keys.F1)
+			{
+				frmHelpMe f = new frmHelpMe();
+				f.strName = this.Name;
+				f.ShowDialog();
+				f.Dispose();
+			}
+			if (e.KeyCode == Keys.Escape) this.Close();
+		}
+	}
+}

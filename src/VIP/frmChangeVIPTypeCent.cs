@@ -1,0 +1,136 @@
+using System;
+using System.Data;
+using System.Drawing;
+using System.Globalization;
+using System.Windows.Forms;
+using DevExpress.XtraEditors;
+using POS.Class;
+
+namespace VIP.VIPClass
+{
+	/// <summary>
+	/// 时间段冲减积分: takes points off the active members of one card type whose card was issued in a
+	/// period (t_VIPClient.F_BeginDate): the given points each (0 = all), never below zero, each deduction
+	/// recorded in t_VIPCent.
+	/// </summary>
+	public class frmChangeVIPTypeCent : BaseClass.frmDialog
+	{
+		private System.ComponentModel.IContainer components = null;
+		private LookUpEdit luType = new LookUpEdit();
+		private DateEdit dtStart = new DateEdit(), dtEnd = new DateEdit();
+		private SpinEdit spCent = new SpinEdit();
+		private TextEdit txtRemark = new TextEdit();
+		private SimpleButton btOK = new SimpleButton(), btCancel = new SimpleButton();
+		private int iTop = 15;
+
+		public frmChangeVIPTypeCent()
+		{
+			this.AutoScaleDimensions = new SizeF(6F, 12F);
+			AddRow("卡类型:", luType);
+			AddRow("发卡日期从:", dtStart);
+			AddRow("至:", dtEnd);
+			AddRow("冲减积分:", spCent);
+			AddRow("备注:", txtRemark);
+			LabelControl lb = new LabelControl();
+			lb.Text = "(冲减积分为0时冲减全部积分)";
+			lb.ForeColor = SystemColors.HotTrack;
+			lb.Location = new Point(100, iTop - 4);
+			this.Controls.Add(lb);
+			iTop += 15;
+			this.btOK.Text = "确定(&O)";
+			this.btOK.SetBounds(124, iTop + 5, 75, 23);
+			this.btOK.Click += new EventHandler(this.btOK_Click);
+			this.btCancel.Text = "取消(&C)";
+			this.btCancel.SetBounds(205, iTop + 5, 75, 23);
+			this.btCancel.Click += new EventHandler(this.btCancel_Click);
+			this.Controls.Add(btOK);
+			this.Controls.Add(btCancel);
+			this.ClientSize = new Size(310, iTop + 40);
+			this.Name = "frmChangeVIPTypeCent";
+			this.Text = "时间段冲减积分";
+			this.KeyDown += new KeyEventHandler(this.frmChangeVIPTypeCent_KeyDown);
+			this.Load += new EventHandler(this.frmChangeVIPTypeCent_Load);
+		}
+
+		private void AddRow(string strCaption, Control c)
+		{
+			LabelControl lb = new LabelControl();
+			lb.Text = strCaption;
+			lb.Location = new Point(20, iTop + 4);
+			c.SetBounds(100, iTop, 180, 21);
+			this.Controls.Add(lb);
+			this.Controls.Add(c);
+			iTop += 30;
+		}
+
+		private void frmChangeVIPTypeCent_Load(object sender, EventArgs e)
+		{
+			DataSet ds = new Base().GetDs("select F_VIPTypeNum,F_VIPType from t_VIPType order by F_VIPTypeNum");
+			if (ds != null)
+			{
+				luType.Properties.DisplayMember = "F_VIPType";
+				luType.Properties.ValueMember = "F_VIPTypeNum";
+				luType.Properties.DataSource = ds.Tables[0];
+			}
+			DateTime dt = SysVar.GetDateTime().Date;
+			dtStart.DateTime = dt.AddYears(-1);
+			dtEnd.DateTime = dt;
+		}
+
+		private void btOK_Click(object sender, EventArgs e)
+		{
+			if (luType.EditValue == null || dtStart.EditValue == null || dtEnd.EditValue == null)
+			{
+				POS.Class.BaseClass.YcMsg("请选择卡类型和发卡日期！");
+				return;
+			}
+			if (spCent.Value < 0)
+			{
+				POS.Class.BaseClass.YcMsg("冲减积分不能小于0！");
+				return;
+			}
+			string strWhere = " from t_VIPClient where F_Flag = 1 and F_Cent > 0 and F_VIPTypeNum = '" + frmVIPCard.Q(luType.EditValue.ToString())
+				+ "' and F_BeginDate >= '" + dtStart.DateTime.Date.ToString("yyyy-MM-dd") + "' and F_BeginDate < '" + dtEnd.DateTime.Date.AddDays(1).ToString("yyyy-MM-dd") + "'";
+			Base b = new Base();
+			DataSet ds = b.GetDs("select count(*)" + strWhere);
+			if (ds == null) return;
+			int iCount = Convert.ToInt32(ds.Tables[0].Rows[0][0]);
+			if (iCount == 0)
+			{
+				POS.Class.BaseClass.YcMsg("没有符合条件的会员！");
+				return;
+			}
+			if (POS.Class.BaseClass.YcMsgBox2("共" + iCount + "个会员，确定冲减积分吗？") == DialogResult.No) return;
+			string strCent = spCent.Value.ToString(CultureInfo.InvariantCulture);
+			string strTake = spCent.Value == 0 ? "F_Cent" : "case when F_Cent < " + strCent + " then F_Cent else " + strCent + " end";
+			string strRemark = frmVIPCard.Q(("时间段冲减积分 " + txtRemark.Text.Trim()).Trim());
+			if (b.ExecuteSQL("insert into t_VIPCent (F_Date,F_VIPNum,F_Cent,F_Remark) select getdate(),F_VIPNum,-(" + strTake + "),'" + strRemark + "'" + strWhere) != 0) return;
+			if (b.ExecuteSQL("update t_VIPClient set F_Cent = F_Cent - (" + strTake + "),F_ReworkDate = getdate()" + strWhere.Substring(" from t_VIPClient".Length)) != 0) return;
+			SysClass.WriteRecord(this.Text, luType.Text + " " + iCount);
+			POS.Class.BaseClass.YcMsg("已冲减" + iCount + "个会员的积分！");
+		}
+
+		private void btCancel_Click(object sender, EventArgs e)
+		{
+			this.Close();
+		}
+
+		private void frmChangeVIPTypeCent_KeyDown(object sender, KeyEventArgs e)
+		{
+			if (e.KeyCode == Keys.F1)
+			{
+				POS.frmHelpMe f = new POS.frmHelpMe();
+				f.strName = this.Name;
+				f.ShowDialog();
+				f.Dispose();
+			}
+		}
+
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing && (components != null))
+				components.Dispose();
+			base.Dispose(disposing);
+		}
+	}
+}

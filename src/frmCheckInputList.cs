@@ -1,0 +1,47 @@
+using System;
+using System.Data;
+using System.Windows.Forms;
+using POS.Class;
+
+namespace POS
+{
+	/// <summary>
+	/// 盘点数据录入: the counted quantities entered for this shop in the period (t_CheckInput).
+	/// </summary>
+	public class frmCheckInputList : BaseClass.frmBillList
+	{
+		public frmCheckInputList()
+		{
+			this.ClientSize = new System.Drawing.Size(760, 460);
+			this.Name = "frmCheckInputList";
+			this.Text = "盘点数据录入";
+			this.KeyDown += new KeyEventHandler(this.frmCheckInputList_KeyDown);
+		}
+
+		protected override void Retrieve(DateTime ldtStart, DateTime ldtEnd)
+		{
+			if (!new SysClass().TestQueryDate(ldtStart, ldtEnd)) return;
+			base.Retrieve(ldtStart, ldtEnd);
+			string sShop = (SysVar.sShopID ?? "").Replace("'", "''");
+			string sStart = ldtStart.ToString("yyyy-MM-dd HH:mm:ss"), sEnd = ldtEnd.ToString("yyyy-MM-dd HH:mm:ss");
+			string strSQL = "select a.F_BillNum,a.F_BillDate,a.F_StorageNum,s.F_StorageName,a.F_GoodsNum,g.F_GoodsName,a.F_SizeNum,a.F_Qty,a.F_Opertor,a.F_Flag "
+				+ "from t_CheckInput a left join t_StorageName s on a.F_StorageNum = s.F_StorageNum left join t_Goods g on a.F_GoodsNum = g.F_GoodsNum "
+				+ "where a.F_ShopNum = '" + sShop + "' and a.F_BillDate between '" + sStart + "' and '" + sEnd + "' order by a.F_BillNum";
+			DataSet ds = new Base().GetDs(strSQL);
+			if (ds == null) return;
+			gcList.DataSource = ds.Tables[0].DefaultView;
+		}
+
+		private void frmCheckInputList_KeyDown(object sender, KeyEventArgs e)
+		{
+			if (e.KeyCode == Keys.F1)
+			{
+				frmHelpMe f = new frmHelpMe();
+				f.strName = this.Name;
+				f.ShowDialog();
+				f.Dispose();
+			}
+			if (e.KeyCode == Keys.Escape) this.Close();
+		}
+	}
+}

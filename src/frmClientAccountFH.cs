@@ -1,0 +1,57 @@
+using System;
+using System.Data;
+using System.Windows.Forms;
+using POS.Class;
+
+namespace POS
+{
+	/// <summary>
+	/// 调拨对账单: confirmed transfers with each other shop in the period, quantities and money out and in.
+	/// </summary>
+	public class frmClientAccountFH : BaseClass.frmReport
+	{
+		public frmClientAccountFH()
+		{
+			this.ucDate.RefreshDateChanged += new Component.RefreshDateEventHandler(this.ucDate_RefreshDateChanged);
+			this.ClientSize = new System.Drawing.Size(760, 480);
+			this.Name = "frmClientAccountFH";
+			this.Text = "调拨对账单";
+			this.KeyDown += new KeyEventHandler(this.frmClientAccountFH_KeyDown);
+		}
+
+		protected override void Retrieve(DateTime ldtStart, DateTime ldtEnd)
+		{
+			string sShop = (SysVar.sShopID ?? "").Replace("'", "''");
+			string sStart = ldtStart.ToString("yyyy-MM-dd HH:mm:ss"), sEnd = ldtEnd.ToString("yyyy-MM-dd HH:mm:ss");
+			string strSQL = "select s.F_ShopNum,s.F_ShopName,"
+				+ "sum(case when a.F_OutShop = '" + sShop + "' then b.F_Qty else 0 end) F_OutQty,"
+				+ "sum(case when a.F_OutShop = '" + sShop + "' then b.F_Qty*isnull(b.F_Price,0) else 0 end) F_OutMoney,"
+				+ "sum(case when a.F_InShop = '" + sShop + "' then b.F_Qty else 0 end) F_InQty,"
+				+ "sum(case when a.F_InShop = '" + sShop + "' then b.F_Qty*isnull(b.F_Price,0) else 0 end) F_InMoney "
+				+ "from t_Exchange a inner join t_ExchangeDetail b on a.F_BillNum = b.F_BillNum "
+				+ "inner join t_Shop s on s.F_ShopNum = case when a.F_OutShop = '" + sShop + "' then a.F_InShop else a.F_OutShop end "
+				+ "where a.F_Flag = 1 and isnull(a.F_Type,0) = 0 and (a.F_OutShop = '" + sShop + "' or a.F_InShop = '" + sShop + "') and a.F_BillDate between '" + sStart + "' and '" + sEnd + "' "
+				+ "group by s.F_ShopNum,s.F_ShopName order by s.F_ShopNum";
+			DataSet ds = new Base().GetDs(strSQL);
+			if (ds == null) return;
+			gcReport.DataSource = ds.Tables[0].DefaultView;
+		}
+
+		private void ucDate_RefreshDateChanged(object sender, EventArgs e)
+		{
+			Retrieve(ucDate.dtStart, ucDate.dtEnd);
+		}
+
+		private void frmClientAccountFH_KeyDown(object sender, KeyEventArgs e)
+		{
+			if (e.KeyCode == Keys.F1)
+			{
+				frmHelpMe f = new frmHelpMe();
+				f.strName = this.Name;
+				f.ShowDialog();
+				f.Dispose();
+			}
+			if (e.KeyCode == Keys.Escape) this.Close();
+		}
+	}
+}

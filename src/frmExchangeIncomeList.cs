@@ -1,0 +1,46 @@
+using System;
+using System.Data;
+using System.Windows.Forms;
+using POS.Class;
+
+namespace POS
+{
+	/// <summary>
+	/// 配送收款单: the shop's payments for deliveries in the period (t_ExchangeIncome).
+	/// </summary>
+	public class frmExchangeIncomeList : BaseClass.frmBillList
+	{
+		public frmExchangeIncomeList()
+		{
+			this.ClientSize = new System.Drawing.Size(760, 460);
+			this.Name = "frmExchangeIncomeList";
+			this.Text = "配送收款单";
+			this.KeyDown += new KeyEventHandler(this.frmExchangeIncomeList_KeyDown);
+		}
+
+		protected override void Retrieve(DateTime ldtStart, DateTime ldtEnd)
+		{
+			if (!new SysClass().TestQueryDate(ldtStart, ldtEnd)) return;
+			base.Retrieve(ldtStart, ldtEnd);
+			string sShop = (SysVar.sShopID ?? "").Replace("'", "''");
+			string sStart = ldtStart.ToString("yyyy-MM-dd HH:mm:ss"), sEnd = ldtEnd.ToString("yyyy-MM-dd HH:mm:ss");
+			string strSQL = "select F_BillNum,F_BillDate,F_Money,F_Remark from t_ExchangeIncome "
+				+ "where F_ShopNum = '" + sShop + "' and F_BillDate between '" + sStart + "' and '" + sEnd + "' order by F_BillDate";
+			DataSet ds = new Base().GetDs(strSQL);
+			if (ds == null) return;
+			gcList.DataSource = ds.Tables[0].DefaultView;
+		}
+
+		private void frmExchangeIncomeList_KeyDown(object sender, KeyEventArgs e)
+		{
+			if (e.KeyCode == Keys.F1)
+			{
+				frmHelpMe f = new frmHelpMe();
+				f.strName = this.Name;
+				f.ShowDialog();
+				f.Dispose();
+			}
+			if (e.KeyCode == Keys.Escape) this.Close();
+		}
+	}
+}

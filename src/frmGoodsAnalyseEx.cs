@@ -1,0 +1,55 @@
+using System;
+using System.Data;
+using System.Windows.Forms;
+using POS.Class;
+
+namespace POS
+{
+	/// <summary>
+	/// 商品进销综合分析: per goods, what this shop received and sold in the period and what it holds now.
+	/// </summary>
+	public class frmGoodsAnalyseEx : BaseClass.frmReport
+	{
+		public frmGoodsAnalyseEx()
+		{
+			this.ucDate.RefreshDateChanged += new Component.RefreshDateEventHandler(this.ucDate_RefreshDateChanged);
+			this.ClientSize = new System.Drawing.Size(732, 474);
+			this.Name = "frmGoodsAnalyseEx";
+			this.Text = "商品进销综合分析";
+			this.KeyDown += new KeyEventHandler(this.frmGoodsAnalyseEx_KeyDown);
+		}
+
+		protected override void Retrieve(DateTime ldtStart, DateTime ldtEnd)
+		{
+			string sShop = (SysVar.sShopID ?? "").Replace("'", "''");
+			string sStart = ldtStart.ToString("yyyy-MM-dd HH:mm:ss"), sEnd = ldtEnd.ToString("yyyy-MM-dd HH:mm:ss");
+			string strSQL = "select m.F_GoodsNum,g.F_GoodsName,"
+				+ "sum(case when m.F_Kind = 1 and m.F_Date between '" + sStart + "' and '" + sEnd + "' then m.F_Qty else 0 end) F_InQty,"
+				+ "sum(case when m.F_Kind = 3 and m.F_Date between '" + sStart + "' and '" + sEnd + "' then -m.F_Qty else 0 end) F_SaleQty,"
+				+ "sum(case when m.F_Kind = 3 and m.F_Date between '" + sStart + "' and '" + sEnd + "' then m.F_Money else 0 end) F_SaleMoney,"
+				+ "sum(case when m.F_Kind = 0 then m.F_Qty else 0 end) F_StockQty from ("
+				+ POS.ReportClass.frmDayHistoryReport.MoveSQL("='" + sShop + "'") + ") m left join t_Goods g on m.F_GoodsNum = g.F_GoodsNum "
+				+ "group by m.F_GoodsNum,g.F_GoodsName order by m.F_GoodsNum";
+			DataSet ds = new Base().GetDs(strSQL);
+			if (ds == null) return;
+			gcReport.DataSource = ds.Tables[0].DefaultView;
+		}
+
+		private void ucDate_RefreshDateChanged(object sender, EventArgs e)
+		{
+			Retrieve(ucDate.dtStart, ucDate.dtEnd);
+		}
+
+		private void frmGoodsAnalyseEx_KeyDown(object sender, KeyEventArgs e)
+		{
+			if (e.KeyCode == Keys.F1)
+			{
+				frmHelpMe f = new frmHelpMe();
+				f.strName = this.Name;
+				f.ShowDialog();
+				f.Dispose();
+			}
+			if (e.KeyCode == Keys.Escape) this.Close();
+		}
+	}
+}

@@ -1,0 +1,47 @@
+using System;
+using System.Data;
+using System.Windows.Forms;
+using POS.Class;
+
+namespace POS
+{
+	/// <summary>
+	/// 收支管理: the shop's other income and expense entries in the period (t_OtherAccept).
+	/// </summary>
+	public class frmOtherAccept : BaseClass.frmBillList
+	{
+		public frmOtherAccept()
+		{
+			this.ClientSize = new System.Drawing.Size(760, 460);
+			this.Name = "frmOtherAccept";
+			this.Text = "收支管理";
+			this.KeyDown += new KeyEventHandler(this.frmOtherAccept_KeyDown);
+		}
+
+		protected override void Retrieve(DateTime ldtStart, DateTime ldtEnd)
+		{
+			if (!new SysClass().TestQueryDate(ldtStart, ldtEnd)) return;
+			base.Retrieve(ldtStart, ldtEnd);
+			string sShop = (SysVar.sShopID ?? "").Replace("'", "''");
+			string sStart = ldtStart.ToString("yyyy-MM-dd HH:mm:ss"), sEnd = ldtEnd.ToString("yyyy-MM-dd HH:mm:ss");
+			string strSQL = "select a.F_BillNum,a.F_BillDate,t.F_ItemTypeName,a.F_ItemNum,i.F_ItemName,a.F_Money,a.F_Remark from t_OtherAccept a "
+				+ "left join t_Item i on a.F_ItemNum = i.F_ItemNum left join t_ItemType t on i.F_ItemTypeNum = t.F_ItemTypeNum "
+				+ "where a.F_ShopNum = '" + sShop + "' and a.F_BillDate between '" + sStart + "' and '" + sEnd + "' order by a.F_BillDate";
+			DataSet ds = new Base().GetDs(strSQL);
+			if (ds == null) return;
+			gcList.DataSource = ds.Tables[0].DefaultView;
+		}
+
+		private void frmOtherAccept_KeyDown(object sender, KeyEventArgs e)
+		{
+			if (e.KeyCode == Keys.F1)
+			{
+				frmHelpMe f = new frmHelpMe();
+				f.strName = this.Name;
+				f.ShowDialog();
+				f.Dispose();
+			}
+			if (e.KeyCode == Keys.Escape) this.Close();
+		}
+	}
+}

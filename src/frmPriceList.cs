@@ -1,0 +1,47 @@
+using System;
+using System.Data;
+using System.Windows.Forms;
+using POS.Class;
+
+namespace POS
+{
+	/// <summary>
+	/// 调价单: the shop's goods prices changed in the period (t_GoodsPrice).
+	/// </summary>
+	public class frmPriceList : BaseClass.frmBillList
+	{
+		public frmPriceList()
+		{
+			this.ClientSize = new System.Drawing.Size(760, 460);
+			this.Name = "frmPriceList";
+			this.Text = "调价单";
+			this.KeyDown += new KeyEventHandler(this.frmPriceList_KeyDown);
+		}
+
+		protected override void Retrieve(DateTime ldtStart, DateTime ldtEnd)
+		{
+			if (!new SysClass().TestQueryDate(ldtStart, ldtEnd)) return;
+			base.Retrieve(ldtStart, ldtEnd);
+			string sShop = (SysVar.sShopID ?? "").Replace("'", "''");
+			string sStart = ldtStart.ToString("yyyy-MM-dd HH:mm:ss"), sEnd = ldtEnd.ToString("yyyy-MM-dd HH:mm:ss");
+			string strSQL = "select a.F_GoodsNum,b.F_GoodsName,a.F_Price,a.F_VIPPrice,a.F_ReworkDate from t_GoodsPrice a "
+				+ "left join t_Goods b on a.F_GoodsNum = b.F_GoodsNum "
+				+ "where a.F_ShopNum = '" + sShop + "' and a.F_ReworkDate between '" + sStart + "' and '" + sEnd + "' order by a.F_ReworkDate";
+			DataSet ds = new Base().GetDs(strSQL);
+			if (ds == null) return;
+			gcList.DataSource = ds.Tables[0].DefaultView;
+		}
+
+		private void frmPriceList_KeyDown(object sender, KeyEventArgs e)
+		{
+			if (e.KeyCode == Keys.F1)
+			{
+				frmHelpMe f = new frmHelpMe();
+				f.strName = this.Name;
+				f.ShowDialog();
+				f.Dispose();
+			}
+			if (e.KeyCode == Keys.Escape) this.Close();
+		}
+	}
+}

@@ -1,0 +1,48 @@
+using System;
+using System.Data;
+using System.Windows.Forms;
+using POS.Class;
+
+namespace POS
+{
+	/// <summary>
+	/// 补货申请单: replenishment requests (t_ExchangeOrder F_BillType '003') to or from this shop in the period.
+	/// </summary>
+	public class frmRecoupList : BaseClass.frmBillList
+	{
+		public frmRecoupList()
+		{
+			this.ClientSize = new System.Drawing.Size(760, 460);
+			this.Name = "frmRecoupList";
+			this.Text = "补货申请单";
+			this.KeyDown += new KeyEventHandler(this.frmRecoupList_KeyDown);
+		}
+
+		protected override void Retrieve(DateTime ldtStart, DateTime ldtEnd)
+		{
+			if (!new SysClass().TestQueryDate(ldtStart, ldtEnd)) return;
+			base.Retrieve(ldtStart, ldtEnd);
+			string sShop = (SysVar.sShopID ?? "").Replace("'", "''");
+			string sStart = ldtStart.ToString("yyyy-MM-dd HH:mm:ss"), sEnd = ldtEnd.ToString("yyyy-MM-dd HH:mm:ss");
+			string strSQL = "select a.F_BillNum,a.F_BillDate,a.F_OutShop,b.F_ShopName F_OutShopName,a.F_InShop,c.F_ShopName F_InShopName,a.F_Flag,a.F_EndFlag,"
+				+ "(select sum(d.F_Num) from t_ExchangeOrderDetail d where d.F_BillNum = a.F_BillNum) F_Num "
+				+ "from t_ExchangeOrder a left join t_Shop b on a.F_OutShop = b.F_ShopNum left join t_Shop c on a.F_InShop = c.F_ShopNum "
+				+ "where a.F_BillType = '003' and (a.F_InShop = '" + sShop + "' or a.F_OutShop = '" + sShop + "') and a.F_BillDate between '" + sStart + "' and '" + sEnd + "' order by a.F_BillDate";
+			DataSet ds = new Base().GetDs(strSQL);
+			if (ds == null) return;
+			gcList.DataSource = ds.Tables[0].DefaultView;
+		}
+
+		private void frmRecoupList_KeyDown(object sender, KeyEventArgs e)
+		{
+			if (e.KeyCode == Keys.F1)
+			{
+				frmHelpMe f = new frmHelpMe();
+				f.strName = this.Name;
+				f.ShowDialog();
+				f.Dispose();
+			}
+			if (e.KeyCode == Keys.Escape) this.Close();
+		}
+	}
+}

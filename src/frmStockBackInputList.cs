@@ -1,0 +1,48 @@
+using System;
+using System.Data;
+using System.Windows.Forms;
+using POS;
+using POS.Class;
+
+namespace Stock.StockClass
+{
+	/// <summary>
+	/// 采购退货录入: the shop's return requests entered by the shop in the period (t_StockBackInput).
+	/// </summary>
+	public class frmStockBackInputList : BaseClass.frmBillList
+	{
+		public frmStockBackInputList()
+		{
+			this.ClientSize = new System.Drawing.Size(760, 460);
+			this.Name = "frmStockBackInputList";
+			this.Text = "采购退货录入";
+			this.KeyDown += new KeyEventHandler(this.frmStockBackInputList_KeyDown);
+		}
+
+		protected override void Retrieve(DateTime ldtStart, DateTime ldtEnd)
+		{
+			if (!new SysClass().TestQueryDate(ldtStart, ldtEnd)) return;
+			base.Retrieve(ldtStart, ldtEnd);
+			string sShop = (SysVar.sShopID ?? "").Replace("'", "''");
+			string sStart = ldtStart.ToString("yyyy-MM-dd HH:mm:ss"), sEnd = ldtEnd.ToString("yyyy-MM-dd HH:mm:ss");
+			string strSQL = "select a.F_BillNum,a.F_BillDate,a.F_ProviderNum,b.F_ProviderName,a.F_Qty,a.F_Money,a.F_Remark "
+				+ "from t_StockBackInput a left join t_Provider b on a.F_ProviderNum = b.F_ProviderNum "
+				+ "where a.F_ShopNum = '" + sShop + "' and a.F_BillDate between '" + sStart + "' and '" + sEnd + "' order by a.F_BillDate";
+			DataSet ds = new Base().GetDs(strSQL);
+			if (ds == null) return;
+			gcList.DataSource = ds.Tables[0].DefaultView;
+		}
+
+		private void frmStockBackInputList_KeyDown(object sender, KeyEventArgs e)
+		{
+			if (e.KeyCode == Keys.F1)
+			{
+				frmHelpMe f = new frmHelpMe();
+				f.strName = this.Name;
+				f.ShowDialog();
+				f.Dispose();
+			}
+			if (e.KeyCode == Keys.Escape) this.Close();
+		}
+	}
+}

@@ -1,0 +1,36 @@
+using System.Data;
+using System.Windows.Forms;
+using POS.Class;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace POS.Tests
+{
+    /// <summary>Signs in through the program's own login dialog, as the start does.</summary>
+    public static class Session
+    {
+        public static void SignIn(string uid = "admin", string psw = "123")
+        {
+            if (SysVar.sUID == uid)
+                return;
+            SysVar.sUID = "";
+            using (new Ui(f =>
+            {
+                Ui.Get<DevExpress.XtraEditors.TextEdit>(f, "txtUID").Text = uid;
+                Ui.Get<DevExpress.XtraEditors.TextEdit>(f, "txtPsw").Text = psw;
+                Ui.Call(f, "txtUID_Leave", null, null);
+                Ui.Call(f, "btnOK_Click", null, null);
+            }))
+                Assert.Equal(1, new SysClass().ReLogin(false));
+            Assert.Equal(uid, SysVar.sUID);
+        }
+
+        /// <summary>A value from the current server.</summary>
+        public static object Scalar(string sql)
+        {
+            DataSet ds = new Base().GetDs(sql);
+            return ds.Tables[0].Rows.Count == 0 ? null : ds.Tables[0].Rows[0][0];
+        }
+    }
+}
