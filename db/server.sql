@@ -247,14 +247,14 @@ begin
   return c;
 end $$;
 
--- attendance punches of a shop (and a user; '' = all users) in a period
+-- attendance punches of a shop's employees in a period (uid: the user asking)
 create function sp_KQDetail(startdate varchar, enddate varchar, shopid varchar, uid varchar) returns refcursor language plpgsql as $$
 declare c refcursor;
 begin
   open c for
-    select a.F_Date, a.F_UID, u.F_Name, a.F_Type, a.F_ShopNum
-    from t_Duty a left join t_PosUser u on u.F_UID = a.F_UID
-    where a.F_ShopNum = shopid and (a.F_UID = uid or coalesce(uid, '') = '')
+    select a.F_Date, a.F_UID, e.F_EmployeeName as F_Name, a.F_Type, a.F_ShopNum
+    from t_Duty a left join t_Employee e on e.F_EmployeeNum = a.F_UID
+    where a.F_ShopNum = shopid
       and a.F_Date between startdate::timestamp and enddate::timestamp
     order by a.F_Date;
   return c;

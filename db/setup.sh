@@ -31,7 +31,7 @@ for d in posdb mdb_posdata; do
     load $d compat.sql
 done
 load posdb server.sql server_data.sql forms*.sql
-load mdb_posdata local.sql local_data.sql
+load mdb_posdata local.sql local_data.sql forms_day.sql
 # the casing of every identifier the schema files write (the bridge gives result columns back in it)
 names=$(cat *.sql | sed "s/--.*//; s/'[^']*'//g" | grep -oE '\b[A-Za-z_][A-Za-z0-9_]*\b' | grep '[A-Z]' | sort -u)
 for d in posdb mdb_posdata; do

@@ -131,8 +131,8 @@ namespace POS{
 			// 
 			// bidSource
 			// 
-			this.bidSource.DataMember = "dt";
 			this.bidSource.DataSource = this.ds;
+			this.bidSource.DataMember = "dt";
 			// 
 			// F_Order
 			// 

@@ -654,7 +654,7 @@ namespace POS
                 fh.Dispose();
             }
             else if (e.KeyCode == Keys.F2)
-                NewBill();
+                DoVoid();
             else if (e.KeyCode == Keys.F3)
                 txtVIP.Focus();
             else if (e.KeyCode == Keys.F4)
@@ -718,6 +718,21 @@ namespace POS
                 DoBalance();
             else if (e.KeyCode == Keys.Escape)
                 Close();
+        }
+
+        /// <summary>Voids the receipt in progress (recorded in t_PosDel) and starts a new one.</summary>
+        private void DoVoid()
+        {
+            if (dsGoods != null && dsGoods.Tables[0].Rows.Count > 0 && !bIsSaved)
+            {
+                if (POS.Class.BaseClass.YcMsgBox2("真的要作废当前单据吗？") != DialogResult.Yes)
+                    return;
+                DateTime now = SysVar.GetDateTime();
+                PosData.ExecutePosSQL("insert into t_PosDel(F_BillNum,F_BillDate,F_ShopNum,F_Opertor,F_Qty,F_Money) values('" +
+                    SqlText(SysVar.sShopID) + now.ToString("yyMMddHHmmss") + "','" + now + "','" + SqlText(SysVar.sShopID) + "','" +
+                    SqlText(SysVar.sUID) + "'," + gvMain.Columns["F_Qty"].SummaryItem.SummaryValue + "," + GetSum() + ")");
+            }
+            NewBill();
         }
 
         private void ShowVIP()
