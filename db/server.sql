@@ -131,7 +131,7 @@ create table t_PromSale6Goods (FAID int, FGoodsNum varchar(20), F_NewPrice numer
 create table t_PromSale_deleted (FAID int, F_ReworkDate timestamp default now());
 
 -- receipt layout and report formats
-create table t_PosPrint (F_ShopNum varchar(10), F_VipNum boolean, F_Cash boolean, F_Card boolean, F_Bc boolean,
+create table t_PosPrint (F_ShopNum varchar(10) primary key, F_VipNum boolean, F_Cash boolean, F_Card boolean, F_Bc boolean,
   F_Fact boolean, F_Odd boolean, F_Deposit boolean, F_Cent boolean, F_Cent2 boolean, F_Yhj boolean, F_UID boolean,
   F_SaleMan boolean, F_CentToMoney boolean, F_Discount boolean, F_OddMent boolean, F_VIPType boolean,
   F_FullMoney boolean, F_Other1Money boolean, F_Other2Money boolean, F_Boon boolean, F_PayMode boolean,
@@ -179,7 +179,7 @@ create table t_ExchangeOrderDetail (F_BillNum varchar(30), F_GoodsNum varchar(20
 -- messages
 create table t_Message (F_MessageNum numeric(18,0) primary key, F_ShopNum varchar(10), F_Message varchar(2000),
   F_Date timestamp, F_Send varchar(50), F_MainPoint varchar(200), F_EndDate timestamp);
-create table t_MessageDetail (F_MessageNum numeric(18,0), F_ShopNum varchar(10));
+create table t_MessageDetail (F_MessageNum numeric(18,0) references t_Message on delete cascade, F_ShopNum varchar(10));
 
 -- views
 create view v_tGoods as

@@ -148,12 +148,7 @@ namespace POS{
 		}
 
 		private void DownFormat_KeyDown(object sender, KeyEventArgs e){
-			if (e.KeyCode == Keys.F1){
-				frmHelpMe frm = new frmHelpMe();
-				frm.strName = this.Name;
-				frm.ShowDialog();
-				frm.Dispose();
-			}
+			if (e.KeyCode == Keys.F1) BaseClass.frmList.Help(this);
 			if (e.KeyCode == Keys.Escape)
 				this.Close();
 		}

@@ -93,13 +93,7 @@ namespace POS
 
 		private void ShowPhotoFrm_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
 		{
-			if (e.KeyCode == Keys.F1)
-			{
-				frmHelpMe frm = new frmHelpMe();
-				frm.strName = this.Name;
-				frm.ShowDialog();
-				frm.Dispose();
-			}
+			if (e.KeyCode == Keys.F1) BaseClass.frmList.Help(this);
 			else if (e.KeyCode == Keys.Escape)
 			{
 				e.Handled = true;

@@ -112,12 +112,7 @@ namespace POS{
 		}
 
 		private void frmAbout_KeyDown(object sender, KeyEventArgs e){
-			if (e.KeyCode == Keys.F1){
-				frmHelpMe ofrm = new frmHelpMe();
-				ofrm.strName = this.Name;
-				ofrm.ShowDialog();
-				ofrm.Dispose();
-			}
+			if (e.KeyCode == Keys.F1) BaseClass.frmList.Help(this);
 		}
 	}
 }

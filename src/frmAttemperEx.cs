@@ -8,14 +8,13 @@ namespace POS
 	/// <summary>
 	/// 移仓单: moves between this shop's storages (t_Exchange F_Type 1) in the period.
 	/// </summary>
-	public class frmAttemperEx : BaseClass.frmBillList
+	public class frmAttemperEx : BaseClass.frmBillListEx
 	{
 		public frmAttemperEx()
 		{
 			this.ClientSize = new System.Drawing.Size(760, 460);
 			this.Name = "frmAttemperEx";
 			this.Text = "移仓单";
-			this.KeyDown += new KeyEventHandler(this.frmAttemperEx_KeyDown);
 		}
 
 		protected override void Retrieve(DateTime ldtStart, DateTime ldtEnd)
@@ -31,18 +30,6 @@ namespace POS
 			DataSet ds = new Base().GetDs(strSQL);
 			if (ds == null) return;
 			gcList.DataSource = ds.Tables[0].DefaultView;
-		}
-
-		private void frmAttemperEx_KeyDown(object sender, KeyEventArgs e)
-		{
-			if (e.KeyCode == Keys.F1)
-			{
-				frmHelpMe f = new frmHelpMe();
-				f.strName = this.Name;
-				f.ShowDialog();
-				f.Dispose();
-			}
-			if (e.KeyCode == Keys.Escape) this.Close();
 		}
 	}
 }

@@ -8,14 +8,13 @@ namespace POS
 	/// <summary>
 	/// 盘点数据录入: the counted quantities entered for this shop in the period (t_CheckInput).
 	/// </summary>
-	public class frmCheckInputList : BaseClass.frmBillList
+	public class frmCheckInputList : BaseClass.frmBillListEx
 	{
 		public frmCheckInputList()
 		{
 			this.ClientSize = new System.Drawing.Size(760, 460);
 			this.Name = "frmCheckInputList";
 			this.Text = "盘点数据录入";
-			this.KeyDown += new KeyEventHandler(this.frmCheckInputList_KeyDown);
 		}
 
 		protected override void Retrieve(DateTime ldtStart, DateTime ldtEnd)
@@ -30,18 +29,6 @@ namespace POS
 			DataSet ds = new Base().GetDs(strSQL);
 			if (ds == null) return;
 			gcList.DataSource = ds.Tables[0].DefaultView;
-		}
-
-		private void frmCheckInputList_KeyDown(object sender, KeyEventArgs e)
-		{
-			if (e.KeyCode == Keys.F1)
-			{
-				frmHelpMe f = new frmHelpMe();
-				f.strName = this.Name;
-				f.ShowDialog();
-				f.Dispose();
-			}
-			if (e.KeyCode == Keys.Escape) this.Close();
 		}
 	}
 }

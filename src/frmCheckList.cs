@@ -8,14 +8,13 @@ namespace POS
 	/// <summary>
 	/// 盘点单 / 盘点结果: counted against stock for this shop's counts prepared in the period (t_CheckStock).
 	/// </summary>
-	public class frmCheckList : BaseClass.frmBillList
+	public class frmCheckList : BaseClass.frmBillListEx
 	{
 		public frmCheckList()
 		{
 			this.ClientSize = new System.Drawing.Size(760, 460);
 			this.Name = "frmCheckList";
 			this.Text = "盘点单";
-			this.KeyDown += new KeyEventHandler(this.frmCheckList_KeyDown);
 		}
 
 		protected override void Retrieve(DateTime ldtStart, DateTime ldtEnd)
@@ -30,18 +29,6 @@ namespace POS
 			DataSet ds = new Base().GetDs(strSQL);
 			if (ds == null) return;
 			gcList.DataSource = ds.Tables[0].DefaultView;
-		}
-
-		private void frmCheckList_KeyDown(object sender, KeyEventArgs e)
-		{
-			if (e.KeyCode == Keys.F1)
-			{
-				frmHelpMe f = new frmHelpMe();
-				f.strName = this.Name;
-				f.ShowDialog();
-				f.Dispose();
-			}
-			if (e.KeyCode == Keys.Escape) this.Close();
 		}
 	}
 }

@@ -8,15 +8,13 @@ namespace POS
 	/// <summary>
 	/// 调拨对账单: confirmed transfers with each other shop in the period, quantities and money out and in.
 	/// </summary>
-	public class frmClientAccountFH : BaseClass.frmReport
+	public class frmClientAccountFH : BaseClass.frmReportEx
 	{
 		public frmClientAccountFH()
 		{
-			this.ucDate.RefreshDateChanged += new Component.RefreshDateEventHandler(this.ucDate_RefreshDateChanged);
 			this.ClientSize = new System.Drawing.Size(760, 480);
 			this.Name = "frmClientAccountFH";
 			this.Text = "调拨对账单";
-			this.KeyDown += new KeyEventHandler(this.frmClientAccountFH_KeyDown);
 		}
 
 		protected override void Retrieve(DateTime ldtStart, DateTime ldtEnd)
@@ -35,23 +33,6 @@ namespace POS
 			DataSet ds = new Base().GetDs(strSQL);
 			if (ds == null) return;
 			gcReport.DataSource = ds.Tables[0].DefaultView;
-		}
-
-		private void ucDate_RefreshDateChanged(object sender, EventArgs e)
-		{
-			Retrieve(ucDate.dtStart, ucDate.dtEnd);
-		}
-
-		private void frmClientAccountFH_KeyDown(object sender, KeyEventArgs e)
-		{
-			if (e.KeyCode == Keys.F1)
-			{
-				frmHelpMe f = new frmHelpMe();
-				f.strName = this.Name;
-				f.ShowDialog();
-				f.Dispose();
-			}
-			if (e.KeyCode == Keys.Escape) this.Close();
 		}
 	}
 }

@@ -86,13 +86,7 @@ namespace POS
 
 		private void frmDuty_KeyDown(object sender, KeyEventArgs e)
 		{
-			if (e.KeyCode == Keys.F1)
-			{
-				frmHelpMe f = new frmHelpMe();
-				f.strName = this.Name;
-				f.ShowDialog();
-				f.Dispose();
-			}
+			if (e.KeyCode == Keys.F1) BaseClass.frmList.Help(this);
 		}
 
 		protected override void Dispose(bool disposing)

@@ -8,14 +8,13 @@ namespace POS
 	/// <summary>
 	/// 配送收款单: the shop's payments for deliveries in the period (t_ExchangeIncome).
 	/// </summary>
-	public class frmExchangeIncomeList : BaseClass.frmBillList
+	public class frmExchangeIncomeList : BaseClass.frmBillListEx
 	{
 		public frmExchangeIncomeList()
 		{
 			this.ClientSize = new System.Drawing.Size(760, 460);
 			this.Name = "frmExchangeIncomeList";
 			this.Text = "配送收款单";
-			this.KeyDown += new KeyEventHandler(this.frmExchangeIncomeList_KeyDown);
 		}
 
 		protected override void Retrieve(DateTime ldtStart, DateTime ldtEnd)
@@ -29,18 +28,6 @@ namespace POS
 			DataSet ds = new Base().GetDs(strSQL);
 			if (ds == null) return;
 			gcList.DataSource = ds.Tables[0].DefaultView;
-		}
-
-		private void frmExchangeIncomeList_KeyDown(object sender, KeyEventArgs e)
-		{
-			if (e.KeyCode == Keys.F1)
-			{
-				frmHelpMe f = new frmHelpMe();
-				f.strName = this.Name;
-				f.ShowDialog();
-				f.Dispose();
-			}
-			if (e.KeyCode == Keys.Escape) this.Close();
 		}
 	}
 }

@@ -8,14 +8,13 @@ namespace POS
 	/// <summary>
 	/// 调拨单: transfers (t_Exchange F_Type 0) into or out of this shop in the period.
 	/// </summary>
-	public class frmExchangeList : BaseClass.frmBillList
+	public class frmExchangeList : BaseClass.frmBillListEx
 	{
 		public frmExchangeList()
 		{
 			this.ClientSize = new System.Drawing.Size(760, 460);
 			this.Name = "frmExchangeList";
 			this.Text = "调拨单";
-			this.KeyDown += new KeyEventHandler(this.frmExchangeList_KeyDown);
 		}
 
 		protected override void Retrieve(DateTime ldtStart, DateTime ldtEnd)
@@ -31,18 +30,6 @@ namespace POS
 			DataSet ds = new Base().GetDs(strSQL);
 			if (ds == null) return;
 			gcList.DataSource = ds.Tables[0].DefaultView;
-		}
-
-		private void frmExchangeList_KeyDown(object sender, KeyEventArgs e)
-		{
-			if (e.KeyCode == Keys.F1)
-			{
-				frmHelpMe f = new frmHelpMe();
-				f.strName = this.Name;
-				f.ShowDialog();
-				f.Dispose();
-			}
-			if (e.KeyCode == Keys.Escape) this.Close();
 		}
 	}
 }

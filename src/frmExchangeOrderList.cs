@@ -8,14 +8,13 @@ namespace POS
 	/// <summary>
 	/// 配送申请单: delivery requests (t_ExchangeOrder F_BillType '001') to or from this shop in the period.
 	/// </summary>
-	public class frmExchangeOrderList : BaseClass.frmBillList
+	public class frmExchangeOrderList : BaseClass.frmBillListEx
 	{
 		public frmExchangeOrderList()
 		{
 			this.ClientSize = new System.Drawing.Size(760, 460);
 			this.Name = "frmExchangeOrderList";
 			this.Text = "配送申请单";
-			this.KeyDown += new KeyEventHandler(this.frmExchangeOrderList_KeyDown);
 		}
 
 		protected override void Retrieve(DateTime ldtStart, DateTime ldtEnd)
@@ -31,18 +30,6 @@ namespace POS
 			DataSet ds = new Base().GetDs(strSQL);
 			if (ds == null) return;
 			gcList.DataSource = ds.Tables[0].DefaultView;
-		}
-
-		private void frmExchangeOrderList_KeyDown(object sender, KeyEventArgs e)
-		{
-			if (e.KeyCode == Keys.F1)
-			{
-				frmHelpMe f = new frmHelpMe();
-				f.strName = this.Name;
-				f.ShowDialog();
-				f.Dispose();
-			}
-			if (e.KeyCode == Keys.Escape) this.Close();
 		}
 	}
 }

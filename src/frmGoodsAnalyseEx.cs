@@ -8,15 +8,13 @@ namespace POS
 	/// <summary>
 	/// 商品进销综合分析: per goods, what this shop received and sold in the period and what it holds now.
 	/// </summary>
-	public class frmGoodsAnalyseEx : BaseClass.frmReport
+	public class frmGoodsAnalyseEx : BaseClass.frmReportEx
 	{
 		public frmGoodsAnalyseEx()
 		{
-			this.ucDate.RefreshDateChanged += new Component.RefreshDateEventHandler(this.ucDate_RefreshDateChanged);
 			this.ClientSize = new System.Drawing.Size(732, 474);
 			this.Name = "frmGoodsAnalyseEx";
 			this.Text = "商品进销综合分析";
-			this.KeyDown += new KeyEventHandler(this.frmGoodsAnalyseEx_KeyDown);
 		}
 
 		protected override void Retrieve(DateTime ldtStart, DateTime ldtEnd)
@@ -33,23 +31,6 @@ namespace POS
 			DataSet ds = new Base().GetDs(strSQL);
 			if (ds == null) return;
 			gcReport.DataSource = ds.Tables[0].DefaultView;
-		}
-
-		private void ucDate_RefreshDateChanged(object sender, EventArgs e)
-		{
-			Retrieve(ucDate.dtStart, ucDate.dtEnd);
-		}
-
-		private void frmGoodsAnalyseEx_KeyDown(object sender, KeyEventArgs e)
-		{
-			if (e.KeyCode == Keys.F1)
-			{
-				frmHelpMe f = new frmHelpMe();
-				f.strName = this.Name;
-				f.ShowDialog();
-				f.Dispose();
-			}
-			if (e.KeyCode == Keys.Escape) this.Close();
 		}
 	}
 }

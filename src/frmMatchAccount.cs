@@ -8,15 +8,13 @@ namespace POS
 	/// <summary>
 	/// 加盟应收账簿: deliveries to the shops of this shop's franchisee and their payments (t_ExchangeIncome) in the period.
 	/// </summary>
-	public class frmMatchAccount : BaseClass.frmReport
+	public class frmMatchAccount : BaseClass.frmReportEx
 	{
 		public frmMatchAccount()
 		{
-			this.ucDate.RefreshDateChanged += new Component.RefreshDateEventHandler(this.ucDate_RefreshDateChanged);
 			this.ClientSize = new System.Drawing.Size(760, 480);
 			this.Name = "frmMatchAccount";
 			this.Text = "加盟应收账簿";
-			this.KeyDown += new KeyEventHandler(this.frmMatchAccount_KeyDown);
 		}
 
 		protected override void Retrieve(DateTime ldtStart, DateTime ldtEnd)
@@ -33,23 +31,6 @@ namespace POS
 			DataSet ds = new Base().GetDs(strSQL);
 			if (ds == null) return;
 			gcReport.DataSource = ds.Tables[0].DefaultView;
-		}
-
-		private void ucDate_RefreshDateChanged(object sender, EventArgs e)
-		{
-			Retrieve(ucDate.dtStart, ucDate.dtEnd);
-		}
-
-		private void frmMatchAccount_KeyDown(object sender, KeyEventArgs e)
-		{
-			if (e.KeyCode == Keys.F1)
-			{
-				frmHelpMe f = new frmHelpMe();
-				f.strName = this.Name;
-				f.ShowDialog();
-				f.Dispose();
-			}
-			if (e.KeyCode == Keys.Escape) this.Close();
 		}
 	}
 }

@@ -908,6 +908,7 @@ namespace POS
 
             // Commits any pending edit from the bound check boxes into the DataRow. Without it,
             // the last change may not be in the DataSet that gets saved.
+            txtRemark.DataBindings[0].WriteValue(); // Mono: EndEdit does not pull a remark set by the picker
             binPosPrint.EndEdit();
 
             DataSet dsChanged = ((DataTable)((DataView)binPosPrint.DataSource).Table).DataSet;

@@ -8,14 +8,13 @@ namespace POS
 	/// <summary>
 	/// 收支管理: the shop's other income and expense entries in the period (t_OtherAccept).
 	/// </summary>
-	public class frmOtherAccept : BaseClass.frmBillList
+	public class frmOtherAccept : BaseClass.frmBillListEx
 	{
 		public frmOtherAccept()
 		{
 			this.ClientSize = new System.Drawing.Size(760, 460);
 			this.Name = "frmOtherAccept";
 			this.Text = "收支管理";
-			this.KeyDown += new KeyEventHandler(this.frmOtherAccept_KeyDown);
 		}
 
 		protected override void Retrieve(DateTime ldtStart, DateTime ldtEnd)
@@ -30,18 +29,6 @@ namespace POS
 			DataSet ds = new Base().GetDs(strSQL);
 			if (ds == null) return;
 			gcList.DataSource = ds.Tables[0].DefaultView;
-		}
-
-		private void frmOtherAccept_KeyDown(object sender, KeyEventArgs e)
-		{
-			if (e.KeyCode == Keys.F1)
-			{
-				frmHelpMe f = new frmHelpMe();
-				f.strName = this.Name;
-				f.ShowDialog();
-				f.Dispose();
-			}
-			if (e.KeyCode == Keys.Escape) this.Close();
 		}
 	}
 }

@@ -32,7 +32,7 @@ namespace POS
         public decimal decOtherRate = 100;  //会员特价折扣
         public decimal decCent = 0;         //会员积分
         public decimal decOrderMoney = 0;
-        public int intTiny = 0;
+        public int intTiny = 2;
         public int intKeep = 0;
         public string strVipNum = "";
         public string strOrderID = "";
@@ -245,7 +245,8 @@ namespace POS
                 && ds.Tables[0].Rows[0]["F_CentRate"] != DBNull.Value)
                 decCentRate = Convert.ToDecimal(ds.Tables[0].Rows[0]["F_CentRate"]);
 
-            dsPromSale = PosData.GetPosDataSet("select a.* from t_PromSale a inner join t_PromSaleDept b on a.FAID=b.FAID where b.FShopNum='" + shop + "' and a.FUse=1 order by a.FAID");
+            string now = SysVar.GetDateTime().ToString("yyyy-MM-dd HH:mm:ss");
+            dsPromSale = PosData.GetPosDataSet("select a.* from t_PromSale a inner join t_PromSaleDept b on a.FAID=b.FAID where b.FShopNum='" + shop + "' and a.FUse=1 and a.FBeginDate<='" + now + "' and a.FEndDate>='" + now + "' order by a.FAID");
             if (dsPromSale == null)
             {
                 dsPromSale = new DataSet();
@@ -314,7 +315,7 @@ namespace POS
         {
             string c = SqlText(code);
             string sql = "select d.F_GoodsNum,d.F_SizeNum,s.F_SizeName,g.F_GoodsName,g.F_UnitName,g.F_BrandName,g.F_TypeGroup,g.F_TypeName,g.F_StyleName," +
-                "p.F_Price,p.F_CostPrice,p.F_VIPPrice,g.F_Dec,g.F_NoCent,'" + SqlText(sStorageNum) + "' as F_StorageNum,'" + SqlText(sStorageName) + "' as F_StorageName " +
+                "p.F_Price,p.F_CostPrice,p.F_VIPPrice,g.F_Dec,'" + SqlText(sStorageNum) + "' as F_StorageNum,'" + SqlText(sStorageName) + "' as F_StorageName " +
                 "from ((t_GoodsDetail d inner join v_tGoods g on d.F_GoodsNum=g.F_GoodsNum) inner join t_Size s on d.F_SizeNum=s.F_SizeNum) " +
                 "inner join t_GoodsPrice p on d.F_GoodsNum=p.F_GoodsNum where p.F_ShopNum='" + SqlText(SysVar.sShopID) + "' and (d.F_Entry='" + c + "' or d.F_GoodsNum='" + c + "') order by d.F_SizeNum";
             return PosData.GetPosDataSet(sql);
@@ -605,7 +606,7 @@ namespace POS
                 myBalance.dsPosDetail = dsGoods;
                 myBalance.dsPosShare = dsShare;
                 myBalance.dsSaveProm = dsSaveProm;
-                myBalance.dMoney = decMoney;
+                myBalance.dMoney = decMoney - decOrderMoney;     //the deposit is paid already (frmBalance adds spOrder back for points)
                 myBalance.dOddMent1 = decReduce;
                 myBalance.spOddMent.Value = decReduce;
                 myBalance.decBackMoney = decBackMoney;
@@ -620,8 +621,8 @@ namespace POS
                 myBalance.bIsFullMoney = strVipNum != "" && decVIPMoney > 0;
                 myBalance.sOrderID = strOrderID;
                 myBalance.spOrder.Value = decOrderMoney;
-                myBalance.spTotal.Value = decMoney;
-                myBalance.spCash.Value = decMoney - decOrderMoney;
+                myBalance.spTotal.Value = myBalance.dMoney;
+                myBalance.spCash.Value = myBalance.dMoney;
                 if (myBalance.ShowDialog(this) == DialogResult.OK)
                     NewBill();
             }

@@ -8,14 +8,13 @@ namespace POS
 	/// <summary>
 	/// 调价单: the shop's goods prices changed in the period (t_GoodsPrice).
 	/// </summary>
-	public class frmPriceList : BaseClass.frmBillList
+	public class frmPriceList : BaseClass.frmBillListEx
 	{
 		public frmPriceList()
 		{
 			this.ClientSize = new System.Drawing.Size(760, 460);
 			this.Name = "frmPriceList";
 			this.Text = "调价单";
-			this.KeyDown += new KeyEventHandler(this.frmPriceList_KeyDown);
 		}
 
 		protected override void Retrieve(DateTime ldtStart, DateTime ldtEnd)
@@ -30,18 +29,6 @@ namespace POS
 			DataSet ds = new Base().GetDs(strSQL);
 			if (ds == null) return;
 			gcList.DataSource = ds.Tables[0].DefaultView;
-		}
-
-		private void frmPriceList_KeyDown(object sender, KeyEventArgs e)
-		{
-			if (e.KeyCode == Keys.F1)
-			{
-				frmHelpMe f = new frmHelpMe();
-				f.strName = this.Name;
-				f.ShowDialog();
-				f.Dispose();
-			}
-			if (e.KeyCode == Keys.Escape) this.Close();
 		}
 	}
 }

@@ -8,15 +8,13 @@ namespace POS
 	/// <summary>
 	/// 补货分析: goods whose stock is below their sales in the period.
 	/// </summary>
-	public class frmRecoupAnly : BaseClass.frmReport
+	public class frmRecoupAnly : BaseClass.frmReportEx
 	{
 		public frmRecoupAnly()
 		{
-			this.ucDate.RefreshDateChanged += new Component.RefreshDateEventHandler(this.ucDate_RefreshDateChanged);
 			this.ClientSize = new System.Drawing.Size(760, 480);
 			this.Name = "frmRecoupAnly";
 			this.Text = "补货分析";
-			this.KeyDown += new KeyEventHandler(this.frmRecoupAnly_KeyDown);
 		}
 
 		protected override void Retrieve(DateTime ldtStart, DateTime ldtEnd)
@@ -32,23 +30,6 @@ namespace POS
 			DataSet ds = new Base().GetDs(strSQL);
 			if (ds == null) return;
 			gcReport.DataSource = ds.Tables[0].DefaultView;
-		}
-
-		private void ucDate_RefreshDateChanged(object sender, EventArgs e)
-		{
-			Retrieve(ucDate.dtStart, ucDate.dtEnd);
-		}
-
-		private void frmRecoupAnly_KeyDown(object sender, KeyEventArgs e)
-		{
-			if (e.KeyCode == Keys.F1)
-			{
-				frmHelpMe f = new frmHelpMe();
-				f.strName = this.Name;
-				f.ShowDialog();
-				f.Dispose();
-			}
-			if (e.KeyCode == Keys.Escape) this.Close();
 		}
 	}
 }

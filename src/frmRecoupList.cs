@@ -8,14 +8,13 @@ namespace POS
 	/// <summary>
 	/// 补货申请单: replenishment requests (t_ExchangeOrder F_BillType '003') to or from this shop in the period.
 	/// </summary>
-	public class frmRecoupList : BaseClass.frmBillList
+	public class frmRecoupList : BaseClass.frmBillListEx
 	{
 		public frmRecoupList()
 		{
 			this.ClientSize = new System.Drawing.Size(760, 460);
 			this.Name = "frmRecoupList";
 			this.Text = "补货申请单";
-			this.KeyDown += new KeyEventHandler(this.frmRecoupList_KeyDown);
 		}
 
 		protected override void Retrieve(DateTime ldtStart, DateTime ldtEnd)
@@ -31,18 +30,6 @@ namespace POS
 			DataSet ds = new Base().GetDs(strSQL);
 			if (ds == null) return;
 			gcList.DataSource = ds.Tables[0].DefaultView;
-		}
-
-		private void frmRecoupList_KeyDown(object sender, KeyEventArgs e)
-		{
-			if (e.KeyCode == Keys.F1)
-			{
-				frmHelpMe f = new frmHelpMe();
-				f.strName = this.Name;
-				f.ShowDialog();
-				f.Dispose();
-			}
-			if (e.KeyCode == Keys.Escape) this.Close();
 		}
 	}
 }

@@ -8,14 +8,13 @@ namespace POS
 	/// <summary>
 	/// 配货管理: delivery notices (t_ExchangeOrder F_BillType '002') to or from this shop in the period.
 	/// </summary>
-	public class frmShopExchageGoods : BaseClass.frmBillList
+	public class frmShopExchageGoods : BaseClass.frmBillListEx
 	{
 		public frmShopExchageGoods()
 		{
 			this.ClientSize = new System.Drawing.Size(760, 460);
 			this.Name = "frmShopExchageGoods";
 			this.Text = "配货管理";
-			this.KeyDown += new KeyEventHandler(this.frmShopExchageGoods_KeyDown);
 		}
 
 		protected override void Retrieve(DateTime ldtStart, DateTime ldtEnd)
@@ -31,18 +30,6 @@ namespace POS
 			DataSet ds = new Base().GetDs(strSQL);
 			if (ds == null) return;
 			gcList.DataSource = ds.Tables[0].DefaultView;
-		}
-
-		private void frmShopExchageGoods_KeyDown(object sender, KeyEventArgs e)
-		{
-			if (e.KeyCode == Keys.F1)
-			{
-				frmHelpMe f = new frmHelpMe();
-				f.strName = this.Name;
-				f.ShowDialog();
-				f.Dispose();
-			}
-			if (e.KeyCode == Keys.Escape) this.Close();
 		}
 	}
 }

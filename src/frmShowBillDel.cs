@@ -8,15 +8,13 @@ namespace POS
 	/// <summary>
 	/// 前台作废单查询: the bills voided at this shop's tills in the period (t_PosDel).
 	/// </summary>
-	public class frmShowBillDel : BaseClass.frmReport
+	public class frmShowBillDel : BaseClass.frmReportEx
 	{
 		public frmShowBillDel()
 		{
-			this.ucDate.RefreshDateChanged += new Component.RefreshDateEventHandler(this.ucDate_RefreshDateChanged);
 			this.ClientSize = new System.Drawing.Size(732, 474);
 			this.Name = "frmShowBillDel";
 			this.Text = "前台作废单查询";
-			this.KeyDown += new KeyEventHandler(this.frmShowBillDel_KeyDown);
 		}
 
 		protected override void Retrieve(DateTime ldtStart, DateTime ldtEnd)
@@ -28,23 +26,6 @@ namespace POS
 			DataSet ds = new Base().GetDs(strSQL);
 			if (ds == null) return;
 			gcReport.DataSource = ds.Tables[0].DefaultView;
-		}
-
-		private void ucDate_RefreshDateChanged(object sender, EventArgs e)
-		{
-			Retrieve(ucDate.dtStart, ucDate.dtEnd);
-		}
-
-		private void frmShowBillDel_KeyDown(object sender, KeyEventArgs e)
-		{
-			if (e.KeyCode == Keys.F1)
-			{
-				frmHelpMe f = new frmHelpMe();
-				f.strName = this.Name;
-				f.ShowDialog();
-				f.Dispose();
-			}
-			if (e.KeyCode == Keys.Escape) this.Close();
 		}
 	}
 }

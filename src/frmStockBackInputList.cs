@@ -9,14 +9,13 @@ namespace Stock.StockClass
 	/// <summary>
 	/// 采购退货录入: the shop's return requests entered by the shop in the period (t_StockBackInput).
 	/// </summary>
-	public class frmStockBackInputList : BaseClass.frmBillList
+	public class frmStockBackInputList : BaseClass.frmBillListEx
 	{
 		public frmStockBackInputList()
 		{
 			this.ClientSize = new System.Drawing.Size(760, 460);
 			this.Name = "frmStockBackInputList";
 			this.Text = "采购退货录入";
-			this.KeyDown += new KeyEventHandler(this.frmStockBackInputList_KeyDown);
 		}
 
 		protected override void Retrieve(DateTime ldtStart, DateTime ldtEnd)
@@ -31,18 +30,6 @@ namespace Stock.StockClass
 			DataSet ds = new Base().GetDs(strSQL);
 			if (ds == null) return;
 			gcList.DataSource = ds.Tables[0].DefaultView;
-		}
-
-		private void frmStockBackInputList_KeyDown(object sender, KeyEventArgs e)
-		{
-			if (e.KeyCode == Keys.F1)
-			{
-				frmHelpMe f = new frmHelpMe();
-				f.strName = this.Name;
-				f.ShowDialog();
-				f.Dispose();
-			}
-			if (e.KeyCode == Keys.Escape) this.Close();
 		}
 	}
 }

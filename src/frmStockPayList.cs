@@ -8,14 +8,13 @@ namespace POS
 	/// <summary>
 	/// 采购付款: the shop's payments to suppliers in the period (t_StockPay).
 	/// </summary>
-	public class frmStockPayList : BaseClass.frmBillList
+	public class frmStockPayList : BaseClass.frmBillListEx
 	{
 		public frmStockPayList()
 		{
 			this.ClientSize = new System.Drawing.Size(760, 460);
 			this.Name = "frmStockPayList";
 			this.Text = "采购付款";
-			this.KeyDown += new KeyEventHandler(this.frmStockPayList_KeyDown);
 		}
 
 		protected override void Retrieve(DateTime ldtStart, DateTime ldtEnd)
@@ -30,18 +29,6 @@ namespace POS
 			DataSet ds = new Base().GetDs(strSQL);
 			if (ds == null) return;
 			gcList.DataSource = ds.Tables[0].DefaultView;
-		}
-
-		private void frmStockPayList_KeyDown(object sender, KeyEventArgs e)
-		{
-			if (e.KeyCode == Keys.F1)
-			{
-				frmHelpMe f = new frmHelpMe();
-				f.strName = this.Name;
-				f.ShowDialog();
-				f.Dispose();
-			}
-			if (e.KeyCode == Keys.Escape) this.Close();
 		}
 	}
 }

@@ -1,6 +1,3 @@
-using System;
-using System.Data;
-using System.Windows.Forms;
 using POS.Class;
 
 namespace POS
@@ -8,55 +5,19 @@ namespace POS
 	/// <summary>
 	/// 仓库: lists t_StorageName, the storages of this shop.
 	/// </summary>
-	public class frmStorage : BaseClass.frmBase
+	public class frmStorage : BaseClass.frmList
 	{
-		private System.ComponentModel.IContainer components = null;
-		private DevExpress.XtraGrid.GridControl gcList;
-		private DevExpress.XtraGrid.Views.Grid.GridView gvList;
-
 		public frmStorage()
 		{
-			this.gcList = new DevExpress.XtraGrid.GridControl();
-			this.gvList = new DevExpress.XtraGrid.Views.Grid.GridView();
-			this.gcList.MainView = this.gvList;
-			this.gcList.Dock = DockStyle.Fill;
-			this.gvList.GridControl = this.gcList;
-			this.gvList.OptionsBehavior.Editable = false;
-			this.gvList.OptionsView.ShowGroupPanel = false;
-			this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
-			this.ClientSize = new System.Drawing.Size(600, 400);
-			this.Controls.Add(this.gcList);
 			this.Name = "frmStorage";
-			this.StartPosition = FormStartPosition.CenterScreen;
+			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
 			this.Text = "仓库";
-			this.KeyDown += new KeyEventHandler(this.frmStorage_KeyDown);
-			this.Load += new EventHandler(this.frmStorage_Load);
 		}
 
-		private void frmStorage_Load(object sender, EventArgs e)
+		protected override void Retrieve()
 		{
 			string sShop = (SysVar.sShopID ?? "").Replace("'", "''");
-			DataSet ds = new Base().GetDs("select F_StorageNum,F_StorageName from t_StorageName where F_ShopNum = '" + sShop + "' order by F_StorageNum");
-			if (ds != null) gcList.DataSource = ds.Tables[0].DefaultView;
-		}
-
-		private void frmStorage_KeyDown(object sender, KeyEventArgs e)
-		{
-			if (e.KeyCode == Keys.F1)
-			{
-				frmHelpMe f = new frmHelpMe();
-				f.strName = this.Name;
-				f.ShowDialog();
-				f.Dispose();
-			}
-			if (e.KeyCode == Keys.Escape) this.Close();
-		}
-
-		protected override void Dispose(bool disposing)
-		{
-			if (disposing && (components != null))
-				components.Dispose();
-			base.Dispose(disposing);
+			Fill("select F_StorageNum,F_StorageName from t_StorageName where F_ShopNum = '" + sShop + "' order by F_StorageNum");
 		}
 	}
 }

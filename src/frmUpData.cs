@@ -236,12 +236,7 @@ namespace POS{
 		}
 
 		private void frmUpData_KeyDown(object sender, KeyEventArgs e){
-			if (e.KeyCode == Keys.F1){
-				frmHelpMe ofrm = new frmHelpMe();
-				ofrm.strName = this.Name;
-				ofrm.ShowDialog();
-				ofrm.Dispose();
-			}
+			if (e.KeyCode == Keys.F1) BaseClass.frmList.Help(this);
 			if (e.KeyCode == Keys.F5)
 				this.sbUp_Click(null, null);
 			if (e.KeyCode == Keys.Escape && sbCancel.Enabled)

@@ -258,6 +258,7 @@ namespace POS
         public frmUserInfo()
         {
             InitializeComponent();
+            bsUser.DataMember = ""; bsUser.DataSource = dtUser;    // Mono reads the list before dsUser gets its table
         }
 
         private static string QuoteSql(string value)

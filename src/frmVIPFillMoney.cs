@@ -288,13 +288,7 @@ namespace POS
 
 		private void frmVIPFillMoney_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
 		{
-			if (e.KeyCode == Keys.F1)
-			{
-				frmHelpMe frm = new frmHelpMe();
-				frm.strName = this.Name;
-				frm.ShowDialog();
-				frm.Dispose();
-			}
+			if (e.KeyCode == Keys.F1) BaseClass.frmList.Help(this);
 			if (e.KeyCode == Keys.Escape) this.Close();
 		}
 	}

@@ -112,13 +112,7 @@ namespace POS
 
 		private void frmVipInfo_KeyDown(object sender, KeyEventArgs e)
 		{
-			if (e.KeyCode == Keys.F1)
-			{
-				frmHelpMe f = new frmHelpMe();
-				f.strName = this.Name;
-				f.ShowDialog();
-				f.Dispose();
-			}
+			if (e.KeyCode == Keys.F1) BaseClass.frmList.Help(this);
 			if (e.KeyCode == Keys.Escape) this.Close();
 		}
 

@@ -8,16 +8,14 @@ namespace POS
 	/// <summary>
 	/// 货品估清表: this shop's goods sizes whose stock is zero or below (t_StorageGoodsDetail); the period is not used.
 	/// </summary>
-	public class frmZeroStore : BaseClass.frmReport
+	public class frmZeroStore : BaseClass.frmReportEx
 	{
 		public frmZeroStore()
 		{
-			this.ucDate.RefreshDateChanged += new Component.RefreshDateEventHandler(this.ucDate_RefreshDateChanged);
 			this.panelControl1.Visible = false;
 			this.ClientSize = new System.Drawing.Size(732, 474);
 			this.Name = "frmZeroStore";
 			this.Text = "货品估清表";
-			this.KeyDown += new KeyEventHandler(this.frmZeroStore_KeyDown);
 		}
 
 		protected override void Retrieve(DateTime ldtStart, DateTime ldtEnd)
@@ -30,23 +28,6 @@ namespace POS
 			DataSet ds = new Base().GetDs(strSQL);
 			if (ds == null) return;
 			gcReport.DataSource = ds.Tables[0].DefaultView;
-		}
-
-		private void ucDate_RefreshDateChanged(object sender, EventArgs e)
-		{
-			Retrieve(ucDate.dtStart, ucDate.dtEnd);
-		}
-
-		private void frmZeroStore_KeyDown(object sender, KeyEventArgs e)
-		{
-			if (e.KeyCode == Keys.F1)
-			{
-				frmHelpMe f = new frmHelpMe();
-				f.strName = this.Name;
-				f.ShowDialog();
-				f.Dispose();
-			}
-			if (e.KeyCode == Keys.Escape) this.Close();
 		}
 	}
 }

@@ -8,14 +8,13 @@ namespace POS.ExchangeClass
 	/// <summary>
 	/// 配送收退货 (franchise shop): deliveries (t_Exchange F_Type 0) into or out of this shop in the period.
 	/// </summary>
-	public class frmExchangeJoinList : BaseClass.frmBillList
+	public class frmExchangeJoinList : BaseClass.frmBillListEx
 	{
 		public frmExchangeJoinList()
 		{
 			this.ClientSize = new System.Drawing.Size(760, 460);
 			this.Name = "frmExchangeJoinList";
 			this.Text = "配送收退货";
-			this.KeyDown += new KeyEventHandler(this.frmExchangeJoinList_KeyDown);
 		}
 
 		protected override void Retrieve(DateTime ldtStart, DateTime ldtEnd)
@@ -31,18 +30,6 @@ namespace POS.ExchangeClass
 			DataSet ds = new Base().GetDs(strSQL);
 			if (ds == null) return;
 			gcList.DataSource = ds.Tables[0].DefaultView;
-		}
-
-		private void frmExchangeJoinList_KeyDown(object sender, KeyEventArgs e)
-		{
-			if (e.KeyCode == Keys.F1)
-			{
-				frmHelpMe f = new frmHelpMe();
-				f.strName = this.Name;
-				f.ShowDialog();
-				f.Dispose();
-			}
-			if (e.KeyCode == Keys.Escape) this.Close();
 		}
 	}
 }

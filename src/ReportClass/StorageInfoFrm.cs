@@ -8,16 +8,14 @@ namespace POS.ReportClass
 	/// <summary>
 	/// 货品库存报表: this shop's stock per storage, goods and size (t_StorageGoodsDetail); the period is not used.
 	/// </summary>
-	public class StorageInfoFrm : BaseClass.frmReport
+	public class StorageInfoFrm : BaseClass.frmReportEx
 	{
 		public StorageInfoFrm()
 		{
-			this.ucDate.RefreshDateChanged += new Component.RefreshDateEventHandler(this.ucDate_RefreshDateChanged);
 			this.panelControl1.Visible = false;
 			this.ClientSize = new System.Drawing.Size(732, 474);
 			this.Name = "StorageInfoFrm";
 			this.Text = "货品库存报表";
-			this.KeyDown += new KeyEventHandler(this.StorageInfoFrm_KeyDown);
 		}
 
 		protected override void Retrieve(DateTime ldtStart, DateTime ldtEnd)
@@ -30,23 +28,6 @@ namespace POS.ReportClass
 			DataSet ds = new Base().GetDs(strSQL);
 			if (ds == null) return;
 			gcReport.DataSource = ds.Tables[0].DefaultView;
-		}
-
-		private void ucDate_RefreshDateChanged(object sender, EventArgs e)
-		{
-			Retrieve(ucDate.dtStart, ucDate.dtEnd);
-		}
-
-		private void StorageInfoFrm_KeyDown(object sender, KeyEventArgs e)
-		{
-			if (e.KeyCode == Keys.F1)
-			{
-				frmHelpMe f = new frmHelpMe();
-				f.strName = this.Name;
-				f.ShowDialog();
-				f.Dispose();
-			}
-			if (e.KeyCode == Keys.Escape) this.Close();
 		}
 	}
 }

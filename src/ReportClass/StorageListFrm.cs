@@ -8,15 +8,13 @@ namespace POS.ReportClass
 	/// <summary>
 	/// 仓库流水帐: this shop's stock movements in the period: transfers in and out (t_Exchange) and sales (t_Pos), one row per bill line.
 	/// </summary>
-	public class StorageListFrm : BaseClass.frmReport
+	public class StorageListFrm : BaseClass.frmReportEx
 	{
 		public StorageListFrm()
 		{
-			this.ucDate.RefreshDateChanged += new Component.RefreshDateEventHandler(this.ucDate_RefreshDateChanged);
 			this.ClientSize = new System.Drawing.Size(732, 474);
 			this.Name = "StorageListFrm";
 			this.Text = "仓库流水帐";
-			this.KeyDown += new KeyEventHandler(this.StorageListFrm_KeyDown);
 		}
 
 		protected override void Retrieve(DateTime ldtStart, DateTime ldtEnd)
@@ -29,23 +27,6 @@ namespace POS.ReportClass
 			DataSet ds = new Base().GetDs(strSQL);
 			if (ds == null) return;
 			gcReport.DataSource = ds.Tables[0].DefaultView;
-		}
-
-		private void ucDate_RefreshDateChanged(object sender, EventArgs e)
-		{
-			Retrieve(ucDate.dtStart, ucDate.dtEnd);
-		}
-
-		private void StorageListFrm_KeyDown(object sender, KeyEventArgs e)
-		{
-			if (e.KeyCode == Keys.F1)
-			{
-				frmHelpMe f = new frmHelpMe();
-				f.strName = this.Name;
-				f.ShowDialog();
-				f.Dispose();
-			}
-			if (e.KeyCode == Keys.Escape) this.Close();
 		}
 	}
 }

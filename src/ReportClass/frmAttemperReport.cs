@@ -8,15 +8,13 @@ namespace POS.ReportClass
 	/// <summary>
 	/// 调拔报表: goods transferred out of and into this shop in the period (t_Exchange, t_ExchangeDetail).
 	/// </summary>
-	public class frmAttemperReport : BaseClass.frmReport
+	public class frmAttemperReport : BaseClass.frmReportEx
 	{
 		public frmAttemperReport()
 		{
-			this.ucDate.RefreshDateChanged += new Component.RefreshDateEventHandler(this.ucDate_RefreshDateChanged);
 			this.ClientSize = new System.Drawing.Size(760, 480);
 			this.Name = "frmAttemperReport";
 			this.Text = "调拔报表";
-			this.KeyDown += new KeyEventHandler(this.frmAttemperReport_KeyDown);
 		}
 
 		protected override void Retrieve(DateTime ldtStart, DateTime ldtEnd)
@@ -32,23 +30,6 @@ namespace POS.ReportClass
 			DataSet ds = new Base().GetDs(strSQL);
 			if (ds == null) return;
 			gcReport.DataSource = ds.Tables[0].DefaultView;
-		}
-
-		private void ucDate_RefreshDateChanged(object sender, EventArgs e)
-		{
-			Retrieve(ucDate.dtStart, ucDate.dtEnd);
-		}
-
-		private void frmAttemperReport_KeyDown(object sender, KeyEventArgs e)
-		{
-			if (e.KeyCode == Keys.F1)
-			{
-				frmHelpMe f = new frmHelpMe();
-				f.strName = this.Name;
-				f.ShowDialog();
-				f.Dispose();
-			}
-			if (e.KeyCode == Keys.Escape) this.Close();
 		}
 	}
 }

@@ -9,16 +9,14 @@ namespace POS.ReportClass
 	/// VIP生日提醒: the members whose birthday falls within the next Set.INI VIPBirdayRemd days (default 5),
 	/// with a phone number and the F_Flag that VIPState selects (2 = any): the rows frmMain's reminder counts.
 	/// </summary>
-	public class frmBirthdayReminder : BaseClass.frmReport
+	public class frmBirthdayReminder : BaseClass.frmReportEx
 	{
 		public frmBirthdayReminder()
 		{
-			this.ucDate.RefreshDateChanged += new Component.RefreshDateEventHandler(this.ucDate_RefreshDateChanged);
 			this.panelControl1.Visible = false;
 			this.ClientSize = new System.Drawing.Size(732, 474);
 			this.Name = "frmBirthdayReminder";
 			this.Text = "VIP生日提醒";
-			this.KeyDown += new KeyEventHandler(this.frmBirthdayReminder_KeyDown);
 		}
 
 		protected override void Retrieve(DateTime ldtStart, DateTime ldtEnd)
@@ -40,23 +38,6 @@ namespace POS.ReportClass
 			DataSet ds = SysVar.iConnect == 1 ? new Base().GetRemoteDsEx(strSQL, SysVar.sRemotServer, SysVar.sRemotDB) : new Base().GetDs(strSQL);
 			if (ds == null) return;
 			gcReport.DataSource = ds.Tables[0].DefaultView;
-		}
-
-		private void ucDate_RefreshDateChanged(object sender, EventArgs e)
-		{
-			Retrieve(ucDate.dtStart, ucDate.dtEnd);
-		}
-
-		private void frmBirthdayReminder_KeyDown(object sender, KeyEventArgs e)
-		{
-			if (e.KeyCode == Keys.F1)
-			{
-				frmHelpMe f = new frmHelpMe();
-				f.strName = this.Name;
-				f.ShowDialog();
-				f.Dispose();
-			}
-			if (e.KeyCode == Keys.Escape) this.Close();
 		}
 	}
 }

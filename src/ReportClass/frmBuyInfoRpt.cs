@@ -8,15 +8,13 @@ namespace POS.ReportClass
 	/// <summary>
 	/// 成交指数分析: this shop's t_BuyInfo records counted by day in the period.
 	/// </summary>
-	public class frmBuyInfoRpt : BaseClass.frmReport
+	public class frmBuyInfoRpt : BaseClass.frmReportEx
 	{
 		public frmBuyInfoRpt()
 		{
-			this.ucDate.RefreshDateChanged += new Component.RefreshDateEventHandler(this.ucDate_RefreshDateChanged);
 			this.ClientSize = new System.Drawing.Size(732, 474);
 			this.Name = "frmBuyInfoRpt";
 			this.Text = "成交指数分析";
-			this.KeyDown += new KeyEventHandler(this.frmBuyInfoRpt_KeyDown);
 		}
 
 		protected override void Retrieve(DateTime ldtStart, DateTime ldtEnd)
@@ -29,23 +27,6 @@ namespace POS.ReportClass
 			DataSet ds = new Base().GetDs(strSQL);
 			if (ds == null) return;
 			gcReport.DataSource = ds.Tables[0].DefaultView;
-		}
-
-		private void ucDate_RefreshDateChanged(object sender, EventArgs e)
-		{
-			Retrieve(ucDate.dtStart, ucDate.dtEnd);
-		}
-
-		private void frmBuyInfoRpt_KeyDown(object sender, KeyEventArgs e)
-		{
-			if (e.KeyCode == Keys.F1)
-			{
-				frmHelpMe f = new frmHelpMe();
-				f.strName = this.Name;
-				f.ShowDialog();
-				f.Dispose();
-			}
-			if (e.KeyCode == Keys.Escape) this.Close();
 		}
 	}
 }

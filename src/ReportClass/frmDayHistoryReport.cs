@@ -9,15 +9,13 @@ namespace POS.ReportClass
 	/// 日进销存报表: per goods, this shop's stock at the start of the period, what came in and went out
 	/// (transfers, sales) in it, and the stock at its end (worked back from the stock now).
 	/// </summary>
-	public class frmDayHistoryReport : BaseClass.frmReport
+	public class frmDayHistoryReport : BaseClass.frmReportEx
 	{
 		public frmDayHistoryReport()
 		{
-			this.ucDate.RefreshDateChanged += new Component.RefreshDateEventHandler(this.ucDate_RefreshDateChanged);
 			this.ClientSize = new System.Drawing.Size(732, 474);
 			this.Name = "frmDayHistoryReport";
 			this.Text = "日进销存报表";
-			this.KeyDown += new KeyEventHandler(this.frmDayHistoryReport_KeyDown);
 		}
 
 		/// <summary>
@@ -54,23 +52,6 @@ namespace POS.ReportClass
 			DataSet ds = new Base().GetDs(strSQL);
 			if (ds == null) return;
 			gcReport.DataSource = ds.Tables[0].DefaultView;
-		}
-
-		private void ucDate_RefreshDateChanged(object sender, EventArgs e)
-		{
-			Retrieve(ucDate.dtStart, ucDate.dtEnd);
-		}
-
-		private void frmDayHistoryReport_KeyDown(object sender, KeyEventArgs e)
-		{
-			if (e.KeyCode == Keys.F1)
-			{
-				frmHelpMe f = new frmHelpMe();
-				f.strName = this.Name;
-				f.ShowDialog();
-				f.Dispose();
-			}
-			if (e.KeyCode == Keys.Escape) this.Close();
 		}
 	}
 }

@@ -8,15 +8,13 @@ namespace POS.ReportClass
 	/// <summary>
 	/// 员工提成报表: per salesman, the bills and takings shared to him on this shop's bills in the period (t_PosShare).
 	/// </summary>
-	public class frmEmpInfoReport : BaseClass.frmReport
+	public class frmEmpInfoReport : BaseClass.frmReportEx
 	{
 		public frmEmpInfoReport()
 		{
-			this.ucDate.RefreshDateChanged += new Component.RefreshDateEventHandler(this.ucDate_RefreshDateChanged);
 			this.ClientSize = new System.Drawing.Size(732, 474);
 			this.Name = "frmEmpInfoReport";
 			this.Text = "员工提成报表";
-			this.KeyDown += new KeyEventHandler(this.frmEmpInfoReport_KeyDown);
 		}
 
 		protected override void Retrieve(DateTime ldtStart, DateTime ldtEnd)
@@ -30,23 +28,6 @@ namespace POS.ReportClass
 			DataSet ds = new Base().GetDs(strSQL);
 			if (ds == null) return;
 			gcReport.DataSource = ds.Tables[0].DefaultView;
-		}
-
-		private void ucDate_RefreshDateChanged(object sender, EventArgs e)
-		{
-			Retrieve(ucDate.dtStart, ucDate.dtEnd);
-		}
-
-		private void frmEmpInfoReport_KeyDown(object sender, KeyEventArgs e)
-		{
-			if (e.KeyCode == Keys.F1)
-			{
-				frmHelpMe f = new frmHelpMe();
-				f.strName = this.Name;
-				f.ShowDialog();
-				f.Dispose();
-			}
-			if (e.KeyCode == Keys.Escape) this.Close();
 		}
 	}
 }

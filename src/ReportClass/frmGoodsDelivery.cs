@@ -8,15 +8,13 @@ namespace POS.ReportClass
 	/// <summary>
 	/// 货品配送差异表: requested quantities (t_ExchangeOrderDetail) against those sent (t_ExchangeDetail) for requests to or from this shop in the period.
 	/// </summary>
-	public class frmGoodsDelivery : BaseClass.frmReport
+	public class frmGoodsDelivery : BaseClass.frmReportEx
 	{
 		public frmGoodsDelivery()
 		{
-			this.ucDate.RefreshDateChanged += new Component.RefreshDateEventHandler(this.ucDate_RefreshDateChanged);
 			this.ClientSize = new System.Drawing.Size(760, 480);
 			this.Name = "frmGoodsDelivery";
 			this.Text = "货品配送差异表";
-			this.KeyDown += new KeyEventHandler(this.frmGoodsDelivery_KeyDown);
 		}
 
 		protected override void Retrieve(DateTime ldtStart, DateTime ldtEnd)
@@ -32,23 +30,6 @@ namespace POS.ReportClass
 			DataSet ds = new Base().GetDs(strSQL);
 			if (ds == null) return;
 			gcReport.DataSource = ds.Tables[0].DefaultView;
-		}
-
-		private void ucDate_RefreshDateChanged(object sender, EventArgs e)
-		{
-			Retrieve(ucDate.dtStart, ucDate.dtEnd);
-		}
-
-		private void frmGoodsDelivery_KeyDown(object sender, KeyEventArgs e)
-		{
-			if (e.KeyCode == Keys.F1)
-			{
-				frmHelpMe f = new frmHelpMe();
-				f.strName = this.Name;
-				f.ShowDialog();
-				f.Dispose();
-			}
-			if (e.KeyCode == Keys.Escape) this.Close();
 		}
 	}
 }

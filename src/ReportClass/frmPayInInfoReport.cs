@@ -8,15 +8,13 @@ namespace POS.ReportClass
 	/// <summary>
 	/// 交款信息报表: hand-ins of the period (t_PayInInfo) summed by shop.
 	/// </summary>
-	public class frmPayInInfoReport : BaseClass.frmReport
+	public class frmPayInInfoReport : BaseClass.frmReportEx
 	{
 		public frmPayInInfoReport()
 		{
-			this.ucDate.RefreshDateChanged += new Component.RefreshDateEventHandler(this.ucDate_RefreshDateChanged);
 			this.ClientSize = new System.Drawing.Size(732, 474);
 			this.Name = "frmPayInInfoReport";
 			this.Text = "交款信息报表";
-			this.KeyDown += new KeyEventHandler(this.frmPayInInfoReport_KeyDown);
 		}
 
 		protected override void Retrieve(DateTime ldtStart, DateTime ldtEnd)
@@ -28,23 +26,6 @@ namespace POS.ReportClass
 			DataSet ds = new Base().GetDs(strSQL);
 			if (ds == null) return;
 			gcReport.DataSource = ds.Tables[0].DefaultView;
-		}
-
-		private void ucDate_RefreshDateChanged(object sender, EventArgs e)
-		{
-			Retrieve(ucDate.dtStart, ucDate.dtEnd);
-		}
-
-		private void frmPayInInfoReport_KeyDown(object sender, KeyEventArgs e)
-		{
-			if (e.KeyCode == Keys.F1)
-			{
-				frmHelpMe f = new frmHelpMe();
-				f.strName = this.Name;
-				f.ShowDialog();
-				f.Dispose();
-			}
-			if (e.KeyCode == Keys.Escape) this.Close();
 		}
 	}
 }

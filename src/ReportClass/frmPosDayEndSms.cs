@@ -8,15 +8,13 @@ namespace POS.ReportClass
 	/// <summary>
 	/// 前台短信报表: the day-end messages this shop sent in the period (t_SmsSend rows of kind 1, F_Flag 1 = sent).
 	/// </summary>
-	public class frmPosDayEndSms : BaseClass.frmReport
+	public class frmPosDayEndSms : BaseClass.frmReportEx
 	{
 		public frmPosDayEndSms()
 		{
-			this.ucDate.RefreshDateChanged += new Component.RefreshDateEventHandler(this.ucDate_RefreshDateChanged);
 			this.ClientSize = new System.Drawing.Size(732, 474);
 			this.Name = "frmPosDayEndSms";
 			this.Text = "前台短信报表";
-			this.KeyDown += new KeyEventHandler(this.frmPosDayEndSms_KeyDown);
 		}
 
 		protected override void Retrieve(DateTime ldtStart, DateTime ldtEnd)
@@ -28,23 +26,6 @@ namespace POS.ReportClass
 			DataSet ds = new Base().GetDs(strSQL);
 			if (ds == null) return;
 			gcReport.DataSource = ds.Tables[0].DefaultView;
-		}
-
-		private void ucDate_RefreshDateChanged(object sender, EventArgs e)
-		{
-			Retrieve(ucDate.dtStart, ucDate.dtEnd);
-		}
-
-		private void frmPosDayEndSms_KeyDown(object sender, KeyEventArgs e)
-		{
-			if (e.KeyCode == Keys.F1)
-			{
-				frmHelpMe f = new frmHelpMe();
-				f.strName = this.Name;
-				f.ShowDialog();
-				f.Dispose();
-			}
-			if (e.KeyCode == Keys.Escape) this.Close();
 		}
 	}
 }

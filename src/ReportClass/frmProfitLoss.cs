@@ -24,7 +24,7 @@ namespace POS.ReportClass
 			string sShop = (SysVar.sShopID ?? "").Replace("'", "''");
 			string sStart = ldtStart.ToString("yyyy-MM-dd HH:mm:ss"), sEnd = ldtEnd.ToString("yyyy-MM-dd HH:mm:ss");
 			string strSQL = "select d.F_GoodsNum,g.F_GoodsName,sum(d.F_Qty) F_Qty,sum(d.F_Money) F_Money,"
-				+ "sum(d.F_CostPrice*d.F_Qty) F_CostMoney,sum(d.F_Money-d.F_CostPrice*d.F_Qty) F_Profit "
+				+ "sum(isnull(d.F_CostPrice,0)*d.F_Qty) F_CostMoney,sum(d.F_Money-isnull(d.F_CostPrice,0)*d.F_Qty) F_Profit "
 				+ "from t_Pos a inner join t_PosDetail d on a.F_BillNum = d.F_BillNum left join t_Goods g on d.F_GoodsNum = g.F_GoodsNum "
 				+ "where left(a.F_BillNum,4) = '" + sShop + "' and a.F_BillDate between '" + sStart + "' and '" + sEnd + "' "
 				+ "group by d.F_GoodsNum,g.F_GoodsName order by d.F_GoodsNum";

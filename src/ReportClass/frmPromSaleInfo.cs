@@ -8,15 +8,13 @@ namespace POS.ReportClass
 	/// <summary>
 	/// 货品促销情况表: the promotions used on this shop's bills in the period (t_PosProm).
 	/// </summary>
-	public class frmPromSaleInfo : BaseClass.frmReport
+	public class frmPromSaleInfo : BaseClass.frmReportEx
 	{
 		public frmPromSaleInfo()
 		{
-			this.ucDate.RefreshDateChanged += new Component.RefreshDateEventHandler(this.ucDate_RefreshDateChanged);
 			this.ClientSize = new System.Drawing.Size(732, 474);
 			this.Name = "frmPromSaleInfo";
 			this.Text = "货品促销情况表";
-			this.KeyDown += new KeyEventHandler(this.frmPromSaleInfo_KeyDown);
 		}
 
 		protected override void Retrieve(DateTime ldtStart, DateTime ldtEnd)
@@ -30,23 +28,6 @@ namespace POS.ReportClass
 			DataSet ds = new Base().GetDs(strSQL);
 			if (ds == null) return;
 			gcReport.DataSource = ds.Tables[0].DefaultView;
-		}
-
-		private void ucDate_RefreshDateChanged(object sender, EventArgs e)
-		{
-			Retrieve(ucDate.dtStart, ucDate.dtEnd);
-		}
-
-		private void frmPromSaleInfo_KeyDown(object sender, KeyEventArgs e)
-		{
-			if (e.KeyCode == Keys.F1)
-			{
-				frmHelpMe f = new frmHelpMe();
-				f.strName = this.Name;
-				f.ShowDialog();
-				f.Dispose();
-			}
-			if (e.KeyCode == Keys.Escape) this.Close();
 		}
 	}
 }

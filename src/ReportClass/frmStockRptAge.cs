@@ -8,15 +8,13 @@ namespace POS.ReportClass
 	/// <summary>
 	/// 应付账龄分析: per supplier, the goods received (t_StockIn) up to the period's end by age, what was paid (t_StockPay) and what is still owed.
 	/// </summary>
-	public class frmStockRptAge : BaseClass.frmReport
+	public class frmStockRptAge : BaseClass.frmReportEx
 	{
 		public frmStockRptAge()
 		{
-			this.ucDate.RefreshDateChanged += new Component.RefreshDateEventHandler(this.ucDate_RefreshDateChanged);
 			this.ClientSize = new System.Drawing.Size(732, 474);
 			this.Name = "frmStockRptAge";
 			this.Text = "应付账龄分析";
-			this.KeyDown += new KeyEventHandler(this.frmStockRptAge_KeyDown);
 		}
 
 		protected override void Retrieve(DateTime ldtStart, DateTime ldtEnd)
@@ -36,23 +34,6 @@ namespace POS.ReportClass
 			DataSet ds = new Base().GetDs(strSQL);
 			if (ds == null) return;
 			gcReport.DataSource = ds.Tables[0].DefaultView;
-		}
-
-		private void ucDate_RefreshDateChanged(object sender, EventArgs e)
-		{
-			Retrieve(ucDate.dtStart, ucDate.dtEnd);
-		}
-
-		private void frmStockRptAge_KeyDown(object sender, KeyEventArgs e)
-		{
-			if (e.KeyCode == Keys.F1)
-			{
-				frmHelpMe f = new frmHelpMe();
-				f.strName = this.Name;
-				f.ShowDialog();
-				f.Dispose();
-			}
-			if (e.KeyCode == Keys.Escape) this.Close();
 		}
 	}
 }

@@ -8,15 +8,13 @@ namespace POS.ReportClass
 	/// <summary>
 	/// 目标达成分析: per month of the period, this shop's takings (t_Pos) against its target (t_ShopTarget).
 	/// </summary>
-	public class frmTargetAnly : BaseClass.frmReport
+	public class frmTargetAnly : BaseClass.frmReportEx
 	{
 		public frmTargetAnly()
 		{
-			this.ucDate.RefreshDateChanged += new Component.RefreshDateEventHandler(this.ucDate_RefreshDateChanged);
 			this.ClientSize = new System.Drawing.Size(732, 474);
 			this.Name = "frmTargetAnly";
 			this.Text = "目标达成分析";
-			this.KeyDown += new KeyEventHandler(this.frmTargetAnly_KeyDown);
 		}
 
 		protected override void Retrieve(DateTime ldtStart, DateTime ldtEnd)
@@ -31,23 +29,6 @@ namespace POS.ReportClass
 			DataSet ds = new Base().GetDs(strSQL);
 			if (ds == null) return;
 			gcReport.DataSource = ds.Tables[0].DefaultView;
-		}
-
-		private void ucDate_RefreshDateChanged(object sender, EventArgs e)
-		{
-			Retrieve(ucDate.dtStart, ucDate.dtEnd);
-		}
-
-		private void frmTargetAnly_KeyDown(object sender, KeyEventArgs e)
-		{
-			if (e.KeyCode == Keys.F1)
-			{
-				frmHelpMe f = new frmHelpMe();
-				f.strName = this.Name;
-				f.ShowDialog();
-				f.Dispose();
-			}
-			if (e.KeyCode == Keys.Escape) this.Close();
 		}
 	}
 }

@@ -8,15 +8,13 @@ namespace POS.ReportClass
 	/// <summary>
 	/// 充值卡报表: the stored-value top-ups made at this shop in the period (t_VIPMRecord rows with this F_ShopNum).
 	/// </summary>
-	public class frmVIPFillRecordRpt : BaseClass.frmReport
+	public class frmVIPFillRecordRpt : BaseClass.frmReportEx
 	{
 		public frmVIPFillRecordRpt()
 		{
-			this.ucDate.RefreshDateChanged += new Component.RefreshDateEventHandler(this.ucDate_RefreshDateChanged);
 			this.ClientSize = new System.Drawing.Size(732, 474);
 			this.Name = "frmVIPFillRecordRpt";
 			this.Text = "充值卡报表";
-			this.KeyDown += new KeyEventHandler(this.frmVIPFillRecordRpt_KeyDown);
 		}
 
 		protected override void Retrieve(DateTime ldtStart, DateTime ldtEnd)
@@ -30,23 +28,6 @@ namespace POS.ReportClass
 			DataSet ds = new Base().GetDs(strSQL);
 			if (ds == null) return;
 			gcReport.DataSource = ds.Tables[0].DefaultView;
-		}
-
-		private void ucDate_RefreshDateChanged(object sender, EventArgs e)
-		{
-			Retrieve(ucDate.dtStart, ucDate.dtEnd);
-		}
-
-		private void frmVIPFillRecordRpt_KeyDown(object sender, KeyEventArgs e)
-		{
-			if (e.KeyCode == Keys.F1)
-			{
-				frmHelpMe f = new frmHelpMe();
-				f.strName = this.Name;
-				f.ShowDialog();
-				f.Dispose();
-			}
-			if (e.KeyCode == Keys.Escape) this.Close();
 		}
 	}
 }

@@ -9,16 +9,14 @@ namespace POS.ReportClass
 	/// 会员卡到期提醒: the active members whose card ends within t_PosParm.FVIPDateNum days (default 10):
 	/// the rows frmMain's reminder counts.
 	/// </summary>
-	public class frmVIPInfoQuery : BaseClass.frmReport
+	public class frmVIPInfoQuery : BaseClass.frmReportEx
 	{
 		public frmVIPInfoQuery()
 		{
-			this.ucDate.RefreshDateChanged += new Component.RefreshDateEventHandler(this.ucDate_RefreshDateChanged);
 			this.panelControl1.Visible = false;
 			this.ClientSize = new System.Drawing.Size(732, 474);
 			this.Name = "frmVIPInfoQuery";
 			this.Text = "会员卡到期提醒";
-			this.KeyDown += new KeyEventHandler(this.frmVIPInfoQuery_KeyDown);
 		}
 
 		protected override void Retrieve(DateTime ldtStart, DateTime ldtEnd)
@@ -34,23 +32,6 @@ namespace POS.ReportClass
 			DataSet ds = SysVar.iConnect == 1 ? new Base().GetRemoteDsEx(strSQL, SysVar.sRemotServer, SysVar.sRemotDB) : new Base().GetDs(strSQL);
 			if (ds == null) return;
 			gcReport.DataSource = ds.Tables[0].DefaultView;
-		}
-
-		private void ucDate_RefreshDateChanged(object sender, EventArgs e)
-		{
-			Retrieve(ucDate.dtStart, ucDate.dtEnd);
-		}
-
-		private void frmVIPInfoQuery_KeyDown(object sender, KeyEventArgs e)
-		{
-			if (e.KeyCode == Keys.F1)
-			{
-				frmHelpMe f = new frmHelpMe();
-				f.strName = this.Name;
-				f.ShowDialog();
-				f.Dispose();
-			}
-			if (e.KeyCode == Keys.Escape) this.Close();
 		}
 	}
 }

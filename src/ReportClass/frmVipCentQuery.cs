@@ -9,16 +9,14 @@ namespace POS.ReportClass
 	/// 会员积分提醒: the active members whose points reach Set.INI VIPCent (default 5000): the rows
 	/// frmMain's reminder counts.
 	/// </summary>
-	public class frmVipCentQuery : BaseClass.frmReport
+	public class frmVipCentQuery : BaseClass.frmReportEx
 	{
 		public frmVipCentQuery()
 		{
-			this.ucDate.RefreshDateChanged += new Component.RefreshDateEventHandler(this.ucDate_RefreshDateChanged);
 			this.panelControl1.Visible = false;
 			this.ClientSize = new System.Drawing.Size(732, 474);
 			this.Name = "frmVipCentQuery";
 			this.Text = "会员积分提醒";
-			this.KeyDown += new KeyEventHandler(this.frmVipCentQuery_KeyDown);
 		}
 
 		protected override void Retrieve(DateTime ldtStart, DateTime ldtEnd)
@@ -32,23 +30,6 @@ namespace POS.ReportClass
 			DataSet ds = SysVar.iConnect == 1 ? new Base().GetRemoteDsEx(strSQL, SysVar.sRemotServer, SysVar.sRemotDB) : new Base().GetDs(strSQL);
 			if (ds == null) return;
 			gcReport.DataSource = ds.Tables[0].DefaultView;
-		}
-
-		private void ucDate_RefreshDateChanged(object sender, EventArgs e)
-		{
-			Retrieve(ucDate.dtStart, ucDate.dtEnd);
-		}
-
-		private void frmVipCentQuery_KeyDown(object sender, KeyEventArgs e)
-		{
-			if (e.KeyCode == Keys.F1)
-			{
-				frmHelpMe f = new frmHelpMe();
-				f.strName = this.Name;
-				f.ShowDialog();
-				f.Dispose();
-			}
-			if (e.KeyCode == Keys.Escape) this.Close();
 		}
 	}
 }

@@ -9,18 +9,16 @@ namespace POS.ReportClass
 	/// 会员消费明细: the goods a member (strVIPNum; every member when empty) bought in the period
 	/// (t_Pos, t_PosDetail).
 	/// </summary>
-	public class frmVipPosSellReport : BaseClass.frmReport
+	public class frmVipPosSellReport : BaseClass.frmReportEx
 	{
 		/// <summary>会员卡号(空: 全部会员)</summary>
 		public string strVIPNum = "";
 
 		public frmVipPosSellReport()
 		{
-			this.ucDate.RefreshDateChanged += new Component.RefreshDateEventHandler(this.ucDate_RefreshDateChanged);
 			this.ClientSize = new System.Drawing.Size(760, 480);
 			this.Name = "frmVipPosSellReport";
 			this.Text = "会员消费明细";
-			this.KeyDown += new KeyEventHandler(this.frmVipPosSellReport_KeyDown);
 		}
 
 		protected override void Retrieve(DateTime ldtStart, DateTime ldtEnd)
@@ -50,23 +48,6 @@ namespace POS.ReportClass
 			{
 				POS.Class.BaseClass.YcErrMsg(ex.Message);
 			}
-		}
-
-		private void ucDate_RefreshDateChanged(object sender, EventArgs e)
-		{
-			Retrieve(ucDate.dtStart, ucDate.dtEnd);
-		}
-
-		private void frmVipPosSellReport_KeyDown(object sender, KeyEventArgs e)
-		{
-			if (e.KeyCode == Keys.F1)
-			{
-				POS.frmHelpMe f = new POS.frmHelpMe();
-				f.strName = this.Name;
-				f.ShowDialog();
-				f.Dispose();
-			}
-			if (e.KeyCode == Keys.Escape) this.Close();
 		}
 	}
 }

@@ -8,15 +8,13 @@ namespace POS.ReportClass
 	/// <summary>
 	/// 实收金额汇总表: this shop's takings (t_Pos) by kind of payment and day.
 	/// </summary>
-	public class frmcbSell : BaseClass.frmReport
+	public class frmcbSell : BaseClass.frmReportEx
 	{
 		public frmcbSell()
 		{
-			this.ucDate.RefreshDateChanged += new Component.RefreshDateEventHandler(this.ucDate_RefreshDateChanged);
 			this.ClientSize = new System.Drawing.Size(732, 474);
 			this.Name = "frmcbSell";
 			this.Text = "实收金额汇总表";
-			this.KeyDown += new KeyEventHandler(this.frmcbSell_KeyDown);
 		}
 
 		protected override void Retrieve(DateTime ldtStart, DateTime ldtEnd)
@@ -32,23 +30,6 @@ namespace POS.ReportClass
 			DataSet ds = new Base().GetDs(strSQL);
 			if (ds == null) return;
 			gcReport.DataSource = ds.Tables[0].DefaultView;
-		}
-
-		private void ucDate_RefreshDateChanged(object sender, EventArgs e)
-		{
-			Retrieve(ucDate.dtStart, ucDate.dtEnd);
-		}
-
-		private void frmcbSell_KeyDown(object sender, KeyEventArgs e)
-		{
-			if (e.KeyCode == Keys.F1)
-			{
-				frmHelpMe f = new frmHelpMe();
-				f.strName = this.Name;
-				f.ShowDialog();
-				f.Dispose();
-			}
-			if (e.KeyCode == Keys.Escape) this.Close();
 		}
 	}
 }

@@ -8,15 +8,13 @@ namespace Stock
 	/// <summary>
 	/// 货品成本明细表: the shop's goods with cost price, price, stock and stock cost.
 	/// </summary>
-	public class frmCostPriceDetail : BaseClass.frmReport
+	public class frmCostPriceDetail : BaseClass.frmReportEx
 	{
 		public frmCostPriceDetail()
 		{
-			this.ucDate.RefreshDateChanged += new Component.RefreshDateEventHandler(this.ucDate_RefreshDateChanged);
 			this.ClientSize = new System.Drawing.Size(760, 480);
 			this.Name = "frmCostPriceDetail";
 			this.Text = "货品成本明细表";
-			this.KeyDown += new KeyEventHandler(this.frmCostPriceDetail_KeyDown);
 		}
 
 		protected override void Retrieve(DateTime ldtStart, DateTime ldtEnd)
@@ -29,23 +27,6 @@ namespace Stock
 			DataSet ds = new Base().GetDs(strSQL);
 			if (ds == null) return;
 			gcReport.DataSource = ds.Tables[0].DefaultView;
-		}
-
-		private void ucDate_RefreshDateChanged(object sender, EventArgs e)
-		{
-			Retrieve(ucDate.dtStart, ucDate.dtEnd);
-		}
-
-		private void frmCostPriceDetail_KeyDown(object sender, KeyEventArgs e)
-		{
-			if (e.KeyCode == Keys.F1)
-			{
-				POS.frmHelpMe f = new POS.frmHelpMe();
-				f.strName = this.Name;
-				f.ShowDialog();
-				f.Dispose();
-			}
-			if (e.KeyCode == Keys.Escape) this.Close();
 		}
 	}
 }

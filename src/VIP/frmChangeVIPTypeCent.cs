@@ -13,19 +13,15 @@ namespace VIP.VIPClass
 	/// period (t_VIPClient.F_BeginDate): the given points each (0 = all), never below zero, each deduction
 	/// recorded in t_VIPCent.
 	/// </summary>
-	public class frmChangeVIPTypeCent : BaseClass.frmDialog
+	public class frmChangeVIPTypeCent : frmVIPRows
 	{
-		private System.ComponentModel.IContainer components = null;
 		private LookUpEdit luType = new LookUpEdit();
 		private DateEdit dtStart = new DateEdit(), dtEnd = new DateEdit();
 		private SpinEdit spCent = new SpinEdit();
 		private TextEdit txtRemark = new TextEdit();
-		private SimpleButton btOK = new SimpleButton(), btCancel = new SimpleButton();
-		private int iTop = 15;
 
 		public frmChangeVIPTypeCent()
 		{
-			this.AutoScaleDimensions = new SizeF(6F, 12F);
 			AddRow("卡类型:", luType);
 			AddRow("发卡日期从:", dtStart);
 			AddRow("至:", dtEnd);
@@ -37,30 +33,11 @@ namespace VIP.VIPClass
 			lb.Location = new Point(100, iTop - 4);
 			this.Controls.Add(lb);
 			iTop += 15;
-			this.btOK.Text = "确定(&O)";
-			this.btOK.SetBounds(124, iTop + 5, 75, 23);
-			this.btOK.Click += new EventHandler(this.btOK_Click);
-			this.btCancel.Text = "取消(&C)";
-			this.btCancel.SetBounds(205, iTop + 5, 75, 23);
-			this.btCancel.Click += new EventHandler(this.btCancel_Click);
 			this.Controls.Add(btOK);
 			this.Controls.Add(btCancel);
-			this.ClientSize = new Size(310, iTop + 40);
 			this.Name = "frmChangeVIPTypeCent";
 			this.Text = "时间段冲减积分";
-			this.KeyDown += new KeyEventHandler(this.frmChangeVIPTypeCent_KeyDown);
 			this.Load += new EventHandler(this.frmChangeVIPTypeCent_Load);
-		}
-
-		private void AddRow(string strCaption, Control c)
-		{
-			LabelControl lb = new LabelControl();
-			lb.Text = strCaption;
-			lb.Location = new Point(20, iTop + 4);
-			c.SetBounds(100, iTop, 180, 21);
-			this.Controls.Add(lb);
-			this.Controls.Add(c);
-			iTop += 30;
 		}
 
 		private void frmChangeVIPTypeCent_Load(object sender, EventArgs e)
@@ -77,7 +54,7 @@ namespace VIP.VIPClass
 			dtEnd.DateTime = dt;
 		}
 
-		private void btOK_Click(object sender, EventArgs e)
+		protected override void OK()
 		{
 			if (luType.EditValue == null || dtStart.EditValue == null || dtEnd.EditValue == null)
 			{
@@ -108,29 +85,6 @@ namespace VIP.VIPClass
 			if (b.ExecuteSQL("update t_VIPClient set F_Cent = F_Cent - (" + strTake + "),F_ReworkDate = getdate()" + strWhere.Substring(" from t_VIPClient".Length)) != 0) return;
 			SysClass.WriteRecord(this.Text, luType.Text + " " + iCount);
 			POS.Class.BaseClass.YcMsg("已冲减" + iCount + "个会员的积分！");
-		}
-
-		private void btCancel_Click(object sender, EventArgs e)
-		{
-			this.Close();
-		}
-
-		private void frmChangeVIPTypeCent_KeyDown(object sender, KeyEventArgs e)
-		{
-			if (e.KeyCode == Keys.F1)
-			{
-				POS.frmHelpMe f = new POS.frmHelpMe();
-				f.strName = this.Name;
-				f.ShowDialog();
-				f.Dispose();
-			}
-		}
-
-		protected override void Dispose(bool disposing)
-		{
-			if (disposing && (components != null))
-				components.Dispose();
-			base.Dispose(disposing);
 		}
 	}
 }

@@ -8,34 +8,23 @@ using POS.Class;
 namespace VIP.VIPClass
 {
 	/// <summary>
-	/// What the member-card dialogs share: the card number (its member is shown when the field is left),
-	/// the rows a subclass adds under it, OK and Cancel. OK finds the card in V_VipInfo and hands its row
-	/// to DoOK, which makes the change.
+	/// What the member dialogs share: captioned rows added top-down (AddRow), OK (runs OK()) and Cancel
+	/// (the subclass adds them where they come in the tab order) under them; F1 shows the form's help.
 	/// </summary>
-	public class frmVIPCard : BaseClass.frmDialog
+	public class frmVIPRows : BaseClass.frmDialog
 	{
 		private System.ComponentModel.IContainer components = null;
-		protected TextEdit txtVIPNum = new TextEdit();
-		protected LabelControl lbInfo = new LabelControl();
 		protected SimpleButton btOK = new SimpleButton(), btCancel = new SimpleButton();
-		private int iTop = 15;
+		protected int iTop = 15;
 
-		public frmVIPCard()
+		public frmVIPRows()
 		{
 			this.AutoScaleDimensions = new SizeF(6F, 12F);
-			AddRow("卡号:", txtVIPNum);
-			this.txtVIPNum.Leave += new EventHandler(this.txtVIPNum_Leave);
-			this.lbInfo.ForeColor = SystemColors.HotTrack;
-			this.lbInfo.Location = new Point(20, iTop);
-			this.Controls.Add(lbInfo);
-			iTop += 25;
 			this.btOK.Text = "确定(&O)";
 			this.btOK.Click += new EventHandler(this.btOK_Click);
 			this.btCancel.Text = "取消(&C)";
 			this.btCancel.Click += new EventHandler(this.btCancel_Click);
-			this.Controls.Add(btOK);
-			this.Controls.Add(btCancel);
-			this.KeyDown += new KeyEventHandler(this.frmVIPCard_KeyDown);
+			this.KeyDown += new KeyEventHandler(this.frmVIPRows_KeyDown);
 		}
 
 		/// <summary>Adds a caption and its editor as the next row.</summary>
@@ -56,6 +45,54 @@ namespace VIP.VIPClass
 			btCancel.SetBounds(205, iTop + 5, 75, 23);
 			this.ClientSize = new Size(310, iTop + 40);
 			base.OnLoad(e);
+		}
+
+		/// <summary>What OK does.</summary>
+		protected virtual void OK() { }
+
+		private void btOK_Click(object sender, EventArgs e)
+		{
+			OK();
+		}
+
+		private void btCancel_Click(object sender, EventArgs e)
+		{
+			this.Close();
+		}
+
+		private void frmVIPRows_KeyDown(object sender, KeyEventArgs e)
+		{
+			if (e.KeyCode == Keys.F1) BaseClass.frmList.Help(this);
+		}
+
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing && (components != null))
+				components.Dispose();
+			base.Dispose(disposing);
+		}
+	}
+
+	/// <summary>
+	/// What the member-card dialogs share: the card number (its member is shown when the field is left),
+	/// the rows a subclass adds under it, OK and Cancel. OK finds the card in V_VipInfo and hands its row
+	/// to DoOK, which makes the change.
+	/// </summary>
+	public class frmVIPCard : frmVIPRows
+	{
+		protected TextEdit txtVIPNum = new TextEdit();
+		protected LabelControl lbInfo = new LabelControl();
+
+		public frmVIPCard()
+		{
+			AddRow("卡号:", txtVIPNum);
+			this.txtVIPNum.Leave += new EventHandler(this.txtVIPNum_Leave);
+			this.lbInfo.ForeColor = SystemColors.HotTrack;
+			this.lbInfo.Location = new Point(20, iTop);
+			this.Controls.Add(lbInfo);
+			iTop += 25;
+			this.Controls.Add(btOK);
+			this.Controls.Add(btCancel);
 		}
 
 		public static string Q(string s)
@@ -83,7 +120,7 @@ namespace VIP.VIPClass
 			return false;
 		}
 
-		private void btOK_Click(object sender, EventArgs e)
+		protected override void OK()
 		{
 			string strNum = txtVIPNum.Text.Trim();
 			if (strNum == "")
@@ -105,29 +142,6 @@ namespace VIP.VIPClass
 				SysClass.WriteRecord(this.Text, strNum);
 				txtVIPNum_Leave(null, null);
 			}
-		}
-
-		private void btCancel_Click(object sender, EventArgs e)
-		{
-			this.Close();
-		}
-
-		private void frmVIPCard_KeyDown(object sender, KeyEventArgs e)
-		{
-			if (e.KeyCode == Keys.F1)
-			{
-				POS.frmHelpMe f = new POS.frmHelpMe();
-				f.strName = this.Name;
-				f.ShowDialog();
-				f.Dispose();
-			}
-		}
-
-		protected override void Dispose(bool disposing)
-		{
-			if (disposing && (components != null))
-				components.Dispose();
-			base.Dispose(disposing);
 		}
 	}
 }

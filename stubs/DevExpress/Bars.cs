@@ -217,14 +217,18 @@ namespace DevExpress.XtraBars
                 var dock = DockControls.FirstOrDefault(d => d.DockStyle == b.DockStyle && !d.IsDisposed);
                 (dock ?? form).Controls.Add(s);
                 b.Strip = s;
+                if (dock != null) s.SizeChanged += (x, e) => Fit(dock);
             }
-            foreach (var d in DockControls)
-            {
-                var strips = d.Controls.OfType<ToolStrip>().ToList();
-                if (d.DockStyle == BarDockStyle.Top || d.DockStyle == BarDockStyle.Bottom) d.Height = strips.Sum(x => x.Height);
-                else d.Width = strips.Sum(x => x.Width);
-            }
+            foreach (var d in DockControls) Fit(d);
             form.ResumeLayout(true);
+        }
+
+        /// <summary>A dock control is as high (wide) as the strips in it.</summary>
+        static void Fit(BarDockControl d)
+        {
+            var strips = d.Controls.OfType<ToolStrip>().ToList();
+            if (d.DockStyle == BarDockStyle.Top || d.DockStyle == BarDockStyle.Bottom) d.Height = strips.Sum(x => x.Height);
+            else d.Width = strips.Sum(x => x.Width);
         }
     }
 }

@@ -344,7 +344,7 @@ namespace DevExpress.XtraEditors
         protected override void OnHandleCreated(EventArgs e) { base.OnHandleCreated(e); ShowValue(); }
         protected override void ShowValueCore()
         {
-            if (Combo.DataSource == null) return;
+            if (Combo.DataSource == null || Combo.ValueMember == "") return;
             try
             {
                 if (EditValue == null || EditValue is DBNull) Combo.SelectedIndex = -1;

@@ -135,7 +135,7 @@ namespace DevExpress.XtraNavBar
         {
             Control c;
             if (views.TryGetValue(l, out c)) return c;
-            var k = new LinkLabel { AutoSize = false, Height = 22, TextAlign = ContentAlignment.MiddleLeft, ImageAlign = ContentAlignment.MiddleLeft, BackColor = Color.Transparent };
+            var k = new LinkLabel { AutoSize = false, Height = 22, Padding = new Padding(0, 4, 0, 0), BackColor = Color.Transparent };
             k.LinkClicked += (s, e) => ClickLink(l);
             views[l] = k; Controls.Add(k);
             return k;
@@ -163,10 +163,10 @@ namespace DevExpress.XtraNavBar
                     l.Item.NavBar = this;
                     if (!l.Item.Visible) continue;
                     var k = (LinkLabel)ViewOf(l);
-                    k.Text = l.Item.Caption; k.Image = l.Item.SmallImage; k.Enabled = l.Item.Enabled;
-                    k.Padding = new Padding(l.Item.SmallImage != null ? l.Item.SmallImage.Width + 14 : 10, 0, 0, 0);
+                    k.Text = l.Item.Caption; k.Enabled = l.Item.Enabled;
                     k.LinkArea = new LinkArea(0, k.Text.Length);
-                    k.SetBounds(4, y, w - 4, k.Height); y += k.Height; shown.Add(k);
+                    int x = 4 + (l.Item.SmallImage != null ? l.Item.SmallImage.Width + 8 : 10);   // the image is painted left of the link (OnPaint)
+                    k.SetBounds(x, y, w - x, k.Height); y += k.Height; shown.Add(k);
                 }
                 y += 4;
             }
@@ -175,6 +175,15 @@ namespace DevExpress.XtraNavBar
         }
 
         protected override void OnResize(EventArgs e) { base.OnResize(e); UpdateView(); }
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            base.OnPaint(e);
+            foreach (var kv in views)
+            {
+                var l = kv.Key as NavBarItemLink; var img = l?.Item.SmallImage;
+                if (img != null && kv.Value.Visible) e.Graphics.DrawImage(img, 6, kv.Value.Top + (kv.Value.Height - img.Height) / 2, img.Width, img.Height);
+            }
+        }
         protected override void OnPaintBackground(PaintEventArgs e)
         {
             if (!Appearance.Background.FillBackground(e.Graphics, ClientRectangle)) base.OnPaintBackground(e);

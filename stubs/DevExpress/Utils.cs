@@ -53,7 +53,7 @@ namespace DevExpress.Utils
         /// <summary>Puts the used colours and font on a control.</summary>
         public void ApplyTo(Control c)
         {
-            if (Options.UseBackColor && !back.IsEmpty) c.BackColor = back;
+            if (Options.UseBackColor && !back.IsEmpty) try { c.BackColor = back; } catch (ArgumentException) { }   // a control that cannot show through keeps its own colour
             if (Options.UseForeColor && !fore.IsEmpty) c.ForeColor = fore;
             if (Options.UseFont && font != null) c.Font = font;
         }

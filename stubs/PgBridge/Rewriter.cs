@@ -35,7 +35,7 @@ namespace PgBridge
             { "select", "insert", "update", "delete", "drop", "create", "exec", "execute", "truncate", "alter" };
         static readonly HashSet<string> Keywords = new HashSet<string>(StringComparer.OrdinalIgnoreCase)
             { "select", "insert", "update", "delete", "drop", "create", "alter", "truncate", "with", "begin", "commit",
-              "rollback", "declare", "set", "if", "values", "fetch", "show", "lock", "do", "call", "grant", "close", "end" };
+              "rollback", "declare", "set", "if", "values", "fetch", "show", "lock", "do", "call", "grant", "close", "end", "vacuum" };
         static readonly Dictionary<string, string> Types = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase)
         {
             ["datetime"] = "timestamp", ["smalldatetime"] = "timestamp", ["datetime2"] = "timestamp", ["nvarchar"] = "varchar",
