@@ -219,10 +219,26 @@ begin
 end $$;
 
 -- moves stock for a bill: 'LS' = sale bill (t_PosDetail); the shop is the bill number's first 4 characters
+-- a sale bill (LS) also takes the member's stored value and adds the member's spending and points, as the
+-- till does itself when offline
 create function sp_UpdateStorage(billtype varchar, billnum varchar) returns void language plpgsql as $$
-declare r record;
+declare r record; p record;
 begin
   if billtype <> 'LS' then return; end if;
+  select a.F_VIPNum, coalesce(a.F_Money, 0) + coalesce(a.F_OrderMoney, 0) as val, coalesce(a.F_FullMoney, 0) as full,
+         coalesce(t.F_MoneyOfCent, 0) as rate into p
+    from t_Pos a join t_VIPClient c on c.F_VIPNum = a.F_VIPNum left join t_VIPType t on t.F_VIPTypeNum = c.F_VIPTypeNum
+   where a.F_BillNum = billnum;
+  if found then
+    if p.full <> 0 then
+      update t_VIPClient set F_VIPMoney = coalesce(F_VIPMoney, 0) - p.full where F_VIPNum = p.F_VIPNum;
+      insert into t_VIPMRecord (F_BillNum, F_VIPNum, F_Money) values (billnum, p.F_VIPNum, p.full);
+    end if;
+    if p.rate <> 0 then
+      update t_VIPClient set F_Money = coalesce(F_Money, 0) + p.val, F_Cent = coalesce(F_Cent, 0) + p.val / p.rate,
+             F_ReworkDate = now(), F_latelyBuy = now() where F_VIPNum = p.F_VIPNum;
+    end if;
+  end if;
   for r in select d.F_StorageNum, d.F_GoodsNum, d.F_SizeNum, sum(d.F_Qty) as qty from t_PosDetail d
            where d.F_BillNum = billnum group by d.F_StorageNum, d.F_GoodsNum, d.F_SizeNum loop
     update t_StorageGoodsDetail set F_Num = coalesce(F_Num, 0) - r.qty, F_ReworkDate = now()

@@ -11,19 +11,6 @@ namespace POS.Tests
     /// <summary>The purchasing, transfer, replenishment and stock-count forms, opened from frmMain's menu or reminders.</summary>
     public class MenuStockTests
     {
-        /// <summary>Signs in admin and shows frmMain as the start does (its licence notice and lost-member list are answered).</summary>
-        static frmMain Main()
-        {
-            Session.SignIn();
-            frmMain m = new frmMain();
-            using (new Ui(Ui.Ok, Ui.Ok))
-            {
-                m.Show();
-                for (int i = 0; i < 20; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
-            }
-            return m;
-        }
-
         /// <summary>The rows of the form's grid.</summary>
         static DataView Rows(Control c)
         {
@@ -77,7 +64,7 @@ namespace POS.Tests
         [InlineData("navCheckInput1_LinkClicked", "F_BillNum", "000002PD9001")]
         public void MenuOpensFormWithTheShopsRows(string handler, string column, string value, int versionFlag = 0)
         {
-            frmMain m = Main();
+            frmMain m = Session.Main();
             int oldFlag = SysVar.iVersionFlag;
             SysVar.iVersionFlag = versionFlag;
             DataView dv = null;
@@ -109,7 +96,7 @@ namespace POS.Tests
         [InlineData("未生成配送通知单", "000002EO9001")]
         public void ReminderOpensItsRows(string phrase, string bill)
         {
-            frmMain m = Main();
+            frmMain m = Session.Main();
             DataView dv = null;
             try
             {
@@ -143,7 +130,7 @@ namespace POS.Tests
             string bill = "000002DB" + DateTime.Now.ToString("HHmmssfff");
             Exec("insert into t_Exchange (F_BillNum, F_Flag, F_Type, F_Finish, F_OffFlag, F_HeadCheck, F_OutShop, F_InShop, F_BillDate) values ('"
                 + bill + "', 1, 0, 0, 0, 1, '0001', '0002', getdate())");
-            frmMain m = Main();
+            frmMain m = Session.Main();
             try
             {
                 int n = Reminder(m, "未入库");
@@ -165,7 +152,7 @@ namespace POS.Tests
             string bill = "000002TZ" + DateTime.Now.ToString("HHmmssfff");
             Exec("insert into t_ExchangeOrder (F_BillNum, F_BillType, F_Flag, F_OffFlag, F_EndFlag, F_OutShop, F_InShop, F_BillDate) values ('"
                 + bill + "', '002', 0, 0, 0, '0001', '0002', getdate())");
-            frmMain m = Main();
+            frmMain m = Session.Main();
             try
             {
                 int n = Reminder(m, "配送通知单待确认");
@@ -186,7 +173,7 @@ namespace POS.Tests
         public void CountLockBeginsAndEnds()
         {
             Exec("delete from t_LockCheck where F_ShopNum = '0002'");
-            frmMain m = Main();
+            frmMain m = Session.Main();
             Action<Form> ok = f => Ui.Call(f, "sbOK_Click", null, null);
             try
             {
@@ -214,7 +201,7 @@ namespace POS.Tests
         [Fact]
         public void StockCountIsPreparedMergedAndListed()
         {
-            frmMain m = Main();
+            frmMain m = Session.Main();
             Action<Form> ok = f => Ui.Call(f, "sbOK_Click", null, null);
             DataView dv = null;
             try

@@ -12,19 +12,10 @@ namespace POS.Tests
     /// <summary>Member cards, attendance, reports and master data, each opened through frmMain's menu handler.</summary>
     public class MenuVipTests
     {
-        /// <summary>Signs in as admin and opens the main window as the start does (licence notice, lost members).</summary>
-        static frmMain Main()
-        {
-            Session.SignIn();
-            frmMain m = new frmMain();
-            using (new Ui(Ui.Ok, Ui.Ok)) { m.Show(); Application.DoEvents(); }
-            return m;
-        }
-
         /// <summary>Calls menu handler on a new main window; the windows it opens get script.</summary>
         static Ui Menu(string handler, params Action<Form>[] script)
         {
-            using (frmMain m = Main())
+            using (frmMain m = Session.Main())
             using (Ui ui = new Ui(script))
             {
                 Ui.Call(m, handler, null, null);
@@ -121,7 +112,7 @@ namespace POS.Tests
                 {
                     SysVar.IniWriteValue("Database", "VIPCent", limit, ini);
                     SysVar.IniWriteValue("Database", "VIPCentAwoke", "1", ini);
-                    using (frmMain m = Main())
+                    using (frmMain m = Session.Main())
                     {
                         m.StandBy();
                         string[] items = G<ImageListBoxControl>(m, "navPromSaleInfo").Items.Cast<object>().Select(o => o.ToString()).ToArray();
@@ -139,7 +130,7 @@ namespace POS.Tests
                 }
                 // points reminders are switched off by VIPCentAwoke=0: no reminder, and the menu refuses
                 SysVar.IniWriteValue("Database", "VIPCentAwoke", "0", ini);
-                using (frmMain m = Main())
+                using (frmMain m = Session.Main())
                 {
                     m.StandBy();
                     Assert.DoesNotContain(G<ImageListBoxControl>(m, "navPromSaleInfo").Items.Cast<object>(), o => o.ToString().Contains("积分"));

@@ -125,7 +125,9 @@ namespace POS.Tests
             decimal money = Num("select F_CentToMoney from t_Pos where F_BillNum='" + bill[0] + "'");
             Assert.True(money > 0);
             Assert.Equal(89m - money, Num("select F_Money from t_Pos where F_BillNum='" + bill[0] + "'"));
-            Assert.Equal(1200 - money * 100, Num("select F_Cent from t_VIPClient where F_VIPNum='8000001'"));
+            // the server adds the bill's points at the member type's rate (sp_UpdateStorage)
+            decimal rate = Num("select b.F_MoneyOfCent from t_VIPClient a join t_VIPType b on a.F_VIPTypeNum = b.F_VIPTypeNum where a.F_VIPNum='8000001'");
+            Assert.Equal(1200 - money * 100 + (89m - money) / rate, Num("select F_Cent from t_VIPClient where F_VIPNum='8000001'"));
         }
 
         [Fact]

@@ -26,6 +26,20 @@ namespace POS.Tests
             Assert.Equal(uid, SysVar.sUID);
         }
 
+        /// <summary>Signs in and shows the main window as the start does; the windows its load opens
+        /// (licence notice, lost members) are answered.</summary>
+        public static frmMain Main(string uid = "admin")
+        {
+            SignIn(uid);
+            frmMain m = new frmMain();
+            using (new Ui())
+            {
+                m.Show();
+                for (int i = 0; i < 20; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
+            }
+            return m;
+        }
+
         /// <summary>A value from the current server.</summary>
         public static object Scalar(string sql)
         {
