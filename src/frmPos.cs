@@ -80,15 +80,19 @@ namespace POS
         }
 
         #region 设计器生成
-        private GridColumn NewColumn(string field, string caption, int width)
+        private static GridColumn[] NewColumns(params object[] spec)
         {
-            GridColumn col = new GridColumn();
-            col.FieldName = field;
-            col.Caption = caption;
-            col.Width = width;
-            col.Visible = true;
-            col.VisibleIndex = gvMain.Columns.Count;
-            return col;
+            GridColumn[] cols = new GridColumn[spec.Length / 3];
+            for (int i = 0; i < cols.Length; i++)
+            {
+                cols[i] = new GridColumn();
+                cols[i].FieldName = (string)spec[i * 3];
+                cols[i].Caption = (string)spec[i * 3 + 1];
+                cols[i].Width = (int)spec[i * 3 + 2];
+                cols[i].Visible = true;
+                cols[i].VisibleIndex = i;
+            }
+            return cols;
         }
 
         private void InitializeComponent()
@@ -147,13 +151,10 @@ namespace POS
             this.gvMain.OptionsView.ShowGroupPanel = false;
             this.gcMain.MainView = this.gvMain;
             this.gcMain.Dock = DockStyle.Fill;
-            this.gvMain.Columns.AddRange(new GridColumn[] {
-                NewColumn("F_GoodsNum", "货号", 90), NewColumn("F_GoodsName", "品名", 140),
-                NewColumn("F_Size", "尺码", 50), NewColumn("F_Qty", "数量", 50),
-                NewColumn("F_OldPrice", "原价", 70), NewColumn("F_Price", "单价", 70),
-                NewColumn("F_Discount", "折扣%", 55), NewColumn("F_VIPDis", "会员折扣%", 70),
-                NewColumn("F_Money", "金额", 80), NewColumn("F_SaleMan", "营业员", 70),
-                NewColumn("F_Flag", "状态", 90) });
+            this.gvMain.Columns.AddRange(NewColumns(
+                "F_GoodsNum", "货号", 90, "F_GoodsName", "品名", 140, "F_Size", "尺码", 50, "F_Qty", "数量", 50,
+                "F_OldPrice", "原价", 70, "F_Price", "单价", 70, "F_Discount", "折扣%", 55, "F_VIPDis", "会员折扣%", 70,
+                "F_Money", "金额", 80, "F_SaleMan", "营业员", 70, "F_Flag", "状态", 90));
             this.gvMain.Columns["F_Qty"].SummaryItem.SummaryType = DevExpress.Data.SummaryItemType.Sum;
             this.gvMain.Columns["F_Money"].SummaryItem.SummaryType = DevExpress.Data.SummaryItemType.Sum;
 
@@ -162,6 +163,8 @@ namespace POS
             this.gPromSale.MainView = this.gvProm;
             this.gPromSale.Dock = DockStyle.Bottom;
             this.gPromSale.Height = 120;
+            this.gvProm.Columns.AddRange(NewColumns("FAID", "编号", 50, "FName", "促销名称", 200, "FPromCon", "条件", 50,
+                "FPromMode", "方式", 50, "FAdjustUse", "激活", 50, "FEvalUse", "满足条件", 60, "FHasUse", "已执行", 60));
             this.gvProm.DoubleClick += new EventHandler(this.gvProm_DoubleClick);
 
             Label lbBoon = new Label();
