@@ -430,12 +430,7 @@ namespace POS
 				string strBill = psBill;
 				if (bNew)
 				{
-					// GetMaxBill counts the day's sale bills; step past the orders already numbered.
 					strBill = new SysClass().GetMaxBill("DJ");
-					string strHead = strBill.Substring(0, strBill.Length - 4);
-					object oMax = GetTable("select max(F_BillNum) from t_PosOrderBill where F_BillNum like @p0", strHead + "%").Rows[0][0];
-					if (oMax != DBNull.Value && string.CompareOrdinal(oMax.ToString(), strBill) >= 0)
-						strBill = strHead + (Convert.ToInt32(oMax.ToString().Substring(strHead.Length)) + 1).ToString("0000");
 				}
 				ArrayList args = new ArrayList();
 				StringBuilder sb = new StringBuilder();

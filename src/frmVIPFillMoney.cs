@@ -220,12 +220,7 @@ namespace POS
 			decimal decMoney = spMoney.Value;
 			try
 			{
-				// GetMaxBill counts the day's sale bills; step past the top-ups already numbered.
 				string strBill = new SysClass().GetMaxBill("CZ");
-				string strHead = strBill.Substring(0, strBill.Length - 4);
-				object oMax = Base.Fill(false, Con(), "select max(F_BillNum) from t_VIPMRecord where F_BillNum like @p0", strHead + "%").Tables[0].Rows[0][0];
-				if (oMax != DBNull.Value && string.CompareOrdinal(oMax.ToString(), strBill) >= 0)
-					strBill = strHead + (Convert.ToInt32(oMax.ToString().Substring(strHead.Length)) + 1).ToString("0000");
 				Base.Exec(false, Con(), "update t_VIPClient set F_VIPMoney = isnull(F_VIPMoney,0) + @p0 where F_VIPNum = @p1; "
 					+ "insert into t_VIPMRecord (F_BillNum,F_VIPNum,F_Money,F_Date,F_ShopNum,F_Opertor) values (@p2,@p3,@p4,@p5,@p6,@p7)",
 					decMoney, strNum, strBill, strNum, decMoney, SysVar.GetDateTime(), SysVar.sShopID ?? "", SysVar.sUName ?? "");

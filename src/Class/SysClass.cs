@@ -98,12 +98,13 @@ namespace POS.Class
             return head + (max + 1).ToString("0000");
         }
 
-        /// <summary>联机: 服务器上该类单据的下一个单号</summary>
+        /// <summary>联机: 服务器上该类单据(LS 销售, DJ 订金单, CZ 充值)的下一个单号</summary>
         public string GetMaxBill(string prefix)
         {
             DateTime now = SysVar.GetDateTime();
             string head = SysVar.sShopID + now.ToString("yy") + prefix + now.ToString("MMdd");
-            DataTable dt = Cur("select max(F_BillNum) from t_Pos where F_BillNum like @p0 and len(F_BillNum) = @p1", head + "%", head.Length + 4);
+            string table = prefix == "DJ" ? "t_PosOrderBill" : prefix == "CZ" ? "t_VIPMRecord" : "t_Pos";
+            DataTable dt = Cur("select max(F_BillNum) from " + table + " where F_BillNum like @p0 and len(F_BillNum) = @p1", head + "%", head.Length + 4);
             if (dt == null) throw new Exception("获取单号失败！");
             return NextBill(head, dt);
         }
