@@ -108,19 +108,19 @@ create table t_VIPMRecord (F_BillNum varchar(30), F_VIPNum varchar(20), F_Money 
 
 -- promotions (rule columns as frmPos/PromSale read them)
 create table t_PromSale (FAID int primary key, FName varchar(100), FBeginDate timestamp, FEndDate timestamp,
-  FUse boolean, FPromCon int, FPromMode int, FUseClient int, FManyPromSale boolean, FOnlyDay boolean, FDay varchar(7),
-  FOnlyTime boolean, FBeginTime varchar(8), FEndTime varchar(8),
+  FUse boolean default false, FPromCon int, FPromMode int, FUseClient int, FManyPromSale boolean default false, FOnlyDay boolean default false, FDay varchar(7),
+  FOnlyTime boolean default false, FBeginTime varchar(8), FEndTime varchar(8),
   FCon1Qty numeric(18,2), FCon1Flag int, FCon2Money numeric(18,2), FCon3Qty numeric(18,2), FCon4Cent numeric(18,2),
-  FCon5VIPDis boolean, FCon6Flag int, FCon6VIPPrice boolean, FCon6NewPrice boolean, FOtherMode int, FOtherGoods int,
-  FMode1GID varchar(20), FMode1Qty numeric(18,2), FMode1Check boolean, FMode1VIPDis boolean,
-  FMode2GID varchar(20), FMode2Qty numeric(18,2), FMode2Check boolean, FMode2VIPDis boolean, FMode2Flag int,
+  FCon5VIPDis boolean default false, FCon6Flag int, FCon6VIPPrice boolean default false, FCon6NewPrice boolean default false, FOtherMode int, FOtherGoods int,
+  FMode1GID varchar(20), FMode1Qty numeric(18,2), FMode1Check boolean default false, FMode1VIPDis boolean default false,
+  FMode2GID varchar(20), FMode2Qty numeric(18,2), FMode2Check boolean default false, FMode2VIPDis boolean default false, FMode2Flag int,
   FMode2Dis numeric(18,2), FMode2Price numeric(18,2), FMode3Dis numeric(18,2),
-  FMode3Chk1 boolean, FMode3Chk2 boolean, FMode3Chk3 boolean, FMode3Qty1 numeric(18,2), FMode3Qty2 numeric(18,2),
+  FMode3Chk1 boolean default false, FMode3Chk2 boolean default false, FMode3Chk3 boolean default false, FMode3Qty1 numeric(18,2), FMode3Qty2 numeric(18,2),
   FMode3Qty3 numeric(18,2), FMode3Money1 numeric(18,2), FMode3Money2 numeric(18,2), FMode3Money3 numeric(18,2),
   FMode3Type1 int, FMode3Type2 int, FMode3Type3 int, FMode4Price numeric(18,2), FMode5Money numeric(18,2),
-  FMode5Chk2 boolean, FMode5Chk3 boolean, FMode5Qty2 numeric(18,2), FMode5Qty3 numeric(18,2),
-  FMode5Money2 numeric(18,2), FMode5Money3 numeric(18,2), FMode5VIPDis boolean, FMode6Money numeric(18,2),
-  FMode6Check boolean, FMode7Money numeric(18,2), FMode7Check boolean, FMode7VIPDis boolean,
+  FMode5Chk2 boolean default false, FMode5Chk3 boolean default false, FMode5Qty2 numeric(18,2), FMode5Qty3 numeric(18,2),
+  FMode5Money2 numeric(18,2), FMode5Money3 numeric(18,2), FMode5VIPDis boolean default false, FMode6Money numeric(18,2),
+  FMode6Check boolean default false, FMode7Money numeric(18,2), FMode7Check boolean default false, FMode7VIPDis boolean default false,
   F_ReworkDate timestamp default now());
 create table t_PromSaleDept (FAID int, FShopNum varchar(10));
 create table t_PromSaleGoods (FAID int, FGoodsNum varchar(20));

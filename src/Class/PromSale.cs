@@ -1319,7 +1319,7 @@ namespace POS.Class
                         }
                     }
                     // Mode 6 reads its member-discount setting from FMode5VIPDis.
-                    if (drProm["FMode5VIPDis"] == DBNull.Value || !Convert.ToBoolean(drProm["FMode5VIPDis"]))
+                    if (!Convert.ToBoolean(drProm["FMode5VIPDis"]))
                     {
                         foreach (DataRow row in dsGoods.Tables[0].Rows)
                         {
