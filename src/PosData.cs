@@ -23,11 +23,11 @@ namespace POS
             return Base.Fill(Local, Con(Local), sql, args);
         }
 
-        static DataSet Get(bool local, string sql)
+        static DataSet Get(bool local, string sql, object[] args)
         {
             try
             {
-                return Base.Fill(local, Con(local), sql);
+                return Base.Fill(local, Con(local), sql, args);
             }
             catch
             {
@@ -35,11 +35,11 @@ namespace POS
             }
         }
 
-        static string Exec(bool local, string sql)
+        static string Exec(bool local, string sql, object[] args)
         {
             try
             {
-                Base.Exec(local, Con(local), sql);
+                Base.Exec(local, Con(local), sql, args);
                 return "";
             }
             catch (Exception e)
@@ -48,11 +48,11 @@ namespace POS
             }
         }
 
-        static string Save(bool local, DataSet[] sets, string[] sqls)
+        static string Save(bool local, DataSet[] sets, string[] sqls, params object[] args)
         {
             try
             {
-                Base.Save(local, Con(local), sets, sqls);
+                Base.Save(local, Con(local), sets, sqls, args);
                 return "";
             }
             catch (Exception e)
@@ -61,20 +61,20 @@ namespace POS
             }
         }
 
-        public static DataSet GetPosDataSet(string sql) { return Get(Local, sql); }
+        public static DataSet GetPosDataSet(string sql, params object[] args) { return Get(Local, sql, args); }
 
-        public static string ExecutePosSQL(string sql) { return Exec(Local, sql); }
+        public static string ExecutePosSQL(string sql, params object[] args) { return Exec(Local, sql, args); }
 
-        public static string SavePosData(DataSet ds, string sql) { return Save(Local, new DataSet[] { ds }, new string[] { sql }); }
+        public static string SavePosData(DataSet ds, string sql, params object[] args) { return Save(Local, new DataSet[] { ds }, new string[] { sql }, args); }
 
         /// <summary>在一个事务中保存多个数据集(空的跳过), 全部成功或全部回滚</summary>
         public static string SavePosMuteData(DataSet[] sets, string[] sqls) { return Save(Local, sets, sqls); }
 
-        public static DataSet GetLocalDataSet(string sql) { return Get(true, sql); }
+        public static DataSet GetLocalDataSet(string sql, params object[] args) { return Get(true, sql, args); }
 
-        public static string ExecuteLocalSQL(string sql) { return Exec(true, sql); }
+        public static string ExecuteLocalSQL(string sql, params object[] args) { return Exec(true, sql, args); }
 
-        public static string SaveLocalData(DataSet ds, string sql) { return Save(true, new DataSet[] { ds }, new string[] { sql }); }
+        public static string SaveLocalData(DataSet ds, string sql, params object[] args) { return Save(true, new DataSet[] { ds }, new string[] { sql }, args); }
 
         /// <summary>联机取服务器时间, 脱机取本机时间</summary>
         public static DateTime GetPosDateTime()

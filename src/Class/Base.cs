@@ -33,16 +33,17 @@ namespace POS.Class
             return cn;
         }
 
-        /// <summary>参数写作 @p0, @p1 ...(本地库换成 ?)</summary>
+        /// <summary>参数写作 @p0, @p1 ...(本地库换成 ?, 按出现的次序传值)</summary>
         internal static DbCommand Cmd(DbConnection cn, bool local, string sql, object[] args)
         {
             DbCommand cmd = cn.CreateCommand();
             cmd.CommandText = local && args.Length > 0 ? Regex.Replace(sql, @"@p\d+", "?") : sql;
-            for (int i = 0; i < args.Length; i++)
+            MatchCollection marks = Regex.Matches(sql, @"@p(\d+)");
+            for (int i = 0; i < (local && args.Length > 0 ? marks.Count : args.Length); i++)
             {
                 DbParameter p = cmd.CreateParameter();
                 p.ParameterName = "@p" + i;
-                p.Value = args[i] ?? DBNull.Value;
+                p.Value = args[local ? int.Parse(marks[i].Groups[1].Value) : i] ?? DBNull.Value;
                 cmd.Parameters.Add(p);
             }
             return cmd;
@@ -69,7 +70,7 @@ namespace POS.Class
         /// <summary>
         /// 在一个事务中保存各数据集的首表(按对应的查询语句生成增删改), 全部成功或全部回滚
         /// </summary>
-        internal static void Save(bool local, string con, DataSet[] sets, string[] sqls)
+        internal static void Save(bool local, string con, DataSet[] sets, string[] sqls, params object[] args)
         {
             DbProviderFactory f = Factory(local);
             using (DbConnection cn = Open(local, con))
@@ -81,7 +82,7 @@ namespace POS.Class
                     DataTable t = sets[i].Tables[0];
                     DbDataAdapter da = f.CreateDataAdapter();
                     da.AcceptChangesDuringUpdate = false;
-                    da.SelectCommand = Cmd(cn, local, sqls[i], new object[0]);
+                    da.SelectCommand = Cmd(cn, local, sqls[i], args);
                     da.SelectCommand.Transaction = tr;
                     DbCommandBuilder cb = f.CreateCommandBuilder();
                     cb.DataAdapter = da;
@@ -118,19 +119,19 @@ namespace POS.Class
             }
         }
 
-        public DataSet GetDs(string sql)
+        public DataSet GetDs(string sql, params object[] args)
         {
-            return GetRemoteDs(sql, SysVar.sServer, SysVar.sDB);
+            return GetRemoteDs(sql, SysVar.sServer, SysVar.sDB, args);
         }
 
         /// <summary>
         /// 查询指定服务器/数据库, 出错时提示并返回 null
         /// </summary>
-        public DataSet GetRemoteDs(string sql, string server, string db)
+        public DataSet GetRemoteDs(string sql, string server, string db, params object[] args)
         {
             try
             {
-                return Fill(false, ConStr(server, db), sql);
+                return Fill(false, ConStr(server, db), sql, args);
             }
             catch (Exception e)
             {
@@ -157,11 +158,11 @@ namespace POS.Class
         /// <summary>
         /// 执行语句: 成功 0, 失败 -1
         /// </summary>
-        public int ExecuteSQL(string sql)
+        public int ExecuteSQL(string sql, params object[] args)
         {
             try
             {
-                Exec(false, CurCon(), sql);
+                Exec(false, CurCon(), sql, args);
                 return 0;
             }
             catch (Exception e)
@@ -174,11 +175,11 @@ namespace POS.Class
         /// <summary>
         /// 保存数据集: 成功 0, 失败 -1
         /// </summary>
-        public int SaveData(DataSet ds, string sql)
+        public int SaveData(DataSet ds, string sql, params object[] args)
         {
             try
             {
-                Save(false, CurCon(), new DataSet[] { ds }, new string[] { sql });
+                Save(false, CurCon(), new DataSet[] { ds }, new string[] { sql }, args);
                 return 0;
             }
             catch (Exception e)

@@ -78,11 +78,11 @@ namespace POS.Class
         }
 
         /// <summary>查询, 失败返回 null</summary>
-        public static DataSet GetDataSet(string sql)
+        public static DataSet GetDataSet(string sql, params object[] args)
         {
             try
             {
-                return Base.Fill(false, CurCon(), sql);
+                return Base.Fill(false, CurCon(), sql, args);
             }
             catch
             {
@@ -91,11 +91,11 @@ namespace POS.Class
         }
 
         /// <summary>执行语句, 成功返回 "", 否则错误信息</summary>
-        public static string ExecuteSQL(string sql)
+        public static string ExecuteSQL(string sql, params object[] args)
         {
             try
             {
-                Base.Exec(false, CurCon(), sql);
+                Base.Exec(false, CurCon(), sql, args);
                 return "";
             }
             catch (Exception e)
@@ -105,11 +105,11 @@ namespace POS.Class
         }
 
         /// <summary>保存数据集, 成功返回 "", 否则错误信息</summary>
-        public static string SaveData(DataSet ds, string sql)
+        public static string SaveData(DataSet ds, string sql, params object[] args)
         {
             try
             {
-                Base.Save(false, CurCon(), new DataSet[] { ds }, new string[] { sql });
+                Base.Save(false, CurCon(), new DataSet[] { ds }, new string[] { sql }, args);
                 return "";
             }
             catch (Exception e)
@@ -119,9 +119,9 @@ namespace POS.Class
         }
 
         /// <summary>查询是否有记录</summary>
-        public static bool ReCordExists(string sql)
+        public static bool ReCordExists(string sql, params object[] args)
         {
-            DataSet ds = GetDataSet(sql);
+            DataSet ds = GetDataSet(sql, args);
             return ds != null && ds.Tables.Count > 0 && ds.Tables[0].Rows.Count > 0;
         }
         #endregion
