@@ -11,6 +11,18 @@ namespace POS
 		{
 			this.Name = "PromSaleFrm";
 			this.Text = "促销管理";
+			string[] fields = { "FAID", "编号", "FName", "促销名称", "FPromCon", "促销条件", "FPromMode", "促销方式",
+				"FBeginDate", "开始日期", "FEndDate", "结束日期", "FUse", "启用" };
+			int[] widths = { 50, 190, 60, 60, 120, 120, 50 };
+			for (int i = 0; i < widths.Length; i++)
+			{
+				DevExpress.XtraGrid.Columns.GridColumn col = new DevExpress.XtraGrid.Columns.GridColumn();
+				col.FieldName = fields[i * 2];
+				col.Caption = fields[i * 2 + 1];
+				col.Width = widths[i];
+				col.VisibleIndex = i;
+				this.gvMain.Columns.Add(col);
+			}
 		}
 
 		protected override void Retrieve()

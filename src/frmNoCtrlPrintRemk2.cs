@@ -210,6 +210,7 @@ namespace POS{
 			}
 			string strSQL="select * from t_PosPrintRemark where F_Order="+intOrder;
 			// Commits the text box's pending edit into the bound row before saving.
+			txtRemark.DataBindings[0].WriteValue(); // Mono: EndEdit does not pull the typed remark
 			bidSource.EndEdit();
 			// Takes the DataSet from the binding source, because the field was replaced in
 			// DoBindDt and this local hides it.

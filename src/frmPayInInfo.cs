@@ -186,6 +186,8 @@ namespace POS
             }
             else
             {
+                foreach (Control c in new Control[] { spCash, spCard, spEditOutMoney, spMoeny })
+                    c.DataBindings[0].WriteValue(); // Mono: EndEdit does not pull the shown amounts
                 binEdit.EndEdit();
             }
 

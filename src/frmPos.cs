@@ -187,7 +187,7 @@ namespace POS
             this.lbTotal.Text = "应收:0.00";
             this.lbStatus.Location = new Point(8, 40);
             this.lbKeys.Location = new Point(8, 62);
-            this.lbKeys.Text = "F1帮助 F2新单 F3会员卡 F4数量 F5改折扣 F6订金单 F7会员信息 F8积分冲减 F9删行 F10手动促销 F11下载 F12结算 Ctrl+L脱机 Ctrl+R联机 Esc退出";
+            this.lbKeys.Text = "F1帮助 F2新单 F3会员卡 F4数量 F5改折扣 F6订金单 F7会员信息 F9删行 F10手动促销 F11下载 F12结算 Ctrl+L脱机 Ctrl+R联机 Esc退出";
             this.pcBottom.Controls.AddRange(new Control[] { lbBoon, this.txtBoon, lbCash, this.txtCash, this.lbOrder, this.lbTotal, this.lbStatus, this.lbKeys });
             this.pcBottom.Dock = DockStyle.Bottom;
             this.pcBottom.Size = new Size(900, 84);
@@ -508,7 +508,9 @@ namespace POS
                         dr["F_Price"] = dr["F_OldPrice"];
                     SetVIPInfo(dr);
                 }
+                bChangeVip = true;      //会员变更: 保留促销行(含赠品)
                 DoProm();
+                bChangeVip = false;
             }
             return true;
         }
@@ -624,6 +626,7 @@ namespace POS
                 myBalance.bIsFullMoney = strVipNum != "" && decVIPMoney > 0;
                 myBalance.sOrderID = strOrderID;
                 myBalance.spOrder.Value = decOrderMoney;
+                myBalance.spOwn.Enabled = strVipNum != "";     //会员可挂帐
                 myBalance.spTotal.Value = myBalance.dMoney;
                 myBalance.spCash.Value = myBalance.dMoney;
                 if (myBalance.ShowDialog(this) == DialogResult.OK)
@@ -687,11 +690,6 @@ namespace POS
             }
             else if (e.KeyCode == Keys.F7)
                 ShowVIP();
-            else if (e.KeyCode == Keys.F8)
-            {
-                VipCent();
-                RefreshTotal();
-            }
             else if (e.KeyCode == Keys.F9)
             {
                 DataRow dr = gvMain.GetDataRow(gvMain.FocusedRowHandle);

@@ -125,6 +125,8 @@ namespace POS.Tests
             {
                 Ui.Call(f, "spGetData_Click", null, null);
                 Ui.Call(f, "spBtnPrint_Click", null, null);
+                SpinEdit card = Ui.Get<SpinEdit>(f, "spCard");
+                card.EditValue = card.Value + 100;   // the total shown follows and is saved
                 Ui.Call(f, "sbOK_Click", null, null);
             },
             Ui.Ok, Ui.Yes))
@@ -137,7 +139,7 @@ namespace POS.Tests
             // 自动取数: the shop's takings less what other hand-ins already hold
             decimal sales = Convert.ToDecimal(Session.Scalar("select coalesce(sum(F_CashMoney),0) - coalesce(sum(F_DifMoney),0) + coalesce(sum(F_CardMoney),0) from t_Pos where left(F_BillNum,4) = '0002'"));
             decimal paid = Convert.ToDecimal(Session.Scalar("select coalesce(sum(F_Cash + F_Card),0) from t_PayInInfo where F_ShopNum = '0002' and F_Id <> " + id));
-            Assert.Equal(sales - paid, decimal.Parse(fetched));
+            Assert.Equal(sales - paid + 100, decimal.Parse(fetched));
             report = System.IO.Directory.GetFiles(dir).Except(before).Single();
             Assert.Contains("frmPayInInfo", System.IO.File.ReadAllText(report));
             Assert.Equal("0", Count("select count(*) from t_PayInInfo where F_Id = " + id));

@@ -48,7 +48,7 @@ namespace POS.Tests
                 frmBalance b = (frmBalance)f;
                 b.spCash.Value = b.spTotal.Value - card;
                 Assert.Equal(card, b.spCard.Value);
-                Ui.Call(b, card == 0 ? "spCash_KeyDown" : "spCard_KeyDown", null, new KeyEventArgs(Keys.Enter));
+                Ui.Call(b, card == 0 ? "spCash_KeyDown" : b.spOwn.Enabled ? "spOwn_KeyDown" : "spCard_KeyDown", null, new KeyEventArgs(Keys.Enter));
                 bill[0] = Ui.Get<string>(b, "sBillID");
             };
         }
@@ -118,6 +118,7 @@ namespace POS.Tests
             {
                 Member(pos, "8000001");
                 Scan(pos, "6900100102");
+                Ui.Key(pos, Keys.F8);   // the sale screen has no F8: points go only at checkout
                 Ui.Key(pos, Keys.F12);
             }, f => { Ui.Key(f, Keys.F8); pay(f); }, Ui.Yes);
             Assert.Equal("8000001", Pos(bill[0], "F_VIPNum"));
@@ -131,7 +132,7 @@ namespace POS.Tests
         }
 
         [Fact]
-        public void GiftIsPickedThroughSaleGoods()
+        public void GiftIsPickedThroughSaleGoodsAndKeptWhenMemberChanges()
         {
             string[] bill = new string[1];
             Sale(pos =>
@@ -142,15 +143,38 @@ namespace POS.Tests
                 for (int i = 0; i < gv.RowCount; i++)
                     if (Convert.ToInt32(gv.GetDataRow(i)["FAID"]) == 3) gv.FocusedRowHandle = i;
                 Ui.Call(pos, "gvProm_DoubleClick", null, null);
+                Member(pos, "8000003");
                 Ui.Key(pos, Keys.F12);
             }, f =>
             {
                 ((frmSaleGoods)f).gridView1.FocusedRowHandle = 0;
                 Ui.Call(f, "sbOK_Click", null, null);
             }, Pay(bill));
-            Assert.Equal(0m, Num("select F_Money from t_PosDetail where F_BillNum='" + bill[0] + "' and F_Flag='促销赠送'"));
+            Assert.Equal(1m, Num("select count(*) from t_PosDetail where F_BillNum='" + bill[0] + "' and F_Flag='促销赠送' and F_Money=0"));
             Assert.Equal(3m, Num("select count(*) from t_PosDetail where F_BillNum='" + bill[0] + "'"));
             Assert.Equal(1m, Num("select count(*) from t_PosProm where F_BillNum='" + bill[0] + "' and FAID=3"));
+        }
+
+        [Fact]
+        public void MemberCheckoutTakesCredit()
+        {
+            string[] bill = new string[1];
+            Sale(pos =>
+            {
+                Member(pos, "8000003");
+                Scan(pos, "6900100102");
+                Ui.Key(pos, Keys.F12);
+            }, f =>
+            {
+                frmBalance b = (frmBalance)f;
+                Assert.True(b.spOwn.Enabled);
+                b.spCash.Value = b.spTotal.Value - 50;
+                b.spCard.Value = 0;
+                Assert.Equal(50m, b.spOwn.Value);
+                Ui.Call(b, "spOwn_KeyDown", null, new KeyEventArgs(Keys.Enter));
+                bill[0] = Ui.Get<string>(b, "sBillID");
+            });
+            Assert.Equal("50.00", Pos(bill[0], "F_OwnMoney"));
         }
 
         [Fact]

@@ -152,13 +152,11 @@ namespace POS.Tests
         {
             frmMain m = Main();
             string text = "方案" + DateTime.Now.Ticks % 100000, text2 = text + "改";
-            // frmNoCtrlPrintRemk2: the user types the remark and saves it
+            // frmNoCtrlPrintRemk2: the user types the remark and saves it with F5
             Func<string, Action<Form>> type = x => f =>
             {
-                TextBox t = Ui.Get<TextBox>(f, "txtRemark");
-                t.Text = x;
-                Ui.Call(t, "OnValidating", new System.ComponentModel.CancelEventArgs());
-                Ui.Call(f, "smpBtnOK_Click", null, null);
+                Ui.Get<TextBox>(f, "txtRemark").Text = x;
+                Ui.Key(f, Keys.F5);
             };
             KeepIni(() =>
             {
