@@ -15,10 +15,9 @@ namespace POS
 
 		protected override void Retrieve()
 		{
-			string sShop = (SysVar.sShopID ?? "").Replace("'", "''");
 			string strSQL = "select a.* from t_PromSale a inner join t_PromSaleDept b on a.FAID = b.FAID "
-				+ "where b.FShopNum = '" + sShop + "' order by a.FAID";
-			Fill(strSQL);
+				+ "where b.FShopNum = @p0 order by a.FAID";
+			Fill(strSQL, SysVar.sShopID ?? "");
 		}
 	}
 }

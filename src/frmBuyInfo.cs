@@ -145,7 +145,7 @@ namespace POS{
 		private void frmBuyInfo_Load(object sender, EventArgs e){
 			txtShop.Text = SysVar.sShopName;
 			Base Bobj = new Base();
-			DataSet dsEdit = Bobj.GetDs("select * from t_BuyInfo where F_ID = " + decID.ToString());
+			DataSet dsEdit = Bobj.GetDs("select * from t_BuyInfo where F_ID = @p0", decID);
 			if (dsEdit == null) return;
 			binEdit.DataSource = dsEdit.Tables[0].DefaultView;
 			dtBillDate.DataBindings.Add("EditValue", binEdit, "F_BillDate");
@@ -194,7 +194,7 @@ namespace POS{
 			}
 			binEdit.EndEdit();
 			DataSet dsAll = ((DataView)binEdit.DataSource).Table.DataSet;
-			if (Bobj.SaveData(dsAll, "select * from t_BuyInfo where F_ID = " + decID.ToString()) == 0)
+			if (Bobj.SaveData(dsAll, "select * from t_BuyInfo where F_ID = @p0", decID) == 0)
 				this.DialogResult = DialogResult.OK;
 		}
 

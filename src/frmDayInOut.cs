@@ -14,7 +14,7 @@ namespace POS
 
 		protected override string ShopCond(string sShop)
 		{
-			return " in (select F_ShopNum from t_Shop where F_AreaNum in (select F_AreaNum from t_Shop where F_ShopNum = '" + sShop + "'))";
+			return " in (select F_ShopNum from t_Shop where F_AreaNum in (select F_AreaNum from t_Shop where F_ShopNum" + base.ShopCond(sShop) + "))";
 		}
 	}
 }

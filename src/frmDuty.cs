@@ -72,8 +72,8 @@ namespace POS
 				txtPsw.Focus();
 				return;
 			}
-			if (new Base().ExecuteSQL("insert into t_Duty (F_ShopNum,F_UID,F_Date,F_Type) values ('" + (SysVar.sShopID ?? "").Replace("'", "''")
-				+ "','" + strNum.Replace("'", "''") + "',getdate(),'" + cbFlag.Text + "')") != 0) return;
+			if (new Base().ExecuteSQL("insert into t_Duty (F_ShopNum,F_UID,F_Date,F_Type) values (@p0,@p1,getdate(),@p2)",
+				SysVar.sShopID ?? "", strNum, cbFlag.Text) != 0) return;
 			POS.Class.BaseClass.YcMsg("员工【" + strName + "】" + cbFlag.Text + "打卡成功！");
 			txtEmpNum.Text = txtPsw.Text = "";
 			txtEmpNum.Focus();

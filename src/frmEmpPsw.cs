@@ -71,7 +71,7 @@ namespace POS
 				txtOld.SelectAll();
 				txtOld.Focus();
 			}
-			else if (new Base().ExecuteSQL("update t_Employee set F_KQPsw = '" + EmpPsw.Hash(txtNew.Text) + "',F_ReworkDate = getdate() where F_EmployeeNum = '" + strNum.Replace("'", "''") + "'") == 0)
+			else if (new Base().ExecuteSQL("update t_Employee set F_KQPsw = @p0,F_ReworkDate = getdate() where F_EmployeeNum = @p1", EmpPsw.Hash(txtNew.Text), strNum) == 0)
 			{
 				POS.Class.BaseClass.YcMsg("员工【" + strNum + "】打卡密码修改成功！");
 				this.Close();

@@ -225,19 +225,14 @@ namespace POS
             PosClass.DoAutoDetect(this);
         }
 
-        private static string SqlText(string value)
-        {
-            return value == null ? "" : value.Replace("'", "''");
-        }
-
         /// <summary>
         /// Loads what the sale needs from the current store (server online, local file offline):
         /// the shop's storage, its promotions and their goods lists.
         /// </summary>
         public void IniData()
         {
-            string shop = SqlText(SysVar.sShopID);
-            DataSet ds = PosData.GetPosDataSet("select F_StorageNum,F_StorageName from t_StorageName where F_ShopNum='" + shop + "' order by F_StorageNum");
+            string shop = SysVar.sShopID ?? "";
+            DataSet ds = PosData.GetPosDataSet("select F_StorageNum,F_StorageName from t_StorageName where F_ShopNum=@p0 order by F_StorageNum", shop);
             if (ds != null && ds.Tables[0].Rows.Count > 0)
             {
                 sStorageNum = ds.Tables[0].Rows[0]["F_StorageNum"].ToString();
@@ -248,8 +243,8 @@ namespace POS
                 && ds.Tables[0].Rows[0]["F_CentRate"] != DBNull.Value)
                 decCentRate = Convert.ToDecimal(ds.Tables[0].Rows[0]["F_CentRate"]);
 
-            string now = SysVar.GetDateTime().ToString("yyyy-MM-dd HH:mm:ss");
-            dsPromSale = PosData.GetPosDataSet("select a.* from t_PromSale a inner join t_PromSaleDept b on a.FAID=b.FAID where b.FShopNum='" + shop + "' and a.FUse=1 and a.FBeginDate<='" + now + "' and a.FEndDate>='" + now + "' order by a.FAID");
+            DateTime now = new DateTime(SysVar.GetDateTime().Ticks / TimeSpan.TicksPerSecond * TimeSpan.TicksPerSecond);
+            dsPromSale = PosData.GetPosDataSet("select a.* from t_PromSale a inner join t_PromSaleDept b on a.FAID=b.FAID where b.FShopNum=@p0 and a.FUse=1 and a.FBeginDate<=@p1 and a.FEndDate>=@p1 order by a.FAID", shop, now);
             if (dsPromSale == null)
             {
                 dsPromSale = new DataSet();
@@ -261,11 +256,11 @@ namespace POS
             foreach (DataRow dr in dsPromSale.Tables[0].Rows)
                 dr["FAdjustUse"] = dr["FEvalUse"] = dr["FHasUse"] = false;
             dsPromSale.AcceptChanges();
-            dsPromData = PosData.GetPosDataSet("select a.*,b.FShopNum,c.FGoodsNum from (t_PromSale a inner join t_PromSaleDept b on a.FAID=b.FAID) inner join t_PromSaleGoods c on a.FAID=c.FAID where b.FShopNum='" + shop + "' and a.FUse=1") ?? new DataSet();
-            string inShop = " where FAID in (select FAID from t_PromSaleDept where FShopNum='" + shop + "')";
-            dsProm5Goods = PosData.GetPosDataSet("select * from t_PromSale5Goods" + inShop) ?? new DataSet();
-            dsProm6Goods = PosData.GetPosDataSet("select * from t_PromSale6Goods" + inShop) ?? new DataSet();
-            dsPromOtherGoods = PosData.GetPosDataSet("select * from t_PromOtherGoods" + inShop) ?? new DataSet();
+            dsPromData = PosData.GetPosDataSet("select a.*,b.FShopNum,c.FGoodsNum from (t_PromSale a inner join t_PromSaleDept b on a.FAID=b.FAID) inner join t_PromSaleGoods c on a.FAID=c.FAID where b.FShopNum=@p0 and a.FUse=1", shop) ?? new DataSet();
+            string inShop = " where FAID in (select FAID from t_PromSaleDept where FShopNum=@p0)";
+            dsProm5Goods = PosData.GetPosDataSet("select * from t_PromSale5Goods" + inShop, shop) ?? new DataSet();
+            dsProm6Goods = PosData.GetPosDataSet("select * from t_PromSale6Goods" + inShop, shop) ?? new DataSet();
+            dsPromOtherGoods = PosData.GetPosDataSet("select * from t_PromOtherGoods" + inShop, shop) ?? new DataSet();
             gPromSale.DataSource = dsPromSale.Tables[0].DefaultView;
             RefresStatus();
         }
@@ -316,12 +311,11 @@ namespace POS
         /// </summary>
         private DataSet FindGoods(string code)
         {
-            string c = SqlText(code);
             string sql = "select d.F_GoodsNum,d.F_SizeNum,s.F_SizeName,g.F_GoodsName,g.F_UnitName,g.F_BrandName,g.F_TypeGroup,g.F_TypeName,g.F_StyleName," +
-                "p.F_Price,p.F_CostPrice,p.F_VIPPrice,g.F_Dec,'" + SqlText(sStorageNum) + "' as F_StorageNum,'" + SqlText(sStorageName) + "' as F_StorageName " +
+                "p.F_Price,p.F_CostPrice,p.F_VIPPrice,g.F_Dec,@p0 as F_StorageNum,@p1 as F_StorageName " +
                 "from ((t_GoodsDetail d inner join v_tGoods g on d.F_GoodsNum=g.F_GoodsNum) inner join t_Size s on d.F_SizeNum=s.F_SizeNum) " +
-                "inner join t_GoodsPrice p on d.F_GoodsNum=p.F_GoodsNum where p.F_ShopNum='" + SqlText(SysVar.sShopID) + "' and (d.F_Entry='" + c + "' or d.F_GoodsNum='" + c + "') order by d.F_SizeNum";
-            return PosData.GetPosDataSet(sql);
+                "inner join t_GoodsPrice p on d.F_GoodsNum=p.F_GoodsNum where p.F_ShopNum=@p2 and (d.F_Entry=@p3 or d.F_GoodsNum=@p3) order by d.F_SizeNum";
+            return PosData.GetPosDataSet(sql, sStorageNum, sStorageName, SysVar.sShopID ?? "", code);
         }
 
         private void txtCode_KeyDown(object sender, KeyEventArgs e)
@@ -474,7 +468,7 @@ namespace POS
             lbVIP.Text = "";
             if (vipNum != "")
             {
-                DataSet ds = PosData.GetPosDataSet("select a.*,b.F_VIPType,b.F_Discount as F_TypeDis,b.F_UDCent from t_VIPClient a inner join t_VIPType b on a.F_VIPTypeNum=b.F_VIPTypeNum where a.F_VIPNum='" + SqlText(vipNum) + "'");
+                DataSet ds = PosData.GetPosDataSet("select a.*,b.F_VIPType,b.F_Discount as F_TypeDis,b.F_UDCent from t_VIPClient a inner join t_VIPType b on a.F_VIPTypeNum=b.F_VIPTypeNum where a.F_VIPNum=@p0", vipNum);
                 if (ds == null || ds.Tables[0].Rows.Count == 0)
                 {
                     POS.Class.BaseClass.YcErrMsg("没有此会员卡！");
@@ -545,10 +539,10 @@ namespace POS
             decimal cent = money * decCentRate;
             if (POS.Class.BaseClass.YcMsgBox2("使用" + cent + "积分冲减" + money + "元？") != DialogResult.Yes)
                 return;
-            string vip = SqlText(strVipNum);
-            if (PosData.ExecutePosSQL("update t_VIPClient set F_Cent = F_Cent - " + cent + " where F_VIPNum = '" + vip + "'") != "")
+            if (PosData.ExecutePosSQL("update t_VIPClient set F_Cent = F_Cent - @p0 where F_VIPNum = @p1", cent, strVipNum) != "")
                 return;
-            PosData.ExecutePosSQL("insert into t_VIPCent(F_Date,F_VIPNum,F_Cent,F_Remark) values('" + SysVar.GetDateTime() + "','" + vip + "'," + (-cent) + ",'积分冲减')");
+            PosData.ExecutePosSQL("insert into t_VIPCent(F_Date,F_VIPNum,F_Cent,F_Remark) values(@p0,@p1,@p2,'积分冲减')",
+                new DateTime(SysVar.GetDateTime().Ticks / TimeSpan.TicksPerSecond * TimeSpan.TicksPerSecond), strVipNum, -cent);
             decCent -= cent;
             if (myBalance != null)
             {
@@ -731,10 +725,10 @@ namespace POS
             {
                 if (POS.Class.BaseClass.YcMsgBox2("真的要作废当前单据吗？") != DialogResult.Yes)
                     return;
-                DateTime now = SysVar.GetDateTime();
-                PosData.ExecutePosSQL("insert into t_PosDel(F_BillNum,F_BillDate,F_ShopNum,F_Opertor,F_Qty,F_Money) values('" +
-                    SqlText(SysVar.sShopID) + now.ToString("yyMMddHHmmss") + "','" + now + "','" + SqlText(SysVar.sShopID) + "','" +
-                    SqlText(SysVar.sUID) + "'," + gvMain.Columns["F_Qty"].SummaryItem.SummaryValue + "," + GetSum() + ")");
+                DateTime now = new DateTime(SysVar.GetDateTime().Ticks / TimeSpan.TicksPerSecond * TimeSpan.TicksPerSecond);
+                PosData.ExecutePosSQL("insert into t_PosDel(F_BillNum,F_BillDate,F_ShopNum,F_Opertor,F_Qty,F_Money) values(@p0,@p1,@p2,@p3,@p4,@p5)",
+                    (SysVar.sShopID ?? "") + now.ToString("yyMMddHHmmss"), now, SysVar.sShopID ?? "", SysVar.sUID ?? "",
+                    gvMain.Columns["F_Qty"].SummaryItem.SummaryValue, GetSum());
             }
             NewBill();
         }

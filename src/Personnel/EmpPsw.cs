@@ -21,7 +21,7 @@ namespace Personnel.Template
 		/// </summary>
 		public static string Check(string strNum, string strPsw)
 		{
-			DataSet ds = new Base().GetDs("select F_EmployeeName,F_KQPsw from t_Employee where F_EmployeeNum = '" + (strNum ?? "").Replace("'", "''") + "'");
+			DataSet ds = new Base().GetDs("select F_EmployeeName,F_KQPsw from t_Employee where F_EmployeeNum = @p0", strNum ?? "");
 			if (ds == null || ds.Tables[0].Rows.Count == 0) return null;
 			DataRow dr = ds.Tables[0].Rows[0];
 			return dr["F_KQPsw"].ToString() == Hash(strPsw) ? dr["F_EmployeeName"].ToString() : null;
