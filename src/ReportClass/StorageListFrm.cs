@@ -19,12 +19,11 @@ namespace POS.ReportClass
 
 		protected override void Retrieve(DateTime ldtStart, DateTime ldtEnd)
 		{
-			string sShop = (SysVar.sShopID ?? "").Replace("'", "''");
-			string sStart = ldtStart.ToString("yyyy-MM-dd HH:mm:ss"), sEnd = ldtEnd.ToString("yyyy-MM-dd HH:mm:ss");
+			string sShop = SysVar.sShopID ?? "";
 			string strSQL = "select m.F_Date,m.F_BillNum,case m.F_Kind when 1 then '调入' when 2 then '调出' else '销售' end F_Type,m.F_GoodsNum,g.F_GoodsName,m.F_SizeNum,m.F_Qty from ("
-				+ frmDayHistoryReport.MoveSQL("='" + sShop + "'") + ") m left join t_Goods g on m.F_GoodsNum = g.F_GoodsNum "
-				+ "where m.F_Kind > 0 and m.F_Date between '" + sStart + "' and '" + sEnd + "' order by m.F_Date,m.F_BillNum";
-			DataSet ds = new Base().GetDs(strSQL);
+				+ frmDayHistoryReport.MoveSQL("=@p0") + ") m left join t_Goods g on m.F_GoodsNum = g.F_GoodsNum "
+				+ "where m.F_Kind > 0 and m.F_Date between @p1 and @p2 order by m.F_Date,m.F_BillNum";
+			DataSet ds = new Base().GetDs(strSQL, sShop, ldtStart, ldtEnd);
 			if (ds == null) return;
 			gcReport.DataSource = ds.Tables[0].DefaultView;
 		}

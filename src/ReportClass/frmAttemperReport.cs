@@ -19,15 +19,14 @@ namespace POS.ReportClass
 
 		protected override void Retrieve(DateTime ldtStart, DateTime ldtEnd)
 		{
-			string sShop = (SysVar.sShopID ?? "").Replace("'", "''");
-			string sStart = ldtStart.ToString("yyyy-MM-dd HH:mm:ss"), sEnd = ldtEnd.ToString("yyyy-MM-dd HH:mm:ss");
+			string sShop = SysVar.sShopID ?? "";
 			string strSQL = "select b.F_GoodsNum,g.F_GoodsName,b.F_SizeNum,"
-				+ "sum(case when a.F_OutShop = '" + sShop + "' then b.F_Qty else 0 end) F_OutQty,"
-				+ "sum(case when a.F_InShop = '" + sShop + "' then b.F_Qty else 0 end) F_InQty "
+				+ "sum(case when a.F_OutShop = @p0 then b.F_Qty else 0 end) F_OutQty,"
+				+ "sum(case when a.F_InShop = @p0 then b.F_Qty else 0 end) F_InQty "
 				+ "from t_Exchange a inner join t_ExchangeDetail b on a.F_BillNum = b.F_BillNum left join t_Goods g on b.F_GoodsNum = g.F_GoodsNum "
-				+ "where a.F_Flag = 1 and isnull(a.F_Type,0) = 0 and (a.F_OutShop = '" + sShop + "' or a.F_InShop = '" + sShop + "') and a.F_BillDate between '" + sStart + "' and '" + sEnd + "' "
+				+ "where a.F_Flag = 1 and isnull(a.F_Type,0) = 0 and (a.F_OutShop = @p0 or a.F_InShop = @p0) and a.F_BillDate between @p1 and @p2 "
 				+ "group by b.F_GoodsNum,g.F_GoodsName,b.F_SizeNum order by b.F_GoodsNum,b.F_SizeNum";
-			DataSet ds = new Base().GetDs(strSQL);
+			DataSet ds = new Base().GetDs(strSQL, sShop, ldtStart, ldtEnd);
 			if (ds == null) return;
 			gcReport.DataSource = ds.Tables[0].DefaultView;
 		}

@@ -19,12 +19,11 @@ namespace POS.ReportClass
 
 		protected override void Retrieve(DateTime ldtStart, DateTime ldtEnd)
 		{
-			string sShop = (SysVar.sShopID ?? "").Replace("'", "''");
-			string sStart = ldtStart.ToString("yyyy-MM-dd HH:mm:ss"), sEnd = ldtEnd.ToString("yyyy-MM-dd HH:mm:ss");
+			string sShop = SysVar.sShopID ?? "";
 			string strSQL = "select convert(varchar(10),F_BillDate,120) F_Date,count(*) F_Count from t_BuyInfo "
-				+ "where F_ShopNum = '" + sShop + "' and F_BillDate between '" + sStart + "' and '" + sEnd + "' "
+				+ "where F_ShopNum = @p0 and F_BillDate between @p1 and @p2 "
 				+ "group by convert(varchar(10),F_BillDate,120) order by F_Date";
-			DataSet ds = new Base().GetDs(strSQL);
+			DataSet ds = new Base().GetDs(strSQL, sShop, ldtStart, ldtEnd);
 			if (ds == null) return;
 			gcReport.DataSource = ds.Tables[0].DefaultView;
 		}

@@ -20,7 +20,7 @@ namespace POS.ReportClass
 
 		/// <summary>
 		/// The stock now (F_Kind 0) and the movements with signed quantities (1 transfer received, 2 transfer
-		/// out, 3 sale) of the shops that strShop selects; strShop follows each shop column, e.g. "='0002'".
+		/// out, 3 sale) of the shops that strShop selects; strShop follows each shop column, e.g. "=@p0".
 		/// </summary>
 		internal static string MoveSQL(string strShop)
 		{
@@ -33,23 +33,22 @@ namespace POS.ReportClass
 		/// <summary>The shops the report covers: this shop.</summary>
 		protected virtual string ShopCond(string sShop)
 		{
-			return "='" + sShop + "'";
+			return "=@p0";
 		}
 
 		protected override void Retrieve(DateTime ldtStart, DateTime ldtEnd)
 		{
-			string sShop = (SysVar.sShopID ?? "").Replace("'", "''");
-			string sStart = ldtStart.ToString("yyyy-MM-dd HH:mm:ss"), sEnd = ldtEnd.ToString("yyyy-MM-dd HH:mm:ss");
-			string sIn = "m.F_Date between '" + sStart + "' and '" + sEnd + "'";
+			string sShop = SysVar.sShopID ?? "";
+			string sIn = "m.F_Date between @p1 and @p2";
 			string strSQL = "select m.F_GoodsNum,g.F_GoodsName,"
-				+ "sum(case when m.F_Kind = 0 then m.F_Qty when m.F_Date >= '" + sStart + "' then -m.F_Qty else 0 end) F_BeginQty,"
+				+ "sum(case when m.F_Kind = 0 then m.F_Qty when m.F_Date >= @p1 then -m.F_Qty else 0 end) F_BeginQty,"
 				+ "sum(case when m.F_Kind = 1 and " + sIn + " then m.F_Qty else 0 end) F_InQty,"
 				+ "sum(case when m.F_Kind = 2 and " + sIn + " then -m.F_Qty else 0 end) F_OutQty,"
 				+ "sum(case when m.F_Kind = 3 and " + sIn + " then -m.F_Qty else 0 end) F_SaleQty,"
-				+ "sum(case when m.F_Kind = 0 then m.F_Qty when m.F_Date > '" + sEnd + "' then -m.F_Qty else 0 end) F_EndQty "
+				+ "sum(case when m.F_Kind = 0 then m.F_Qty when m.F_Date > @p2 then -m.F_Qty else 0 end) F_EndQty "
 				+ "from (" + MoveSQL(ShopCond(sShop)) + ") m left join t_Goods g on m.F_GoodsNum = g.F_GoodsNum "
 				+ "group by m.F_GoodsNum,g.F_GoodsName order by m.F_GoodsNum";
-			DataSet ds = new Base().GetDs(strSQL);
+			DataSet ds = new Base().GetDs(strSQL, sShop, ldtStart, ldtEnd);
 			if (ds == null) return;
 			gcReport.DataSource = ds.Tables[0].DefaultView;
 		}

@@ -19,13 +19,12 @@ namespace POS.ReportClass
 
 		protected override void Retrieve(DateTime ldtStart, DateTime ldtEnd)
 		{
-			string sShop = (SysVar.sShopID ?? "").Replace("'", "''");
-			string sStart = ldtStart.ToString("yyyy-MM-dd HH:mm:ss"), sEnd = ldtEnd.ToString("yyyy-MM-dd HH:mm:ss");
+			string sShop = SysVar.sShopID ?? "";
 			string strSQL = "select s.F_SaleMan,count(distinct s.F_BillNum) F_BillCount,sum(s.F_Money) F_Money "
 				+ "from t_PosShare s inner join t_Pos a on s.F_BillNum = a.F_BillNum "
-				+ "where left(a.F_BillNum,4) = '" + sShop + "' and a.F_BillDate between '" + sStart + "' and '" + sEnd + "' "
+				+ "where left(a.F_BillNum,4) = @p0 and a.F_BillDate between @p1 and @p2 "
 				+ "group by s.F_SaleMan order by s.F_SaleMan";
-			DataSet ds = new Base().GetDs(strSQL);
+			DataSet ds = new Base().GetDs(strSQL, sShop, ldtStart, ldtEnd);
 			if (ds == null) return;
 			gcReport.DataSource = ds.Tables[0].DefaultView;
 		}

@@ -21,14 +21,13 @@ namespace POS.ReportClass
 
 		protected override void Retrieve(DateTime ldtStart, DateTime ldtEnd)
 		{
-			string sShop = (SysVar.sShopID ?? "").Replace("'", "''");
-			string sStart = ldtStart.ToString("yyyy-MM-dd HH:mm:ss"), sEnd = ldtEnd.ToString("yyyy-MM-dd HH:mm:ss");
+			string sShop = SysVar.sShopID ?? "";
 			string strSQL = "select d.F_GoodsNum,g.F_GoodsName,sum(d.F_Qty) F_Qty,sum(d.F_Money) F_Money,"
 				+ "sum(isnull(d.F_CostPrice,0)*d.F_Qty) F_CostMoney,sum(d.F_Money-isnull(d.F_CostPrice,0)*d.F_Qty) F_Profit "
 				+ "from t_Pos a inner join t_PosDetail d on a.F_BillNum = d.F_BillNum left join t_Goods g on d.F_GoodsNum = g.F_GoodsNum "
-				+ "where left(a.F_BillNum,4) = '" + sShop + "' and a.F_BillDate between '" + sStart + "' and '" + sEnd + "' "
+				+ "where left(a.F_BillNum,4) = @p0 and a.F_BillDate between @p1 and @p2 "
 				+ "group by d.F_GoodsNum,g.F_GoodsName order by d.F_GoodsNum";
-			DataSet ds = new Base().GetDs(strSQL);
+			DataSet ds = new Base().GetDs(strSQL, sShop, ldtStart, ldtEnd);
 			if (ds == null) return;
 			gcReport.DataSource = ds.Tables[0].DefaultView;
 		}

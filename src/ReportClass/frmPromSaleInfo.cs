@@ -19,13 +19,12 @@ namespace POS.ReportClass
 
 		protected override void Retrieve(DateTime ldtStart, DateTime ldtEnd)
 		{
-			string sShop = (SysVar.sShopID ?? "").Replace("'", "''");
-			string sStart = ldtStart.ToString("yyyy-MM-dd HH:mm:ss"), sEnd = ldtEnd.ToString("yyyy-MM-dd HH:mm:ss");
+			string sShop = SysVar.sShopID ?? "";
 			string strSQL = "select p.FAID,s.FName,count(distinct p.F_BillNum) F_BillCount,sum(b.F_Money) F_Money "
 				+ "from t_PosProm p inner join t_Pos b on p.F_BillNum = b.F_BillNum left join t_PromSale s on p.FAID = s.FAID "
-				+ "where left(b.F_BillNum,4) = '" + sShop + "' and b.F_BillDate between '" + sStart + "' and '" + sEnd + "' "
+				+ "where left(b.F_BillNum,4) = @p0 and b.F_BillDate between @p1 and @p2 "
 				+ "group by p.FAID,s.FName order by p.FAID";
-			DataSet ds = new Base().GetDs(strSQL);
+			DataSet ds = new Base().GetDs(strSQL, sShop, ldtStart, ldtEnd);
 			if (ds == null) return;
 			gcReport.DataSource = ds.Tables[0].DefaultView;
 		}

@@ -19,11 +19,10 @@ namespace POS.ReportClass
 
 		protected override void Retrieve(DateTime ldtStart, DateTime ldtEnd)
 		{
-			string sShop = (SysVar.sShopID ?? "").Replace("'", "''");
-			string sStart = ldtStart.ToString("yyyy-MM-dd HH:mm:ss"), sEnd = ldtEnd.ToString("yyyy-MM-dd HH:mm:ss");
+			string sShop = SysVar.sShopID ?? "";
 			string strSQL = "select F_Date,F_Tag,F_Opertor,F_Money,F_CommitMoney,IsInit from t_ShopInitHistory "
-				+ "where F_ShopNum = '" + sShop + "' and F_Date between '" + sStart + "' and '" + sEnd + "' order by F_Date";
-			DataSet ds = new Base().GetDs(strSQL);
+				+ "where F_ShopNum = @p0 and F_Date between @p1 and @p2 order by F_Date";
+			DataSet ds = new Base().GetDs(strSQL, sShop, ldtStart, ldtEnd);
 			if (ds == null) return;
 			gcReport.DataSource = ds.Tables[0].DefaultView;
 		}

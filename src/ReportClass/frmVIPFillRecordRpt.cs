@@ -19,13 +19,12 @@ namespace POS.ReportClass
 
 		protected override void Retrieve(DateTime ldtStart, DateTime ldtEnd)
 		{
-			string sShop = (SysVar.sShopID ?? "").Replace("'", "''");
-			string sStart = ldtStart.ToString("yyyy-MM-dd HH:mm:ss"), sEnd = ldtEnd.ToString("yyyy-MM-dd HH:mm:ss");
+			string sShop = SysVar.sShopID ?? "";
 			string strSQL = "select a.F_Date,a.F_BillNum,a.F_VIPNum,v.F_VIPName,v.F_VIPType,a.F_Money,v.F_VIPMoney,a.F_Opertor "
 				+ "from t_VIPMRecord a left join V_VipInfo v on a.F_VIPNum = v.F_VIPNum "
-				+ "where a.F_ShopNum = '" + sShop + "' "
-				+ "and a.F_Date between '" + sStart + "' and '" + sEnd + "' order by a.F_Date";
-			DataSet ds = new Base().GetDs(strSQL);
+				+ "where a.F_ShopNum = @p0 "
+				+ "and a.F_Date between @p1 and @p2 order by a.F_Date";
+			DataSet ds = new Base().GetDs(strSQL, sShop, ldtStart, ldtEnd);
 			if (ds == null) return;
 			gcReport.DataSource = ds.Tables[0].DefaultView;
 		}

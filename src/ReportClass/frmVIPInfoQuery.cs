@@ -27,9 +27,12 @@ namespace POS.ReportClass
 			DateTime dtBegin = SysVar.GetDateTime(), dtLast = dtBegin.AddDays(sDate.Length == 0 ? 10 : Convert.ToDouble(sDate));
 			string strSQL = "select F_VIPNum,F_VIPName,F_VIPType,F_Tel,F_EndDate,F_VIPMoney,F_Cent,F_SendShop from V_VipInfo";
 			if (SysVar.IniReadValue("System", "selectOneShop", SysVar.sPath + "Set.INI") == "1" && SysVar.iVersionFlag != 0)
-				strSQL += " as a inner join (select F_ShopNum from t_Shop where F_ShopTypeNum<>'001' and F_MClientNum in( select F_MClientNum from t_Shop where F_ShopNum='" + (SysVar.sShopID ?? "").Replace("'", "''") + "')) as b  on a.F_SendShop=b.F_ShopNum";
-			strSQL += " where F_EndDate between '" + dtBegin.ToString("yyyy-MM-dd HH:mm:ss") + "' and '" + dtLast.ToString("yyyy-MM-dd HH:mm:ss") + "' and F_Flag = 1 order by F_EndDate";
-			DataSet ds = SysVar.iConnect == 1 ? new Base().GetRemoteDsEx(strSQL, SysVar.sRemotServer, SysVar.sRemotDB) : new Base().GetDs(strSQL);
+				strSQL += " as a inner join (select F_ShopNum from t_Shop where F_ShopTypeNum<>'001' and F_MClientNum in( select F_MClientNum from t_Shop where F_ShopNum=@p0)) as b  on a.F_SendShop=b.F_ShopNum";
+			strSQL += " where F_EndDate between @p1 and @p2 and F_Flag = 1 order by F_EndDate";
+			object[] args = { SysVar.sShopID ?? "", dtBegin.AddTicks(-(dtBegin.Ticks % TimeSpan.TicksPerSecond)), dtLast.AddTicks(-(dtLast.Ticks % TimeSpan.TicksPerSecond)) };
+			DataSet ds;
+			try { ds = SysVar.iConnect == 1 ? Base.Fill(false, Base.ConStr(SysVar.sRemotServer, SysVar.sRemotDB), strSQL, args) : new Base().GetDs(strSQL, args); }
+			catch { ds = null; }
 			if (ds == null) return;
 			gcReport.DataSource = ds.Tables[0].DefaultView;
 		}

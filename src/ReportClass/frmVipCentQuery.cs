@@ -25,9 +25,12 @@ namespace POS.ReportClass
 			double dVIPCent = kk.Length == 0 ? 5000 : Convert.ToDouble(kk);
 			string strSQL = "select F_VIPNum,F_VIPName,F_VIPType,F_Tel,F_Cent,F_SendShop from V_VipInfo";
 			if (SysVar.IniReadValue("System", "selectOneShop", SysVar.sPath + "Set.INI") == "1" && SysVar.iVersionFlag != 0)
-				strSQL += " as a inner join (select F_ShopNum from t_Shop where F_ShopTypeNum<>'001' and F_MClientNum in( select F_MClientNum from t_Shop where F_ShopNum='" + (SysVar.sShopID ?? "").Replace("'", "''") + "')) as b  on a.F_SendShop=b.F_ShopNum";
-			strSQL += " where F_Cent >= " + dVIPCent + " and F_Flag = 1 order by F_Cent desc";
-			DataSet ds = SysVar.iConnect == 1 ? new Base().GetRemoteDsEx(strSQL, SysVar.sRemotServer, SysVar.sRemotDB) : new Base().GetDs(strSQL);
+				strSQL += " as a inner join (select F_ShopNum from t_Shop where F_ShopTypeNum<>'001' and F_MClientNum in( select F_MClientNum from t_Shop where F_ShopNum=@p0)) as b  on a.F_SendShop=b.F_ShopNum";
+			strSQL += " where F_Cent >= @p1 and F_Flag = 1 order by F_Cent desc";
+			object[] args = { SysVar.sShopID ?? "", Convert.ToDecimal(dVIPCent) };
+			DataSet ds;
+			try { ds = SysVar.iConnect == 1 ? Base.Fill(false, Base.ConStr(SysVar.sRemotServer, SysVar.sRemotDB), strSQL, args) : new Base().GetDs(strSQL, args); }
+			catch { ds = null; }
 			if (ds == null) return;
 			gcReport.DataSource = ds.Tables[0].DefaultView;
 		}

@@ -19,15 +19,14 @@ namespace POS.ReportClass
 
 		protected override void Retrieve(DateTime ldtStart, DateTime ldtEnd)
 		{
-			string sShop = (SysVar.sShopID ?? "").Replace("'", "''");
-			string sStart = ldtStart.ToString("yyyy-MM-dd HH:mm:ss"), sEnd = ldtEnd.ToString("yyyy-MM-dd HH:mm:ss");
+			string sShop = SysVar.sShopID ?? "";
 			string strSQL = "select convert(varchar(10),F_BillDate,120) F_Date,count(*) F_BillCount,"
 				+ "sum(isnull(F_CashMoney,0)-isnull(F_DifMoney,0)) F_CashMoney,sum(isnull(F_CardMoney,0)) F_CardMoney,"
 				+ "sum(isnull(F_FullMoney,0)) F_FullMoney,sum(isnull(F_YhjMoney,0)) F_YhjMoney,sum(isnull(F_OwnMoney,0)) F_OwnMoney,"
 				+ "sum(isnull(F_OrderMoney,0)) F_OrderMoney,sum(isnull(F_CentToMoney,0)) F_CentToMoney,sum(isnull(F_Money,0)) F_Money "
-				+ "from t_Pos where left(F_BillNum,4) = '" + sShop + "' and F_BillDate between '" + sStart + "' and '" + sEnd + "' "
+				+ "from t_Pos where left(F_BillNum,4) = @p0 and F_BillDate between @p1 and @p2 "
 				+ "group by convert(varchar(10),F_BillDate,120) order by F_Date";
-			DataSet ds = new Base().GetDs(strSQL);
+			DataSet ds = new Base().GetDs(strSQL, sShop, ldtStart, ldtEnd);
 			if (ds == null) return;
 			gcReport.DataSource = ds.Tables[0].DefaultView;
 		}
