@@ -35,7 +35,7 @@ namespace POS
 				txtNewNum.Focus();
 				return false;
 			}
-			if (new POS.Class.Base().ExecuteSQL("update t_VIPClient set F_VIPNum = '" + Q(strNew) + "',F_ReworkDate = getdate() where F_VIPNum = '" + Q(strOld) + "'") != 0)
+			if (new POS.Class.Base().ExecuteSQL("update t_VIPClient set F_VIPNum = @p0,F_ReworkDate = getdate() where F_VIPNum = @p1", strNew, strOld) != 0)
 				return false;
 			POS.Class.BaseClass.YcMsg("会员【" + dr["F_VIPName"] + "】已换为新卡【" + strNew + "】！");
 			txtVIPNum.Text = strNew;

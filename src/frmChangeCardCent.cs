@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using System.Globalization;
 using DevExpress.XtraEditors;
 using VIP.VIPClass;
 
@@ -49,11 +48,11 @@ namespace POS
 				spCent.Focus();
 				return false;
 			}
-			string strNum = Q(dr["F_VIPNum"].ToString()), strCent = decCent.ToString(CultureInfo.InvariantCulture);
+			string strNum = dr["F_VIPNum"].ToString();
 			POS.Class.Base b = new POS.Class.Base();
-			if (b.ExecuteSQL("update t_VIPClient set F_Cent = F_Cent - " + strCent + ",F_ReworkDate = getdate() where F_VIPNum = '" + strNum + "'") != 0)
+			if (b.ExecuteSQL("update t_VIPClient set F_Cent = F_Cent - @p0,F_ReworkDate = getdate() where F_VIPNum = @p1", decCent, strNum) != 0)
 				return false;
-			b.ExecuteSQL("insert into t_VIPCent (F_Date,F_VIPNum,F_Cent,F_Remark) values (getdate(),'" + strNum + "',-" + strCent + ",'" + Q(Remark()) + "')");
+			b.ExecuteSQL("insert into t_VIPCent (F_Date,F_VIPNum,F_Cent,F_Remark) values (getdate(),@p0,-@p1,@p2)", strNum, decCent, Remark());
 			POS.Class.BaseClass.YcMsg("会员【" + dr["F_VIPName"] + "】兑换积分" + decCent.ToString("0.##") + "，剩余积分" + (decOld - decCent).ToString("0.##") + "！");
 			spCent.Value = 0;
 			txtRemark.Text = "";

@@ -30,7 +30,7 @@ namespace POS
 				POS.Class.BaseClass.YcMsg("该卡已是" + cbFlag.Text + "状态！");
 				return false;
 			}
-			if (new POS.Class.Base().ExecuteSQL("update t_VIPClient set F_Flag = " + iFlag + ",F_ReworkDate = getdate() where F_VIPNum = '" + Q(dr["F_VIPNum"].ToString()) + "'") != 0)
+			if (new POS.Class.Base().ExecuteSQL("update t_VIPClient set F_Flag = @p0,F_ReworkDate = getdate() where F_VIPNum = @p1", iFlag, dr["F_VIPNum"].ToString()) != 0)
 				return false;
 			POS.Class.BaseClass.YcMsg("卡【" + dr["F_VIPNum"] + "】已改为" + cbFlag.Text + "！");
 			return true;

@@ -42,7 +42,7 @@ namespace POS
 				POS.Class.BaseClass.YcMsg("该卡已是此类型！");
 				return false;
 			}
-			if (new POS.Class.Base().ExecuteSQL("update t_VIPClient set F_VIPTypeNum = '" + Q(strType) + "',F_ReworkDate = getdate() where F_VIPNum = '" + Q(dr["F_VIPNum"].ToString()) + "'") != 0)
+			if (new POS.Class.Base().ExecuteSQL("update t_VIPClient set F_VIPTypeNum = @p0,F_ReworkDate = getdate() where F_VIPNum = @p1", strType, dr["F_VIPNum"].ToString()) != 0)
 				return false;
 			POS.Class.BaseClass.YcMsg("卡【" + dr["F_VIPNum"] + "】已改为" + luType.Text + "！");
 			return true;

@@ -21,12 +21,11 @@ namespace POS
 		{
 			if (!new SysClass().TestQueryDate(ldtStart, ldtEnd)) return;
 			base.Retrieve(ldtStart, ldtEnd);
-			string sShop = (SysVar.sShopID ?? "").Replace("'", "''");
-			string sStart = ldtStart.ToString("yyyy-MM-dd HH:mm:ss"), sEnd = ldtEnd.ToString("yyyy-MM-dd HH:mm:ss");
+			string sShop = SysVar.sShopID ?? "";
 			string strSQL = "select a.F_BillNum,a.F_BillDate,a.F_StorageNum,s.F_StorageName,a.F_GoodsNum,g.F_GoodsName,a.F_SizeNum,a.F_Qty,a.F_Opertor,a.F_Flag "
 				+ "from t_CheckInput a left join t_StorageName s on a.F_StorageNum = s.F_StorageNum left join t_Goods g on a.F_GoodsNum = g.F_GoodsNum "
-				+ "where a.F_ShopNum = '" + sShop + "' and a.F_BillDate between '" + sStart + "' and '" + sEnd + "' order by a.F_BillNum";
-			DataSet ds = new Base().GetDs(strSQL);
+				+ "where a.F_ShopNum = @p0 and a.F_BillDate between @p1 and @p2 order by a.F_BillNum";
+			DataSet ds = new Base().GetDs(strSQL, sShop, ldtStart, ldtEnd);
 			if (ds == null) return;
 			gcList.DataSource = ds.Tables[0].DefaultView;
 		}

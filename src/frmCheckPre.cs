@@ -1,3 +1,4 @@
+using System;
 using System.Data;
 using POS.Class;
 
@@ -19,19 +20,20 @@ namespace POS
 
 		protected override void Retrieve()
 		{
-			DataSet ds = new Base().GetDs("select count(*) F_Count from t_StorageGoodsDetail where F_ShopNum = '" + (SysVar.sShopID ?? "").Replace("'", "''") + "'");
+			DataSet ds = new Base().GetDs("select count(*) F_Count from t_StorageGoodsDetail where F_ShopNum = @p0", SysVar.sShopID ?? "");
 			if (ds == null) return;
 			lbInfo.Text = "本店现有" + ds.Tables[0].Rows[0]["F_Count"].ToString() + "条库存记录。\n准备后将以当前库存作为盘点的账面数量，原有的盘点数据将被清除。";
 		}
 
 		protected override bool Execute()
 		{
-			string sShop = (SysVar.sShopID ?? "").Replace("'", "''");
+			string sShop = SysVar.sShopID ?? "";
 			Base ob = new Base();
-			if (ob.ExecuteSQL("delete from t_CheckStock where F_ShopNum = '" + sShop + "'") != 0) return false;
+			if (ob.ExecuteSQL("delete from t_CheckStock where F_ShopNum = @p0", sShop) != 0) return false;
+			DateTime dtNow = SysVar.GetDateTime();
 			return ob.ExecuteSQL("insert into t_CheckStock(F_ShopNum,F_StorageNum,F_GoodsNum,F_SizeNum,F_Num,F_CheckNum,F_Date) "
-				+ "select F_ShopNum,F_StorageNum,F_GoodsNum,F_SizeNum,F_Num,0,'" + SysVar.GetDateTime().ToString("yyyy-MM-dd HH:mm:ss") + "' "
-				+ "from t_StorageGoodsDetail where F_ShopNum = '" + sShop + "'") == 0;
+				+ "select F_ShopNum,F_StorageNum,F_GoodsNum,F_SizeNum,F_Num,0,@p1 "
+				+ "from t_StorageGoodsDetail where F_ShopNum = @p0", sShop, dtNow.AddTicks(-(dtNow.Ticks % TimeSpan.TicksPerSecond))) == 0;
 		}
 	}
 }

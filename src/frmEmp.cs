@@ -16,8 +16,8 @@ namespace POS
 
 		protected override void Retrieve()
 		{
-			string sShop = (SysVar.sShopID ?? "").Replace("'", "''");
-			Fill("select F_EmployeeNum,F_EmployeeName from t_Employee where F_ShopNum = '" + sShop + "' order by F_EmployeeNum");
+			System.Data.DataSet ds = new Base().GetDs("select F_EmployeeNum,F_EmployeeName from t_Employee where F_ShopNum = @p0 order by F_EmployeeNum", SysVar.sShopID ?? "");
+			if (ds != null) gcMain.DataSource = ds.Tables[0].DefaultView;
 		}
 	}
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
 using System.Text;
@@ -89,10 +90,10 @@ namespace POS
 				POS.Class.BaseClass.YcErrMsg("流水号超出位数！");
 				return;
 			}
-			string strPrefix = frmVIPCard.Q(txtPrefix.Text.Trim());
+			string strPrefix = txtPrefix.Text.Trim();
 			string strFirst = strPrefix + decStart.ToString().PadLeft(iLen, '0'), strLast = strPrefix + (decStart + iCount - 1).ToString().PadLeft(iLen, '0');
-			DataSet ds = new Base().GetDs("select F_VIPNum from t_VIPClient where len(F_VIPNum) = " + (txtPrefix.Text.Trim().Length + iLen)
-				+ " and F_VIPNum between '" + strFirst + "' and '" + strLast + "'");
+			DataSet ds = new Base().GetDs("select F_VIPNum from t_VIPClient where len(F_VIPNum) = @p0"
+				+ " and F_VIPNum between @p1 and @p2", txtPrefix.Text.Trim().Length + iLen, strFirst, strLast);
 			if (ds == null) return;
 			if (ds.Tables[0].Rows.Count > 0)
 			{
@@ -101,16 +102,19 @@ namespace POS
 			}
 			if (POS.Class.BaseClass.YcMsgBox2("确定制作卡号" + strFirst + "至" + strLast + "共" + iCount + "张卡吗？") == DialogResult.No) return;
 			string strHead = "insert into t_VIPClient (F_VIPNum,F_VIPTypeNum,F_BeginDate,F_Flag,F_SendShop,F_Cent,F_VIPMoney,F_Money,F_ReworkDate) values ";
-			string strRest = ",'" + frmVIPCard.Q(luType.EditValue.ToString()) + "',getdate(),1,'" + frmVIPCard.Q(SysVar.sShopID) + "',0,0,0,getdate())";
+			string strRest = ",@p0,getdate(),1,@p1,0,0,0,getdate())";
 			Base b = new Base();
 			StringBuilder sb = new StringBuilder();
+			List<object> args = new List<object> { luType.EditValue.ToString(), SysVar.sShopID ?? "" };
 			for (int i = 0; i < iCount; i++)
 			{
-				sb.Append(sb.Length == 0 ? strHead : ",").Append("('" + strPrefix + (decStart + i).ToString().PadLeft(iLen, '0') + "'" + strRest);
+				sb.Append(sb.Length == 0 ? strHead : ",").Append("(@p" + args.Count + strRest);
+				args.Add(strPrefix + (decStart + i).ToString().PadLeft(iLen, '0'));
 				if ((i + 1) % 500 == 0 || i == iCount - 1)
 				{
-					if (b.ExecuteSQL(sb.ToString()) != 0) return;
+					if (b.ExecuteSQL(sb.ToString(), args.ToArray()) != 0) return;
 					sb.Length = 0;
+					args.RemoveRange(2, args.Count - 2);
 				}
 			}
 			SysClass.WriteRecord(this.Text, strFirst + "-" + strLast);

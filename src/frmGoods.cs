@@ -19,12 +19,13 @@ namespace POS
 
 		protected override void Retrieve()
 		{
-			string sKey = (txtKey.Text ?? "").Trim().Replace("'", "''");
+			string sKey = (txtKey.Text ?? "").Trim();
 			string strSQL = "select a.F_GoodsNum,b.F_GoodsName,a.F_SizeNum,c.F_SizeName,a.F_Entry from t_GoodsDetail a "
 				+ "inner join t_Goods b on a.F_GoodsNum = b.F_GoodsNum left join t_Size c on a.F_SizeNum = c.F_SizeNum "
-				+ "where a.F_GoodsNum like '%" + sKey + "%' or b.F_GoodsName like '%" + sKey + "%' or a.F_Entry like '%" + sKey + "%' "
+				+ "where a.F_GoodsNum like @p0 or b.F_GoodsName like @p0 or a.F_Entry like @p0 "
 				+ "order by a.F_GoodsNum,a.F_SizeNum";
-			Fill(strSQL);
+			System.Data.DataSet ds = new Base().GetDs(strSQL, "%" + sKey + "%");
+			if (ds != null) gcMain.DataSource = ds.Tables[0].DefaultView;
 		}
 
 		private void sbQuery_Click(object sender, EventArgs e)

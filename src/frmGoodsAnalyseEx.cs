@@ -19,16 +19,15 @@ namespace POS
 
 		protected override void Retrieve(DateTime ldtStart, DateTime ldtEnd)
 		{
-			string sShop = (SysVar.sShopID ?? "").Replace("'", "''");
-			string sStart = ldtStart.ToString("yyyy-MM-dd HH:mm:ss"), sEnd = ldtEnd.ToString("yyyy-MM-dd HH:mm:ss");
+			string sShop = SysVar.sShopID ?? "";
 			string strSQL = "select m.F_GoodsNum,g.F_GoodsName,"
-				+ "sum(case when m.F_Kind = 1 and m.F_Date between '" + sStart + "' and '" + sEnd + "' then m.F_Qty else 0 end) F_InQty,"
-				+ "sum(case when m.F_Kind = 3 and m.F_Date between '" + sStart + "' and '" + sEnd + "' then -m.F_Qty else 0 end) F_SaleQty,"
-				+ "sum(case when m.F_Kind = 3 and m.F_Date between '" + sStart + "' and '" + sEnd + "' then m.F_Money else 0 end) F_SaleMoney,"
+				+ "sum(case when m.F_Kind = 1 and m.F_Date between @p1 and @p2 then m.F_Qty else 0 end) F_InQty,"
+				+ "sum(case when m.F_Kind = 3 and m.F_Date between @p1 and @p2 then -m.F_Qty else 0 end) F_SaleQty,"
+				+ "sum(case when m.F_Kind = 3 and m.F_Date between @p1 and @p2 then m.F_Money else 0 end) F_SaleMoney,"
 				+ "sum(case when m.F_Kind = 0 then m.F_Qty else 0 end) F_StockQty from ("
-				+ POS.ReportClass.frmDayHistoryReport.MoveSQL("='" + sShop + "'") + ") m left join t_Goods g on m.F_GoodsNum = g.F_GoodsNum "
+				+ POS.ReportClass.frmDayHistoryReport.MoveSQL("=@p0") + ") m left join t_Goods g on m.F_GoodsNum = g.F_GoodsNum "
 				+ "group by m.F_GoodsNum,g.F_GoodsName order by m.F_GoodsNum";
-			DataSet ds = new Base().GetDs(strSQL);
+			DataSet ds = new Base().GetDs(strSQL, sShop, ldtStart, ldtEnd);
 			if (ds == null) return;
 			gcReport.DataSource = ds.Tables[0].DefaultView;
 		}

@@ -30,8 +30,9 @@ namespace POS
 
         private void frmLostVIPInfo_Load(object sender, EventArgs e)
         {
-            string strSQL = "SELECT F_VIPNum,F_VIPName,F_Tel,F_VIPMoney,F_OverDate FROM t_VIPClient WHERE F_VIPMoney>0 AND F_OverDate>'2000-01-01' and F_OverDate <'" + POS.Class.SysVar.GetDateTime().ToString() + "'";
-            DataSet ds = PosData.GetPosDataSet(strSQL);
+            DateTime dtNow = POS.Class.SysVar.GetDateTime();
+            string strSQL = "SELECT F_VIPNum,F_VIPName,F_Tel,F_VIPMoney,F_OverDate FROM t_VIPClient WHERE F_VIPMoney>0 AND F_OverDate>'2000-01-01' and F_OverDate <@p0";
+            DataSet ds = PosData.GetPosDataSet(strSQL, dtNow.AddTicks(-(dtNow.Ticks % TimeSpan.TicksPerSecond)));
             if (ds != null)
                 gridControl1.DataSource = ds.Tables[0];
         }

@@ -19,16 +19,15 @@ namespace POS
 
 		protected override void Retrieve(DateTime ldtStart, DateTime ldtEnd)
 		{
-			string sShop = (SysVar.sShopID ?? "").Replace("'", "''");
-			string sStart = ldtStart.ToString("yyyy-MM-dd HH:mm:ss"), sEnd = ldtEnd.ToString("yyyy-MM-dd HH:mm:ss");
-			string strShops = "(select c.F_ShopNum from t_Shop c inner join t_Shop d on c.F_MClientNum = d.F_MClientNum where d.F_ShopNum = '" + sShop + "') ";
+			string sShop = SysVar.sShopID ?? "";
+			string strShops = "(select c.F_ShopNum from t_Shop c inner join t_Shop d on c.F_MClientNum = d.F_MClientNum where d.F_ShopNum = @p0) ";
 			string strSQL = "select a.F_BillDate,a.F_BillNum,a.F_InShop F_ShopNum,'配送' F_Type,sum(b.F_Qty*isnull(b.F_Price,0)) F_Money,0 F_PayMoney "
 				+ "from t_Exchange a inner join t_ExchangeDetail b on a.F_BillNum = b.F_BillNum "
-				+ "where a.F_Flag = 1 and isnull(a.F_Type,0) = 0 and a.F_BillDate between '" + sStart + "' and '" + sEnd + "' "
-				+ "and (a.F_InShop = '" + sShop + "' or a.F_InShop in " + strShops + ") group by a.F_BillDate,a.F_BillNum,a.F_InShop "
+				+ "where a.F_Flag = 1 and isnull(a.F_Type,0) = 0 and a.F_BillDate between @p1 and @p2 "
+				+ "and (a.F_InShop = @p0 or a.F_InShop in " + strShops + ") group by a.F_BillDate,a.F_BillNum,a.F_InShop "
 				+ "union all select F_BillDate,F_BillNum,F_ShopNum,'收款',0,F_Money from t_ExchangeIncome "
-				+ "where F_BillDate between '" + sStart + "' and '" + sEnd + "' and (F_ShopNum = '" + sShop + "' or F_ShopNum in " + strShops + ") order by 1";
-			DataSet ds = new Base().GetDs(strSQL);
+				+ "where F_BillDate between @p1 and @p2 and (F_ShopNum = @p0 or F_ShopNum in " + strShops + ") order by 1";
+			DataSet ds = new Base().GetDs(strSQL, sShop, ldtStart, ldtEnd);
 			if (ds == null) return;
 			gcReport.DataSource = ds.Tables[0].DefaultView;
 		}

@@ -19,15 +19,14 @@ namespace POS
 
 		protected override void Retrieve(DateTime ldtStart, DateTime ldtEnd)
 		{
-			string sShop = (SysVar.sShopID ?? "").Replace("'", "''");
-			string sStart = ldtStart.ToString("yyyy-MM-dd HH:mm:ss"), sEnd = ldtEnd.ToString("yyyy-MM-dd HH:mm:ss");
+			string sShop = SysVar.sShopID ?? "";
 			string strSQL = "select a.F_GoodsNum,g.F_GoodsName,a.F_SizeNum,a.F_Qty F_SellQty,isnull(c.F_Num,0) F_Num,a.F_Qty-isnull(c.F_Num,0) F_RecoupQty "
 				+ "from (select d.F_GoodsNum,d.F_SizeNum,sum(d.F_Qty) F_Qty from t_PosDetail d inner join t_Pos p on d.F_BillNum = p.F_BillNum "
-				+ "where left(p.F_BillNum,4) = '" + sShop + "' and p.F_BillDate between '" + sStart + "' and '" + sEnd + "' group by d.F_GoodsNum,d.F_SizeNum) a "
-				+ "left join (select F_GoodsNum,F_SizeNum,sum(F_Num) F_Num from t_StorageGoodsDetail where F_ShopNum = '" + sShop + "' group by F_GoodsNum,F_SizeNum) c "
+				+ "where left(p.F_BillNum,4) = @p0 and p.F_BillDate between @p1 and @p2 group by d.F_GoodsNum,d.F_SizeNum) a "
+				+ "left join (select F_GoodsNum,F_SizeNum,sum(F_Num) F_Num from t_StorageGoodsDetail where F_ShopNum = @p0 group by F_GoodsNum,F_SizeNum) c "
 				+ "on a.F_GoodsNum = c.F_GoodsNum and a.F_SizeNum = c.F_SizeNum left join t_Goods g on a.F_GoodsNum = g.F_GoodsNum "
 				+ "where isnull(c.F_Num,0) < a.F_Qty order by a.F_GoodsNum,a.F_SizeNum";
-			DataSet ds = new Base().GetDs(strSQL);
+			DataSet ds = new Base().GetDs(strSQL, sShop, ldtStart, ldtEnd);
 			if (ds == null) return;
 			gcReport.DataSource = ds.Tables[0].DefaultView;
 		}

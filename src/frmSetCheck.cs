@@ -1,3 +1,4 @@
+using System;
 using System.Data;
 using POS.Class;
 
@@ -20,7 +21,7 @@ namespace POS
 
 		protected override void Retrieve()
 		{
-			DataSet ds = new Base().GetDs("select * from t_LockCheck where F_ShopNum = '" + (SysVar.sShopID ?? "").Replace("'", "''") + "'");
+			DataSet ds = new Base().GetDs("select * from t_LockCheck where F_ShopNum = @p0", SysVar.sShopID ?? "");
 			if (ds == null) return;
 			bLocked = ds.Tables[0].Rows.Count > 0;
 			if (bLocked)
@@ -38,10 +39,11 @@ namespace POS
 
 		protected override bool Execute()
 		{
-			string sShop = (SysVar.sShopID ?? "").Replace("'", "''");
-			return new Base().ExecuteSQL(bLocked ? "delete from t_LockCheck where F_ShopNum = '" + sShop + "'"
-				: "insert into t_LockCheck(F_ShopNum,F_Date,F_Opertor) values('" + sShop + "','"
-				+ SysVar.GetDateTime().ToString("yyyy-MM-dd HH:mm:ss") + "','" + (SysVar.sUName ?? "").Replace("'", "''") + "')") == 0;
+			string sShop = SysVar.sShopID ?? "";
+			if (bLocked) return new Base().ExecuteSQL("delete from t_LockCheck where F_ShopNum = @p0", sShop) == 0;
+			DateTime dtNow = SysVar.GetDateTime();
+			return new Base().ExecuteSQL("insert into t_LockCheck(F_ShopNum,F_Date,F_Opertor) values(@p0,@p1,@p2)",
+				sShop, dtNow.AddTicks(-(dtNow.Ticks % TimeSpan.TicksPerSecond)), SysVar.sUName ?? "") == 0;
 		}
 	}
 }

@@ -60,11 +60,6 @@ namespace POS
 			iTop += 30;
 		}
 
-		private static string Q(string s)
-		{
-			return (s ?? "").Replace("'", "''");
-		}
-
 		private static void SetLookUp(LookUpEdit lu, string strSQL, string strValue, string strDisplay)
 		{
 			DataSet ds = new Base().GetDs(strSQL);
@@ -78,7 +73,7 @@ namespace POS
 		{
 			SetLookUp(luArea, "select F_AreaNum,F_AreaName from t_Area order by F_AreaNum", "F_AreaNum", "F_AreaName");
 			SetLookUp(luShopType, "select F_ShopTypeNum,F_ShopTypeName from t_ShopType order by F_ShopTypeNum", "F_ShopTypeNum", "F_ShopTypeName");
-			DataSet ds = new Base().GetDs("select * from t_Shop where F_ShopNum = '" + Q(SysVar.sShopID) + "'");
+			DataSet ds = new Base().GetDs("select * from t_Shop where F_ShopNum = @p0", SysVar.sShopID ?? "");
 			if (ds == null || ds.Tables[0].Rows.Count == 0)
 			{
 				POS.Class.BaseClass.YcErrMsg("店铺【" + SysVar.sShopID + "】不存在！");
@@ -103,12 +98,10 @@ namespace POS
 				txtShopName.Focus();
 				return;
 			}
-			string strSQL = "update t_Shop set F_ShopName = '" + Q(txtShopName.Text.Trim()) + "',F_Tel = '" + Q(txtTel.Text.Trim())
-				+ "',F_AreaNum = " + (luArea.EditValue == null ? "null" : "'" + Q(luArea.EditValue.ToString()) + "'")
-				+ ",F_ShopTypeNum = " + (luShopType.EditValue == null ? "null" : "'" + Q(luShopType.EditValue.ToString()) + "'")
-				+ ",F_MClientNum = '" + Q(txtMClient.Text.Trim()) + "',F_Use = " + (ckUse.Checked ? "1" : "0")
-				+ ",F_ReworkDate = getdate() where F_ShopNum = '" + Q(SysVar.sShopID) + "'";
-			if (new Base().ExecuteSQL(strSQL) != 0) return;
+			string strSQL = "update t_Shop set F_ShopName = @p0,F_Tel = @p1,F_AreaNum = @p2,F_ShopTypeNum = @p3,F_MClientNum = @p4,F_Use = @p5"
+				+ ",F_ReworkDate = getdate() where F_ShopNum = @p6";
+			if (new Base().ExecuteSQL(strSQL, txtShopName.Text.Trim(), txtTel.Text.Trim(), luArea.EditValue == null ? null : luArea.EditValue.ToString(),
+				luShopType.EditValue == null ? null : luShopType.EditValue.ToString(), txtMClient.Text.Trim(), ckUse.Checked, SysVar.sShopID ?? "") != 0) return;
 			SysVar.sShopName = txtShopName.Text.Trim();
 			SysVar.sShopTel = txtTel.Text.Trim();
 			SysClass.WriteRecord(this.Text, SysVar.sShopID);

@@ -72,9 +72,9 @@ namespace POS
 			dtEnd.DateTime = SysVar.GetDateTime().Date.AddYears(1);
 		}
 
-		private static string DateSQL(DateEdit d)
+		private static object DateSQL(DateEdit d)
 		{
-			return d.EditValue == null ? "null" : "'" + d.DateTime.ToString("yyyy-MM-dd") + "'";
+			return d.EditValue == null ? (object)null : d.DateTime.Date;
 		}
 
 		private void btSave_Click(object sender, EventArgs e)
@@ -93,11 +93,9 @@ namespace POS
 				return;
 			}
 			string strSQL = "insert into t_VIPClient (F_VIPNum,F_VIPName,F_VIPTypeNum,F_Tel,F_Adr,F_BornDate,F_BeginDate,F_EndDate,"
-				+ "F_Flag,F_SendShop,F_Cent,F_VIPMoney,F_Money,F_ReworkDate) values ('" + frmVIPCard.Q(strNum) + "','"
-				+ frmVIPCard.Q(txtName.Text.Trim()) + "','" + frmVIPCard.Q(luType.EditValue.ToString()) + "','" + frmVIPCard.Q(txtTel.Text.Trim()) + "','"
-				+ frmVIPCard.Q(txtAdr.Text.Trim()) + "'," + DateSQL(dtBorn) + ",getdate()," + DateSQL(dtEnd) + ",1,'"
-				+ frmVIPCard.Q(SysVar.sShopID) + "',0,0,0,getdate())";
-			if (new Base().ExecuteSQL(strSQL) != 0) return;
+				+ "F_Flag,F_SendShop,F_Cent,F_VIPMoney,F_Money,F_ReworkDate) values (@p0,@p1,@p2,@p3,@p4,@p5,getdate(),@p6,1,@p7,0,0,0,getdate())";
+			if (new Base().ExecuteSQL(strSQL, strNum, txtName.Text.Trim(), luType.EditValue.ToString(), txtTel.Text.Trim(), txtAdr.Text.Trim(),
+				DateSQL(dtBorn), DateSQL(dtEnd), SysVar.sShopID ?? "") != 0) return;
 			SysClass.WriteRecord(this.Text, strNum);
 			POS.Class.BaseClass.YcMsg("会员【" + txtName.Text.Trim() + "】发卡成功！");
 			txtVIPNum.Text = txtName.Text = txtTel.Text = txtAdr.Text = "";

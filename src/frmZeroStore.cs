@@ -20,12 +20,12 @@ namespace POS
 
 		protected override void Retrieve(DateTime ldtStart, DateTime ldtEnd)
 		{
-			string sShop = (SysVar.sShopID ?? "").Replace("'", "''");
+			string sShop = SysVar.sShopID ?? "";
 			string strSQL = "select a.F_StorageNum,n.F_StorageName,a.F_GoodsNum,g.F_GoodsName,a.F_SizeNum,z.F_SizeName,a.F_Num "
 				+ "from t_StorageGoodsDetail a left join t_StorageName n on a.F_StorageNum = n.F_StorageNum "
 				+ "left join t_Goods g on a.F_GoodsNum = g.F_GoodsNum left join t_Size z on a.F_SizeNum = z.F_SizeNum "
-				+ "where a.F_ShopNum = '" + sShop + "' and isnull(a.F_Num,0) <= 0 order by a.F_GoodsNum,a.F_SizeNum";
-			DataSet ds = new Base().GetDs(strSQL);
+				+ "where a.F_ShopNum = @p0 and isnull(a.F_Num,0) <= 0 order by a.F_GoodsNum,a.F_SizeNum";
+			DataSet ds = new Base().GetDs(strSQL, sShop);
 			if (ds == null) return;
 			gcReport.DataSource = ds.Tables[0].DefaultView;
 		}

@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using System.Drawing;
-using System.Globalization;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using POS.Class;
@@ -66,10 +65,10 @@ namespace VIP.VIPClass
 				POS.Class.BaseClass.YcMsg("冲减积分不能小于0！");
 				return;
 			}
-			string strWhere = " from t_VIPClient where F_Flag = 1 and F_Cent > 0 and F_VIPTypeNum = '" + frmVIPCard.Q(luType.EditValue.ToString())
-				+ "' and F_BeginDate >= '" + dtStart.DateTime.Date.ToString("yyyy-MM-dd") + "' and F_BeginDate < '" + dtEnd.DateTime.Date.AddDays(1).ToString("yyyy-MM-dd") + "'";
+			string strWhere = " from t_VIPClient where F_Flag = 1 and F_Cent > 0 and F_VIPTypeNum = @p0 and F_BeginDate >= @p1 and F_BeginDate < @p2";
 			Base b = new Base();
-			DataSet ds = b.GetDs("select count(*)" + strWhere);
+			object[] args = { luType.EditValue.ToString(), dtStart.DateTime.Date, dtEnd.DateTime.Date.AddDays(1), spCent.Value };
+			DataSet ds = b.GetDs("select count(*)" + strWhere, args[0], args[1], args[2]);
 			if (ds == null) return;
 			int iCount = Convert.ToInt32(ds.Tables[0].Rows[0][0]);
 			if (iCount == 0)
@@ -78,11 +77,10 @@ namespace VIP.VIPClass
 				return;
 			}
 			if (POS.Class.BaseClass.YcMsgBox2("共" + iCount + "个会员，确定冲减积分吗？") == DialogResult.No) return;
-			string strCent = spCent.Value.ToString(CultureInfo.InvariantCulture);
-			string strTake = spCent.Value == 0 ? "F_Cent" : "case when F_Cent < " + strCent + " then F_Cent else " + strCent + " end";
-			string strRemark = frmVIPCard.Q(("时间段冲减积分 " + txtRemark.Text.Trim()).Trim());
-			if (b.ExecuteSQL("insert into t_VIPCent (F_Date,F_VIPNum,F_Cent,F_Remark) select getdate(),F_VIPNum,-(" + strTake + "),'" + strRemark + "'" + strWhere) != 0) return;
-			if (b.ExecuteSQL("update t_VIPClient set F_Cent = F_Cent - (" + strTake + "),F_ReworkDate = getdate()" + strWhere.Substring(" from t_VIPClient".Length)) != 0) return;
+			string strTake = spCent.Value == 0 ? "F_Cent" : "case when F_Cent < @p3 then F_Cent else @p3 end";
+			string strRemark = ("时间段冲减积分 " + txtRemark.Text.Trim()).Trim();
+			if (b.ExecuteSQL("insert into t_VIPCent (F_Date,F_VIPNum,F_Cent,F_Remark) select getdate(),F_VIPNum,-(" + strTake + "),@p4" + strWhere, args[0], args[1], args[2], args[3], strRemark) != 0) return;
+			if (b.ExecuteSQL("update t_VIPClient set F_Cent = F_Cent - (" + strTake + "),F_ReworkDate = getdate()" + strWhere.Substring(" from t_VIPClient".Length), args) != 0) return;
 			SysClass.WriteRecord(this.Text, luType.Text + " " + iCount);
 			POS.Class.BaseClass.YcMsg("已冲减" + iCount + "个会员的积分！");
 		}

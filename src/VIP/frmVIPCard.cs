@@ -95,15 +95,10 @@ namespace VIP.VIPClass
 			this.Controls.Add(btCancel);
 		}
 
-		public static string Q(string s)
-		{
-			return (s ?? "").Replace("'", "''");
-		}
-
 		/// <summary>The member holding card strNum (V_VipInfo), null when there is none.</summary>
 		public static DataRow GetVIP(string strNum)
 		{
-			DataSet ds = new Base().GetDs("select * from V_VipInfo where F_VIPNum = '" + Q(strNum) + "'");
+			DataSet ds = new Base().GetDs("select * from V_VipInfo where F_VIPNum = @p0", strNum);
 			return ds == null || ds.Tables[0].Rows.Count == 0 ? null : ds.Tables[0].Rows[0];
 		}
 
