@@ -21,13 +21,12 @@ namespace POS
 		{
 			if (!new SysClass().TestQueryDate(ldtStart, ldtEnd)) return;
 			base.Retrieve(ldtStart, ldtEnd);
-			string sShop = (SysVar.sShopID ?? "").Replace("'", "''");
-			string sStart = ldtStart.ToString("yyyy-MM-dd HH:mm:ss"), sEnd = ldtEnd.ToString("yyyy-MM-dd HH:mm:ss");
+			string sShop = SysVar.sShopID ?? "";
 			string strSQL = "select a.F_BillNum,a.F_BillDate,a.F_OutStorage,b.F_StorageName F_OutStorageName,a.F_InStorage,c.F_StorageName F_InStorageName,a.F_Flag,"
 				+ "(select sum(d.F_Qty) from t_ExchangeDetail d where d.F_BillNum = a.F_BillNum) F_Qty "
 				+ "from t_Exchange a left join t_StorageName b on a.F_OutStorage = b.F_StorageNum left join t_StorageName c on a.F_InStorage = c.F_StorageNum "
-				+ "where a.F_Type = 1 and a.F_OutShop = '" + sShop + "' and a.F_BillDate between '" + sStart + "' and '" + sEnd + "' order by a.F_BillDate";
-			DataSet ds = new Base().GetDs(strSQL);
+				+ "where a.F_Type = 1 and a.F_OutShop = @p0 and a.F_BillDate between @p1 and @p2 order by a.F_BillDate";
+			DataSet ds = new Base().GetDs(strSQL, sShop, ldtStart, ldtEnd);
 			if (ds == null) return;
 			gcList.DataSource = ds.Tables[0].DefaultView;
 		}

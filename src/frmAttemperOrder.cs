@@ -15,7 +15,7 @@ namespace POS
 
 		protected override void Retrieve()
 		{
-			string sShop = (SysVar.sShopID ?? "").Replace("'", "''");
+			string sShop = SysVar.sShopID ?? "";
 			string strSQL = "select a.F_BillNum,a.F_InShop,b.F_GoodsNum,b.F_SizeNum,b.F_Num,isnull(c.Qty,0) F_SendQty,b.F_Num-isnull(c.Qty,0) F_LeftQty "
 				+ "from t_ExchangeOrder a inner join t_ExchangeOrderDetail b "
 				+ "on a.F_BillNum = b.F_BillNum and a.F_Flag = 1 and isnull(a.F_OffFlag,0) = 0 and isnull(b.F_Num,0) > 0 "
@@ -23,8 +23,10 @@ namespace POS
 				+ "inner join t_Exchange b on a.F_BillNum = b.F_BillNum and b.F_Flag = 1 "
 				+ "and isnull(F_Qty,0) > 0 and a.F_LinkBill like '%EO%' group by a.F_GoodsNum,a.F_SizeNum,a.F_LinkBill "
 				+ ") c on a.F_BillNum = c.F_LinkBill and b.F_GoodsNum = c.F_GoodsNum and b.F_SizeNum = c.F_SizeNum "
-				+ "where b.F_Num > isnull(c.Qty,0) and a.F_OutShop = '" + sShop + "' and substring(a.F_BillNum,7,2) = 'EO' order by a.F_BillNum";
-			Fill(strSQL);
+				+ "where b.F_Num > isnull(c.Qty,0) and a.F_OutShop = @p0 and substring(a.F_BillNum,7,2) = 'EO' order by a.F_BillNum";
+			System.Data.DataSet ds = new Base().GetDs(strSQL, sShop);
+			if (ds == null) return;
+			gcMain.DataSource = ds.Tables[0].DefaultView;
 		}
 	}
 }

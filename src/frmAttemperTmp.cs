@@ -18,14 +18,16 @@ namespace POS
 
 		protected override void Retrieve()
 		{
-			string sShop = (SysVar.sShopID ?? "").Replace("'", "''");
+			string sShop = SysVar.sShopID ?? "";
 			string strSQL = "select a.F_BillNum,a.F_BillDate,a.F_OutShop,b.F_ShopName F_OutShopName,a.F_InShop,c.F_ShopName F_InShopName,a.F_InStorage,"
 				+ "(select sum(d.F_Qty) from t_ExchangeDetail d where d.F_BillNum = a.F_BillNum) F_Qty "
 				+ "from t_Exchange a left join t_Shop b on a.F_OutShop = b.F_ShopNum left join t_Shop c on a.F_InShop = c.F_ShopNum "
 				+ "where a.F_Flag = 1 and a.F_Type = 0 and isnull(a.F_Finish,0) = 0 and isnull(a.F_OffFlag,0) = 0 "
 				+ (new SysClass().GetBoolParm("F_HeadCheck") ? "and isnull(a.F_HeadCheck,0) = 1 " : "")
-				+ "and a.F_InShop = '" + sShop + "' order by a.F_BillDate";
-			Fill(strSQL);
+				+ "and a.F_InShop = @p0 order by a.F_BillDate";
+			System.Data.DataSet ds = new Base().GetDs(strSQL, sShop);
+			if (ds == null) return;
+			gcMain.DataSource = ds.Tables[0].DefaultView;
 		}
 	}
 }

@@ -18,12 +18,14 @@ namespace POS
 
 		protected override void Retrieve()
 		{
-			string sShop = (SysVar.sShopID ?? "").Replace("'", "''");
+			string sShop = SysVar.sShopID ?? "";
 			string strSQL = "select a.F_BillNum,a.F_BillDate,a.F_OutShop,b.F_ShopName F_OutShopName,a.F_InStorage,"
 				+ "(select sum(d.F_Num) from t_ExchangeOrderDetail d where d.F_BillNum = a.F_BillNum) F_Num "
 				+ "from t_ExchangeOrder a left join t_Shop b on a.F_OutShop = b.F_ShopNum "
-				+ "where a.F_BillType = '002' and isnull(a.F_Flag,0) = 0 and a.F_InShop = '" + sShop + "' order by a.F_BillNum";
-			Fill(strSQL);
+				+ "where a.F_BillType = '002' and isnull(a.F_Flag,0) = 0 and a.F_InShop = @p0 order by a.F_BillNum";
+			System.Data.DataSet ds = new Base().GetDs(strSQL, sShop);
+			if (ds == null) return;
+			gcMain.DataSource = ds.Tables[0].DefaultView;
 		}
 	}
 }

@@ -21,11 +21,10 @@ namespace POS
 		{
 			if (!new SysClass().TestQueryDate(ldtStart, ldtEnd)) return;
 			base.Retrieve(ldtStart, ldtEnd);
-			string sShop = (SysVar.sShopID ?? "").Replace("'", "''");
-			string sStart = ldtStart.ToString("yyyy-MM-dd HH:mm:ss"), sEnd = ldtEnd.ToString("yyyy-MM-dd HH:mm:ss");
+			string sShop = SysVar.sShopID ?? "";
 			string strSQL = "select F_BillNum,F_BillDate,F_Money,F_Remark from t_ExchangeIncome "
-				+ "where F_ShopNum = '" + sShop + "' and F_BillDate between '" + sStart + "' and '" + sEnd + "' order by F_BillDate";
-			DataSet ds = new Base().GetDs(strSQL);
+				+ "where F_ShopNum = @p0 and F_BillDate between @p1 and @p2 order by F_BillDate";
+			DataSet ds = new Base().GetDs(strSQL, sShop, ldtStart, ldtEnd);
 			if (ds == null) return;
 			gcList.DataSource = ds.Tables[0].DefaultView;
 		}

@@ -205,7 +205,7 @@ namespace POS{
 			int intOrder = CurOrder();
 			if (intOrder < 0) return;
 			if (Class.BaseClass.YcMsgBox2("真的要删除选定的备注方案吗？") == DialogResult.No) return;
-			if (myBase.ExecuteSQL("delete from t_PosPrintRemark where F_Order=" + intOrder) == 0)
+			if (myBase.ExecuteSQL("delete from t_PosPrintRemark where F_Order=@p0", intOrder) == 0)
 				gvRemark.DeleteRow(gvRemark.FocusedRowHandle);
 		}
 

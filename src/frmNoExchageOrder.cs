@@ -15,7 +15,7 @@ namespace POS
 
 		protected override void Retrieve()
 		{
-			string sShop = (SysVar.sShopID ?? "").Replace("'", "''");
+			string sShop = SysVar.sShopID ?? "";
 			string strSQL = "select a.F_BillNum,a.F_BillType,a.F_OutShop,b.F_ShopName F_OutShopName,a.F_InShop,c.F_ShopName F_InShopName,"
 				+ "a.F_OutStorage,d.F_StorageName F_OutStorageName,a.F_InStorage,e.F_StorageName F_InStorageName "
 				+ "from t_ExchangeOrder a "
@@ -24,8 +24,10 @@ namespace POS
 				+ "left join t_StorageName d on a.F_OutStorage = d.F_StorageNum "
 				+ "left join t_StorageName e on a.F_InStorage = e.F_StorageNum "
 				+ "where isnull(a.F_Flag,0) = 1 and isnull(a.F_EndFlag,0) = 0 and (a.F_BillType = '001' or a.F_BillType = '003') and isnull(a.F_OffFlag,0) = 0 "
-				+ "and a.F_OutShop = '" + sShop + "' order by a.F_BillNum";
-			Fill(strSQL);
+				+ "and a.F_OutShop = @p0 order by a.F_BillNum";
+			System.Data.DataSet ds = new Base().GetDs(strSQL, sShop);
+			if (ds == null) return;
+			gcMain.DataSource = ds.Tables[0].DefaultView;
 		}
 	}
 }

@@ -21,12 +21,11 @@ namespace POS
 		{
 			if (!new SysClass().TestQueryDate(ldtStart, ldtEnd)) return;
 			base.Retrieve(ldtStart, ldtEnd);
-			string sShop = (SysVar.sShopID ?? "").Replace("'", "''");
-			string sStart = ldtStart.ToString("yyyy-MM-dd HH:mm:ss"), sEnd = ldtEnd.ToString("yyyy-MM-dd HH:mm:ss");
+			string sShop = SysVar.sShopID ?? "";
 			string strSQL = "select a.F_BillNum,a.F_BillDate,t.F_ItemTypeName,a.F_ItemNum,i.F_ItemName,a.F_Money,a.F_Remark from t_OtherAccept a "
 				+ "left join t_Item i on a.F_ItemNum = i.F_ItemNum left join t_ItemType t on i.F_ItemTypeNum = t.F_ItemTypeNum "
-				+ "where a.F_ShopNum = '" + sShop + "' and a.F_BillDate between '" + sStart + "' and '" + sEnd + "' order by a.F_BillDate";
-			DataSet ds = new Base().GetDs(strSQL);
+				+ "where a.F_ShopNum = @p0 and a.F_BillDate between @p1 and @p2 order by a.F_BillDate";
+			DataSet ds = new Base().GetDs(strSQL, sShop, ldtStart, ldtEnd);
 			if (ds == null) return;
 			gcList.DataSource = ds.Tables[0].DefaultView;
 		}

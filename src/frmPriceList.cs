@@ -21,12 +21,11 @@ namespace POS
 		{
 			if (!new SysClass().TestQueryDate(ldtStart, ldtEnd)) return;
 			base.Retrieve(ldtStart, ldtEnd);
-			string sShop = (SysVar.sShopID ?? "").Replace("'", "''");
-			string sStart = ldtStart.ToString("yyyy-MM-dd HH:mm:ss"), sEnd = ldtEnd.ToString("yyyy-MM-dd HH:mm:ss");
+			string sShop = SysVar.sShopID ?? "";
 			string strSQL = "select a.F_GoodsNum,b.F_GoodsName,a.F_Price,a.F_VIPPrice,a.F_ReworkDate from t_GoodsPrice a "
 				+ "left join t_Goods b on a.F_GoodsNum = b.F_GoodsNum "
-				+ "where a.F_ShopNum = '" + sShop + "' and a.F_ReworkDate between '" + sStart + "' and '" + sEnd + "' order by a.F_ReworkDate";
-			DataSet ds = new Base().GetDs(strSQL);
+				+ "where a.F_ShopNum = @p0 and a.F_ReworkDate between @p1 and @p2 order by a.F_ReworkDate";
+			DataSet ds = new Base().GetDs(strSQL, sShop, ldtStart, ldtEnd);
 			if (ds == null) return;
 			gcList.DataSource = ds.Tables[0].DefaultView;
 		}

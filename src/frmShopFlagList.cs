@@ -16,8 +16,10 @@ namespace POS
 
 		protected override void Retrieve()
 		{
-			string sShop = (SysVar.sShopID ?? "").Replace("'", "''");
-			Fill("select F_Flag,F_FlagName from t_ShopFlag where F_ShopNum = '" + sShop + "' order by F_Flag");
+			string sShop = SysVar.sShopID ?? "";
+			System.Data.DataSet ds = new Base().GetDs("select F_Flag,F_FlagName from t_ShopFlag where F_ShopNum = @p0 order by F_Flag", sShop);
+			if (ds == null) return;
+			gcMain.DataSource = ds.Tables[0].DefaultView;
 		}
 	}
 }

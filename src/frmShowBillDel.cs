@@ -19,11 +19,10 @@ namespace POS
 
 		protected override void Retrieve(DateTime ldtStart, DateTime ldtEnd)
 		{
-			string sShop = (SysVar.sShopID ?? "").Replace("'", "''");
-			string sStart = ldtStart.ToString("yyyy-MM-dd HH:mm:ss"), sEnd = ldtEnd.ToString("yyyy-MM-dd HH:mm:ss");
+			string sShop = SysVar.sShopID ?? "";
 			string strSQL = "select F_BillNum,F_BillDate,F_Opertor,F_Qty,F_Money from t_PosDel "
-				+ "where F_ShopNum = '" + sShop + "' and F_BillDate between '" + sStart + "' and '" + sEnd + "' order by F_BillDate";
-			DataSet ds = new Base().GetDs(strSQL);
+				+ "where F_ShopNum = @p0 and F_BillDate between @p1 and @p2 order by F_BillDate";
+			DataSet ds = new Base().GetDs(strSQL, sShop, ldtStart, ldtEnd);
 			if (ds == null) return;
 			gcReport.DataSource = ds.Tables[0].DefaultView;
 		}
