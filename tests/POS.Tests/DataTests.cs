@@ -46,8 +46,8 @@ namespace POS.Tests
             string l1 = sys.GetLocalMaxBill(now);
             try
             {
-                Assert.Equal("", PosData.ExecutePosSQL("insert into t_Pos (F_BillNum, F_BillDate) values ('" + b1 + "', getdate())"));
-                Assert.Equal("", PosData.ExecuteLocalSQL("insert into t_Pos (F_BillNum, F_BillDate) values ('" + l1 + "', Now)"));
+                Assert.Equal("", PosData.ExecutePosSQL("insert into t_Pos (F_BillNum, F_BillDate) values (@p0, getdate())", b1));
+                Assert.Equal("", PosData.ExecuteLocalSQL("insert into t_Pos (F_BillNum, F_BillDate) values (@p0, Now)", l1));
                 string b2 = sys.GetMaxBill("LS"), l2 = sys.GetLocalMaxBill(now);
                 Assert.Equal(b1.Length, b2.Length);
                 Assert.Equal(int.Parse(b1.Substring(b1.Length - 4)) + 1, int.Parse(b2.Substring(b2.Length - 4)));
@@ -55,8 +55,8 @@ namespace POS.Tests
             }
             finally
             {
-                PosData.ExecutePosSQL("delete from t_Pos where F_BillNum = '" + b1 + "'");
-                PosData.ExecuteLocalSQL("delete from t_Pos where F_BillNum = '" + l1 + "'");
+                PosData.ExecutePosSQL("delete from t_Pos where F_BillNum = @p0", b1);
+                PosData.ExecuteLocalSQL("delete from t_Pos where F_BillNum = @p0", l1);
             }
         }
 
@@ -68,7 +68,7 @@ namespace POS.Tests
             Assert.False(SysClass.IsMonthCheck(mine));
             try
             {
-                Assert.Equal(0, new Base().ExecuteSQL("insert into t_StorageCheckMain values ('200103', '" + SysVar.sShopID + "'), ('200104', '0003')"));
+                Assert.Equal(0, new Base().ExecuteSQL("insert into t_StorageCheckMain values ('200103', @p0), ('200104', '0003')", SysVar.sShopID));
                 Assert.True(SysClass.IsMonthCheck(mine));
                 Assert.False(SysClass.IsMonthCheck(other));
                 Assert.False(SysClass.IsMonthCheck(new DateTime(2001, 5, 1)));
@@ -152,15 +152,15 @@ namespace POS.Tests
             try
             {
                 Assert.NotEqual("", PosData.SavePosMuteData(new[] { m, d, dup }, sqls));
-                Assert.Equal(0L, Convert.ToInt64(Session.Scalar("select count(*) from t_Pos where F_BillNum = '" + bill + "'")));
-                Assert.Equal(0L, Convert.ToInt64(Session.Scalar("select count(*) from t_PosDetail where F_BillNum = '" + bill + "'")));
+                Assert.Equal(0L, Convert.ToInt64(Session.Scalar("select count(*) from t_Pos where F_BillNum = @p0", bill)));
+                Assert.Equal(0L, Convert.ToInt64(Session.Scalar("select count(*) from t_PosDetail where F_BillNum = @p0", bill)));
                 Assert.Equal("", PosData.SavePosMuteData(new[] { m, d, null }, sqls));
-                Assert.Equal(1L, Convert.ToInt64(Session.Scalar("select count(*) from t_PosDetail where F_BillNum = '" + bill + "'")));
+                Assert.Equal(1L, Convert.ToInt64(Session.Scalar("select count(*) from t_PosDetail where F_BillNum = @p0", bill)));
             }
             finally
             {
-                PosData.ExecutePosSQL("delete from t_PosDetail where F_BillNum = '" + bill + "'");
-                PosData.ExecutePosSQL("delete from t_Pos where F_BillNum = '" + bill + "'");
+                PosData.ExecutePosSQL("delete from t_PosDetail where F_BillNum = @p0", bill);
+                PosData.ExecutePosSQL("delete from t_Pos where F_BillNum = @p0", bill);
             }
         }
 
@@ -195,7 +195,7 @@ namespace POS.Tests
             Session.SignIn();
             SysVar.iConnect = 0;
             string id = (900000 + DateTime.Now.Second).ToString();
-            Assert.Equal(0, new Base().ExecuteSQL("insert into t_PayInInfo (F_Id, F_BillDate, F_ShopNum, F_Money) values (" + id + ", current_date - 2, '" + SysVar.sShopID + "', 1)"));
+            Assert.Equal(0, new Base().ExecuteSQL("insert into t_PayInInfo (F_Id, F_BillDate, F_ShopNum, F_Money) values (@p0, current_date - 2, @p1, 1)", int.Parse(id), SysVar.sShopID));
             frmPayInInfoList f = new frmPayInInfoList();
             try
             {
@@ -212,7 +212,7 @@ namespace POS.Tests
             finally
             {
                 f.Dispose();
-                new Base().ExecuteSQL("delete from t_PayInInfo where F_Id = " + id);
+                new Base().ExecuteSQL("delete from t_PayInInfo where F_Id = @p0", int.Parse(id));
             }
         }
 
@@ -232,8 +232,8 @@ namespace POS.Tests
                     .Sum(i => Convert.ToDecimal(gv.GetRowCellValue(i, "F_Qty")));
                 Assert.NotNull(Ui.Get<DevExpress.XtraGrid.GridControl>(f, "gcReport").DataSource);
                 decimal today = qty();
-                Assert.Equal("", PosData.ExecutePosSQL("insert into t_Pos (F_BillNum, F_BillDate) values ('" + bill + "', current_date - 2)"));
-                Assert.Equal("", PosData.ExecutePosSQL("insert into t_PosDetail (F_BillNum, F_GoodsNum, F_GoodsName, F_Qty, F_Money) values ('" + bill + "', 'A1003', 'x', 7, 1)"));
+                Assert.Equal("", PosData.ExecutePosSQL("insert into t_Pos (F_BillNum, F_BillDate) values (@p0, current_date - 2)", bill));
+                Assert.Equal("", PosData.ExecutePosSQL("insert into t_PosDetail (F_BillNum, F_GoodsNum, F_GoodsName, F_Qty, F_Money) values (@p0, 'A1003', 'x', 7, 1)", bill));
                 ud.DateList.SelectedIndex = 1;
                 decimal three = qty();
                 ud.DateList.SelectedIndex = 0;
@@ -243,8 +243,8 @@ namespace POS.Tests
             finally
             {
                 f.Dispose();
-                PosData.ExecutePosSQL("delete from t_PosDetail where F_BillNum = '" + bill + "'");
-                PosData.ExecutePosSQL("delete from t_Pos where F_BillNum = '" + bill + "'");
+                PosData.ExecutePosSQL("delete from t_PosDetail where F_BillNum = @p0", bill);
+                PosData.ExecutePosSQL("delete from t_Pos where F_BillNum = @p0", bill);
             }
         }
 

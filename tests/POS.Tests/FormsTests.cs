@@ -29,9 +29,9 @@ namespace POS.Tests
         static void Locked(DateTime d, Action job)
         {
             Base b = new Base();
-            b.ExecuteSQL("insert into t_StorageCheckMain (YYMM, F_ShopNum) values ('" + d.ToString("yyyyMM") + "', '0002')");
+            b.ExecuteSQL("insert into t_StorageCheckMain (YYMM, F_ShopNum) values (@p0, '0002')", d.ToString("yyyyMM"));
             try { job(); }
-            finally { b.ExecuteSQL("delete from t_StorageCheckMain where YYMM = '" + d.ToString("yyyyMM") + "'"); }
+            finally { b.ExecuteSQL("delete from t_StorageCheckMain where YYMM = @p0", d.ToString("yyyyMM")); }
         }
 
         /// <summary>Types a value into a bound editor and leaves it, so the binding takes it.</summary>
@@ -42,7 +42,7 @@ namespace POS.Tests
             foreach (Binding b in e.DataBindings) b.WriteValue();
         }
 
-        static string Count(string sql) { return Convert.ToString(Session.Scalar(sql)); }
+        static string Count(string sql, params object[] args) { return Convert.ToString(Session.Scalar(sql, args)); }
 
         [Fact]
         public void BuyInfoIsAddedEditedAndDeleted()
@@ -51,10 +51,10 @@ namespace POS.Tests
             using (Ui ui = Job(list =>
             {
                 Ui.Call(list, "NewBill");
-                id = Count("select F_ID from t_BuyInfo where F_Remark = '" + note + "'");
+                id = Count("select F_ID from t_BuyInfo where F_Remark = @p0", note);
                 Focus(list, "gvList", "F_ID", decimal.Parse(id));
                 Ui.Call(list, "EditBill");
-                edited = Count("select F_Remark from t_BuyInfo where F_ID = " + id);
+                edited = Count("select F_Remark from t_BuyInfo where F_ID = @p0", decimal.Parse(id));
                 Focus(list, "gvList", "F_ID", decimal.Parse(id));
                 Ui.Call(list, "DelBill");
                 list.Close();
@@ -68,7 +68,7 @@ namespace POS.Tests
             }
             Assert.NotEmpty(id);
             Assert.Equal(note + "改", edited);
-            Assert.Equal("0", Count("select count(*) from t_BuyInfo where F_ID = " + id));
+            Assert.Equal("0", Count("select count(*) from t_BuyInfo where F_ID = @p0", decimal.Parse(id)));
         }
 
         [Fact]
@@ -107,7 +107,7 @@ namespace POS.Tests
                 id = Count("select max(F_Id) from t_PayInInfo where F_Money = 450");
                 Focus(list, "gvList", "F_Id", decimal.Parse(id));
                 Ui.Call(list, "EditBill");
-                fetched = Count("select F_Money from t_PayInInfo where F_Id = " + id);
+                fetched = Count("select F_Money from t_PayInInfo where F_Id = @p0", decimal.Parse(id));
                 Focus(list, "gvList", "F_Id", decimal.Parse(id));
                 Ui.Call(list, "DelBill");
                 list.Close();
@@ -136,11 +136,11 @@ namespace POS.Tests
             Assert.Equal(450m, decimal.Parse(money));
             // 自动取数: the shop's takings less what other hand-ins already hold
             decimal sales = Convert.ToDecimal(Session.Scalar("select coalesce(sum(F_CashMoney),0) - coalesce(sum(F_DifMoney),0) + coalesce(sum(F_CardMoney),0) from t_Pos where left(F_BillNum,4) = '0002'"));
-            decimal paid = Convert.ToDecimal(Session.Scalar("select coalesce(sum(F_Cash + F_Card),0) from t_PayInInfo where F_ShopNum = '0002' and F_Id <> " + id));
+            decimal paid = Convert.ToDecimal(Session.Scalar("select coalesce(sum(F_Cash + F_Card),0) from t_PayInInfo where F_ShopNum = '0002' and F_Id <> @p0", decimal.Parse(id)));
             Assert.Equal(sales - paid, decimal.Parse(fetched));
             report = System.IO.Directory.GetFiles(dir).Except(before).Single();
             Assert.Contains("frmPayInInfo", System.IO.File.ReadAllText(report));
-            Assert.Equal("0", Count("select count(*) from t_PayInInfo where F_Id = " + id));
+            Assert.Equal("0", Count("select count(*) from t_PayInInfo where F_Id = @p0", decimal.Parse(id)));
         }
 
         [Fact]
@@ -173,11 +173,11 @@ namespace POS.Tests
             using (Ui ui = Job(list =>
             {
                 Ui.Call(list, "NewBill");
-                id = Count("select F_MessageNum from t_Message where F_Message = '" + text + "'");
-                shops = Count("select string_agg(F_ShopNum, ',' order by F_ShopNum) from t_MessageDetail where F_MessageNum = " + id);
+                id = Count("select F_MessageNum from t_Message where F_Message = @p0", text);
+                shops = Count("select string_agg(F_ShopNum, ',' order by F_ShopNum) from t_MessageDetail where F_MessageNum = @p0", decimal.Parse(id));
                 Focus(list, "gvList", "F_MessageNum", decimal.Parse(id));
                 Ui.Call(list, "EditBill");
-                edited = Count("select F_MainPoint from t_Message where F_MessageNum = " + id);
+                edited = Count("select F_MainPoint from t_Message where F_MessageNum = @p0", decimal.Parse(id));
                 Focus(list, "gvList", "F_MessageNum", decimal.Parse(id));
                 Ui.Call(list, "DelBill");
                 list.Close();
@@ -205,7 +205,7 @@ namespace POS.Tests
             }
             Assert.Equal("0002,0003", shops);
             Assert.Equal("主题改", edited);
-            Assert.Equal("0", Count("select (select count(*) from t_Message where F_MessageNum = " + id + ") + (select count(*) from t_MessageDetail where F_MessageNum = " + id + ")"));
+            Assert.Equal("0", Count("select (select count(*) from t_Message where F_MessageNum = @p0) + (select count(*) from t_MessageDetail where F_MessageNum = @p0)", decimal.Parse(id)));
         }
 
         [Fact]
@@ -276,12 +276,12 @@ namespace POS.Tests
             {
                 Ui.Call(u, "spBtnAdd_Click", null, null);
                 uid = Count("select F_UID from t_PosUser where F_Name = 'T新用户'");
-                shops = Count("select string_agg(F_ShopNum, ',') from t_PosUserShop where F_UID = '" + uid + "'");
+                shops = Count("select string_agg(F_ShopNum, ',') from t_PosUserShop where F_UID = @p0", uid);
                 Focus(u, "GVUser", "F_UID", uid);
                 Ui.Call(u, "spBtnEdit_Click", null, null);
-                name = Count("select F_Name from t_PosUser where F_UID = '" + uid + "'");
+                name = Count("select F_Name from t_PosUser where F_UID = @p0", uid);
                 Ui.Call(u, "spBtnPsw_Click", null, null);
-                psw = Count("select F_Psw from t_PosUser where F_UID = '" + uid + "'");
+                psw = Count("select F_Psw from t_PosUser where F_UID = @p0", uid);
                 u.Close();
             },
             f =>
@@ -319,7 +319,7 @@ namespace POS.Tests
             finally { Session.SignIn(); }
             using (Ui ui = Job(u => { Focus(u, "GVUser", "F_UID", uid); Ui.Call(u, "spEditDel_Click", null, null); u.Close(); }, Ui.Yes))
                 Menu("barUserManage_ItemClick");
-            Assert.Equal("0", Count("select count(*) from t_PosUser where F_UID = '" + uid + "'"));
+            Assert.Equal("0", Count("select count(*) from t_PosUser where F_UID = @p0", uid));
         }
 
         [Fact]

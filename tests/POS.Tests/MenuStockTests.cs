@@ -22,7 +22,7 @@ namespace POS.Tests
             return null;
         }
 
-        static void Exec(string sql) { Assert.Equal(0, new Base().ExecuteSQL(sql)); }
+        static void Exec(string sql, params object[] args) { Assert.Equal(0, new Base().ExecuteSQL(sql, args)); }
 
         /// <summary>The reminder whose text holds phrase, and the count it gives (0 when it is gone).</summary>
         static int Reminder(frmMain m, string phrase)
@@ -128,8 +128,8 @@ namespace POS.Tests
         public void ReceivingATransferLeavesItsReminder()
         {
             string bill = "000002DB" + DateTime.Now.ToString("HHmmssfff");
-            Exec("insert into t_Exchange (F_BillNum, F_Flag, F_Type, F_Finish, F_OffFlag, F_HeadCheck, F_OutShop, F_InShop, F_BillDate) values ('"
-                + bill + "', 1, 0, 0, 0, 1, '0001', '0002', getdate())");
+            Exec("insert into t_Exchange (F_BillNum, F_Flag, F_Type, F_Finish, F_OffFlag, F_HeadCheck, F_OutShop, F_InShop, F_BillDate) values ("
+                + "@p0, 1, 0, 0, 0, 1, '0001', '0002', getdate())", bill);
             frmMain m = Session.Main();
             try
             {
@@ -143,15 +143,15 @@ namespace POS.Tests
                 Assert.Equal(n - 1, Reminder(m, "未入库"));
             }
             finally { m.Dispose(); }
-            Assert.Equal(true, Session.Scalar("select F_Finish from t_Exchange where F_BillNum = '" + bill + "'"));
+            Assert.Equal(true, Session.Scalar("select F_Finish from t_Exchange where F_BillNum = @p0", bill));
         }
 
         [Fact]
         public void ConfirmingADeliveryNoticeLeavesItsReminder()
         {
             string bill = "000002TZ" + DateTime.Now.ToString("HHmmssfff");
-            Exec("insert into t_ExchangeOrder (F_BillNum, F_BillType, F_Flag, F_OffFlag, F_EndFlag, F_OutShop, F_InShop, F_BillDate) values ('"
-                + bill + "', '002', 0, 0, 0, '0001', '0002', getdate())");
+            Exec("insert into t_ExchangeOrder (F_BillNum, F_BillType, F_Flag, F_OffFlag, F_EndFlag, F_OutShop, F_InShop, F_BillDate) values ("
+                + "@p0, '002', 0, 0, 0, '0001', '0002', getdate())", bill);
             frmMain m = Session.Main();
             try
             {
@@ -166,7 +166,7 @@ namespace POS.Tests
                 Assert.Equal(n - 1, Reminder(m, "配送通知单待确认"));
             }
             finally { m.Dispose(); }
-            Assert.Equal(1, Convert.ToInt32(Session.Scalar("select F_Flag from t_ExchangeOrder where F_BillNum = '" + bill + "'")));
+            Assert.Equal(1, Convert.ToInt32(Session.Scalar("select F_Flag from t_ExchangeOrder where F_BillNum = @p0", bill)));
         }
 
         [Fact]

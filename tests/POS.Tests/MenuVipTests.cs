@@ -36,18 +36,18 @@ namespace POS.Tests
             return -1;
         }
 
-        static object Val(string sql) { return Session.Scalar(sql); }
-        static decimal Num(string sql) { return Convert.ToDecimal(Val(sql)); }
+        static object Val(string sql, params object[] args) { return Session.Scalar(sql, args); }
+        static decimal Num(string sql, params object[] args) { return Convert.ToDecimal(Val(sql, args)); }
         static T G<T>(Form f, string name) { return Ui.Get<T>(f, name); }
         static void Ok(Form f, string handler = "btOK_Click") { Ui.Call(f, handler, null, null); }
 
         static int seq;
-        /// <summary>A card of its own for a test (type, points, issue date as SQL).</summary>
-        static string NewCard(decimal cent, string type = "01", string begin = "getdate()", decimal money = 0)
+        /// <summary>A card of its own for a test (type, points, issue date; null: now).</summary>
+        static string NewCard(decimal cent, string type = "01", DateTime? begin = null, decimal money = 0)
         {
             string num = "T" + DateTime.Now.ToString("HHmmssfff") + (++seq);
-            Assert.Equal(0, new Base().ExecuteSQL("insert into t_VIPClient (F_VIPNum,F_VIPName,F_VIPTypeNum,F_BeginDate,F_Flag,F_SendShop,F_Cent,F_VIPMoney,F_Money) values ('"
-                + num + "','测试','" + type + "'," + begin + ",1,'0002'," + cent + "," + money + ",0)"));
+            Assert.Equal(0, new Base().ExecuteSQL("insert into t_VIPClient (F_VIPNum,F_VIPName,F_VIPTypeNum,F_BeginDate,F_Flag,F_SendShop,F_Cent,F_VIPMoney,F_Money) values ("
+                + "@p0,'测试',@p1,coalesce(@p2,getdate()),1,'0002',@p3,@p4,0)", num, type, begin, cent, money));
             return num;
         }
 
@@ -162,7 +162,7 @@ namespace POS.Tests
                 f.Close();
             });
             Assert.Equal(new[] { "卡号、姓名和卡类型不能为空！", "卡号【8000001】已存在！", "会员【新会员】发卡成功！" }, ui.Messages);
-            Assert.Equal("新会员|02|13911112222|1|0002", Val("select F_VIPName+'|'+F_VIPTypeNum+'|'+F_Tel+'|'+cast(F_Flag as varchar)+'|'+F_SendShop from t_VIPClient where F_VIPNum='" + num + "'"));
+            Assert.Equal("新会员|02|13911112222|1|0002", Val("select F_VIPName+'|'+F_VIPTypeNum+'|'+F_Tel+'|'+cast(F_Flag as varchar)+'|'+F_SendShop from t_VIPClient where F_VIPNum=@p0", num));
         }
 
         [Fact]
@@ -180,7 +180,7 @@ namespace POS.Tests
             };
             Ui ui = Menu("navGenVip_LinkClicked", f => { run(f); f.Close(); }, Ui.Yes, Ui.Ok);
             Assert.Equal(new[] { "确定制作卡号" + pre + "08至" + pre + "10共3张卡吗？", "成功制卡3张！" }, ui.Messages);
-            Assert.Equal(3, Convert.ToInt32(Val("select count(*) from t_VIPClient where F_VIPTypeNum='01' and F_Flag=1 and F_VIPNum in ('" + pre + "08','" + pre + "09','" + pre + "10')")));
+            Assert.Equal(3, Convert.ToInt32(Val("select count(*) from t_VIPClient where F_VIPTypeNum='01' and F_Flag=1 and F_VIPNum in (@p0,@p1,@p2)", pre + "08", pre + "09", pre + "10")));
             // the same run again, a run past its digits, no type
             ui = Menu("navGenVip_LinkClicked", f =>
             {
@@ -212,8 +212,8 @@ namespace POS.Tests
                 f.Close();
             });
             Assert.Equal(new[] { "卡号【X" + old + "】不存在！", "请输入新卡号！", "新卡号【8000001】已存在！", "会员【测试】已换为新卡【" + nw + "】！" }, ui.Messages);
-            Assert.Equal(0, Convert.ToInt32(Val("select count(*) from t_VIPClient where F_VIPNum='" + old + "'")));
-            Assert.Equal(10m, Num("select F_Cent from t_VIPClient where F_VIPNum='" + nw + "'"));
+            Assert.Equal(0, Convert.ToInt32(Val("select count(*) from t_VIPClient where F_VIPNum=@p0", old)));
+            Assert.Equal(10m, Num("select F_Cent from t_VIPClient where F_VIPNum=@p0", nw));
         }
 
         [Fact]
@@ -227,7 +227,7 @@ namespace POS.Tests
                 f.Close();
             });
             Assert.Equal(new[] { "该卡已是正常状态！", "卡【" + num + "】已改为停用！" }, ui.Messages);
-            Assert.Equal(0, Convert.ToInt32(Val("select F_Flag from t_VIPClient where F_VIPNum='" + num + "'")));
+            Assert.Equal(0, Convert.ToInt32(Val("select F_Flag from t_VIPClient where F_VIPNum=@p0", num)));
         }
 
         [Fact]
@@ -242,14 +242,14 @@ namespace POS.Tests
                 f.Close();
             });
             Assert.Equal(new[] { "请选择新类型！", "该卡已是此类型！", "卡【" + num + "】已改为金卡！" }, ui.Messages);
-            Assert.Equal("02", Val("select F_VIPTypeNum from t_VIPClient where F_VIPNum='" + num + "'"));
+            Assert.Equal("02", Val("select F_VIPTypeNum from t_VIPClient where F_VIPNum=@p0", num));
         }
 
         [Fact]
         public void ChangeCardCentExchangesPointsByTheParameter()
         {
             string num = NewCard(1000), stopped = NewCard(500);
-            new Base().ExecuteSQL("update t_VIPClient set F_Flag=0 where F_VIPNum='" + stopped + "'");
+            new Base().ExecuteSQL("update t_VIPClient set F_Flag=0 where F_VIPNum=@p0", stopped);
             Ui ui = Menu("navChangeCent_LinkClicked", f =>
             {
                 Assert.Equal("frmChangeCardCent", f.Name);
@@ -260,10 +260,10 @@ namespace POS.Tests
                 f.Close();
             });
             Assert.Equal(new[] { "该卡已停用，不能兑换积分！", "兑换积分必须大于0！", "积分不足！现有积分1000", "会员【测试】兑换积分300，剩余积分700！" }, ui.Messages);
-            Assert.Equal(700m, Num("select F_Cent from t_VIPClient where F_VIPNum='" + num + "'"));
-            Assert.Equal("-300.00|积分兑换 换购", Val("select cast(F_Cent as varchar)+'|'+F_Remark from t_VIPCent where F_VIPNum='" + num + "'"));
+            Assert.Equal(700m, Num("select F_Cent from t_VIPClient where F_VIPNum=@p0", num));
+            Assert.Equal("-300.00|积分兑换 换购", Val("select cast(F_Cent as varchar)+'|'+F_Remark from t_VIPCent where F_VIPNum=@p0", num));
             // F_ChageCardCent on: the exchange names the goods category
-            object tp = Val("select min(F_TypeParentNum) from t_TypeParent"), tpName = Val("select F_TypeParentName from t_TypeParent where F_TypeParentNum='" + tp + "'");
+            object tp = Val("select min(F_TypeParentNum) from t_TypeParent"), tpName = Val("select F_TypeParentName from t_TypeParent where F_TypeParentNum=@p0", tp);
             new Base().ExecuteSQL("update t_PosParm set F_ChageCardCent=1");
             try
             {
@@ -277,8 +277,8 @@ namespace POS.Tests
             }
             finally { new Base().ExecuteSQL("update t_PosParm set F_ChageCardCent=0"); }
             Assert.Equal("请选择兑换大类！", ui.Messages[0]);
-            Assert.Equal(600m, Num("select F_Cent from t_VIPClient where F_VIPNum='" + num + "'"));
-            Assert.Equal("积分兑换(" + tpName + ")", Val("select F_Remark from t_VIPCent where F_VIPNum='" + num + "' and F_Cent=-100"));
+            Assert.Equal(600m, Num("select F_Cent from t_VIPClient where F_VIPNum=@p0", num));
+            Assert.Equal("积分兑换(" + tpName + ")", Val("select F_Remark from t_VIPCent where F_VIPNum=@p0 and F_Cent=-100", num));
         }
 
         [Fact]
@@ -286,10 +286,10 @@ namespace POS.Tests
         {
             // cards of their own, issued on a past day no other card has
             DateTime day = new DateTime(1990, 1, 1);
-            while (Num("select count(*) from t_VIPClient where F_BeginDate >= '" + day.ToString("yyyy-MM-dd") + "' and F_BeginDate < '" + day.AddDays(1).ToString("yyyy-MM-dd") + "'") > 0)
+            while (Num("select count(*) from t_VIPClient where F_BeginDate >= @p0 and F_BeginDate < @p1", day, day.AddDays(1)) > 0)
                 day = day.AddDays(3);
-            string d = "'" + day.ToString("yyyy-MM-dd") + " 10:00'";
-            string a = NewCard(500, "03", d), b = NewCard(100, "03", d), other = NewCard(500, "03", "'" + day.AddDays(2).ToString("yyyy-MM-dd") + "'");
+            DateTime d = day.AddHours(10);
+            string a = NewCard(500, "03", d), b = NewCard(100, "03", d), other = NewCard(500, "03", day.AddDays(2));
             Action<Form> set = f =>
             {
                 G<LookUpEdit>(f, "luType").EditValue = "03";
@@ -307,14 +307,14 @@ namespace POS.Tests
                 f.Close();
             }, Ui.Ok, Ui.Yes, Ui.Ok);
             Assert.Equal(new[] { "没有符合条件的会员！", "共2个会员，确定冲减积分吗？", "已冲减2个会员的积分！" }, ui.Messages);
-            Assert.Equal(new[] { 200m, 0m, 500m }, new[] { a, b, other }.Select(n => Num("select F_Cent from t_VIPClient where F_VIPNum='" + n + "'")));
-            Assert.Equal(-400m, Num("select sum(F_Cent) from t_VIPCent where F_VIPNum in ('" + a + "','" + b + "','" + other + "')"));
+            Assert.Equal(new[] { 200m, 0m, 500m }, new[] { a, b, other }.Select(n => Num("select F_Cent from t_VIPClient where F_VIPNum=@p0", n)));
+            Assert.Equal(-400m, Num("select sum(F_Cent) from t_VIPCent where F_VIPNum in (@p0,@p1,@p2)", a, b, other));
         }
 
         [Fact]
         public void VipFillMoneyTopsUpAndRecordsIt()
         {
-            string num = NewCard(0, "03", "getdate()", 50);
+            string num = NewCard(0, "03", null, 50);
             Ui ui = Menu("navVIPFill_LinkClicked", f =>
             {
                 G<TextEdit>(f, "txtVipNum").Text = "X" + num;
@@ -325,8 +325,8 @@ namespace POS.Tests
                 Ok(f, "sbOK_Click");
             });
             Assert.Equal(new[] { "此会员卡号不存在！", "充值金额必须大于零！", "充值成功，当前余额为：250.00元。" }, ui.Messages);
-            Assert.Equal(250m, Num("select F_VIPMoney from t_VIPClient where F_VIPNum='" + num + "'"));
-            Assert.Equal("200.00|0002|admin", Val("select cast(F_Money as varchar)+'|'+F_ShopNum+'|'+F_Opertor from t_VIPMRecord where F_VIPNum='" + num + "' and F_BillNum like '0002%CZ%'"));
+            Assert.Equal(250m, Num("select F_VIPMoney from t_VIPClient where F_VIPNum=@p0", num));
+            Assert.Equal("200.00|0002|admin", Val("select cast(F_Money as varchar)+'|'+F_ShopNum+'|'+F_Opertor from t_VIPMRecord where F_VIPNum=@p0 and F_BillNum like '0002%CZ%'", num));
         }
 
         static Action<Form> Punch(string emp, string psw)
@@ -387,7 +387,7 @@ namespace POS.Tests
             }
             finally
             {
-                new Base().ExecuteSQL("update t_Employee set F_KQPsw='" + Personnel.Template.EmpPsw.Hash("123") + "' where F_EmployeeNum='E01'");
+                new Base().ExecuteSQL("update t_Employee set F_KQPsw=@p0 where F_EmployeeNum='E01'", Personnel.Template.EmpPsw.Hash("123"));
             }
         }
 
@@ -414,7 +414,7 @@ namespace POS.Tests
             }
             finally
             {
-                new Base().ExecuteSQL("update t_Shop set F_Tel=" + (tel is string ? "'" + tel + "'" : "null") + " where F_ShopNum='0002'");
+                new Base().ExecuteSQL("update t_Shop set F_Tel=@p0 where F_ShopNum='0002'", tel as string);
                 SysVar.sShopName = name;
                 SysVar.sShopTel = sTel;
             }

@@ -24,20 +24,20 @@ namespace POS.Tests
             Ui.Call(pos, "txtVIP_KeyDown", null, new KeyEventArgs(Keys.Enter));
         }
 
-        static decimal Num(string sql)
+        static decimal Num(string sql, params object[] args)
         {
-            object o = Session.Scalar(sql);
+            object o = Session.Scalar(sql, args);
             return o == null || o is DBNull ? 0 : Convert.ToDecimal(o);
         }
 
         static decimal Stock(string goods, string size)
         {
-            return Num("select F_Num from t_StorageGoodsDetail where F_ShopNum='0002' and F_StorageNum='0002' and F_GoodsNum='" + goods + "' and F_SizeNum='" + size + "'");
+            return Num("select F_Num from t_StorageGoodsDetail where F_ShopNum='0002' and F_StorageNum='0002' and F_GoodsNum=@p0 and F_SizeNum=@p1", goods, size);
         }
 
         static string Pos(string bill, string col)
         {
-            return Convert.ToString(Session.Scalar("select " + col + " from t_Pos where F_BillNum='" + bill + "'"));
+            return Convert.ToString(Session.Scalar("select " + col + " from t_Pos where F_BillNum=@p0", bill));
         }
 
         /// <summary>Answers frmBalance: the card part (the rest cash) and Enter in the field that saves.</summary>
@@ -88,7 +88,7 @@ namespace POS.Tests
             }, Pay(bill));
             Assert.Empty(ui.Messages);
             Assert.Equal("298.00", Pos(bill[0], "F_CashMoney"));
-            Assert.Equal(298m, Num("select sum(F_Money) from t_PosDetail where F_BillNum='" + bill[0] + "'"));
+            Assert.Equal(298m, Num("select sum(F_Money) from t_PosDetail where F_BillNum=@p0", bill[0]));
             Assert.Equal(s2 - 1, Stock("A1002", "02"));
             Assert.Equal(s1 - 1, Stock("A1001", "01"));
         }
@@ -104,7 +104,7 @@ namespace POS.Tests
                 Ui.Key(pos, Keys.F12);
             }, Pay(bill));
             Assert.Equal("-399.00", Pos(bill[0], "F_Money"));
-            Assert.Equal("退货", Convert.ToString(Session.Scalar("select F_Flag from t_PosDetail where F_BillNum='" + bill[0] + "'")));
+            Assert.Equal("退货", Convert.ToString(Session.Scalar("select F_Flag from t_PosDetail where F_BillNum=@p0", bill[0])));
             Assert.Equal(s + 1, Stock("A1003", "03"));
         }
 
@@ -121,10 +121,10 @@ namespace POS.Tests
                 Ui.Key(pos, Keys.F12);
             }, f => { Ui.Key(f, Keys.F8); pay(f); }, Ui.Yes);
             Assert.Equal("8000001", Pos(bill[0], "F_VIPNum"));
-            Assert.Equal(89m, Num("select F_Money from t_PosDetail where F_BillNum='" + bill[0] + "'"));
-            decimal money = Num("select F_CentToMoney from t_Pos where F_BillNum='" + bill[0] + "'");
+            Assert.Equal(89m, Num("select F_Money from t_PosDetail where F_BillNum=@p0", bill[0]));
+            decimal money = Num("select F_CentToMoney from t_Pos where F_BillNum=@p0", bill[0]);
             Assert.True(money > 0);
-            Assert.Equal(89m - money, Num("select F_Money from t_Pos where F_BillNum='" + bill[0] + "'"));
+            Assert.Equal(89m - money, Num("select F_Money from t_Pos where F_BillNum=@p0", bill[0]));
             // the server adds the bill's points at the member type's rate (sp_UpdateStorage)
             decimal rate = Num("select b.F_MoneyOfCent from t_VIPClient a join t_VIPType b on a.F_VIPTypeNum = b.F_VIPTypeNum where a.F_VIPNum='8000001'");
             Assert.Equal(1200 - money * 100 + (89m - money) / rate, Num("select F_Cent from t_VIPClient where F_VIPNum='8000001'"));
@@ -148,9 +148,9 @@ namespace POS.Tests
                 ((frmSaleGoods)f).gridView1.FocusedRowHandle = 0;
                 Ui.Call(f, "sbOK_Click", null, null);
             }, Pay(bill));
-            Assert.Equal(0m, Num("select F_Money from t_PosDetail where F_BillNum='" + bill[0] + "' and F_Flag='促销赠送'"));
-            Assert.Equal(3m, Num("select count(*) from t_PosDetail where F_BillNum='" + bill[0] + "'"));
-            Assert.Equal(1m, Num("select count(*) from t_PosProm where F_BillNum='" + bill[0] + "' and FAID=3"));
+            Assert.Equal(0m, Num("select F_Money from t_PosDetail where F_BillNum=@p0 and F_Flag='促销赠送'", bill[0]));
+            Assert.Equal(3m, Num("select count(*) from t_PosDetail where F_BillNum=@p0", bill[0]));
+            Assert.Equal(1m, Num("select count(*) from t_PosProm where F_BillNum=@p0 and FAID=3", bill[0]));
         }
 
         [Fact]
@@ -179,7 +179,7 @@ namespace POS.Tests
             Assert.Equal(order[0], Pos(bill[0], "F_OrderBill"));
             Assert.Equal("50.00", Pos(bill[0], "F_OrderMoney"));
             Assert.Equal("49.00", Pos(bill[0], "F_CashMoney"));
-            Assert.Equal(1m, Num("select count(*) from t_PosOrderBill where F_BillNum='" + order[0] + "' and F_Finish=1"));
+            Assert.Equal(1m, Num("select count(*) from t_PosOrderBill where F_BillNum=@p0 and F_Finish=1", order[0]));
         }
 
         [Fact]
@@ -205,7 +205,7 @@ namespace POS.Tests
             });
             Assert.Equal("100.00", Pos(bill[0], "F_YhjMoney"));
             Assert.Equal("0.00", Pos(bill[0], "F_DifMoney"));
-            Assert.Equal(1m, Num("select count(*) from t_UseBoon where F_BoonNum='" + v + "' and F_Flag=1"));
+            Assert.Equal(1m, Num("select count(*) from t_UseBoon where F_BoonNum=@p0 and F_Flag=1", v));
         }
 
         [Fact]
@@ -265,9 +265,9 @@ namespace POS.Tests
             }
             Assert.Equal("8000001", Pos(bill[0], "F_VIPNum"));
             Assert.Equal("100.00", Pos(bill[0], "F_CardMoney"));
-            Assert.Equal("促销打折", Convert.ToString(Session.Scalar("select F_Flag from t_PosDetail where F_BillNum='" + bill[0] + "' and F_GoodsNum='A1001'")));
-            Assert.Equal(179m, Num("select F_Price from t_PosDetail where F_BillNum='" + bill[0] + "' and F_GoodsNum='A1002'"));
-            Assert.Equal(Num("select sum(F_Money) from t_PosDetail where F_BillNum='" + bill[0] + "'") - 30, Num("select F_CashMoney+F_CardMoney from t_Pos where F_BillNum='" + bill[0] + "' and F_OddMent=30"));
+            Assert.Equal("促销打折", Convert.ToString(Session.Scalar("select F_Flag from t_PosDetail where F_BillNum=@p0 and F_GoodsNum='A1001'", bill[0])));
+            Assert.Equal(179m, Num("select F_Price from t_PosDetail where F_BillNum=@p0 and F_GoodsNum='A1002'", bill[0]));
+            Assert.Equal(Num("select sum(F_Money) from t_PosDetail where F_BillNum=@p0", bill[0]) - 30, Num("select F_CashMoney+F_CardMoney from t_Pos where F_BillNum=@p0 and F_OddMent=30", bill[0]));
             Assert.Equal(s1 - 2, Stock("A1001", "03"));
             Assert.Equal(s2 - 1, Stock("A1002", "03"));
             Assert.Contains(bill[0], log("ReceiptPort").Substring(receipt.Length));
@@ -280,7 +280,7 @@ namespace POS.Tests
         {
             decimal s = Stock("A1003", "04");
             string[] bill = new string[1];
-            Func<string> local = () => Convert.ToString(PosData.GetLocalDataSet("select count(*) from t_Pos where F_BillNum='" + bill[0] + "'").Tables[0].Rows[0][0]);
+            Func<string> local = () => Convert.ToString(PosData.GetLocalDataSet("select count(*) from t_Pos where F_BillNum=@p0", bill[0]).Tables[0].Rows[0][0]);
             try
             {
                 Sale(pos =>
@@ -290,7 +290,7 @@ namespace POS.Tests
                     Scan(pos, "6900100304");
                     Ui.Key(pos, Keys.F12);
                     Assert.Equal("1", local());
-                    Assert.Null(Session.Scalar("select F_BillNum from t_Pos where F_BillNum='" + bill[0] + "'"));
+                    Assert.Null(Session.Scalar("select F_BillNum from t_Pos where F_BillNum=@p0", bill[0]));
                     new frmUpData().ShowDialog();
                     Assert.Equal("0", local());
                     Ui.Key(pos, Keys.Control | Keys.R);

@@ -41,9 +41,9 @@ namespace POS.Tests
         }
 
         /// <summary>A value from the current server.</summary>
-        public static object Scalar(string sql)
+        public static object Scalar(string sql, params object[] args)
         {
-            DataSet ds = new Base().GetDs(sql);
+            DataSet ds = new Base().GetDs(sql, args);
             return ds.Tables[0].Rows.Count == 0 ? null : ds.Tables[0].Rows[0][0];
         }
     }

@@ -40,9 +40,9 @@ namespace POS.Tests
 
         static string IniGet(string section, string key) { return SysVar.IniReadValue(section, key, Ini); }
 
-        static object Loc(string sql)
+        static object Loc(string sql, params object[] args)
         {
-            DataTable dt = PosData.GetLocalDataSet(sql).Tables[0];
+            DataTable dt = PosData.GetLocalDataSet(sql, args).Tables[0];
             return dt.Rows.Count == 0 ? null : dt.Rows[0][0];
         }
 
@@ -187,7 +187,7 @@ namespace POS.Tests
                     Assert.Equal(new[] { "frmLocalSetting", "frmNoCtrlPrint", "frmNoCtrlPrintRemk", "frmNoCtrlPrintRemk2", "frmNoCtrlPrintRemk2" }, ui.Windows.GetRange(0, 5));
                     Assert.Equal(new[] { "设置成功！" }, ui.Messages);
                 }
-                Assert.Equal(Count(Session.Scalar("select F_Order from t_PosPrintRemark where F_Remark='" + text2 + "'")), frmNoCtrlPrint.intOrder);
+                Assert.Equal(Count(Session.Scalar("select F_Order from t_PosPrintRemark where F_Remark=@p0", text2)), frmNoCtrlPrint.intOrder);
                 Assert.Equal(text2, Session.Scalar("select F_Remark from t_PosPrint where F_ShopNum='0002'"));
             });
             m.Dispose();
@@ -224,8 +224,8 @@ namespace POS.Tests
         static string LocalBill()
         {
             string bill = "0002" + DateTime.Now.ToString("yy") + "LS" + DateTime.Now.ToString("MMdd") + (DateTime.Now.Ticks % 100000 + 900000);
-            Assert.Equal("", PosData.ExecuteLocalSQL("insert into t_Pos (F_BillNum, F_BillDate, F_Opertor, F_Money, F_CashMoney) values ('" + bill + "', '" + DateTime.Now + "', 'admin', 398, 398)"));
-            Assert.Equal("", PosData.ExecuteLocalSQL("insert into t_PosDetail (F_Aid, F_BillNum, F_StorageNum, F_GoodsNum, F_SizeNum, F_Price, F_Qty, F_Money) values (1, '" + bill + "', '0002', 'A1002', '01', 199, 2, 398)"));
+            Assert.Equal("", PosData.ExecuteLocalSQL("insert into t_Pos (F_BillNum, F_BillDate, F_Opertor, F_Money, F_CashMoney) values (@p0, @p1, 'admin', 398, 398)", bill, DateTime.Now));
+            Assert.Equal("", PosData.ExecuteLocalSQL("insert into t_PosDetail (F_Aid, F_BillNum, F_StorageNum, F_GoodsNum, F_SizeNum, F_Price, F_Qty, F_Money) values (1, @p0, '0002', 'A1002', '01', 199, 2, 398)", bill));
             return bill;
         }
 
@@ -244,7 +244,7 @@ namespace POS.Tests
                     Assert.Equal("", PosData.ExecuteLocalSQL("delete from " + t));
                 string bill = LocalBill();
                 Assert.StartsWith("资料下载完成!~本地还有单未上传", Download(true, Ui.Yes, Upload, Ui.Ok));
-                Assert.NotNull(Session.Scalar("select F_BillNum from t_Pos where F_BillNum='" + bill + "'"));
+                Assert.NotNull(Session.Scalar("select F_BillNum from t_Pos where F_BillNum=@p0", bill));
             });
             Assert.Equal(1, Count(Loc("select count(*) from t_Goods where F_GoodsNum='A1002'")));
             Assert.Equal(Count(Session.Scalar("select count(*) from t_GoodsDetail where F_GoodsNum='A1002'")), Count(Loc("select count(*) from t_GoodsDetail where F_GoodsNum='A1002'")));
@@ -259,14 +259,14 @@ namespace POS.Tests
             Session.SignIn();
             string neu = "TN" + DateTime.Now.Ticks % 100000000, gone = "TG" + DateTime.Now.Ticks % 100000000;
             Base b = new Base();
-            Assert.Equal("", PosData.ExecuteLocalSQL("update t_DownTime set F_Time='" + Convert.ToDateTime(Session.Scalar("select getdate()")).ToString("yyyy-MM-dd HH:mm:ss.fff") + "'"));
-            Assert.Equal(0, b.ExecuteSQL("insert into t_Goods (F_GoodsNum, F_GoodsName, F_Use) values ('" + neu + "', '新款', true)"));
-            Assert.Equal(0, b.ExecuteSQL("insert into t_Goods_deleted (F_GoodsNum) values ('" + gone + "')"));
-            Assert.Equal("", PosData.ExecuteLocalSQL("insert into t_Goods (F_GoodsNum, F_GoodsName, F_Use) values ('" + gone + "', '旧款', true)"));
+            Assert.Equal("", PosData.ExecuteLocalSQL("update t_DownTime set F_Time=@p0", Convert.ToDateTime(Session.Scalar("select getdate()"))));
+            Assert.Equal(0, b.ExecuteSQL("insert into t_Goods (F_GoodsNum, F_GoodsName, F_Use) values (@p0, '新款', true)", neu));
+            Assert.Equal(0, b.ExecuteSQL("insert into t_Goods_deleted (F_GoodsNum) values (@p0)", gone));
+            Assert.Equal("", PosData.ExecuteLocalSQL("insert into t_Goods (F_GoodsNum, F_GoodsName, F_Use) values (@p0, '旧款', true)", gone));
             Assert.Equal("", PosData.ExecuteLocalSQL("update t_Goods set F_GoodsName='本地' where F_GoodsNum='A1003'"));
             KeepIni(() => Assert.Equal("资料下载完成!~", Download(false)));
-            Assert.Equal("新款", Loc("select F_GoodsName from t_Goods where F_GoodsNum='" + neu + "'"));
-            Assert.Null(Loc("select F_GoodsNum from t_Goods where F_GoodsNum='" + gone + "'"));
+            Assert.Equal("新款", Loc("select F_GoodsName from t_Goods where F_GoodsNum=@p0", neu));
+            Assert.Null(Loc("select F_GoodsNum from t_Goods where F_GoodsNum=@p0", gone));
             Assert.Equal("本地", Loc("select F_GoodsName from t_Goods where F_GoodsNum='A1003'"));
         }
 
@@ -318,9 +318,9 @@ namespace POS.Tests
                 Assert.Null(ui.Error);
                 Assert.StartsWith("本地数据上传完成", ui.Messages[0]);
             }
-            Assert.Equal(398m, Convert.ToDecimal(Session.Scalar("select F_Money from t_Pos where F_BillNum='" + bill + "'")));
+            Assert.Equal(398m, Convert.ToDecimal(Session.Scalar("select F_Money from t_Pos where F_BillNum=@p0", bill)));
             Assert.Equal(before - 2, stock());
-            Assert.Equal(0, Count(Loc("select count(*) from t_PosDetail where F_BillNum='" + bill + "'")));
+            Assert.Equal(0, Count(Loc("select count(*) from t_PosDetail where F_BillNum=@p0", bill)));
             Assert.False(new SysClass().TestLocalBill());
             m.Dispose();
         }
@@ -330,7 +330,7 @@ namespace POS.Tests
         {
             frmMain m = Main();
             string name = "格式" + DateTime.Now.Ticks % 100000;
-            Assert.Equal("", PosData.ExecuteLocalSQL("insert into t_Report (FType, FName, FDefault) values ('销售单', '" + name + "', false)"));
+            Assert.Equal("", PosData.ExecuteLocalSQL("insert into t_Report (FType, FName, FDefault) values ('销售单', @p0, false)", name));
             KeepIni(() =>
             {
                 using (Ui ui = new Ui(f =>
@@ -345,7 +345,7 @@ namespace POS.Tests
                     Assert.Null(ui.Error);
                 }
             });
-            Assert.Equal(1, Count(Session.Scalar("select count(*) from t_ReportTmp where FName='" + name + "'")));
+            Assert.Equal(1, Count(Session.Scalar("select count(*) from t_ReportTmp where FName=@p0", name)));
             Assert.Equal("", PosData.ExecuteLocalSQL("delete from t_Report"));
             using (Ui ui = new Ui(f => { Ui.Call(f, "btnOK_Click", null, null); Ui.Cancel(f); }, Ui.Yes))
             {
@@ -353,7 +353,7 @@ namespace POS.Tests
                 Assert.Null(ui.Error);
             }
             Assert.Equal(Count(Session.Scalar("select count(*) from t_ReportTmp")), Count(Loc("select count(*) from t_Report")));
-            Assert.Equal(1, Count(Loc("select count(*) from t_Report where FName='" + name + "'")));
+            Assert.Equal(1, Count(Loc("select count(*) from t_Report where FName=@p0", name)));
             m.Dispose();
         }
 
@@ -382,10 +382,10 @@ namespace POS.Tests
         {
             frmMain m = Main(show: true);
             Base b = new Base();
-            string today = "F_ShopNum='0002' and F_Tag='" + SysVar.sTag + "' and F_Date >= current_date";
-            b.ExecuteSQL("delete from t_ShopInit where " + today);
-            b.ExecuteSQL("delete from t_ShopInitHistory where " + today);
-            b.ExecuteSQL("delete from t_DayCount where " + today);
+            string today = "F_ShopNum='0002' and F_Tag=@p0 and F_Date >= current_date";
+            b.ExecuteSQL("delete from t_ShopInit where " + today, SysVar.sTag);
+            b.ExecuteSQL("delete from t_ShopInitHistory where " + today, SysVar.sTag);
+            b.ExecuteSQL("delete from t_DayCount where " + today, SysVar.sTag);
             PosData.ExecuteLocalSQL("delete from t_ShopInitHistory");
             PosData.ExecuteLocalSQL("delete from t_Pos");
             // no day start yet: handover sends the user to day start
@@ -395,9 +395,9 @@ namespace POS.Tests
                 Assert.Null(ui.Error);
                 Assert.Equal(new[] { "还没有作日始,请你先作日始!~", "日始完成！" }, ui.Messages);
             }
-            Assert.Equal(200m, Convert.ToDecimal(Session.Scalar("select F_Money from t_ShopInit where " + today)));
+            Assert.Equal(200m, Convert.ToDecimal(Session.Scalar("select F_Money from t_ShopInit where " + today, SysVar.sTag)));
             // the handover finds the day start (put back on the server from the till's copy), saves the hand-in and locks the system until the user signs in again
-            b.ExecuteSQL("delete from t_ShopInit where " + today);
+            b.ExecuteSQL("delete from t_ShopInit where " + today, SysVar.sTag);
             using (Ui ui = new Ui(f =>
             {
                 Assert.Equal("备 用 金: 200.00", Ui.Get<LabelControl>(f, "lblInit").Text);
@@ -414,7 +414,7 @@ namespace POS.Tests
                 Assert.Null(ui.Error);
                 Assert.Equal("frmLogin", ui.Windows[2]);
             }
-            Assert.Equal(700m, Convert.ToDecimal(Session.Scalar("select F_Money + F_CommitMoney from t_ShopInitHistory where IsInit = false and " + today)));
+            Assert.Equal(700m, Convert.ToDecimal(Session.Scalar("select F_Money + F_CommitMoney from t_ShopInitHistory where IsInit = false and " + today, SysVar.sTag)));
             // day end once a day
             Assert.False(SysVar.PosDayEnd());
             using (Ui ui = new Ui(f => Ui.Call(f, "sbOK_Click", null, null), Ui.Yes, Ui.Ok, f => { Ui.Call(f, "sbOK_Click", null, null); Ui.Cancel(f); }, Ui.Ok))
@@ -425,7 +425,7 @@ namespace POS.Tests
                 Assert.Null(ui.Error);
                 Assert.Equal("今天已经日结，不能重复日结！", ui.Messages[ui.Messages.Count - 1]);
             }
-            b.ExecuteSQL("delete from t_DayCount where " + today);
+            b.ExecuteSQL("delete from t_DayCount where " + today, SysVar.sTag);
             using (Ui ui = new Ui(Ui.Ok))
             {
                 Ui.Call(Main("1001"), "DayEnd");
