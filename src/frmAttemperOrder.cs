@@ -24,9 +24,7 @@ namespace POS
 				+ "and isnull(F_Qty,0) > 0 and a.F_LinkBill like '%EO%' group by a.F_GoodsNum,a.F_SizeNum,a.F_LinkBill "
 				+ ") c on a.F_BillNum = c.F_LinkBill and b.F_GoodsNum = c.F_GoodsNum and b.F_SizeNum = c.F_SizeNum "
 				+ "where b.F_Num > isnull(c.Qty,0) and a.F_OutShop = @p0 and substring(a.F_BillNum,7,2) = 'EO' order by a.F_BillNum";
-			System.Data.DataSet ds = new Base().GetDs(strSQL, sShop);
-			if (ds == null) return;
-			gcMain.DataSource = ds.Tables[0].DefaultView;
+			Fill(strSQL, sShop);
 		}
 	}
 }

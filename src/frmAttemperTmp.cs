@@ -11,7 +11,7 @@ namespace POS
 		{
 			this.sbOK.Text = "入库(&S)";
 			this.sAsk = "确认该调拨单已收货入库吗？";
-			this.sMark = "update t_Exchange set F_Finish = 1 where F_BillNum = '{0}'";
+			this.sMark = "update t_Exchange set F_Finish = 1 where F_BillNum = @p0";
 			this.Name = "frmAttemperTmp";
 			this.Text = "调拨单入库";
 		}
@@ -25,9 +25,7 @@ namespace POS
 				+ "where a.F_Flag = 1 and a.F_Type = 0 and isnull(a.F_Finish,0) = 0 and isnull(a.F_OffFlag,0) = 0 "
 				+ (new SysClass().GetBoolParm("F_HeadCheck") ? "and isnull(a.F_HeadCheck,0) = 1 " : "")
 				+ "and a.F_InShop = @p0 order by a.F_BillDate";
-			System.Data.DataSet ds = new Base().GetDs(strSQL, sShop);
-			if (ds == null) return;
-			gcMain.DataSource = ds.Tables[0].DefaultView;
+			Fill(strSQL, sShop);
 		}
 	}
 }

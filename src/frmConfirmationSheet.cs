@@ -11,7 +11,7 @@ namespace POS
 		{
 			this.sbOK.Text = "确认(&S)";
 			this.sAsk = "确认该配送通知单吗？";
-			this.sMark = "update t_ExchangeOrder set F_Flag = 1 where F_BillNum = '{0}'";
+			this.sMark = "update t_ExchangeOrder set F_Flag = 1 where F_BillNum = @p0";
 			this.Name = "frmConfirmationSheet";
 			this.Text = "配送通知单确认";
 		}
@@ -23,9 +23,7 @@ namespace POS
 				+ "(select sum(d.F_Num) from t_ExchangeOrderDetail d where d.F_BillNum = a.F_BillNum) F_Num "
 				+ "from t_ExchangeOrder a left join t_Shop b on a.F_OutShop = b.F_ShopNum "
 				+ "where a.F_BillType = '002' and isnull(a.F_Flag,0) = 0 and a.F_InShop = @p0 order by a.F_BillNum";
-			System.Data.DataSet ds = new Base().GetDs(strSQL, sShop);
-			if (ds == null) return;
-			gcMain.DataSource = ds.Tables[0].DefaultView;
+			Fill(strSQL, sShop);
 		}
 	}
 }

@@ -16,8 +16,7 @@ namespace POS
 
 		protected override void Retrieve()
 		{
-			System.Data.DataSet ds = new Base().GetDs("select F_EmployeeNum,F_EmployeeName from t_Employee where F_ShopNum = @p0 order by F_EmployeeNum", SysVar.sShopID ?? "");
-			if (ds != null) gcMain.DataSource = ds.Tables[0].DefaultView;
+			Fill("select F_EmployeeNum,F_EmployeeName from t_Employee where F_ShopNum = @p0 order by F_EmployeeNum", SysVar.sShopID ?? "");
 		}
 	}
 }

@@ -24,8 +24,7 @@ namespace POS
 				+ "inner join t_Goods b on a.F_GoodsNum = b.F_GoodsNum left join t_Size c on a.F_SizeNum = c.F_SizeNum "
 				+ "where a.F_GoodsNum like @p0 or b.F_GoodsName like @p0 or a.F_Entry like @p0 "
 				+ "order by a.F_GoodsNum,a.F_SizeNum";
-			System.Data.DataSet ds = new Base().GetDs(strSQL, "%" + sKey + "%");
-			if (ds != null) gcMain.DataSource = ds.Tables[0].DefaultView;
+			Fill(strSQL, "%" + sKey + "%");
 		}
 
 		private void sbQuery_Click(object sender, EventArgs e)

@@ -25,9 +25,7 @@ namespace POS
 				+ "left join t_StorageName e on a.F_InStorage = e.F_StorageNum "
 				+ "where isnull(a.F_Flag,0) = 1 and isnull(a.F_EndFlag,0) = 0 and (a.F_BillType = '001' or a.F_BillType = '003') and isnull(a.F_OffFlag,0) = 0 "
 				+ "and a.F_OutShop = @p0 order by a.F_BillNum";
-			System.Data.DataSet ds = new Base().GetDs(strSQL, sShop);
-			if (ds == null) return;
-			gcMain.DataSource = ds.Tables[0].DefaultView;
+			Fill(strSQL, sShop);
 		}
 	}
 }

@@ -22,9 +22,7 @@ namespace POS
 				+ "where a.F_OutShop = @p0 and isnull(a.F_Flag,0) = 1 and isnull(a.F_Finish,0) = 0 and isnull(a.F_OffFlag,0) = 0 and isnull(a.F_Type,0) = 0 "
 				+ (new SysClass().GetBoolParm("F_HeadCheck") ? "and isnull(a.F_HeadCheck,0) = 1 " : "")
 				+ "order by a.F_BillDate";
-			System.Data.DataSet ds = new Base().GetDs(strSQL, sShop);
-			if (ds == null) return;
-			gcMain.DataSource = ds.Tables[0].DefaultView;
+			Fill(strSQL, sShop);
 		}
 	}
 }

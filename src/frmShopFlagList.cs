@@ -17,9 +17,7 @@ namespace POS
 		protected override void Retrieve()
 		{
 			string sShop = SysVar.sShopID ?? "";
-			System.Data.DataSet ds = new Base().GetDs("select F_Flag,F_FlagName from t_ShopFlag where F_ShopNum = @p0 order by F_Flag", sShop);
-			if (ds == null) return;
-			gcMain.DataSource = ds.Tables[0].DefaultView;
+			Fill("select F_Flag,F_FlagName from t_ShopFlag where F_ShopNum = @p0 order by F_Flag", sShop);
 		}
 	}
 }

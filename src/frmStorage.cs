@@ -16,8 +16,7 @@ namespace POS
 
 		protected override void Retrieve()
 		{
-			System.Data.DataSet ds = new Base().GetDs("select F_StorageNum,F_StorageName from t_StorageName where F_ShopNum = @p0 order by F_StorageNum", SysVar.sShopID ?? "");
-			if (ds != null) gcMain.DataSource = ds.Tables[0].DefaultView;
+			Fill("select F_StorageNum,F_StorageName from t_StorageName where F_ShopNum = @p0 order by F_StorageNum", SysVar.sShopID ?? "");
 		}
 	}
 }

@@ -16,8 +16,7 @@ namespace POS
 
 		protected override void Retrieve()
 		{
-			System.Data.DataSet ds = new Base().GetDs("select F_Group,F_ShopNum from t_PosUserGroup where F_ShopNum = @p0 order by F_Group", SysVar.sShopID ?? "");
-			if (ds != null) gcMain.DataSource = ds.Tables[0].DefaultView;
+			Fill("select F_Group,F_ShopNum from t_PosUserGroup where F_ShopNum = @p0 order by F_Group", SysVar.sShopID ?? "");
 		}
 	}
 }

@@ -113,7 +113,7 @@ namespace BaseClass
 
     /// <summary>
     /// List whose button sbOK (left of 关闭) marks the focused row's bill (F_BillNum): it asks sAsk, runs sMark
-    /// with the bill number as @p0 (a '{0}' in sMark stands for @p0) and, when that succeeds, logs sbOK's caption and the bill under the
+    /// with the bill number as @p0 and, when that succeeds, logs sbOK's caption and the bill under the
     /// form's Text and reads the rows again.
     /// </summary>
     public class frmListOK : frmList
@@ -136,7 +136,7 @@ namespace BaseClass
             if (gvMain.FocusedRowHandle < 0) return;
             string sBill = gvMain.GetFocusedRowCellValue("F_BillNum").ToString();
             if (POS.Class.BaseClass.YcMsgBox2(sAsk) == DialogResult.No) return;
-            if (new POS.Class.Base().ExecuteSQL(sMark.Replace("'{0}'", "@p0"), sBill) == 0)
+            if (new POS.Class.Base().ExecuteSQL(sMark, sBill) == 0)
             {
                 POS.Class.SysClass.WriteRecord(this.Text, sbOK.Text + sBill);
                 Retrieve();

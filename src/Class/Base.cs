@@ -143,11 +143,11 @@ namespace POS.Class
         /// <summary>
         /// 查询指定服务器/数据库, 出错时不提示, 返回 null
         /// </summary>
-        public DataSet GetRemoteDsEx(string sql, string server, string db)
+        public DataSet GetRemoteDsEx(string sql, string server, string db, params object[] args)
         {
             try
             {
-                return Fill(false, ConStr(server, db), sql);
+                return Fill(false, ConStr(server, db), sql, args);
             }
             catch
             {

@@ -36,9 +36,7 @@ namespace POS.ReportClass
 				+ (dtNow.Year != dtLast.Year ? "or " : "and ") + strMD + " <= @p2)"
 				+ " and (F_Flag=@p3 or @p3=2) order by " + strMD;
 			object[] args = { SysVar.sShopID ?? "", dtNow.ToString("MMdd"), dtLast.ToString("MMdd"), iVIPState };
-			DataSet ds;
-			try { ds = SysVar.iConnect == 1 ? Base.Fill(false, Base.ConStr(SysVar.sRemotServer, SysVar.sRemotDB), strSQL, args) : new Base().GetDs(strSQL, args); }
-			catch { ds = null; }
+			DataSet ds = SysVar.iConnect == 1 ? new Base().GetRemoteDsEx(strSQL, SysVar.sRemotServer, SysVar.sRemotDB, args) : new Base().GetDs(strSQL, args);
 			if (ds == null) return;
 			gcReport.DataSource = ds.Tables[0].DefaultView;
 		}
