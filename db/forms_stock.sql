@@ -12,6 +12,8 @@ create table if not exists t_StockOrder (F_BillNum varchar(30) primary key, F_Bi
 create table if not exists t_StockIn (like t_StockOrder including all);
 create table if not exists t_StockBack (like t_StockOrder including all);
 create table if not exists t_StockBackInput (like t_StockOrder including all);
+alter table t_StockBackInput add column if not exists F_GoodsNum varchar(20);
+alter table t_StockBackInput add column if not exists F_SizeNum varchar(10);
 create table if not exists t_StockPay (F_BillNum varchar(30) primary key, F_BillDate timestamp, F_ShopNum varchar(10),
   F_ProviderNum varchar(20), F_Money numeric(18,2), F_Remark varchar(200));
 -- payments for deliveries; other income and expense

@@ -1,7 +1,9 @@
 // List window, report and bill list with the usual keys, and one-step job dialog of the own base library.
 using System;
 using System.Data;
+using System.Reflection;
 using System.Windows.Forms;
+using DevExpress.XtraBars;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Grid;
@@ -101,9 +103,21 @@ namespace BaseClass
         }
     }
 
-    /// <summary>Bill list whose F1 shows the form's help and Esc closes it.</summary>
+    /// <summary>Bill list whose F1 shows the form's help and Esc closes it; 新增/修改/删除 show only where the form overrides NewBill/EditBill/DelBill.</summary>
     public class frmBillListEx : frmBillList
     {
+        public frmBillListEx()
+        {
+            btNew.Visibility = Shown("NewBill");
+            btEdit.Visibility = Shown("EditBill");
+            btDel.Visibility = Shown("DelBill");
+        }
+
+        BarItemVisibility Shown(string method)
+        {
+            return GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).DeclaringType == typeof(frmBillList) ? BarItemVisibility.Never : BarItemVisibility.Always;
+        }
+
         protected override void OnKeyDown(KeyEventArgs e)
         {
             base.OnKeyDown(e);

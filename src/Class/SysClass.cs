@@ -103,7 +103,7 @@ namespace POS.Class
         {
             DateTime now = SysVar.GetDateTime();
             string head = SysVar.sShopID + now.ToString("yy") + prefix + now.ToString("MMdd");
-            string table = prefix == "DJ" ? "t_PosOrderBill" : prefix == "CZ" ? "t_VIPMRecord" : "t_Pos";
+            string table = prefix == "DJ" ? "t_PosOrderBill" : prefix == "CZ" ? "t_VIPMRecord" : prefix == "PD" ? "t_CheckInput" : prefix == "TS" ? "t_StockBackInput" : "t_Pos";
             DataTable dt = Cur("select max(F_BillNum) from " + table + " where F_BillNum like @p0 and len(F_BillNum) = @p1", head + "%", head.Length + 4);
             if (dt == null) throw new Exception("获取单号失败！");
             return NextBill(head, dt);

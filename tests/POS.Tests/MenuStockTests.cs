@@ -125,11 +125,17 @@ namespace POS.Tests
         }
 
         [Fact]
-        public void ReceivingATransferLeavesItsReminder()
+        public void ReceivingATransferAddsStockAndLeavesItsReminder()
         {
             string bill = "000002DB" + DateTime.Now.ToString("HHmmssfff");
             Exec("insert into t_Exchange (F_BillNum, F_Flag, F_Type, F_Finish, F_OffFlag, F_HeadCheck, F_OutShop, F_InShop, F_BillDate) values ("
                 + "@p0, 1, 0, 0, 0, 1, '0001', '0002', getdate())", bill);
+            // two lines of one goods and size, and one whose stock row does not exist yet (into the shop's storage 0002)
+            Exec("insert into t_ExchangeDetail (F_BillNum, F_GoodsNum, F_SizeNum, F_Qty) values (@p0, 'A1002', '02', 2), (@p0, 'A1002', '02', 1), (@p0, 'A1001', '04', 4)", bill);
+            Exec("delete from t_StorageGoodsDetail where F_ShopNum = '0002' and F_GoodsNum = 'A1001' and F_SizeNum = '04'");
+            Func<string, string, decimal> stock = (g, z) => Convert.ToDecimal(Session.Scalar("select coalesce(sum(F_Num),0) from t_StorageGoodsDetail "
+                + "where F_ShopNum = '0002' and F_StorageNum = '0002' and F_GoodsNum = @p0 and F_SizeNum = @p1", g, z));
+            decimal before = stock("A1002", "02");
             frmMain m = Session.Main();
             try
             {
@@ -144,6 +150,8 @@ namespace POS.Tests
             }
             finally { m.Dispose(); }
             Assert.Equal(true, Session.Scalar("select F_Finish from t_Exchange where F_BillNum = @p0", bill));
+            Assert.Equal(before + 3, stock("A1002", "02"));
+            Assert.Equal(4m, stock("A1001", "04"));
         }
 
         [Fact]
@@ -167,6 +175,42 @@ namespace POS.Tests
             }
             finally { m.Dispose(); }
             Assert.Equal(1, Convert.ToInt32(Session.Scalar("select F_Flag from t_ExchangeOrder where F_BillNum = @p0", bill)));
+        }
+
+        [Fact]
+        public void ReturnRequestIsEnteredAtCostPriceAndDeleted()
+        {
+            frmMain m = Session.Main();
+            DataView dv = null;
+            int rows = 0;
+            try
+            {
+                using (Ui ui = new Ui(f =>
+                {
+                    Ui.Call(f, "NewBill");
+                    dv = Rows(f);
+                    rows = dv.Count;
+                    Ui.Get<DevExpress.XtraGrid.Views.Grid.GridView>(f, "gvList").FocusedRowHandle = dv.Cast<DataRowView>().ToList().FindIndex(x => x["F_GoodsNum"].ToString() == "A1003");
+                    Ui.Call(f, "DelBill");
+                    Assert.Equal(rows - 1, Rows(f).Count);
+                    f.Close();
+                }, f =>
+                {
+                    Ui.Get<DevExpress.XtraEditors.TextEdit>(f, "txtCode").Text = "A1003";
+                    Ui.Get<DevExpress.XtraEditors.TextEdit>(f, "txtSize").Text = "03";
+                    Ui.Get<DevExpress.XtraEditors.SpinEdit>(f, "spQty").Value = 2;
+                    Ui.Key(f, Keys.F5);
+                }, Ui.Yes))
+                {
+                    Ui.Call(m, "BarItmBackInput_LinkClicked", null, null);
+                    Assert.Null(ui.Error);
+                }
+            }
+            finally { m.Dispose(); }
+            DataRowView r = dv.Cast<DataRowView>().Single(x => x["F_GoodsNum"].ToString() == "A1003");
+            Assert.Equal("P01", r["F_ProviderNum"]);
+            Assert.Equal("03", r["F_SizeNum"]);
+            Assert.Equal(2 * 160m, Convert.ToDecimal(r["F_Money"]));
         }
 
         [Fact]
@@ -214,7 +258,29 @@ namespace POS.Tests
                 Assert.Equal(Session.Scalar("select count(*) from t_StorageGoodsDetail where F_ShopNum = '0002'").ToString(),
                     Session.Scalar("select count(*) from t_CheckStock where F_ShopNum = '0002' and F_CheckNum = 0").ToString());
                 Exec("update t_CheckInput set F_Flag = 1 where F_ShopNum = '0002'");
-                Exec("insert into t_CheckInput values ('000002PD0001', getdate(), '0002', '0002', 'A1002', '02', 3, 'admin', 0)");
+                // 录入: a code that does not exist is refused, then one line by barcode and one by goods number + size;
+                // a merged line cannot be deleted
+                Func<string, string, decimal, Action<Form>> line = (code, size, qty) => f =>
+                {
+                    Ui.Get<DevExpress.XtraEditors.TextEdit>(f, "txtCode").Text = code;
+                    Ui.Get<DevExpress.XtraEditors.TextEdit>(f, "txtSize").Text = size;
+                    Ui.Get<DevExpress.XtraEditors.SpinEdit>(f, "spQty").Value = qty;
+                    Ui.Key(f, Keys.F5);
+                };
+                using (Ui ui = new Ui(f =>
+                {
+                    Ui.Call(f, "NewBill");
+                    Ui.Call(f, "NewBill");
+                    Ui.Call(f, "NewBill");
+                    Ui.Get<DevExpress.XtraGrid.Views.Grid.GridView>(f, "gvList").FocusedRowHandle = 0;
+                    Ui.Call(f, "DelBill");
+                    f.Close();
+                }, f => { line("X9999", "", 1)(f); f.Close(); }, Ui.Ok, line("6900100202", "", 3), line("A1001", "S", 2), Ui.Ok))
+                {
+                    Ui.Call(m, "navCheckInput1_LinkClicked", null, null);
+                    Assert.Null(ui.Error);
+                    Assert.Equal(new[] { "没有此货品！", "该盘点数据已合并，不能删除！" }, ui.Messages);
+                }
                 using (Ui ui = new Ui(ok, Ui.Yes, Ui.Ok))
                 {
                     Ui.Call(m, "navComCheck_LinkClicked", null, null);
@@ -230,6 +296,7 @@ namespace POS.Tests
             DataRowView r = dv.Cast<DataRowView>().Single(x => x["F_GoodsNum"].ToString() == "A1002" && x["F_SizeNum"].ToString() == "02");
             Assert.Equal(3m, Convert.ToDecimal(r["F_CheckNum"]));
             Assert.Equal(3m - Convert.ToDecimal(r["F_Num"]), Convert.ToDecimal(r["F_DifNum"]));
+            Assert.Equal(2m, Convert.ToDecimal(dv.Cast<DataRowView>().Single(x => x["F_GoodsNum"].ToString() == "A1001" && x["F_SizeNum"].ToString() == "01")["F_CheckNum"]));
         }
     }
 }
