@@ -1,5 +1,5 @@
 -- Demo data for the server database. Dates are relative to now() so reminders and messages stay current.
--- Shops: 0001 head office, 0002 this till's shop, 0003 a franchise shop. Logins: admin/123, 1001 (cashier)/123.
+-- Shops: 0001 head office, 0002 this till's shop, 0003 a franchise shop. Logins: admin/123 (at 0002 or 0003), 1001 (cashier)/123.
 
 -- system and licence
 insert into t_PosParm (FVIPDateNum, F_UseOnlyCode, FNeedBuyer, FSourceBill, F_Cashbox, F_ChageCardCent, F_DownStorage,
@@ -18,12 +18,12 @@ insert into t_MatchClient values ('C001', 'C001');
 insert into t_Shop (F_ShopNum, F_ShopName, F_Use, F_MClientNum, F_AreaNum, F_ShopTypeNum) values
   ('0001', '总部', true, 'C001', 'A01', '001'), ('0002', '中山路店', true, 'C001', 'A01', '001'),
   ('0003', '解放路加盟店', true, 'C001', 'A01', '002');
-insert into t_ShopFlag (F_Flag, F_FlagName, F_ShopNum) values ('01', '1号收银台', '0002');
+insert into t_ShopFlag (F_Flag, F_FlagName, F_ShopNum) values ('01', '1号收银台', '0002'), ('02', '加盟店收银台', '0003');
 insert into t_StorageName (F_StorageNum, F_StorageName, F_ShopNum) values
   ('0001', '总部仓', '0001'), ('0002', '中山路店仓', '0002'), ('0003', '解放路店仓', '0003');
 insert into t_DepartMent (F_DepartmentNum, F_DepartmentName) values ('01', '零售部');
 insert into t_Position (F_PositionNum, F_PositionName) values ('01', '店长'), ('02', '导购');
-insert into t_Employee (F_EmployeeNum, F_EmployeeName, F_ShopNum) values ('E01', '李娜', '0002'), ('E02', '王芳', '0002');
+insert into t_Employee (F_EmployeeNum, F_EmployeeName, F_ShopNum) values ('E01', '李娜', '0002'), ('E02', '王芳', '0002'), ('E03', '赵敏', '0003');
 insert into t_BC values ('01', '早班'), ('02', '晚班');
 insert into t_PayType values ('01', '现金'), ('02', '刷卡');
 insert into t_ItemType values ('01', '费用');
@@ -33,13 +33,13 @@ insert into t_Provider (F_ProviderNum, F_ProviderName) values ('P01', '广州制
 insert into t_Client (F_ClientNum, F_ClientName) values ('C001', '华南加盟客户');
 
 -- users, groups, rights (password = first 28 chars of the uppercase hex MD5)
-insert into t_PosUserGroup (F_Group, F_ShopNum) values ('管理员', '0002'), ('收银员', '0002');
+insert into t_PosUserGroup (F_Group, F_ShopNum) values ('管理员', '0002'), ('收银员', '0002'), ('加盟店员', '0003');
 insert into t_PosUser (F_UID, F_Name, F_Group, F_Psw, F_ShopNum) values
   ('admin', 'admin', '管理员', upper(left(md5('123'), 28)), '0002'),
   ('1001', 'cashier', '收银员', upper(left(md5('123'), 28)), '0002');
 insert into t_PosUserShop (F_UID, F_ShopNum, F_Selected) values
-  ('admin', '0001', false), ('admin', '0002', true), ('admin', '0003', false), ('1001', '0002', true);
-insert into t_PosRight (F_Group, FMode1, FDisLim1) values ('管理员', '不限定', 100), ('收银员', '限定', 1);
+  ('admin', '0001', false), ('admin', '0002', true), ('admin', '0003', true), ('1001', '0002', true);
+insert into t_PosRight (F_Group, FMode1, FDisLim1) values ('管理员', '不限定', 100), ('收银员', '限定', 1), ('加盟店员', '限定', 1);
 do $$ declare c text; begin
   for c in select column_name from information_schema.columns where table_name = 't_posright' and data_type = 'boolean' loop
     execute format('update t_PosRight set %I = (F_Group = ''管理员'' or %L in

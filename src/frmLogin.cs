@@ -141,6 +141,7 @@ namespace POS
                 SysVar.sUName = dr["F_Name"].ToString();
                 SysVar.sGroup = dr["F_Group"].ToString();
                 SysVar.sShopID = shop;
+                SysVar.iVersionFlag = rs["F_ShopTypeNum"].ToString() == "002" ? 2 : 0;
                 SysVar.sShopName = rs["F_ShopName"].ToString();
                 SysVar.sShopTel = rs.Table.Columns.Contains("F_Tel") ? rs["F_Tel"].ToString() : "";
             }

@@ -85,6 +85,30 @@ namespace POS.Tests
             finally { Close(f); Session.SignIn(); }
         }
 
+        /// <summary>Signed in at the franchise shop 0003 (type 002), the main window opens with the franchise title and menus.</summary>
+        [Fact]
+        public void SignInAtFranchiseShopTakesFranchiseMenus()
+        {
+            SysVar.sUID = "";
+            using (new Ui(d =>
+            {
+                Ui.Get<TextEdit>(d, "txtUID").Text = "admin";
+                Ui.Get<TextEdit>(d, "txtPsw").Text = "123";
+                Ui.Call(d, "txtUID_Leave", null, null);
+                Ui.Get<LookUpEdit>(d, "lueShop").EditValue = "0003";
+                Ui.Call(d, "btnOK_Click", null, null);
+            }))
+                Assert.Equal(1, new SysClass().ReLogin(false));
+            frmMain f = Open();
+            try
+            {
+                Assert.Equal(2, SysVar.iVersionFlag);
+                Assert.EndsWith("(加盟店)※", f.Text);
+                Assert.True(Ui.Get<NavBarItem>(f, "navClientAccountFH").Visible && Ui.Get<NavBarItem>(f, "navExchangeIncome").Visible);
+            }
+            finally { Close(f); SysVar.sUID = ""; SysVar.sShopID = "0002"; Session.SignIn(); } // the dialog offers the last shop first
+        }
+
         [Fact]
         public void ReminderListCountsEachKindAndOpensItsForm()
         {
