@@ -33,7 +33,7 @@ namespace POS
 			DateTime dtNow = SysVar.GetDateTime();
 			return ob.ExecuteSQL("insert into t_CheckStock(F_ShopNum,F_StorageNum,F_GoodsNum,F_SizeNum,F_Num,F_CheckNum,F_Date) "
 				+ "select F_ShopNum,F_StorageNum,F_GoodsNum,F_SizeNum,F_Num,0,@p1 "
-				+ "from t_StorageGoodsDetail where F_ShopNum = @p0", sShop, dtNow.AddTicks(-(dtNow.Ticks % TimeSpan.TicksPerSecond))) == 0;
+				+ "from t_StorageGoodsDetail where F_ShopNum = @p0", sShop, dtNow) == 0;
 		}
 	}
 }

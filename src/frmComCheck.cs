@@ -39,7 +39,7 @@ namespace POS
 			if (ob.ExecuteSQL("insert into t_CheckStock(F_ShopNum,F_StorageNum,F_GoodsNum,F_SizeNum,F_Num,F_CheckNum,F_Date) "
 				+ "select b.F_ShopNum,b.F_StorageNum,b.F_GoodsNum,b.F_SizeNum,0,sum(b.F_Qty),@p1 " + sNew
 				+ " and not exists (select 1 from t_CheckStock c where c.F_ShopNum = b.F_ShopNum" + sKey + ") "
-				+ "group by b.F_ShopNum,b.F_StorageNum,b.F_GoodsNum,b.F_SizeNum", sShop, dtNow.AddTicks(-(dtNow.Ticks % TimeSpan.TicksPerSecond))) != 0) return false;
+				+ "group by b.F_ShopNum,b.F_StorageNum,b.F_GoodsNum,b.F_SizeNum", sShop, dtNow) != 0) return false;
 			return ob.ExecuteSQL("update t_CheckInput set F_Flag = 1 where isnull(F_Flag,0) = 0 and F_ShopNum = @p0", sShop) == 0;
 		}
 	}

@@ -32,7 +32,7 @@ namespace POS
         {
             DateTime dtNow = POS.Class.SysVar.GetDateTime();
             string strSQL = "SELECT F_VIPNum,F_VIPName,F_Tel,F_VIPMoney,F_OverDate FROM t_VIPClient WHERE F_VIPMoney>0 AND F_OverDate>'2000-01-01' and F_OverDate <@p0";
-            DataSet ds = PosData.GetPosDataSet(strSQL, dtNow.AddTicks(-(dtNow.Ticks % TimeSpan.TicksPerSecond)));
+            DataSet ds = PosData.GetPosDataSet(strSQL, dtNow);
             if (ds != null)
                 gridControl1.DataSource = ds.Tables[0];
         }

@@ -243,7 +243,7 @@ namespace POS
                 && ds.Tables[0].Rows[0]["F_CentRate"] != DBNull.Value)
                 decCentRate = Convert.ToDecimal(ds.Tables[0].Rows[0]["F_CentRate"]);
 
-            DateTime now = new DateTime(SysVar.GetDateTime().Ticks / TimeSpan.TicksPerSecond * TimeSpan.TicksPerSecond);
+            DateTime now = SysVar.GetDateTime();
             dsPromSale = PosData.GetPosDataSet("select a.* from t_PromSale a inner join t_PromSaleDept b on a.FAID=b.FAID where b.FShopNum=@p0 and a.FUse=1 and a.FBeginDate<=@p1 and a.FEndDate>=@p1 order by a.FAID", shop, now);
             if (dsPromSale == null)
             {
@@ -544,7 +544,7 @@ namespace POS
             if (PosData.ExecutePosSQL("update t_VIPClient set F_Cent = F_Cent - @p0 where F_VIPNum = @p1", cent, strVipNum) != "")
                 return;
             PosData.ExecutePosSQL("insert into t_VIPCent(F_Date,F_VIPNum,F_Cent,F_Remark) values(@p0,@p1,@p2,'积分冲减')",
-                new DateTime(SysVar.GetDateTime().Ticks / TimeSpan.TicksPerSecond * TimeSpan.TicksPerSecond), strVipNum, -cent);
+                SysVar.GetDateTime(), strVipNum, -cent);
             decCent -= cent;
             if (myBalance != null)
             {
@@ -723,7 +723,7 @@ namespace POS
             {
                 if (POS.Class.BaseClass.YcMsgBox2("真的要作废当前单据吗？") != DialogResult.Yes)
                     return;
-                DateTime now = new DateTime(SysVar.GetDateTime().Ticks / TimeSpan.TicksPerSecond * TimeSpan.TicksPerSecond);
+                DateTime now = SysVar.GetDateTime();
                 PosData.ExecutePosSQL("insert into t_PosDel(F_BillNum,F_BillDate,F_ShopNum,F_Opertor,F_Qty,F_Money) values(@p0,@p1,@p2,@p3,@p4,@p5)",
                     (SysVar.sShopID ?? "") + now.ToString("yyMMddHHmmss"), now, SysVar.sShopID ?? "", SysVar.sUID ?? "",
                     gvMain.Columns["F_Qty"].SummaryItem.SummaryValue, GetSum());

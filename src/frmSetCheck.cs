@@ -43,7 +43,7 @@ namespace POS
 			if (bLocked) return new Base().ExecuteSQL("delete from t_LockCheck where F_ShopNum = @p0", sShop) == 0;
 			DateTime dtNow = SysVar.GetDateTime();
 			return new Base().ExecuteSQL("insert into t_LockCheck(F_ShopNum,F_Date,F_Opertor) values(@p0,@p1,@p2)",
-				sShop, dtNow.AddTicks(-(dtNow.Ticks % TimeSpan.TicksPerSecond)), SysVar.sUName ?? "") == 0;
+				sShop, dtNow, SysVar.sUName ?? "") == 0;
 		}
 	}
 }

@@ -29,7 +29,7 @@ namespace POS.ReportClass
 			if (SysVar.IniReadValue("System", "selectOneShop", SysVar.sPath + "Set.INI") == "1" && SysVar.iVersionFlag != 0)
 				strSQL += " as a inner join (select F_ShopNum from t_Shop where F_ShopTypeNum<>'001' and F_MClientNum in( select F_MClientNum from t_Shop where F_ShopNum=@p0)) as b  on a.F_SendShop=b.F_ShopNum";
 			strSQL += " where F_EndDate between @p1 and @p2 and F_Flag = 1 order by F_EndDate";
-			object[] args = { SysVar.sShopID ?? "", dtBegin.AddTicks(-(dtBegin.Ticks % TimeSpan.TicksPerSecond)), dtLast.AddTicks(-(dtLast.Ticks % TimeSpan.TicksPerSecond)) };
+			object[] args = { SysVar.sShopID ?? "", dtBegin, dtLast };
 			DataSet ds = SysVar.iConnect == 1 ? new Base().GetRemoteDsEx(strSQL, SysVar.sRemotServer, SysVar.sRemotDB, args) : new Base().GetDs(strSQL, args);
 			if (ds == null) return;
 			gcReport.DataSource = ds.Tables[0].DefaultView;

@@ -177,6 +177,18 @@ namespace POS.Tests
             Assert.Equal(1, Convert.ToInt32(Session.Scalar("select F_Flag from t_ExchangeOrder where F_BillNum = @p0", bill)));
         }
 
+        /// <summary>Answers frmGoodsInput: goods code, size and quantity, saved with F5.</summary>
+        static Action<Form> Line(string code, string size, decimal qty)
+        {
+            return f =>
+            {
+                Ui.Get<DevExpress.XtraEditors.TextEdit>(f, "txtCode").Text = code;
+                Ui.Get<DevExpress.XtraEditors.TextEdit>(f, "txtSize").Text = size;
+                Ui.Get<DevExpress.XtraEditors.SpinEdit>(f, "spQty").Value = qty;
+                Ui.Key(f, Keys.F5);
+            };
+        }
+
         [Fact]
         public void ReturnRequestIsEnteredAtCostPriceAndDeleted()
         {
@@ -194,13 +206,7 @@ namespace POS.Tests
                     Ui.Call(f, "DelBill");
                     Assert.Equal(rows - 1, Rows(f).Count);
                     f.Close();
-                }, f =>
-                {
-                    Ui.Get<DevExpress.XtraEditors.TextEdit>(f, "txtCode").Text = "A1003";
-                    Ui.Get<DevExpress.XtraEditors.TextEdit>(f, "txtSize").Text = "03";
-                    Ui.Get<DevExpress.XtraEditors.SpinEdit>(f, "spQty").Value = 2;
-                    Ui.Key(f, Keys.F5);
-                }, Ui.Yes))
+                }, Line("A1003", "03", 2), Ui.Yes))
                 {
                     Ui.Call(m, "BarItmBackInput_LinkClicked", null, null);
                     Assert.Null(ui.Error);
@@ -260,13 +266,6 @@ namespace POS.Tests
                 Exec("update t_CheckInput set F_Flag = 1 where F_ShopNum = '0002'");
                 // 录入: a code that does not exist is refused, then one line by barcode and one by goods number + size;
                 // a merged line cannot be deleted
-                Func<string, string, decimal, Action<Form>> line = (code, size, qty) => f =>
-                {
-                    Ui.Get<DevExpress.XtraEditors.TextEdit>(f, "txtCode").Text = code;
-                    Ui.Get<DevExpress.XtraEditors.TextEdit>(f, "txtSize").Text = size;
-                    Ui.Get<DevExpress.XtraEditors.SpinEdit>(f, "spQty").Value = qty;
-                    Ui.Key(f, Keys.F5);
-                };
                 using (Ui ui = new Ui(f =>
                 {
                     Ui.Call(f, "NewBill");
@@ -275,7 +274,7 @@ namespace POS.Tests
                     Ui.Get<DevExpress.XtraGrid.Views.Grid.GridView>(f, "gvList").FocusedRowHandle = 0;
                     Ui.Call(f, "DelBill");
                     f.Close();
-                }, f => { line("X9999", "", 1)(f); f.Close(); }, Ui.Ok, line("6900100202", "", 3), line("A1001", "S", 2), Ui.Ok))
+                }, f => { Line("X9999", "", 1)(f); f.Close(); }, Ui.Ok, Line("6900100202", "", 3), Line("A1001", "S", 2), Ui.Ok))
                 {
                     Ui.Call(m, "navCheckInput1_LinkClicked", null, null);
                     Assert.Null(ui.Error);
