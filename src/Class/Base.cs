@@ -37,13 +37,13 @@ namespace POS.Class
         internal static DbCommand Cmd(DbConnection cn, bool local, string sql, object[] args)
         {
             DbCommand cmd = cn.CreateCommand();
-            cmd.CommandText = local && args.Length > 0 ? Regex.Replace(sql, @"@p\d+", "?") : sql;
-            MatchCollection marks = Regex.Matches(sql, @"@p(\d+)");
-            for (int i = 0; i < (local && args.Length > 0 ? marks.Count : args.Length); i++)
+            MatchCollection marks = local && args.Length > 0 ? Regex.Matches(sql, @"@p(\d+)") : null;
+            cmd.CommandText = marks != null ? Regex.Replace(sql, @"@p\d+", "?") : sql;
+            for (int i = 0; i < (marks != null ? marks.Count : args.Length); i++)
             {
                 DbParameter p = cmd.CreateParameter();
                 p.ParameterName = "@p" + i;
-                p.Value = args[local ? int.Parse(marks[i].Groups[1].Value) : i] ?? DBNull.Value;
+                p.Value = args[marks != null ? int.Parse(marks[i].Groups[1].Value) : i] ?? DBNull.Value;
                 cmd.Parameters.Add(p);
             }
             return cmd;
