@@ -26,7 +26,7 @@ namespace DevExpress.XtraEditors
             Inner = CreateInner();
             Inner.Dock = DockStyle.Fill;
             Controls.Add(Inner);
-            Inner.KeyDown += (s, e) => { OnKeyDown(e); if (!e.Handled && e.KeyCode == Keys.Enter && EnterMoveNextControl && Parent != null) { Parent.SelectNextControl(this, !e.Shift, true, true, true); e.Handled = true; } };
+            Inner.KeyDown += (s, e) => { OnKeyDown(e); if (!e.Handled && e.KeyCode == Keys.Enter && EnterMoveNextControl && Parent != null) { Parent.SelectNextControl(Inner, !e.Shift, true, true, true); e.Handled = true; } };
             Inner.KeyPress += (s, e) => OnKeyPress(e);
             Inner.KeyUp += (s, e) => OnKeyUp(e);
             Inner.Click += (s, e) => OnClick(e);

@@ -155,6 +155,7 @@ namespace POS.Tests
             Assert.Equal(1m, Num("select count(*) from t_PosProm where F_BillNum=@p0 and FAID=3", bill[0]));
         }
 
+        /// <summary>A member's checkout keyed with Enter, the rest on credit.</summary>
         [Fact]
         public void MemberCheckoutTakesCredit()
         {
@@ -171,7 +172,13 @@ namespace POS.Tests
                 b.spCash.Value = b.spTotal.Value - 50;
                 b.spCard.Value = 0;
                 Assert.Equal(50m, b.spOwn.Value);
-                Ui.Call(b, "spOwn_KeyDown", null, new KeyEventArgs(Keys.Enter));
+                // Enter goes from cash to card, past the disabled fields to credit, where it saves
+                b.spCash.Focus();
+                foreach (BaseEdit e in new BaseEdit[] { b.spCash, b.spCard, b.spOwn })
+                {
+                    Assert.True(e.ContainsFocus, e.Name);
+                    Ui.Call(e.Controls[0], "OnKeyDown", new KeyEventArgs(Keys.Enter));
+                }
                 bill[0] = Ui.Get<string>(b, "sBillID");
             });
             Assert.Equal("50.00", Pos(bill[0], "F_OwnMoney"));
