@@ -48,11 +48,12 @@ namespace POS.Tests
 
         static int Count(object o) { return Convert.ToInt32(o); }
 
-        static void Wait(Func<bool> done, int seconds = 180)
+        /// <summary>Waits for a download's worker thread to end. The worker sets the window's labels
+        /// and bars itself, so this thread does not paint them meanwhile (under Mono that races and
+        /// can crash); its prompts are answered from the Ui's own thread.</summary>
+        static void Finish(Form f)
         {
-            DateTime end = DateTime.Now.AddSeconds(seconds);
-            while (!done() && DateTime.Now < end) { Application.DoEvents(); Thread.Sleep(20); }
-            Assert.True(done(), "timed out");
+            Assert.True(Ui.Get<Thread>(f, "t").Join(TimeSpan.FromMinutes(3)), "timed out");
         }
 
         [Fact]
@@ -198,24 +199,31 @@ namespace POS.Tests
             pos.Show();
             Ui.Key(pos, Keys.F11);
             frmDownDataNew f = frmPos.myDownData;
-            Ui.Key(f, Keys.Control | Keys.F8);
-            Ui.Get<CheckEdit>(f, "ckEditIsUseOffLine").Checked = true;
-            Ui.Get<CheckEdit>(f, "chkGoods").Checked = !full;
-            string flag;
-            using (Ui ui = new Ui(answers))
+            try
             {
-                Ui.Call(f, "sbDown_Click", null, null);
-                Wait(() => !Ui.Get<Thread>(f, "t").IsAlive);
-                Assert.Null(ui.Error);
-                flag = Ui.Get<Label>(f, "lbFlag").Text;
-                Assert.Equal(flag == "资料下载完成!~", f.DialogResult == DialogResult.OK);
-                flag += string.Join("", ui.Messages);
+                Ui.Key(f, Keys.Control | Keys.F8);
+                Ui.Get<CheckEdit>(f, "ckEditIsUseOffLine").Checked = true;
+                Ui.Get<CheckEdit>(f, "chkGoods").Checked = !full;
+                string flag;
+                using (Ui ui = new Ui(answers))
+                {
+                    Ui.Call(f, "sbDown_Click", null, null);
+                    Finish(f);
+                    Assert.Null(ui.Error);
+                    flag = Ui.Get<Label>(f, "lbFlag").Text;
+                    Assert.Equal(flag == "资料下载完成!~", f.DialogResult == DialogResult.OK);
+                    flag += string.Join("", ui.Messages);
+                }
+                f.Close();
+                Assert.Null(frmPos.myDownData);
+                return flag;
             }
-            f.Close();
-            Assert.Null(frmPos.myDownData);
-            f.Dispose();
-            pos.Dispose();
-            return flag;
+            finally
+            {
+                frmPos.myDownData = null;
+                f.Dispose();
+                pos.Dispose();
+            }
         }
 
         /// <summary>A bill sold offline (2 × A1002 size 01, cash 398) waiting in the till's local store.</summary>
@@ -290,7 +298,7 @@ namespace POS.Tests
                 {
                     Ui.Get<DateEdit>(f, "DStart").DateTime = new DateTime(1890, 1, 1);
                     Ui.Call(f, "sbDown_Click", null, null);
-                    Wait(() => !Ui.Get<Thread>(f, "t").IsAlive);
+                    Finish(f);
                     Assert.Equal("资料下载完成！！", Ui.Get<Label>(f, "lbFlag").Text);
                     Ui.Cancel(f);
                 }, Ui.Yes))
