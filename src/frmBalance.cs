@@ -742,21 +742,22 @@ namespace POS
                 if (POS.Class.SysVar.iConnect == 1)
                 {
                     // Offline, t_Bill keeps one row per date holding the last bill number used. It
-                    // is updated if the row exists and inserted if not. The #...# delimiters are
-                    // the date literal syntax of the local database.
+                    // is updated if the row exists and inserted if not; after day end the date is
+                    // the next day the bill is numbered for. The #...# delimiters are the date
+                    // literal syntax of the local database.
                     if (sBillID.Length > 0)
                     {
                         string sSql = "";
                         //2005-06-09
-                        sSql = "select * from t_Bill Where F_BillDate =#" + POS.Class.SysVar.GetDateTime().ToString("yyyy-MM-dd") + "#";
+                        sSql = "select * from t_Bill Where F_BillDate =#" + tNewDate.ToString("yyyy-MM-dd") + "#";
                         DataSet dsTest2 = PosData.GetPosDataSet(sSql);
                         if (dsTest2.Tables[0].Rows.Count > 0)
                         {
-                            sSql = "update t_Bill set F_BillNum = '" + SqlText(sBillID) + "' Where F_BillDate =#" + POS.Class.SysVar.GetDateTime().ToString("yyyy-MM-dd") + "#";
+                            sSql = "update t_Bill set F_BillNum = '" + SqlText(sBillID) + "' Where F_BillDate =#" + tNewDate.ToString("yyyy-MM-dd") + "#";
                         }
                         else
                         {
-                            sSql = "insert into t_Bill(F_BillDate, F_BillNum)  values(#" + POS.Class.SysVar.GetDateTime().ToString("yyyy-MM-dd") + "#,'" + SqlText(sBillID) + "')";
+                            sSql = "insert into t_Bill(F_BillDate, F_BillNum)  values(#" + tNewDate.ToString("yyyy-MM-dd") + "#,'" + SqlText(sBillID) + "')";
                         }
                         PosData.ExecutePosSQL(sSql);
                     }
@@ -775,7 +776,7 @@ namespace POS
                     string strSql;
                     // Online, stock is updated by the server procedure. Offline, each line's
                     // quantity is subtracted locally. Everything that follows runs only when that
-                    // step returns an empty string.
+                    // step returns an empty string; any other text is shown as the error.
                     if (POS.Class.SysVar.iConnect == 0)
                         strSql = POS.Class.BaseClass.ExecuteSQL("sp_UpdateStorage 'LS','" + SqlText(sBillID) + "'");
                     else
@@ -823,7 +824,7 @@ namespace POS
                                 PosData.ExecutePosSQL(strSql);
                                 strSql = "insert into t_VIPMRecord(F_BillNum,F_VIPNum,F_Money) values('" + SqlText(sBillID) + "','" + SqlText(sVIPNum) + "'," + spFullMoney.Value.ToString() + ")";
                                 PosData.ExecutePosSQL(strSql);
-                                decVIPNewMoney = decVIPMoney - spCash.Value;
+                                decVIPNewMoney = decVIPMoney - spFullMoney.Value;
                             }
 
                             #region///////会员积分自动处理///////
@@ -1045,7 +1046,7 @@ namespace POS
                             POS.Class.SysVar.SendPayment(sBillID, "005", Convert.ToDouble(spOwn.Value));
                         if (Convert.ToDouble(spBoon.Value) != 0)
                             POS.Class.SysVar.SendPayment(sBillID, "006", Convert.ToDouble(spBoon.Value));
-                        int ielse = POS.Class.SysVar.SendFinish(sBillID, Convert.ToDateTime(tNewDate.ToString("yyyy.MM.dd hh:mm:ss")), Convert.ToDateTime(tNewDate.ToString("yyyy.MM.dd hh:mm:ss")));
+                        int ielse = POS.Class.SysVar.SendFinish(sBillID, Convert.ToDateTime(tNewDate.ToString("yyyy.MM.dd HH:mm:ss")), Convert.ToDateTime(tNewDate.ToString("yyyy.MM.dd HH:mm:ss")));
                     }
                     #endregion
 
@@ -1054,6 +1055,8 @@ namespace POS
                     this.DialogResult = DialogResult.OK;        //关闭界面
                     }
                     }
+                    else
+                        POS.Class.BaseClass.YcErrMsg(strSql);
                 }
                 else
                 {

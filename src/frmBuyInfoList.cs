@@ -138,10 +138,7 @@ namespace POS{
 			//设置焦点行号
 			int rowHandle=gvList.LocateByValue(0,this.gvList.Columns.ColumnByFieldName("F_ID"),BaseClass.frmBillList.strBillNum);
 			if (rowHandle>=0) {
-				// Starts from the first row and moves by the found handle, so focus lands on that
-				// row.
-				gvList.MoveFirst();
-				gvList.MoveBy(rowHandle);
+				gvList.FocusedRowHandle = rowHandle;
 			}
 		}
 		#endregion

@@ -44,10 +44,9 @@ namespace POS
 
             Class.Base bDSBase = new Class.Base();
             DataSet dsTemp = bDSBase.GetRemoteDs("select * from t_DownTime", ServerName, DBName);
-            // This needs at least one row in the remote t_DownTime, because Rows[0] throws on an
-            // empty table. A DBNull F_Server is treated as an empty string, which fails the check
-            // below.
-            if (dsTemp.Tables[0].Rows[0]["F_Server"] == DBNull.Value) ss = ""; else ss = dsTemp.Tables[0].Rows[0]["F_Server"].ToString();
+            // A failed query, an empty remote t_DownTime or a DBNull F_Server is treated as an
+            // empty string, which fails the check below.
+            if (dsTemp == null || dsTemp.Tables[0].Rows.Count == 0 || dsTemp.Tables[0].Rows[0]["F_Server"] == DBNull.Value) ss = ""; else ss = dsTemp.Tables[0].Rows[0]["F_Server"].ToString();
 
 
 
@@ -64,6 +63,8 @@ namespace POS
                 // write to progress, lbFlag and the buttons directly.
                 Control.CheckForIllegalCrossThreadCalls = false;
 
+                try
+                {
                 //更新参数临时变量
                 dtStart = DStart.DateTime;
                 Class.SysClass mysys = new Class.SysClass();
@@ -83,8 +84,6 @@ namespace POS
                 lbFlag.Update();
                 this.Update();
 
-                try
-                {
                     // Every step returns at the first failure. The finally block still re-enables
                     // the buttons. F_Time is not advanced, so the next run covers the same range
                     // again.
@@ -257,12 +256,12 @@ namespace POS
                     //注意YYMM是关键字
                     strSQL = "SELECT MIN(F_Date) AS F_Date, MIN(F_GoodsNum) AS F_GoodsNum, MIN(F_ShopNum) " +
                         "AS F_ShopNum, MIN(F_StorageNum) AS F_StorageNum, MIN(F_SizeNum) AS F_SizeNum, MIN(F_Num) AS F_Num, YYMM, " +
-                        "MIN(F_Price) AS F_Price FROM dbo.t_StorageCheck  WHERE F_ShopNum = '" + Class.SysVar.sShopID + "' AND F_Date >='" + tmpTime.ToString() + "' GROUP BY YYMM";
+                        "MIN(F_Price) AS F_Price FROM dbo.t_StorageCheck  WHERE F_ShopNum = '" + Class.SysVar.sShopID + "' AND F_Date >='" + dtStart.ToString() + "' GROUP BY YYMM";
 
                     // The local database takes Access-style #date# literals, while the server
-                    // query uses a quoted string. Both use tmpTime.ToString() in the current
+                    // query uses a quoted string. Both use dtStart.ToString() in the current
                     // culture.
-                    strDelSQL = "Delete from t_StorageCheck WHERE F_Date >=#" + tmpTime.ToString() + "#";
+                    strDelSQL = "Delete from t_StorageCheck WHERE F_Date >=#" + dtStart.ToString() + "#";
                     if (!GetSaveDataEx("月结库存资料", strSQL, strDelSQL)) return;
 
 
@@ -673,6 +672,7 @@ namespace POS
         #region --下载
         private void sbDown_Click(object sender, EventArgs e)
         {
+            if (t != null && t.IsAlive) return;
             if (Class.BaseClass.YcMsgBox2("真的要将服务器基本数据下载到本地吗？") == DialogResult.No) return;
             // The download runs off the UI thread so the form stays responsive. Closing the form
             // coordinates with this thread through t.

@@ -268,7 +268,7 @@ namespace POS
             if (ServerName.Length == 0) ServerName = svrName;
             POS.Class.Base base1 = new POS.Class.Base();
             DataSet dsFromServerName = base1.GetRemoteDs("select * from t_DownTime", svrName, BaseName);
-            if (dsFromServerName.Tables[0].Rows[0]["F_Server"] == DBNull.Value)
+            if (dsFromServerName == null || dsFromServerName.Tables[0].Rows.Count == 0 || dsFromServerName.Tables[0].Rows[0]["F_Server"] == DBNull.Value)
             {
                 strErr = "";
             }
@@ -284,6 +284,8 @@ namespace POS
             }
             else//继续资料下载过程
             {
+            try
+            {
             cl.GetNewData(dtStart);
             
             #region 下载数据
@@ -298,8 +300,6 @@ namespace POS
             lbFlag.Update();
             this.Update();
 
-            try
-            {
                 sbCancel.Enabled = false;
                 DataSet PosDs = PosData.GetLocalDataSet("select * from t_PosParm");
                 if (sFlag.Contains("1") || PosDs.Tables[0].Rows.Count == 0 )
@@ -522,7 +522,7 @@ namespace POS
                 {
                     if (chkGoods.Checked)
                     {
-                        SynInfo("本店最新库存资料", "t_StorageGoodsDetail", "F_GoodsNum", "F_ShopNum", "F_StorageNum", "F_SizeNum");
+                        if (!SynInfo("本店最新库存资料", "t_StorageGoodsDetail", "F_GoodsNum", "F_ShopNum", "F_StorageNum", "F_SizeNum")) return;
                     }
                     else
                     {
@@ -723,8 +723,9 @@ namespace POS
             else if (sTable == "t_VIPClient" && POS.Class.SysVar.iVersionFlag != 0)
             {
                 strSelOne = POS.Class.SysVar.IniReadValue("System", "selectOneShop", POS.Class.SysVar.sPath + "Set.INI");
+                strSql = "select * from t_VIPClient where F_Flag = 1";
                 if(strSelOne == "1")
-                    strSql = strSql + " where isnull(F_SendShop,'')='"+POS.Class.SysVar.sShopID+"' ";
+                    strSql = strSql + " and isnull(F_SendShop,'')='"+POS.Class.SysVar.sShopID+"' ";
             }
             else if (sTable == "t_VIPClient")
             {

@@ -105,6 +105,7 @@ namespace POS
             {
                 components.Dispose();
             }
+            if (disposing) queryCollection.Dispose();
             base.Dispose(disposing);
         }
 
@@ -1012,8 +1013,13 @@ namespace POS
 
                     }
 
-                    SysVar.IniWriteValue("Database", "strNames", strNames, SysVar.sPath + "Set.INI");
-                    SysVar.IniWriteValue("Database", "strTels", strTels, SysVar.sPath + "Set.INI");
+                    // Without the SMS tab (unregistered or offline) no rows were loaded, so the
+                    // stored SMS settings are kept.
+                    if (tabControl1.TabPages.Contains(tabPage3))
+                    {
+                        SysVar.IniWriteValue("Database", "strNames", strNames, SysVar.sPath + "Set.INI");
+                        SysVar.IniWriteValue("Database", "strTels", strTels, SysVar.sPath + "Set.INI");
+                    }
 
                 }
                 else
@@ -1021,23 +1027,26 @@ namespace POS
 
 
                 //是否需要发送短信
-                string IsSendSms = "0";
-                if (ckEditSendSms.Checked)
-                    IsSendSms = "1";
-                SysVar.IniWriteValue("Database", "strSendSMS", IsSendSms, SysVar.sPath + "Set.INI");
-                SysVar.strSendSMS = IsSendSms;
+                if (tabControl1.TabPages.Contains(tabPage3))
+                {
+                    string IsSendSms = "0";
+                    if (ckEditSendSms.Checked)
+                        IsSendSms = "1";
+                    SysVar.IniWriteValue("Database", "strSendSMS", IsSendSms, SysVar.sPath + "Set.INI");
+                    SysVar.strSendSMS = IsSendSms;
 
-                string IsConsume = "0";
-                if (ckEditConsume.Checked)
-                    IsConsume = "1";
-                SysVar.IniWriteValue("Database", "strConsumeSendSms", IsConsume, SysVar.sPath + "Set.INI");
-                SysVar.strConsumeSendSms = IsConsume;
+                    string IsConsume = "0";
+                    if (ckEditConsume.Checked)
+                        IsConsume = "1";
+                    SysVar.IniWriteValue("Database", "strConsumeSendSms", IsConsume, SysVar.sPath + "Set.INI");
+                    SysVar.strConsumeSendSms = IsConsume;
 
-                string IsFullMoney = "0";
-                if (ckEditFullMoney.Checked)
-                    IsFullMoney = "1";
-                SysVar.IniWriteValue("Database", "strFullMoneySendSms", IsFullMoney, SysVar.sPath + "Set.INI");
-                SysVar.strFullMoneySendSms = IsFullMoney;
+                    string IsFullMoney = "0";
+                    if (ckEditFullMoney.Checked)
+                        IsFullMoney = "1";
+                    SysVar.IniWriteValue("Database", "strFullMoneySendSms", IsFullMoney, SysVar.sPath + "Set.INI");
+                    SysVar.strFullMoneySendSms = IsFullMoney;
+                }
 
                 //设置POS打印机并保存
                 //硬件配置
@@ -1390,7 +1399,7 @@ namespace POS
         {
             foreach (ManagementObject printer in queryCollection)
             {
-                string strPrinterdk = ckBoxCtrlPrint.SelectedItem.ToString();
+                string strPrinterdk = Convert.ToString(ckBoxCtrlPrint.SelectedItem);
                 // The name comparison ignores case. The loop stops at the first printer that
                 // matches.
                 if (string.Compare(printer["Name"].ToString(), strPrinterdk, true) == 0)

@@ -170,6 +170,9 @@ namespace POS
                 ds = pbase.GetRemoteDsEx(strSQL, SysVar.sRemotServer, SysVar.sRemotDB);
             else
                 ds = pbase.GetDs(strSQL);
+            // A failed query keeps the box and the count shown before.
+            if ((ds == null))
+                return iOldMsgCount;
             meNotify.Text = "";
             int i = 0;
             foreach (DataRow rowMsg in ds.Tables[0].Rows)
@@ -563,6 +566,7 @@ namespace POS
             string strSQL = "SELECT F_VIPNum FROM t_VIPClient WHERE F_VIPMoney>0 AND F_OverDate>'2000-01-01' and F_OverDate <'" + SysVar.GetDateTime().ToString() + "'";
 
             DataSet ds = PosData.GetPosDataSet(strSQL);
+            if (ds == null) return;
             if (ds.Tables[0].Rows.Count > 0)
             {
                 frmLostVIPInfo frmLost = new frmLostVIPInfo();

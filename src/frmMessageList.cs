@@ -79,8 +79,8 @@ namespace POS
         {
             base.Retrieve(ldtStart, ldtEnd);
             // When {2} is empty the second test is true, so every shop's messages are returned.
-            // Both dates are cut to midnight, so messages timed later on the end day fall outside
-            // the range.
+            // The start is cut to midnight and the end keeps its time (23:59:59), so the whole
+            // end day is in the range.
             string sql="select * from t_Message where F_Date >= '{0}' and F_Date <= '{1}' and (F_ShopNum = '{2}' or '{2}' = '')";
             POS.Class.Base ba = new POS.Class.Base();
             string ShopNum=POS.Class.SysVar.sShopID;
@@ -90,7 +90,7 @@ namespace POS
             {
                 ShopNum = "";
             }
-            DataSet ds = ba.GetDs(string.Format(sql, ldtStart.Date.ToString(), ldtEnd.Date.ToString(),(ShopNum ?? "").Replace("'", "''")));
+            DataSet ds = ba.GetDs(string.Format(sql, ldtStart.Date.ToString(), ldtEnd.ToString(),(ShopNum ?? "").Replace("'", "''")));
             this.gcList.DataSource = ds.Tables[0].DefaultView;
         }
 

@@ -99,7 +99,7 @@ namespace POS
             if (!bIsChang) return;
 
             // Any empty editor leaves the total unchanged instead of failing the conversion.
-            if (this.spCard.EditValue == null || this.spCash.EditValue == null || this.spEditOutMoney.EditValue == null)
+            if (Convert.ToString(this.spCard.EditValue) == "" || Convert.ToString(this.spCash.EditValue) == "" || Convert.ToString(this.spEditOutMoney.EditValue) == "")
                 return;
 
             decimal decCard = Convert.ToDecimal(this.spCard.EditValue.ToString());

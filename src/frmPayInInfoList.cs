@@ -122,13 +122,12 @@ namespace POS
             DataSet dd = ds.GetDs(sql);
             this.gcList.DataSource = dd.Tables[0].DefaultView;
 
-            // The row matching strBillNum in F_Id gets focus. MoveFirst then MoveBy steps that
-            // many rows to it. When no row matches, focus stays where the new data source left it.
-            int intRow = this.gvList.LocateByValue(0, this.gvList.Columns.ColumnByFieldName("F_Id"), strBillNum);
+            // The row matching decCurID (the bill just added or edited) in F_Id gets focus. When no
+            // row matches, focus stays where the new data source left it.
+            int intRow = this.gvList.LocateByValue(0, this.gvList.Columns.ColumnByFieldName("F_Id"), decCurID);
             if (intRow >= 0)
             {
-                gvList.MoveFirst();
-                gvList.MoveBy(intRow);
+                gvList.FocusedRowHandle = intRow;
             }
         }
 

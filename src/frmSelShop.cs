@@ -353,6 +353,7 @@ namespace POS
         private void comBoxShopType_SelectedIndexChanged(object sender, EventArgs e)
         {
             FillShop(this.strSelectArea);
+            checkEdit1_CheckedChanged(null, null);
         }
     }
 }

@@ -149,6 +149,7 @@ namespace POS
             fm.strUpdateUID = dr["F_UID"].ToString();
             fm.strUpdateUName = dr["F_Name"].ToString();
             fm.ShowDialog();
+            fm.Dispose();
 
             int intRowHandle = this.GVUser.LocateByValue(0, this.GVUser.Columns["F_UID"], dr["F_UID"].ToString());
             this.GVUser.FocusedRowHandle = intRowHandle;
@@ -224,7 +225,12 @@ namespace POS
 
         private void spBtnSetShop_Click(object sender, System.EventArgs e)
         {
-            this.DoSetShop(1);
+            POS.Class.SysClass userRight = new POS.Class.SysClass();
+            if (!userRight.GetRight(POS.Class.SysVar.sUID, "F21"))
+            {
+                POS.Class.BaseClass.YcMsg("你没有此功能权限！");
+            }
+            else this.DoSetShop(1);
         }
 
         private void spBtnEsc_Click(object sender, System.EventArgs e)

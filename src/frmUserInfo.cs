@@ -336,7 +336,8 @@ namespace POS
                 DataSet ds = ((DataView)bsUser.DataSource).Table.DataSet;
 
                 String encryptPwd = System.Web.Security.FormsAuthentication.HashPasswordForStoringInConfigFile("123", "MD5").Substring(0, 28);
-                ds.Tables[0].Rows[0]["F_Psw"] = encryptPwd;
+                if (booEdit == false)
+                    ds.Tables[0].Rows[0]["F_Psw"] = encryptPwd;
                 ds.Tables[0].Rows[0]["F_ShopNum"] = POS.Class.SysVar.sShopID;      //存储编号
                 int iResult = myClass.SaveData(ds, "select * from t_PosUser where F_UID='" + QuoteSql(strUserNum) + "'");
                 if (iResult == 0)

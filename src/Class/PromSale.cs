@@ -625,7 +625,7 @@ namespace POS.Class
 
                     if (drPromSale["FMode7Money"] != DBNull.Value)
                     {
-                        if (Convert.ToBoolean(drPromSale["FMode7Check"]))//1：按倍数
+                        if (drPromSale["FMode7Check"] != DBNull.Value && Convert.ToBoolean(drPromSale["FMode7Check"]))//1：按倍数
                         {
                             // With multiples on, the gift value in txtBoon is counted per full
                             // multiple of the quantity threshold.
@@ -837,7 +837,7 @@ namespace POS.Class
                     // A fixed promotion price is undone only on a flagged line whose price differs
                     // from its original price.
                     if (drGoods["F_Flag"].ToString() != "正常" &&
-                        drGoods["F_Price"] != drGoods["F_OldPrice"])//初始化价格
+                        !drGoods["F_Price"].Equals(drGoods["F_OldPrice"]))//初始化价格
                     {
                         drGoods["F_Price"] = drGoods["F_OldPrice"];
                         drGoods["F_Flag"] = "正常";
@@ -1395,13 +1395,18 @@ namespace POS.Class
                 }
                 if (Convert.ToInt32(drProm["FPromCon"]) == 4)//累计购物积分
                 {
-                    if (Convert.ToDecimal(myPos.decCent) >= Convert.ToDecimal(drProm["FCon4Cent"]))
+                    decimal decCononMoney = 0;//促销条件-购物积分
+                    if (drProm["FCon4Cent"] != DBNull.Value)
+                        decCononMoney = Convert.ToDecimal(drProm["FCon4Cent"]);
+                    if (Convert.ToDecimal(myPos.decCent) >= decCononMoney)
                     {
                         if (Convert.ToBoolean(drProm["FMode7Check"]))//按倍数
                         {
                             // Points and threshold are each rounded to whole numbers before
-                            // integer division. A threshold of 0 makes this division throw.
-                            int tin = Convert.ToInt32(myPos.decCent) / Convert.ToInt32(drProm["FCon4Cent"]);
+                            // integer division. A zero threshold gives 0 multiples, so no gift.
+                            int tin = 0;
+                            if (decCononMoney != 0)
+                                tin = Convert.ToInt32(myPos.decCent) / Convert.ToInt32(decCononMoney);
                             decMoney1 = Convert.ToDecimal(drProm["FMode7Money"]) * tin;
                         }
                         else
@@ -1778,7 +1783,7 @@ namespace POS.Class
                                 if (sHZMoney >= decConQty)
                                 {
                                     if (booMulti)
-                                        iMaxQty = Convert.ToInt32(sHZMoney) / Convert.ToInt32(decConQty) * iWarrantQty;
+                                        iMaxQty = Convert.ToInt32(Math.Floor(sHZMoney / decConQty)) * iWarrantQty;
                                     else
                                         iMaxQty = iWarrantQty;
                                 }
@@ -1812,7 +1817,7 @@ namespace POS.Class
                                 if (sHZMoney >= decConQty)
                                 {
                                     if (booMulti)
-                                        iMaxQty = Convert.ToInt32(sHZMoney) / Convert.ToInt32(decConQty) * iWarrantQty;
+                                        iMaxQty = Convert.ToInt32(Math.Floor(sHZMoney / decConQty)) * iWarrantQty;
                                     else
                                         iMaxQty = iWarrantQty;
                                 }
@@ -1846,7 +1851,7 @@ namespace POS.Class
                             if (myPos.decCent >= decConQty)
                             {
                                 if (booMulti)
-                                    iMaxQty = Convert.ToInt32(myPos.decCent) / Convert.ToInt32(decConQty) * iWarrantQty;
+                                    iMaxQty = decConQty == 0 ? 0 : Convert.ToInt32(myPos.decCent) / Convert.ToInt32(decConQty) * iWarrantQty;
                                 else
                                     iMaxQty = iWarrantQty;
                             }
@@ -2358,11 +2363,11 @@ namespace POS.Class
                     return;
                 foreach (DataRow row in mp6.Rows)
                 {
-                    // decMaxPrice starts at 0 and the test is >=, so the first row always
+                    // decMaxPrice starts at 0 and the test is >=, so the first sold row always
                     // qualifies and the highest original price wins; on ties the later row wins.
-                    // drCurMax is therefore never null here. Rows of every quantity, including
-                    // returns, take part in this comparison.
-                    if (Convert.ToDecimal(row["F_OldPrice"]) >= decMaxPrice) //货品原价
+                    // drCurMax is therefore never null here. Only rows with a positive quantity
+                    // take part, so a return line is never chosen as the paid item.
+                    if (Convert.ToDecimal(row["F_Qty"]) > 0 && Convert.ToDecimal(row["F_OldPrice"]) >= decMaxPrice) //货品原价
                     {
                         decMaxPrice = Convert.ToDecimal(row["F_OldPrice"]);
                         drCurMax = row;

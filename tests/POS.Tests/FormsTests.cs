@@ -188,12 +188,17 @@ namespace POS.Tests
             {
                 Ui.Get<TextEdit>(f, "txtMain").Text = "主题";
                 Ui.Get<MemoEdit>(f, "txtMessage").Text = text;
+                Ui.Get<DateTimePicker>(f, "dtMsgDate").Value = DateTime.Now;   // listed though later than midnight
                 Ui.Call(f, "btnGetShops_Click", null, null);
                 Ui.Key(f, Keys.F2);
             },
             s =>
             {
                 CheckedListBoxControl ck = ((frmSelShop)s).ckShop;
+                Ui.Get<CheckEdit>(s, "ckEdit").Checked = true;
+                Ui.Get<ComboBox>(s, "comBoxShopType").SelectedIndex = 1;   // select-all holds for the new list
+                Assert.True(ck.ItemCount > 0 && ck.CheckedItems.Count == ck.ItemCount);
+                Ui.Get<ComboBox>(s, "comBoxShopType").SelectedIndex = 0;
                 for (int i = 0; i < ck.ItemCount; i++)
                     ck.SetItemChecked(i, "0002,0003".Contains(ck.GetItemValue(i).ToString()));
                 Ui.Call(s, "simpleButton1_Click", null, null);
@@ -280,10 +285,10 @@ namespace POS.Tests
                 uid = Count("select F_UID from t_PosUser where F_Name = 'T新用户'");
                 shops = Count("select string_agg(F_ShopNum, ',') from t_PosUserShop where F_UID = @p0", uid);
                 Focus(u, "GVUser", "F_UID", uid);
-                Ui.Call(u, "spBtnEdit_Click", null, null);
-                name = Count("select F_Name from t_PosUser where F_UID = @p0", uid);
                 Ui.Call(u, "spBtnPsw_Click", null, null);
                 psw = Count("select F_Psw from t_PosUser where F_UID = @p0", uid);
+                Ui.Call(u, "spBtnEdit_Click", null, null);   // keeps the new password
+                name = Count("select F_Name from t_PosUser where F_UID = @p0", uid);
                 u.Close();
             },
             f =>
@@ -299,14 +304,14 @@ namespace POS.Tests
                 Ui.Call(s, "spBtnAdd_Click", null, null);
                 Ui.Call(s, "smpBtnOK_Click", null, null);
             },
-            f => { Type(f, "txtEdUserName", "T改名"); Ui.Call(f, "smpBtnOK_Click", null, null); },
             f =>
             {
                 Ui.Get<TextEdit>(f, "textEdit1").Text = "123";
                 Ui.Get<TextEdit>(f, "textEdit2").Text = "456";
                 Ui.Get<TextEdit>(f, "textEdit3").Text = "456";
                 Ui.Call(f, "simpleButton1_Click", null, null);
-            }, Ui.Ok))
+            }, Ui.Ok,
+            f => { Type(f, "txtEdUserName", "T改名"); Ui.Call(f, "smpBtnOK_Click", null, null); }))
             {
                 Menu("barUserManage_ItemClick");
                 Assert.Null(ui.Error);
@@ -335,8 +340,20 @@ namespace POS.Tests
                     Assert.Equal(new[] { "你没有此功能权限！" }, ui.Messages);
                     Assert.DoesNotContain("frmUser", ui.Windows);
                 }
+                // with the list's right (F18) alone: shop assignment needs the edit right too
+                new Base().ExecuteSQL("update t_PosRight set F18 = true where F_Group = '收银员'");
+                using (Ui ui = As("1001", u => { Focus(u, "GVUser", "F_UID", "1001"); Ui.Call(u, "spBtnSetShop_Click", null, null); u.Close(); }, Ui.Ok))
+                {
+                    Menu("barUserManage_ItemClick");
+                    Assert.Equal(new[] { "你没有此功能权限！" }, ui.Messages);
+                    Assert.DoesNotContain("frmSetShop", ui.Windows);
+                }
             }
-            finally { Session.SignIn(); }
+            finally
+            {
+                new Base().ExecuteSQL("update t_PosRight set F18 = false where F_Group = '收银员'");
+                Session.SignIn();
+            }
             using (Ui ui = Job(u =>
             {
                 Ui.Call(u, "spBtnAdd_Click", null, null);

@@ -160,6 +160,13 @@ namespace POS.Tests
                 Assert.Contains("frmMsgShow", Run(() => Ui.Call(f, "SelectClick", null, null)));
                 Assert.Contains("frmMessageList", Run(() => Ui.Call(f, "linkMessage_OpenLink", null, null)));
                 Assert.Contains("frmSetMsg", Run(() => Ui.Call(f, "LinkEditRefersh_OpenLink", null, null)));
+
+                // the current server out of reach: the pane keeps its messages, the load's member check passes
+                string shown = me.Text, db = SysVar.sDB;
+                SysVar.sDB = "nodb";
+                try { Run(() => { Ui.Call(f, "tmMsg_Tick", null, null); Ui.Call(f, "DoLostVIP"); }, Ui.Ok); }
+                finally { SysVar.sDB = db; }
+                Assert.Equal(shown, me.Text);
             }
             finally { Close(f); }
         }

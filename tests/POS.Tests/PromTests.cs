@@ -63,6 +63,24 @@ namespace POS.Tests
             pos.Dispose();
         }
 
+        /// <summary>Runs the sale with a promotion's settings changed at head office, restored after it.</summary>
+        static void Altered(int faid, string set, string undo, Action<frmPos> job, string vip = "")
+        {
+            POS.Class.Base b = new POS.Class.Base();
+            Assert.Equal(0, b.ExecuteSQL("update t_PromSale set " + set + " where FAID = @p0", faid));
+            frmPos pos = null;
+            try
+            {
+                pos = Open(vip);
+                job(pos);
+            }
+            finally
+            {
+                if (pos != null) Shut(pos);
+                b.ExecuteSQL("update t_PromSale set " + undo + " where FAID = @p0", faid);
+            }
+        }
+
         static void Same(DataRow dr, decimal price, decimal dis, string flag)
         {
             Assert.Equal(new object[] { price, dis, flag }, new object[] { Convert.ToDecimal(dr["F_Price"]), Convert.ToDecimal(dr["F_Discount"]), dr["F_Flag"] });
@@ -138,6 +156,28 @@ namespace POS.Tests
                 Same(Line(pos, 1), 99, 80, "促销打折");
             }
             finally { Shut(pos); }
+        }
+
+        [Fact]   // 6 with the receipt's dearest line paying (FAID 13 set so): a dearer return line is not that line
+        public void BuyOneGetOneLeavesReturnLinesOut()
+        {
+            Altered(13, "FCon6Flag = 0", "FCon6Flag = 1", pos =>
+            {
+                Scan(pos, "P2001", -1);
+                Scan(pos, "P2003,P2002");
+                Same(Line(pos, 1), 80, 100, "正常");
+                Same(Line(pos, 2), 0, 100, "促销赠送");
+            });
+        }
+
+        [Fact]   // 4 → 7 by multiples with no points threshold (FAID 15 set so): no multiple, so no gift
+        public void PointsGiftByMultiplesWithoutThresholdGivesNothing()
+        {
+            Altered(15, "FCon4Cent = 0, FMode7Check = true", "FCon4Cent = 20000, FMode7Check = false", pos =>
+            {
+                Scan(pos, "P2002");
+                Assert.Equal("", pos.txtBoon.Text);
+            }, "8000010");
         }
 
         [Fact]   // condition 5, members only (FAID 12): refused without a member card, set price with one

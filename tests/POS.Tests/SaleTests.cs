@@ -307,6 +307,75 @@ namespace POS.Tests
         }
 
         [Fact]
+        public void StockUpdateErrorIsShown()
+        {
+            Base b = new Base();
+            Assert.Equal(0, b.ExecuteSQL("alter table t_StorageGoodsDetail add constraint t_nostock check (F_GoodsNum <> 'A1003') not valid"));
+            string[] bill = new string[1];
+            Action<Form> pay = Pay(bill);
+            try
+            {
+                Ui ui = Sale(pos =>
+                {
+                    Scan(pos, "6900100304");
+                    Ui.Key(pos, Keys.F12);
+                }, f => { pay(f); f.Close(); }, Ui.Ok);
+                Assert.Contains(ui.Messages, m => m.Contains("t_nostock"));
+                Assert.Equal("369.00", Pos(bill[0], "F_Money"));
+            }
+            finally { b.ExecuteSQL("alter table t_StorageGoodsDetail drop constraint t_nostock"); }
+        }
+
+        [Fact]   // Set.INI's Heading=1: each sale is fed as it is saved, with its own time
+        public void AfternoonSaleIsFedWithItsTime()
+        {
+            string[] bill = new string[1];
+            Base b = new Base();
+            Assert.Equal(0, b.ExecuteSQL("create or replace function getdate() returns timestamp language sql stable as 'select current_date + time ''15:30'''"));
+            try
+            {
+                Sale(pos =>
+                {
+                    Scan(pos, "A1001");
+                    Ui.Key(pos, Keys.F12);
+                }, Pay(bill));
+            }
+            finally { b.ExecuteSQL("create or replace function getdate() returns timestamp language sql stable as 'select localtimestamp'"); }
+            string finish = Array.FindLast(File.ReadAllLines(Path.Combine(SysVar.sPath, "Feed", "sent.log")), l => l.Contains("Finish\t" + bill[0]));
+            Assert.EndsWith("\t15:30:00", finish);
+        }
+
+        [Fact]
+        public void OfflineSaleAfterDayEndIsNumberedForNextDay()
+        {
+            string[] bill = new string[1];
+            DateTime next = DateTime.Today.AddDays(1);
+            try
+            {
+                Sale(pos =>
+                {
+                    Ui.Key(pos, Keys.Control | Keys.L);
+                    Assert.Equal("", PosData.ExecutePosSQL("insert into t_DayCount (F_Date, F_ShopNum, F_Tag, F_Opertor) values (@p0, @p1, @p2, 'T日结')", DateTime.Now, SysVar.sShopID, SysVar.sTag));
+                    Scan(pos, "6900100304");
+                    Ui.Key(pos, Keys.F12);
+                }, Ui.Yes, Pay(bill));
+                Assert.Contains(next.ToString("MMdd"), bill[0]);
+                DataTable dt = PosData.GetLocalDataSet("select F_BillNum from t_Bill where F_BillDate = @p0", next).Tables[0];
+                Assert.Equal(bill[0], dt.Rows.Count == 0 ? null : dt.Rows[0][0]);
+            }
+            finally
+            {
+                SysVar.iConnect = 0;
+                SysVar.sServer = SysVar.sRemotServer;
+                SysVar.IniWriteValue("Database", "intNetState", "0", SysVar.sPath + "Set.INI");
+                PosData.ExecuteLocalSQL("delete from t_DayCount where F_Opertor = 'T日结'");
+                PosData.ExecuteLocalSQL("delete from t_Bill where F_BillDate = @p0", next);
+                PosData.ExecuteLocalSQL("delete from t_PosDetail where F_BillNum = @p0", bill[0] ?? "");
+                PosData.ExecuteLocalSQL("delete from t_Pos where F_BillNum = @p0", bill[0] ?? "");
+            }
+        }
+
+        [Fact]
         public void OfflineSaleIsKeptLocallyAndSentUp()
         {
             decimal s = Stock("A1003", "04");

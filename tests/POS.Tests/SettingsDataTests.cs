@@ -138,6 +138,21 @@ namespace POS.Tests
                         Assert.Equal(bad.Length == 1 ? "电话号码格式不正确！" : "电话号码13800000001重复！", ui.Messages[0]);
                     }
                 Assert.Equal(tels, SysVar.IniReadValue2("Database", "strTels", Ini));
+
+                // without SMS registration the SMS tab is gone: saving keeps the stored recipients and flags
+                SysVar.IniWriteValue("Database", "strTels", "13800000001", Ini);
+                SysVar.IniWriteValue("Database", "strSendSMS", "1", Ini);
+                using (frmMain m = Main())
+                using (Ui ui = new Ui(f => Ui.Call(f, "smpBtnOK_Click", null, null), Ui.Ok))
+                    try
+                    {
+                        SysVar.strSmsIsReg = "0";
+                        Ui.Call(m, "navBarLocalSetting_LinkClicked", null, null);
+                        Assert.Equal(new[] { "本地参数设置成功！" }, ui.Messages);
+                    }
+                    finally { SysVar.strSmsIsReg = "1"; }
+                Assert.Equal("13800000001", SysVar.IniReadValue2("Database", "strTels", Ini));
+                Assert.Equal("1", IniGet("Database", "strSendSMS"));
             });
             using (Ui ui = new Ui(Ui.Ok))
             using (frmMain m = Main("1001"))
@@ -285,19 +300,37 @@ namespace POS.Tests
                 SysVar.IniWriteValue("ServerList", "Server1", "other", Ini);
                 Assert.EndsWith("远程服务器不合法,请联系供应商！", Download(false, Ui.Ok));
             });
+            // the head office's database out of reach: both downloads refuse the same way
+            KeepIni(() =>
+            {
+                SysVar.IniWriteValue("Database", "RemoteDB", "nodb", Ini);
+                Assert.EndsWith("远程服务器不合法,请联系供应商！", Download(false, Ui.Ok, Ui.Ok));
+                using (frmMain m = Main())
+                using (Ui ui = new Ui(f => { Ui.Call(f, "sbDown_Click", null, null); Finish(f); Ui.Cancel(f); }, Ui.Yes, Ui.Ok, Ui.Ok))
+                {
+                    Ui.Call(m, "navDownData_LinkClicked", null, null);
+                    Assert.Null(ui.Error);
+                    Assert.Equal("远程服务器不合法,请联系供应商！", ui.Messages[ui.Messages.Count - 1]);
+                }
+            });
         }
 
         [Fact]
         public void OldDownloadFromMainCopiesHeadOffice()
         {
             frmMain m = Main();
+            Base b = new Base();
+            string yymm = DateTime.Now.ToString("yyyyMM");
             Assert.Equal("", PosData.ExecuteLocalSQL("delete from t_Goods where F_GoodsNum='A1002'"));
+            // a stock check of this month, taken a minute ago
+            Assert.Equal(0, b.ExecuteSQL("insert into t_StorageCheck values (now() - interval '1 minute', 'A1001', '0002', '0002', '01', 1, @p0, 99)", yymm));
             KeepIni(() =>
             {
                 using (Ui ui = new Ui(f =>
                 {
                     Ui.Get<DateEdit>(f, "DStart").DateTime = new DateTime(1890, 1, 1);
                     Ui.Call(f, "sbDown_Click", null, null);
+                    Ui.Call(f, "sbDown_Click", null, null);   // pressed again while it runs: no second download
                     Finish(f);
                     Assert.Equal("资料下载完成！！", Ui.Get<Label>(f, "lbFlag").Text);
                     Ui.Cancel(f);
@@ -305,8 +338,12 @@ namespace POS.Tests
                 {
                     Ui.Call(m, "navDownData_LinkClicked", null, null);
                     Assert.Null(ui.Error);
+                    Assert.Equal(new[] { "真的要将服务器基本数据下载到本地吗？" }, ui.Messages);
                 }
             });
+            b.ExecuteSQL("delete from t_StorageCheck where YYMM = @p0", yymm);
+            Assert.Equal(1, Count(Loc("select count(*) from t_StorageCheck where YYMM = @p0", yymm)));
+            PosData.ExecuteLocalSQL("delete from t_StorageCheck where YYMM = @p0", yymm);
             Assert.Equal(1, Count(Loc("select count(*) from t_Goods where F_GoodsNum='A1002'")));
             m.Dispose();
         }
