@@ -323,7 +323,7 @@ namespace POS.Tests
                 Assert.Contains(ui.Messages, m => m.Contains("t_nostock"));
                 Assert.Equal("369.00", Pos(bill[0], "F_Money"));
             }
-            finally { b.ExecuteSQL("alter table t_StorageGoodsDetail drop constraint t_nostock"); }
+            finally { Assert.Equal(0, b.ExecuteSQL("do 'begin alter table t_StorageGoodsDetail drop constraint t_nostock; end'")); }
         }
 
         [Fact]   // Set.INI's Heading=1: each sale is fed as it is saved, with its own time
