@@ -40,6 +40,15 @@ namespace POS.Tests
             return Convert.ToString(Session.Scalar("select " + col + " from t_Pos where F_BillNum=@p0", bill));
         }
 
+        /// <summary>Puts a till a test left offline back online (the head office as current server).</summary>
+        static void Online()
+        {
+            if (SysVar.iConnect != 1) return;
+            SysVar.iConnect = 0;
+            SysVar.sServer = SysVar.sRemotServer;
+            SysVar.IniWriteValue("Database", "intNetState", "0", SysVar.sPath + "Set.INI");
+        }
+
         /// <summary>Answers frmBalance: the card part (the rest cash) and Enter in the field that saves.</summary>
         static Action<Form> Pay(string[] bill, decimal card = 0)
         {
@@ -365,9 +374,7 @@ namespace POS.Tests
             }
             finally
             {
-                SysVar.iConnect = 0;
-                SysVar.sServer = SysVar.sRemotServer;
-                SysVar.IniWriteValue("Database", "intNetState", "0", SysVar.sPath + "Set.INI");
+                Online();
                 PosData.ExecuteLocalSQL("delete from t_DayCount where F_Opertor = 'T日结'");
                 PosData.ExecuteLocalSQL("delete from t_Bill where F_BillDate = @p0", next);
                 PosData.ExecuteLocalSQL("delete from t_PosDetail where F_BillNum = @p0", bill[0] ?? "");
@@ -397,15 +404,7 @@ namespace POS.Tests
                     Assert.Equal(0, SysVar.iConnect);
                 }, Ui.Yes, Pay(bill), f => { Ui.Call(f, "sbUp_Click", null, null); f.Close(); }, Ui.Ok, Ui.Yes);
             }
-            finally
-            {
-                if (SysVar.iConnect == 1)
-                {
-                    SysVar.iConnect = 0;
-                    SysVar.sServer = SysVar.sRemotServer;
-                    SysVar.IniWriteValue("Database", "intNetState", "0", SysVar.sPath + "Set.INI");
-                }
-            }
+            finally { Online(); }
             Assert.Equal("369.00", Pos(bill[0], "F_Money"));
             Assert.Equal(s - 1, Stock("A1003", "04"));
         }
