@@ -9,19 +9,19 @@ namespace POS
 {
     public class frmUpdatePsw : BaseClass.frmDialog
     {
-        public string strUpdateUID = "";                     //Идентификатор пользователя
+        public string strUpdateUID = "";                     //用户代码
         public string strUpdateUName = "";                 //用户名称
 
         private System.ComponentModel.IContainer components = null;
-        private System.Windows.Forms.Label label1;
-        private DevExpress.XtraEditors.TextEdit textEdit1;
+        private System.Windows.Forms.Label lblUser;
+        private DevExpress.XtraEditors.TextEdit txtOldPsw;
         private System.Windows.Forms.Label label2;
         private System.Windows.Forms.Label label3;
         private System.Windows.Forms.Label label4;
-        private DevExpress.XtraEditors.TextEdit textEdit2;
-        private DevExpress.XtraEditors.TextEdit textEdit3;
-        private DevExpress.XtraEditors.SimpleButton simpleButton1;
-        private DevExpress.XtraEditors.SimpleButton simpleButton2;
+        private DevExpress.XtraEditors.TextEdit txtNewPsw;
+        private DevExpress.XtraEditors.TextEdit txtCheckPsw;
+        private DevExpress.XtraEditors.SimpleButton sbOK;
+        private DevExpress.XtraEditors.SimpleButton sbCancel;
 
         /// <summary>
         /// 清理所有正在使用的资源。
@@ -36,43 +36,43 @@ namespace POS
             base.Dispose(disposing);
         }
 
-        #region Код, автоматически созданный конструктором форм
+        #region Windows 窗体设计器生成的代码
 
         private void InitializeComponent()
         {
-            this.label1 = new System.Windows.Forms.Label();
-            this.textEdit1 = new DevExpress.XtraEditors.TextEdit();
+            this.lblUser = new System.Windows.Forms.Label();
+            this.txtOldPsw = new DevExpress.XtraEditors.TextEdit();
             this.label2 = new System.Windows.Forms.Label();
             this.label3 = new System.Windows.Forms.Label();
             this.label4 = new System.Windows.Forms.Label();
-            this.textEdit2 = new DevExpress.XtraEditors.TextEdit();
-            this.textEdit3 = new DevExpress.XtraEditors.TextEdit();
-            this.simpleButton1 = new DevExpress.XtraEditors.SimpleButton();
-            this.simpleButton2 = new DevExpress.XtraEditors.SimpleButton();
-            ((System.ComponentModel.ISupportInitialize)(this.textEdit1.Properties)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.textEdit2.Properties)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.textEdit3.Properties)).BeginInit();
+            this.txtNewPsw = new DevExpress.XtraEditors.TextEdit();
+            this.txtCheckPsw = new DevExpress.XtraEditors.TextEdit();
+            this.sbOK = new DevExpress.XtraEditors.SimpleButton();
+            this.sbCancel = new DevExpress.XtraEditors.SimpleButton();
+            ((System.ComponentModel.ISupportInitialize)(this.txtOldPsw.Properties)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtNewPsw.Properties)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtCheckPsw.Properties)).BeginInit();
             this.SuspendLayout();
             // 
-            // label1
+            // lblUser
             // 
-            this.label1.AutoSize = true;
-            this.label1.ForeColor = System.Drawing.SystemColors.HotTrack;
-            this.label1.Location = new System.Drawing.Point(64, 9);
-            this.label1.Name = "label1";
-            this.label1.Size = new System.Drawing.Size(41, 12);
-            this.label1.TabIndex = 0;
-            this.label1.Text = "label1";
+            this.lblUser.AutoSize = true;
+            this.lblUser.ForeColor = System.Drawing.SystemColors.HotTrack;
+            this.lblUser.Location = new System.Drawing.Point(64, 9);
+            this.lblUser.Name = "label1";
+            this.lblUser.Size = new System.Drawing.Size(41, 12);
+            this.lblUser.TabIndex = 0;
+            this.lblUser.Text = "label1";
             // 
-            // textEdit1
+            // txtOldPsw
             // 
-            this.textEdit1.EditValue = "";
-            this.textEdit1.EnterMoveNextControl = true;
-            this.textEdit1.Location = new System.Drawing.Point(105, 47);
-            this.textEdit1.Name = "textEdit1";
-            this.textEdit1.Properties.PasswordChar = '*';
-            this.textEdit1.Size = new System.Drawing.Size(153, 21);
-            this.textEdit1.TabIndex = 1;
+            this.txtOldPsw.EditValue = "";
+            this.txtOldPsw.EnterMoveNextControl = true;
+            this.txtOldPsw.Location = new System.Drawing.Point(105, 47);
+            this.txtOldPsw.Name = "textEdit1";
+            this.txtOldPsw.Properties.PasswordChar = '*';
+            this.txtOldPsw.Size = new System.Drawing.Size(153, 21);
+            this.txtOldPsw.TabIndex = 1;
             // 
             // label2
             // 
@@ -101,68 +101,68 @@ namespace POS
             this.label4.TabIndex = 4;
             this.label4.Text = "校验新密码:";
             // 
-            // textEdit2
+            // txtNewPsw
             // 
-            this.textEdit2.EnterMoveNextControl = true;
-            this.textEdit2.Location = new System.Drawing.Point(105, 74);
-            this.textEdit2.Name = "textEdit2";
-            this.textEdit2.Properties.PasswordChar = '*';
-            this.textEdit2.Size = new System.Drawing.Size(153, 21);
-            this.textEdit2.TabIndex = 2;
+            this.txtNewPsw.EnterMoveNextControl = true;
+            this.txtNewPsw.Location = new System.Drawing.Point(105, 74);
+            this.txtNewPsw.Name = "textEdit2";
+            this.txtNewPsw.Properties.PasswordChar = '*';
+            this.txtNewPsw.Size = new System.Drawing.Size(153, 21);
+            this.txtNewPsw.TabIndex = 2;
             // 
-            // textEdit3
+            // txtCheckPsw
             // 
-            this.textEdit3.EnterMoveNextControl = true;
-            this.textEdit3.Location = new System.Drawing.Point(105, 101);
-            this.textEdit3.Name = "textEdit3";
-            this.textEdit3.Properties.PasswordChar = '*';
-            this.textEdit3.Size = new System.Drawing.Size(153, 21);
-            this.textEdit3.TabIndex = 3;
+            this.txtCheckPsw.EnterMoveNextControl = true;
+            this.txtCheckPsw.Location = new System.Drawing.Point(105, 101);
+            this.txtCheckPsw.Name = "textEdit3";
+            this.txtCheckPsw.Properties.PasswordChar = '*';
+            this.txtCheckPsw.Size = new System.Drawing.Size(153, 21);
+            this.txtCheckPsw.TabIndex = 3;
             // 
-            // simpleButton1
+            // sbOK
             // 
-            this.simpleButton1.Appearance.Font = new System.Drawing.Font("Tahoma", 8.25F);
-            this.simpleButton1.Appearance.Options.UseFont = true;
-            this.simpleButton1.Location = new System.Drawing.Point(102, 142);
-            this.simpleButton1.Name = "simpleButton1";
-            this.simpleButton1.Size = new System.Drawing.Size(75, 23);
-            this.simpleButton1.TabIndex = 7;
-            this.simpleButton1.Text = "确定(&O)";
-            this.simpleButton1.Click += new System.EventHandler(this.simpleButton1_Click);
+            this.sbOK.Appearance.Font = new System.Drawing.Font("Tahoma", 8.25F);
+            this.sbOK.Appearance.Options.UseFont = true;
+            this.sbOK.Location = new System.Drawing.Point(102, 142);
+            this.sbOK.Name = "simpleButton1";
+            this.sbOK.Size = new System.Drawing.Size(75, 23);
+            this.sbOK.TabIndex = 7;
+            this.sbOK.Text = "确定(&O)";
+            this.sbOK.Click += new System.EventHandler(this.sbOK_Click);
             // 
-            // simpleButton2
+            // sbCancel
             // 
-            this.simpleButton2.Appearance.Font = new System.Drawing.Font("Tahoma", 8.25F);
-            this.simpleButton2.Appearance.Options.UseFont = true;
-            this.simpleButton2.Location = new System.Drawing.Point(183, 142);
-            this.simpleButton2.Name = "simpleButton2";
-            this.simpleButton2.Size = new System.Drawing.Size(75, 23);
-            this.simpleButton2.TabIndex = 8;
-            this.simpleButton2.Text = "取消(&C)";
-            this.simpleButton2.Click += new System.EventHandler(this.simpleButton2_Click);
+            this.sbCancel.Appearance.Font = new System.Drawing.Font("Tahoma", 8.25F);
+            this.sbCancel.Appearance.Options.UseFont = true;
+            this.sbCancel.Location = new System.Drawing.Point(183, 142);
+            this.sbCancel.Name = "simpleButton2";
+            this.sbCancel.Size = new System.Drawing.Size(75, 23);
+            this.sbCancel.TabIndex = 8;
+            this.sbCancel.Text = "取消(&C)";
+            this.sbCancel.Click += new System.EventHandler(this.sbCancel_Click);
             // 
             // frmUpdatePsw
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
             this.ClientSize = new System.Drawing.Size(286, 179);
-            this.Controls.Add(this.simpleButton2);
-            this.Controls.Add(this.simpleButton1);
-            this.Controls.Add(this.textEdit3);
-            this.Controls.Add(this.textEdit2);
+            this.Controls.Add(this.sbCancel);
+            this.Controls.Add(this.sbOK);
+            this.Controls.Add(this.txtCheckPsw);
+            this.Controls.Add(this.txtNewPsw);
             this.Controls.Add(this.label4);
             this.Controls.Add(this.label3);
             this.Controls.Add(this.label2);
-            this.Controls.Add(this.textEdit1);
-            this.Controls.Add(this.label1);
+            this.Controls.Add(this.txtOldPsw);
+            this.Controls.Add(this.lblUser);
             this.MaximizeBox = false;
             this.MinimizeBox = false;
             this.Name = "frmUpdatePsw";
             this.Text = "修改密码";
-            this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.frmModiPsw_KeyDown);
-            this.Load += new System.EventHandler(this.frmModiPsw_Load);
-            ((System.ComponentModel.ISupportInitialize)(this.textEdit1.Properties)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.textEdit2.Properties)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.textEdit3.Properties)).EndInit();
+            this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.frmUpdatePsw_KeyDown);
+            this.Load += new System.EventHandler(this.frmUpdatePsw_Load);
+            ((System.ComponentModel.ISupportInitialize)(this.txtOldPsw.Properties)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtNewPsw.Properties)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtCheckPsw.Properties)).EndInit();
             this.ResumeLayout(false);
             this.PerformLayout();
 
@@ -179,28 +179,28 @@ namespace POS
             return value == null ? "" : value.Replace("'", "''");
         }
 
-        private void simpleButton2_Click(object sender, EventArgs e)
+        private void sbCancel_Click(object sender, EventArgs e)
         {
             this.Close();
         }
 
-        private void frmModiPsw_Load(object sender, EventArgs e)
+        private void frmUpdatePsw_Load(object sender, EventArgs e)
         {
-            label1.Text = "用户【" + strUpdateUName + "】(" + strUpdateUID + ")";
+            lblUser.Text = "用户【" + strUpdateUName + "】(" + strUpdateUID + ")";
         }
 
-        private void simpleButton1_Click(object sender, EventArgs e)
+        private void sbOK_Click(object sender, EventArgs e)
         {
-            if (textEdit2.Text != textEdit3.Text)
+            if (txtNewPsw.Text != txtCheckPsw.Text)
             {
                 POS.Class.BaseClass.YcErrMsg("校验密码错误！");
-                textEdit3.SelectAll();
-                textEdit3.Focus();
+                txtCheckPsw.SelectAll();
+                txtCheckPsw.Focus();
             }
-            else if (textEdit2.Text == "" && textEdit3.Text == "")
+            else if (txtNewPsw.Text == "" && txtCheckPsw.Text == "")
             {
                 POS.Class.BaseClass.YcMsg("新密码不能够为空！");
-                textEdit2.Focus();
+                txtNewPsw.Focus();
             }
             else
             {
@@ -208,10 +208,10 @@ namespace POS
                 DataSet ds1 = myClass.GetDs("select F_Psw from t_PosUser where F_UID='" + QuoteSql(strUpdateUID) + "'");
                 if (ds1.Tables[0].Rows.Count > 0)
                 {
-                    String encryptPwdOld = System.Web.Security.FormsAuthentication.HashPasswordForStoringInConfigFile(textEdit1.EditValue.ToString(), "MD5").Substring(0, 28);
+                    String encryptPwdOld = System.Web.Security.FormsAuthentication.HashPasswordForStoringInConfigFile(txtOldPsw.EditValue.ToString(), "MD5").Substring(0, 28);
                     if (ds1.Tables[0].Rows[0]["F_Psw"].ToString() == encryptPwdOld)
                     {
-                        String encryptPwdNew = System.Web.Security.FormsAuthentication.HashPasswordForStoringInConfigFile(textEdit2.EditValue.ToString(), "MD5").Substring(0, 28);
+                        String encryptPwdNew = System.Web.Security.FormsAuthentication.HashPasswordForStoringInConfigFile(txtNewPsw.EditValue.ToString(), "MD5").Substring(0, 28);
                         if (myClass.ExecuteSQL("update t_PosUser set F_Psw = '" + encryptPwdNew + "' where F_UID = '" + QuoteSql(strUpdateUID) + "'") == 0)
                         {
                             POS.Class.BaseClass.YcMsg("用户【" + strUpdateUName + "】密码修改成功！");
@@ -221,15 +221,15 @@ namespace POS
                     else
                     {
                         POS.Class.BaseClass.YcErrMsg("原密码错误！");
-                        textEdit1.SelectAll();
-                        textEdit1.Focus();
+                        txtOldPsw.SelectAll();
+                        txtOldPsw.Focus();
                     }
                 }
             }
 
         }
 
-        private void frmModiPsw_KeyDown(object sender, KeyEventArgs e)
+        private void frmUpdatePsw_KeyDown(object sender, KeyEventArgs e)
         {
             if (e.KeyCode == Keys.F1)
             {

@@ -306,10 +306,10 @@ namespace POS.Tests
             },
             f =>
             {
-                Ui.Get<TextEdit>(f, "textEdit1").Text = "123";
-                Ui.Get<TextEdit>(f, "textEdit2").Text = "456";
-                Ui.Get<TextEdit>(f, "textEdit3").Text = "456";
-                Ui.Call(f, "simpleButton1_Click", null, null);
+                Ui.Get<TextEdit>(f, "txtOldPsw").Text = "123";
+                Ui.Get<TextEdit>(f, "txtNewPsw").Text = "456";
+                Ui.Get<TextEdit>(f, "txtCheckPsw").Text = "456";
+                Ui.Call(f, "sbOK_Click", null, null);
             }, Ui.Ok,
             f => { Type(f, "txtEdUserName", "T改名"); Ui.Call(f, "smpBtnOK_Click", null, null); }))
             {
@@ -373,12 +373,12 @@ namespace POS.Tests
             }, Ui.Ok, Ui.Ok, Ui.Ok,
             f =>
             {
-                Ui.Get<TextEdit>(f, "textEdit1").Text = "999";
-                Ui.Get<TextEdit>(f, "textEdit2").Text = "1";
-                Ui.Get<TextEdit>(f, "textEdit3").Text = "2";
-                Ui.Call(f, "simpleButton1_Click", null, null);
-                Ui.Get<TextEdit>(f, "textEdit3").Text = "1";
-                Ui.Call(f, "simpleButton1_Click", null, null);
+                Ui.Get<TextEdit>(f, "txtOldPsw").Text = "999";
+                Ui.Get<TextEdit>(f, "txtNewPsw").Text = "1";
+                Ui.Get<TextEdit>(f, "txtCheckPsw").Text = "2";
+                Ui.Call(f, "sbOK_Click", null, null);
+                Ui.Get<TextEdit>(f, "txtCheckPsw").Text = "1";
+                Ui.Call(f, "sbOK_Click", null, null);
                 f.Close();
             }, Ui.Ok, Ui.Ok))
             {
