@@ -17,9 +17,9 @@ namespace POS
         private System.ComponentModel.IContainer components = null;
         private DevExpress.XtraEditors.PanelControl palCtrlTop;
         private DevExpress.XtraEditors.PanelControl palCtrlBottom;
-        private DevExpress.XtraEditors.CheckEdit ckEdit;
-        private DevExpress.XtraEditors.SimpleButton simpleButton2;
-        private DevExpress.XtraEditors.SimpleButton simpleButton1;
+        private DevExpress.XtraEditors.CheckEdit ckSelectAll;
+        private DevExpress.XtraEditors.SimpleButton sbCancel;
+        private DevExpress.XtraEditors.SimpleButton sbOK;
         protected System.Windows.Forms.ImageList imageListTree;
         private System.Windows.Forms.Label lblTitle;
         private System.Windows.Forms.Label lblSelectShop;
@@ -61,9 +61,9 @@ namespace POS
             this.comBoxShopType = new System.Windows.Forms.ComboBox();
             this.lblTitle = new System.Windows.Forms.Label();
             this.palCtrlBottom = new DevExpress.XtraEditors.PanelControl();
-            this.ckEdit = new DevExpress.XtraEditors.CheckEdit();
-            this.simpleButton2 = new DevExpress.XtraEditors.SimpleButton();
-            this.simpleButton1 = new DevExpress.XtraEditors.SimpleButton();
+            this.ckSelectAll = new DevExpress.XtraEditors.CheckEdit();
+            this.sbCancel = new DevExpress.XtraEditors.SimpleButton();
+            this.sbOK = new DevExpress.XtraEditors.SimpleButton();
             this.ckShop = new DevExpress.XtraEditors.CheckedListBoxControl();
             this.tvArea = new System.Windows.Forms.TreeView();
             this.splitContainerControl1 = new DevExpress.XtraEditors.SplitContainerControl();
@@ -71,7 +71,7 @@ namespace POS
             this.palCtrlTop.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.palCtrlBottom)).BeginInit();
             this.palCtrlBottom.SuspendLayout();
-            ((System.ComponentModel.ISupportInitialize)(this.ckEdit.Properties)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.ckSelectAll.Properties)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.ckShop)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.splitContainerControl1)).BeginInit();
             this.splitContainerControl1.SuspendLayout();
@@ -136,9 +136,9 @@ namespace POS
             // 
             this.palCtrlBottom.Appearance.BackColor = System.Drawing.Color.OldLace;
             this.palCtrlBottom.Appearance.Options.UseBackColor = true;
-            this.palCtrlBottom.Controls.Add(this.ckEdit);
-            this.palCtrlBottom.Controls.Add(this.simpleButton2);
-            this.palCtrlBottom.Controls.Add(this.simpleButton1);
+            this.palCtrlBottom.Controls.Add(this.ckSelectAll);
+            this.palCtrlBottom.Controls.Add(this.sbCancel);
+            this.palCtrlBottom.Controls.Add(this.sbOK);
             this.palCtrlBottom.Dock = System.Windows.Forms.DockStyle.Bottom;
             this.palCtrlBottom.Location = new System.Drawing.Point(0, 333);
             this.palCtrlBottom.Name = "palCtrlBottom";
@@ -146,37 +146,37 @@ namespace POS
             this.palCtrlBottom.TabIndex = 9;
             this.palCtrlBottom.Text = "panelControl1";
             // 
-            // ckEdit
+            // ckSelectAll
             // 
-            this.ckEdit.EditValue = true;
-            this.ckEdit.Location = new System.Drawing.Point(186, 9);
-            this.ckEdit.Name = "ckEdit";
-            this.ckEdit.Properties.Caption = "全选";
-            this.ckEdit.Size = new System.Drawing.Size(56, 19);
-            this.ckEdit.TabIndex = 5;
-            this.ckEdit.CheckedChanged += new System.EventHandler(this.checkEdit1_CheckedChanged);
+            this.ckSelectAll.EditValue = true;
+            this.ckSelectAll.Location = new System.Drawing.Point(186, 9);
+            this.ckSelectAll.Name = "ckEdit";
+            this.ckSelectAll.Properties.Caption = "全选";
+            this.ckSelectAll.Size = new System.Drawing.Size(56, 19);
+            this.ckSelectAll.TabIndex = 5;
+            this.ckSelectAll.CheckedChanged += new System.EventHandler(this.ckSelectAll_CheckedChanged);
             // 
-            // simpleButton2
+            // sbCancel
             // 
-            this.simpleButton2.Appearance.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.simpleButton2.Appearance.Options.UseFont = true;
-            this.simpleButton2.Location = new System.Drawing.Point(355, 5);
-            this.simpleButton2.Name = "simpleButton2";
-            this.simpleButton2.Size = new System.Drawing.Size(68, 23);
-            this.simpleButton2.TabIndex = 4;
-            this.simpleButton2.Text = "取消(&C)";
-            this.simpleButton2.Click += new System.EventHandler(this.simpleButton2_Click);
+            this.sbCancel.Appearance.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.sbCancel.Appearance.Options.UseFont = true;
+            this.sbCancel.Location = new System.Drawing.Point(355, 5);
+            this.sbCancel.Name = "simpleButton2";
+            this.sbCancel.Size = new System.Drawing.Size(68, 23);
+            this.sbCancel.TabIndex = 4;
+            this.sbCancel.Text = "取消(&C)";
+            this.sbCancel.Click += new System.EventHandler(this.sbCancel_Click);
             // 
-            // simpleButton1
+            // sbOK
             // 
-            this.simpleButton1.Appearance.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.simpleButton1.Appearance.Options.UseFont = true;
-            this.simpleButton1.Location = new System.Drawing.Point(262, 6);
-            this.simpleButton1.Name = "simpleButton1";
-            this.simpleButton1.Size = new System.Drawing.Size(68, 23);
-            this.simpleButton1.TabIndex = 3;
-            this.simpleButton1.Text = "确定(&O)";
-            this.simpleButton1.Click += new System.EventHandler(this.simpleButton1_Click);
+            this.sbOK.Appearance.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.sbOK.Appearance.Options.UseFont = true;
+            this.sbOK.Location = new System.Drawing.Point(262, 6);
+            this.sbOK.Name = "simpleButton1";
+            this.sbOK.Size = new System.Drawing.Size(68, 23);
+            this.sbOK.TabIndex = 3;
+            this.sbOK.Text = "确定(&O)";
+            this.sbOK.Click += new System.EventHandler(this.sbOK_Click);
             // 
             // ckShop
             // 
@@ -234,7 +234,7 @@ namespace POS
             this.palCtrlTop.PerformLayout();
             ((System.ComponentModel.ISupportInitialize)(this.palCtrlBottom)).EndInit();
             this.palCtrlBottom.ResumeLayout(false);
-            ((System.ComponentModel.ISupportInitialize)(this.ckEdit.Properties)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.ckSelectAll.Properties)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.ckShop)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.splitContainerControl1)).EndInit();
             this.splitContainerControl1.ResumeLayout(false);
@@ -301,7 +301,7 @@ namespace POS
 
 
 
-        private void simpleButton2_Click(object sender, EventArgs e)
+        private void sbCancel_Click(object sender, EventArgs e)
         {
             this.Close();
         }
@@ -320,18 +320,18 @@ namespace POS
             FillShop(strSelectArea);
             // The new data source starts with nothing checked, so the current state of the
             // select-all box is applied again.
-            checkEdit1_CheckedChanged(null, null);
+            ckSelectAll_CheckedChanged(null, null);
         }
 
-        private void checkEdit1_CheckedChanged(object sender, EventArgs e)
+        private void ckSelectAll_CheckedChanged(object sender, EventArgs e)
         {
             for (int i = 0; i < this.ckShop.ItemCount; i++)
             {
-                this.ckShop.SetItemChecked(i, this.ckEdit.Checked);
+                this.ckShop.SetItemChecked(i, this.ckSelectAll.Checked);
             }
         }
 
-        private void simpleButton1_Click(object sender, EventArgs e)
+        private void sbOK_Click(object sender, EventArgs e)
         {
             // Setting DialogResult closes the modal dialog. The caller reads the checked items
             // from the public ckShop.
@@ -342,18 +342,18 @@ namespace POS
         {
             if (e.KeyCode == Keys.F1)//帮助
             {
-                frmHelpMe Form = new frmHelpMe();
+                frmHelpMe frmHelp = new frmHelpMe();
                 // The help form is told which screen it was opened from by this form's Name.
-                Form.strName = this.Name;
-                Form.ShowDialog();
-                Form.Dispose();
+                frmHelp.strName = this.Name;
+                frmHelp.ShowDialog();
+                frmHelp.Dispose();
             }
         }
 
         private void comBoxShopType_SelectedIndexChanged(object sender, EventArgs e)
         {
             FillShop(this.strSelectArea);
-            checkEdit1_CheckedChanged(null, null);
+            ckSelectAll_CheckedChanged(null, null);
         }
     }
 }

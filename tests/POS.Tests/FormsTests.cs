@@ -195,13 +195,13 @@ namespace POS.Tests
             s =>
             {
                 CheckedListBoxControl ck = ((frmSelShop)s).ckShop;
-                Ui.Get<CheckEdit>(s, "ckEdit").Checked = true;
+                Ui.Get<CheckEdit>(s, "ckSelectAll").Checked = true;
                 Ui.Get<ComboBox>(s, "comBoxShopType").SelectedIndex = 1;   // select-all holds for the new list
                 Assert.True(ck.ItemCount > 0 && ck.CheckedItems.Count == ck.ItemCount);
                 Ui.Get<ComboBox>(s, "comBoxShopType").SelectedIndex = 0;
                 for (int i = 0; i < ck.ItemCount; i++)
                     ck.SetItemChecked(i, "0002,0003".Contains(ck.GetItemValue(i).ToString()));
-                Ui.Call(s, "simpleButton1_Click", null, null);
+                Ui.Call(s, "sbOK_Click", null, null);
             },
             Ui.Ok,
             f => { Ui.Get<TextEdit>(f, "txtMain").Text = "主题改"; Ui.Call(f, "btnOK_Click", null, null); },
