@@ -13,7 +13,7 @@ namespace POS
     {
         //定义局部变量
         public string strUserNum = "";              //用户补码
-        public bool booEdit = false;                //запрос на редактирование
+        public bool booEdit = false;                //是否编辑
         public string strGroupNum = "";             //用户组
 
         private POS.Class.Base myClass = new POS.Class.Base();
@@ -241,7 +241,7 @@ namespace POS
             this.Name = "frmUserInfo";
             this.Text = "用户信息";
             this.Load += new System.EventHandler(this.frmUserInfo_Load);
-            this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.frmShopTypeInfo_KeyDown);
+            this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.frmUserInfo_KeyDown);
             ((System.ComponentModel.ISupportInitialize)(this.txtEdUserNum.Properties)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.bsUser)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.dsUser)).EndInit();
@@ -268,11 +268,11 @@ namespace POS
 
         private void frmUserInfo_Load(object sender, EventArgs e)
         {
-            //Инициализация данных
+            //初始化数据
             dsUser = myClass.GetDs("select * from t_PosUser where F_UID='" + QuoteSql(strUserNum) + "'");
             bsUser.DataSource = dsUser.Tables[0].DefaultView;
 
-            DoBindGroup();                                  //Привязка группы пользователя
+            DoBindGroup();                                  //绑定用户组
 
             if (booEdit == true)
             {
@@ -355,7 +355,7 @@ namespace POS
             this.Close();
         }
 
-        private void frmShopTypeInfo_KeyDown(object sender, KeyEventArgs e)
+        private void frmUserInfo_KeyDown(object sender, KeyEventArgs e)
         {
             if (e.KeyCode == Keys.F5)
             {
