@@ -17,7 +17,7 @@ namespace POS
         private DevExpress.XtraGrid.Views.Grid.GridView GVUserShop;
         private DevExpress.XtraEditors.SimpleButton spBtnAdd;
         private DevExpress.XtraEditors.SimpleButton spBtnEdit;
-        private DevExpress.XtraEditors.SimpleButton spEditDel;
+        private DevExpress.XtraEditors.SimpleButton spBtnDel;
         private DevExpress.XtraEditors.SimpleButton spBtnPsw;
         private DevExpress.XtraEditors.SimpleButton spBtnSetShop;
         private DevExpress.XtraGrid.GridControl GCUser;
@@ -64,15 +64,15 @@ namespace POS
                 this.strFocusedUID = dr["F_UID"].ToString();
                 this.txtEdUserNum.Text = this.strFocusedUID;
                 this.txtUserName.Text = dr["F_Name"].ToString();
-                this.LupEdGroup.Text=dr["F_Group"].ToString();
-                this.DoBingUserShop();
+                this.txtEdGroup.Text=dr["F_Group"].ToString();
+                this.DoBindUserShop();
             }
         }
 
         /// <summary>
         /// 绑定"用户门店"信息
         /// </summary>
-        private void DoBingUserShop()
+        private void DoBindUserShop()
         {
             string queryString = "select a.F_UID,a.F_ShopNum,b.F_ShopName from t_PosUserShop a inner join t_Shop b on a.F_ShopNum=b.F_ShopNum "
                               +" where F_Selected=1 and a.F_UID='" + this.strFocusedUID.Replace("'", "''") + "'";
@@ -173,7 +173,7 @@ namespace POS
                     this.GVUser.FocusedRowHandle = intRowHandle;
                 }
 
-                this.DoBingUserShop();
+                this.DoBindUserShop();
             }
             fm.Dispose();
         }
@@ -203,7 +203,7 @@ namespace POS
             else this.DoEditUser();
         }
 
-        private void spEditDel_Click(object sender, System.EventArgs e)
+        private void spBtnDel_Click(object sender, System.EventArgs e)
         {
             POS.Class.SysClass userRight = new POS.Class.SysClass();
             if (!userRight.GetRight(POS.Class.SysVar.sUID, "F20"))
@@ -242,13 +242,13 @@ namespace POS
         {
             if (e.KeyCode == Keys.F2) this.spBtnAdd_Click(sender, null);
             if (e.KeyCode == Keys.F3) this.spBtnEdit_Click(sender, null);
-            if (e.KeyCode == Keys.F4) this.spEditDel_Click(sender, null);
+            if (e.KeyCode == Keys.F4) this.spBtnDel_Click(sender, null);
             if (e.KeyCode == Keys.Escape) this.Close();
         }
 
         private DevExpress.XtraBars.BarStaticItem barStaticItem1;
         private DevExpress.XtraGrid.Columns.GridColumn gdColUID;
-        private DevExpress.XtraGrid.Columns.GridColumn gdCol;
+        private DevExpress.XtraGrid.Columns.GridColumn gdColUserName;
         private DevExpress.XtraGrid.Columns.GridColumn gdColUserGroup;
         private DevExpress.XtraGrid.Columns.GridColumn gdColShopNum;
         private DevExpress.XtraGrid.Columns.GridColumn gdShopName;        
@@ -263,7 +263,7 @@ namespace POS
         private System.Data.DataSet dsUserGroup;
         private System.Data.DataSet dsUserShop;
         private System.Windows.Forms.BindingSource bsUserShop;
-        public DevExpress.XtraEditors.TextEdit LupEdGroup;
+        public DevExpress.XtraEditors.TextEdit txtEdGroup;
 
         /// <summary>
         /// 清理所有正在使用的资源。
@@ -289,7 +289,7 @@ namespace POS
             this.GCUser = new DevExpress.XtraGrid.GridControl();
             this.GVUser = new DevExpress.XtraGrid.Views.Grid.GridView();
             this.gdColUID = new DevExpress.XtraGrid.Columns.GridColumn();
-            this.gdCol = new DevExpress.XtraGrid.Columns.GridColumn();
+            this.gdColUserName = new DevExpress.XtraGrid.Columns.GridColumn();
             this.gdColUserGroup = new DevExpress.XtraGrid.Columns.GridColumn();
             this.txtEdUserNum = new DevExpress.XtraEditors.TextEdit();
             this.lblUserNum = new System.Windows.Forms.Label();
@@ -302,10 +302,10 @@ namespace POS
             this.gdColShopNum = new DevExpress.XtraGrid.Columns.GridColumn();
             this.gdShopName = new DevExpress.XtraGrid.Columns.GridColumn();
             this.panelControl1 = new DevExpress.XtraEditors.PanelControl();
-            this.LupEdGroup = new DevExpress.XtraEditors.TextEdit();
+            this.txtEdGroup = new DevExpress.XtraEditors.TextEdit();
             this.spBtnAdd = new DevExpress.XtraEditors.SimpleButton();
             this.spBtnEdit = new DevExpress.XtraEditors.SimpleButton();
-            this.spEditDel = new DevExpress.XtraEditors.SimpleButton();
+            this.spBtnDel = new DevExpress.XtraEditors.SimpleButton();
             this.spBtnPsw = new DevExpress.XtraEditors.SimpleButton();
             this.spBtnSetShop = new DevExpress.XtraEditors.SimpleButton();
             this.spBtnEsc = new DevExpress.XtraEditors.SimpleButton();
@@ -331,7 +331,7 @@ namespace POS
             ((System.ComponentModel.ISupportInitialize)(this.GVUserShop)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.panelControl1)).BeginInit();
             this.panelControl1.SuspendLayout();
-            ((System.ComponentModel.ISupportInitialize)(this.LupEdGroup.Properties)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtEdGroup.Properties)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.barManager1)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.dsUsers)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.bsUsers)).BeginInit();
@@ -366,7 +366,7 @@ namespace POS
             this.GVUser.AppearancePrint.HeaderPanel.TextOptions.HAlignment = DevExpress.Utils.HorzAlignment.Center;
             this.GVUser.Columns.AddRange(new DevExpress.XtraGrid.Columns.GridColumn[] {
             this.gdColUID,
-            this.gdCol,
+            this.gdColUserName,
             this.gdColUserGroup});
             this.GVUser.FocusRectStyle = DevExpress.XtraGrid.Views.Grid.DrawFocusRectStyle.RowFocus;
             this.GVUser.GridControl = this.GCUser;
@@ -386,14 +386,14 @@ namespace POS
             this.gdColUID.VisibleIndex = 0;
             this.gdColUID.Width = 120;
             // 
-            // gdCol
+            // gdColUserName
             // 
-            this.gdCol.Caption = "用户名称";
-            this.gdCol.FieldName = "F_Name";
-            this.gdCol.Name = "gdCol";
-            this.gdCol.Visible = true;
-            this.gdCol.VisibleIndex = 1;
-            this.gdCol.Width = 150;
+            this.gdColUserName.Caption = "用户名称";
+            this.gdColUserName.FieldName = "F_Name";
+            this.gdColUserName.Name = "gdCol";
+            this.gdColUserName.Visible = true;
+            this.gdColUserName.VisibleIndex = 1;
+            this.gdColUserName.Width = 150;
             // 
             // gdColUserGroup
             // 
@@ -524,7 +524,7 @@ namespace POS
             // 
             // panelControl1
             // 
-            this.panelControl1.Controls.Add(this.LupEdGroup);
+            this.panelControl1.Controls.Add(this.txtEdGroup);
             this.panelControl1.Controls.Add(this.txtEdUserNum);
             this.panelControl1.Controls.Add(this.lblUserNum);
             this.panelControl1.Controls.Add(this.txtUserName);
@@ -536,14 +536,14 @@ namespace POS
             this.panelControl1.Size = new System.Drawing.Size(590, 32);
             this.panelControl1.TabIndex = 97;
             // 
-            // LupEdGroup
+            // txtEdGroup
             // 
-            this.LupEdGroup.Enabled = false;
-            this.LupEdGroup.EnterMoveNextControl = true;
-            this.LupEdGroup.Location = new System.Drawing.Point(381, 7);
-            this.LupEdGroup.Name = "LupEdGroup";
-            this.LupEdGroup.Size = new System.Drawing.Size(99, 21);
-            this.LupEdGroup.TabIndex = 96;            
+            this.txtEdGroup.Enabled = false;
+            this.txtEdGroup.EnterMoveNextControl = true;
+            this.txtEdGroup.Location = new System.Drawing.Point(381, 7);
+            this.txtEdGroup.Name = "LupEdGroup";
+            this.txtEdGroup.Size = new System.Drawing.Size(99, 21);
+            this.txtEdGroup.TabIndex = 96;            
             // 
             // spBtnAdd
             // 
@@ -569,17 +569,17 @@ namespace POS
             this.spBtnEdit.Text = "编辑(F3)";
             this.spBtnEdit.Click += new System.EventHandler(this.spBtnEdit_Click);
             // 
-            // spEditDel
+            // spBtnDel
             // 
-            this.spEditDel.Appearance.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.spEditDel.Appearance.Options.UseFont = true;
-            this.spEditDel.BackgroundImageLayout = System.Windows.Forms.ImageLayout.None;
-            this.spEditDel.Location = new System.Drawing.Point(514, 128);
-            this.spEditDel.Name = "spEditDel";
-            this.spEditDel.Size = new System.Drawing.Size(72, 28);
-            this.spEditDel.TabIndex = 101;
-            this.spEditDel.Text = "删除(F4)";
-            this.spEditDel.Click += new System.EventHandler(this.spEditDel_Click);
+            this.spBtnDel.Appearance.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.spBtnDel.Appearance.Options.UseFont = true;
+            this.spBtnDel.BackgroundImageLayout = System.Windows.Forms.ImageLayout.None;
+            this.spBtnDel.Location = new System.Drawing.Point(514, 128);
+            this.spBtnDel.Name = "spEditDel";
+            this.spBtnDel.Size = new System.Drawing.Size(72, 28);
+            this.spBtnDel.TabIndex = 101;
+            this.spBtnDel.Text = "删除(F4)";
+            this.spBtnDel.Click += new System.EventHandler(this.spBtnDel_Click);
             // 
             // spBtnPsw
             // 
@@ -671,7 +671,7 @@ namespace POS
             this.Controls.Add(this.spBtnEsc);
             this.Controls.Add(this.spBtnSetShop);
             this.Controls.Add(this.spBtnPsw);
-            this.Controls.Add(this.spEditDel);
+            this.Controls.Add(this.spBtnDel);
             this.Controls.Add(this.spBtnEdit);
             this.Controls.Add(this.spBtnAdd);
             this.Controls.Add(this.panelControl1);
@@ -697,7 +697,7 @@ namespace POS
             ((System.ComponentModel.ISupportInitialize)(this.panelControl1)).EndInit();
             this.panelControl1.ResumeLayout(false);
             this.panelControl1.PerformLayout();
-            ((System.ComponentModel.ISupportInitialize)(this.LupEdGroup.Properties)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtEdGroup.Properties)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.barManager1)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.dsUsers)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.bsUsers)).EndInit();

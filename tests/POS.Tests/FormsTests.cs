@@ -324,7 +324,7 @@ namespace POS.Tests
                 Session.SignIn(uid, "456");
             }
             finally { Session.SignIn(); }
-            using (Ui ui = Job(u => { Focus(u, "GVUser", "F_UID", uid); Ui.Call(u, "spEditDel_Click", null, null); u.Close(); }, Ui.Yes))
+            using (Ui ui = Job(u => { Focus(u, "GVUser", "F_UID", uid); Ui.Call(u, "spBtnDel_Click", null, null); u.Close(); }, Ui.Yes))
                 Menu("barUserManage_ItemClick");
             Assert.Equal("0", Count("select count(*) from t_PosUser where F_UID = @p0", uid));
         }
