@@ -24,9 +24,9 @@ namespace POS
         private void frmSetShop_Load(object sender, EventArgs e)
         {
             //'为可用门店列表绑定数据
-            DoBingSetShop1();
+            DoBindSetShop1();
             //'为已用门店列表绑定数据
-            DoBingSetShop2();
+            DoBindSetShop2();
             //'窗体标题
             this.Text = "用户门店【" + strSetUName + "】";
         }
@@ -41,7 +41,7 @@ namespace POS
             return Convert.ToString(value).Replace("'", "''");
         }
         //'为可用门店列表绑定数据
-        private void DoBingSetShop1()
+        private void DoBindSetShop1()
         {
             string SQL1 = "SELECT F_ShopNum,F_ShopName FROM t_Shop WHERE F_Use=1 and F_ShopNum "
                      + " NOT IN (SELECT F_ShopNum FROM t_PosUserShop where F_UID='" + SqlQuote(this.strSetUID) + "') "
@@ -62,7 +62,7 @@ namespace POS
             this.GCUserShop.DataSource = this.bsUserShop1;    
         }
         //'为已用门店列表绑定数据
-        private void DoBingSetShop2()
+        private void DoBindSetShop2()
         {
             string SQL2 = "select a.F_ShopNum,a.F_ShopName from t_Shop a inner join t_PosUserShop b "
                             + "on a.F_ShopNum=b.F_ShopNum where F_UID='" + SqlQuote(this.strSetUID) + "' order by a.F_ShopNum";
