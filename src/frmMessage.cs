@@ -55,13 +55,13 @@ namespace POS
         /// <summary>
         /// 修改消息
         /// </summary>
-        public frmMessage(decimal MassageNum)
+        public frmMessage(decimal MessageNum)
         {
             InitializeComponent();
-            // MassageNum is formatted straight into the SQL; as a decimal it carries only digits,
+            // MessageNum is formatted straight into the SQL; as a decimal it carries only digits,
             // a sign and a decimal point.
-            Master = POS.Class.BaseClass.GetDataSet(string.Format(@"select * from t_Message where F_MessageNum = {0}", MassageNum));
-            Detail = POS.Class.BaseClass.GetDataSet(string.Format(@"select a.F_ShopNum,a.F_ShopName from t_Shop a inner join t_MessageDetail b on a.F_ShopNum = b.F_ShopNum where b.F_MessageNum = {0}", MassageNum));
+            Master = POS.Class.BaseClass.GetDataSet(string.Format(@"select * from t_Message where F_MessageNum = {0}", MessageNum));
+            Detail = POS.Class.BaseClass.GetDataSet(string.Format(@"select a.F_ShopNum,a.F_ShopName from t_Shop a inner join t_MessageDetail b on a.F_ShopNum = b.F_ShopNum where b.F_MessageNum = {0}", MessageNum));
             SetBinding();
         }
 
