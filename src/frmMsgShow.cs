@@ -9,7 +9,7 @@ namespace POS
 {
 	public class frmMsgShow :BaseClass.frmBase
 	{
-        private DevExpress.XtraEditors.SimpleButton spBtnRefershMsg;
+        private DevExpress.XtraEditors.SimpleButton spBtnRefreshMsg;
         private DevExpress.XtraEditors.LabelControl lblMsg;
         private DevExpress.XtraEditors.MemoEdit meNotify;
         private DevExpress.XtraEditors.PanelControl panelControl1;
@@ -38,7 +38,7 @@ namespace POS
         /// </summary>
         private void InitializeComponent()
         {
-            this.spBtnRefershMsg = new DevExpress.XtraEditors.SimpleButton();
+            this.spBtnRefreshMsg = new DevExpress.XtraEditors.SimpleButton();
             this.lblMsg = new DevExpress.XtraEditors.LabelControl();
             this.uDate1 = new uDateControl.uDate();
             this.meNotify = new DevExpress.XtraEditors.MemoEdit();
@@ -48,14 +48,14 @@ namespace POS
             this.panelControl1.SuspendLayout();
             this.SuspendLayout();
             // 
-            // spBtnRefershMsg
+            // spBtnRefreshMsg
             // 
-            this.spBtnRefershMsg.Location = new System.Drawing.Point(421, 6);
-            this.spBtnRefershMsg.Name = "spBtnRefershMsg";
-            this.spBtnRefershMsg.Size = new System.Drawing.Size(75, 23);
-            this.spBtnRefershMsg.TabIndex = 7;
-            this.spBtnRefershMsg.Text = "刷 新 (&R)";
-            this.spBtnRefershMsg.Click += new System.EventHandler(this.spBtnRefershMsg_Click);
+            this.spBtnRefreshMsg.Location = new System.Drawing.Point(421, 6);
+            this.spBtnRefreshMsg.Name = "spBtnRefershMsg";
+            this.spBtnRefreshMsg.Size = new System.Drawing.Size(75, 23);
+            this.spBtnRefreshMsg.TabIndex = 7;
+            this.spBtnRefreshMsg.Text = "刷 新 (&R)";
+            this.spBtnRefreshMsg.Click += new System.EventHandler(this.spBtnRefreshMsg_Click);
             // 
             // lblMsg
             // 
@@ -89,7 +89,7 @@ namespace POS
             // 
             this.panelControl1.Controls.Add(this.uDate1);
             this.panelControl1.Controls.Add(this.lblMsg);
-            this.panelControl1.Controls.Add(this.spBtnRefershMsg);
+            this.panelControl1.Controls.Add(this.spBtnRefreshMsg);
             this.panelControl1.Dock = System.Windows.Forms.DockStyle.Top;
             this.panelControl1.Location = new System.Drawing.Point(0, 0);
             this.panelControl1.Name = "panelControl1";
@@ -177,7 +177,7 @@ namespace POS
             
         }
 
-        private void spBtnRefershMsg_Click(object sender, EventArgs e)
+        private void spBtnRefreshMsg_Click(object sender, EventArgs e)
         {
             this.DoShowMsg();
         }
