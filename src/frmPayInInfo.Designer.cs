@@ -22,11 +22,11 @@ namespace POS
             this.spGetData = new DevExpress.XtraEditors.SimpleButton();
             this.sbCancel = new DevExpress.XtraEditors.SimpleButton();
             this.sbOK = new DevExpress.XtraEditors.SimpleButton();
-            this.spMoeny = new DevExpress.XtraEditors.SpinEdit();
+            this.spMoney = new DevExpress.XtraEditors.SpinEdit();
             this.label8 = new System.Windows.Forms.Label();
             this.pnlTop = new DevExpress.XtraEditors.PanelControl();
             this.label3 = new System.Windows.Forms.Label();
-            this.txtReworker = new DevExpress.XtraEditors.TextEdit();
+            this.txtBillMan = new DevExpress.XtraEditors.TextEdit();
             this.meRemark = new DevExpress.XtraEditors.MemoEdit();
             this.spCard = new DevExpress.XtraEditors.SpinEdit();
             this.spCash = new DevExpress.XtraEditors.SpinEdit();
@@ -43,10 +43,10 @@ namespace POS
             this.label9 = new System.Windows.Forms.Label();
             ((System.ComponentModel.ISupportInitialize)(this.pnlBottom)).BeginInit();
             this.pnlBottom.SuspendLayout();
-            ((System.ComponentModel.ISupportInitialize)(this.spMoeny.Properties)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.spMoney.Properties)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.pnlTop)).BeginInit();
             this.pnlTop.SuspendLayout();
-            ((System.ComponentModel.ISupportInitialize)(this.txtReworker.Properties)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtBillMan.Properties)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.meRemark.Properties)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.spCard.Properties)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.spCash.Properties)).BeginInit();
@@ -119,21 +119,21 @@ namespace POS
             this.sbOK.Text = "确定(F5)";
             this.sbOK.Click += new System.EventHandler(this.sbOK_Click);
             // 
-            // spMoeny
+            // spMoney
             // 
-            this.spMoeny.EditValue = new decimal(new int[] {
+            this.spMoney.EditValue = new decimal(new int[] {
             0,
             0,
             0,
             0});
-            this.spMoeny.Enabled = false;
-            this.spMoeny.EnterMoveNextControl = true;
-            this.spMoeny.Location = new System.Drawing.Point(73, 141);
-            this.spMoeny.Name = "spMoeny";
-            this.spMoeny.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] {
+            this.spMoney.Enabled = false;
+            this.spMoney.EnterMoveNextControl = true;
+            this.spMoney.Location = new System.Drawing.Point(73, 141);
+            this.spMoney.Name = "spMoeny";
+            this.spMoney.Properties.Buttons.AddRange(new DevExpress.XtraEditors.Controls.EditorButton[] {
             new DevExpress.XtraEditors.Controls.EditorButton()});
-            this.spMoeny.Size = new System.Drawing.Size(117, 21);
-            this.spMoeny.TabIndex = 36;
+            this.spMoney.Size = new System.Drawing.Size(117, 21);
+            this.spMoney.TabIndex = 36;
             // 
             // label8
             // 
@@ -167,13 +167,13 @@ namespace POS
             this.label3.TabIndex = 17;
             this.label3.Text = "店铺交款信息";
             // 
-            // txtReworker
+            // txtBillMan
             // 
-            this.txtReworker.Enabled = false;
-            this.txtReworker.Location = new System.Drawing.Point(277, 111);
-            this.txtReworker.Name = "txtReworker";
-            this.txtReworker.Size = new System.Drawing.Size(117, 21);
-            this.txtReworker.TabIndex = 46;
+            this.txtBillMan.Enabled = false;
+            this.txtBillMan.Location = new System.Drawing.Point(277, 111);
+            this.txtBillMan.Name = "txtReworker";
+            this.txtBillMan.Size = new System.Drawing.Size(117, 21);
+            this.txtBillMan.TabIndex = 46;
             // 
             // meRemark
             // 
@@ -330,10 +330,10 @@ namespace POS
             this.Controls.Add(this.spEditOutMoney);
             this.Controls.Add(this.label9);
             this.Controls.Add(this.pnlBottom);
-            this.Controls.Add(this.spMoeny);
+            this.Controls.Add(this.spMoney);
             this.Controls.Add(this.label8);
             this.Controls.Add(this.pnlTop);
-            this.Controls.Add(this.txtReworker);
+            this.Controls.Add(this.txtBillMan);
             this.Controls.Add(this.spCard);
             this.Controls.Add(this.spCash);
             this.Controls.Add(this.lupShop);
@@ -352,11 +352,11 @@ namespace POS
             this.Load += new System.EventHandler(this.frmPayInInfo_Load);
             ((System.ComponentModel.ISupportInitialize)(this.pnlBottom)).EndInit();
             this.pnlBottom.ResumeLayout(false);
-            ((System.ComponentModel.ISupportInitialize)(this.spMoeny.Properties)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.spMoney.Properties)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.pnlTop)).EndInit();
             this.pnlTop.ResumeLayout(false);
             this.pnlTop.PerformLayout();
-            ((System.ComponentModel.ISupportInitialize)(this.txtReworker.Properties)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.txtBillMan.Properties)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.meRemark.Properties)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.spCard.Properties)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.spCash.Properties)).EndInit();
@@ -372,11 +372,11 @@ namespace POS
         private DevExpress.XtraEditors.PanelControl pnlBottom;
         private DevExpress.XtraEditors.SimpleButton sbCancel;
         private DevExpress.XtraEditors.SimpleButton sbOK;
-        private DevExpress.XtraEditors.SpinEdit spMoeny;
+        private DevExpress.XtraEditors.SpinEdit spMoney;
         private System.Windows.Forms.Label label8;
         private DevExpress.XtraEditors.PanelControl pnlTop;
         private System.Windows.Forms.Label label3;
-        private DevExpress.XtraEditors.TextEdit txtReworker;
+        private DevExpress.XtraEditors.TextEdit txtBillMan;
         private DevExpress.XtraEditors.MemoEdit meRemark;
         private DevExpress.XtraEditors.SpinEdit spCard;
         private DevExpress.XtraEditors.SpinEdit spCash;

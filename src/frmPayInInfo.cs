@@ -48,9 +48,9 @@ namespace POS
             spCash.DataBindings.Add("EditValue", binEdit, "F_Cash");
             spCard.DataBindings.Add("EditValue", binEdit, "F_Card");
             spEditOutMoney.DataBindings.Add("EditValue", binEdit, "F_OutMoney");
-            spMoeny.DataBindings.Add("EditValue", binEdit, "F_Money");
+            spMoney.DataBindings.Add("EditValue", binEdit, "F_Money");
             meRemark.DataBindings.Add("EditValue", binEdit, "F_Remark");
-            txtReworker.DataBindings.Add("EditValue", binEdit, "F_BillMan");
+            txtBillMan.DataBindings.Add("EditValue", binEdit, "F_BillMan");
 
             //增加一条空的
             if (!bEdit)
@@ -108,7 +108,7 @@ namespace POS
 
             // Total is card plus cash minus expenses, e.g. 300 + 200 - 50 = 450. The result may be
             // negative.
-            this.spMoeny.EditValue = decCard + decCash - decOutMoney;
+            this.spMoney.EditValue = decCard + decCash - decOutMoney;
         }
 
         private void sbOK_Click(object sender, EventArgs e)
@@ -143,18 +143,18 @@ namespace POS
             }
 
             // Only an exact zero is refused, so a negative total can still be saved.
-            decimal decMoney = Convert.ToDecimal(this.spMoeny.Text.ToString());
+            decimal decMoney = Convert.ToDecimal(this.spMoney.Text);
 
             if (decMoney == 0)
             {
                 POS.Class.BaseClass.YcMsg("总金额不能为0！");
-                this.spMoeny.Focus();
-                this.spMoeny.Select();
+                this.spMoney.Focus();
+                this.spMoney.Select();
                 return;
             }
 
             //判断是否已经月结
-            if (POS.Class.SysClass.IsMonthCheck(Convert.ToDateTime(Convert.ToDateTime(this.dtBillDate.EditValue))))
+            if (POS.Class.SysClass.IsMonthCheck(Convert.ToDateTime(this.dtBillDate.EditValue)))
             {
                 POS.Class.BaseClass.YcMsg("该月已结帐，不能保存！");
                 return;
@@ -175,7 +175,7 @@ namespace POS
 
                 nRow["F_Cash"] = this.spCash.EditValue;
                 nRow["F_Card"] = this.spCard.EditValue;
-                nRow["F_Money"] = this.spMoeny.EditValue;
+                nRow["F_Money"] = this.spMoney.EditValue;
 
                 nRow.EndEdit();
                 binEdit.EndEdit();
@@ -186,7 +186,7 @@ namespace POS
             }
             else
             {
-                foreach (Control c in new Control[] { spCash, spCard, spEditOutMoney, spMoeny })
+                foreach (Control c in new Control[] { spCash, spCard, spEditOutMoney, spMoney })
                     c.DataBindings[0].WriteValue(); // Mono: EndEdit does not pull the shown amounts
                 binEdit.EndEdit();
             }
@@ -253,7 +253,7 @@ namespace POS
 
         private bool DoExistsRecord()
         {
-            bool bExits = false;
+            bool bExists = false;
 
             string strSQL = "Select * from t_PayInInfo where F_ShopNum='" + SqlText(POS.Class.SysVar.sShopID)
                 + "' and convert(varchar(10),F_PayInDate,126) = '" + this.dtBillDate.DateTime.ToString("yyyy-MM-dd") + "'";
@@ -261,9 +261,9 @@ namespace POS
             System.Data.DataSet ds = POS.Class.BaseClass.GetDataSet(strSQL);
 
             if (ds.Tables[0].Rows.Count > 0)
-                bExits = true;
+                bExists = true;
 
-            return bExits;
+            return bExists;
         }
 
         private static string SqlText(string value)
@@ -295,7 +295,7 @@ namespace POS
 
             string Parameters = "'" + POS.Class.SysVar.sShopName + "'";
 
-            BaseClass.BillPrint.RMDesigner(IntPtr.Zero, POS.Class.SysVar.sCon, this.Name.ToString(), "ShopName", Parameters);
+            BaseClass.BillPrint.RMDesigner(IntPtr.Zero, POS.Class.SysVar.sCon, this.Name, "ShopName", Parameters);
         }
     }
 }

@@ -118,7 +118,7 @@ namespace POS.Tests
                 Ui.Get<SpinEdit>(f, "spCard").EditValue = 200m;
                 Ui.Get<SpinEdit>(f, "spEditOutMoney").EditValue = 50m;
                 Ui.Get<MemoEdit>(f, "meRemark").Text = "T交款";
-                money = Convert.ToString(Ui.Get<SpinEdit>(f, "spMoeny").EditValue);
+                money = Convert.ToString(Ui.Get<SpinEdit>(f, "spMoney").EditValue);
                 Ui.Call(f, "sbOK_Click", null, null);
             },
             f =>
