@@ -78,7 +78,6 @@ namespace POS
 
             if (this.gvList.FocusedRowHandle < 0) return;
 
-            POS.Class.SysClass bsc = new POS.Class.SysClass();
             // A bill whose month is already closed cannot be deleted. This test runs before the
             // confirmation prompt, so the user is never asked about a locked bill.
             if (POS.Class.SysClass.IsMonthCheck(Convert.ToDateTime(this.gvList.GetFocusedRowCellValue("F_BillDate"))))
@@ -113,14 +112,14 @@ namespace POS
             if (!dh.TestQueryDate(ucDate.dtStart, ucDate.dtEnd)) return;//验证查询日期
             base.Retrieve(ldtStart, ldtEnd);
             string sql;
-            POS.Class.Base ds = new POS.Class.Base();
+            POS.Class.Base bc = new POS.Class.Base();
             sql = "select * from t_PayInInfo ";
             sql += "Where F_ShopNum = '" + (POS.Class.SysVar.sShopID ?? "").Replace("'", "''")+"'";
             // Unlike the message list, the full date-time values are used here, so the time parts
             // of the range bounds apply.
             sql += " and F_BillDate >= '" + ldtStart.ToString() + "'" + " and F_BillDate <= '" + ldtEnd.ToString() + "'";
-            DataSet dd = ds.GetDs(sql);
-            this.gcList.DataSource = dd.Tables[0].DefaultView;
+            DataSet ds = bc.GetDs(sql);
+            this.gcList.DataSource = ds.Tables[0].DefaultView;
 
             // The row matching decCurID (the bill just added or edited) in F_Id gets focus. When no
             // row matches, focus stays where the new data source left it.
