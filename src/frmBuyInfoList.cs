@@ -95,7 +95,6 @@ namespace POS{
 			base.DelBill();
 
 			if (gvList.FocusedRowHandle<0)return;
-			SysClass os=new SysClass();
 			//读取月份是否结帐状态
 			if (SysClass.IsMonthCheck(System.Convert.ToDateTime(gvList.GetFocusedRowCellValue("F_BillDate")))) {
 				POS.Class.BaseClass.YcMsg("该月已结帐，不能删除！");
@@ -103,17 +102,17 @@ namespace POS{
 			}
             //删除选定单据
                 if (POS.Class.BaseClass.YcMsgBox2("真的要删除选定单据吗？") == DialogResult.No) return;
-			string decBillNum=gvList.GetFocusedRowCellValue("F_ID").ToString();
+			string strID=gvList.GetFocusedRowCellValue("F_ID").ToString();
 			
 				
-			string strSQL="delete from t_BuyInfo where F_ID = "+decBillNum;				
+			string strSQL="delete from t_BuyInfo where F_ID = "+strID;				
 			Base ob=new Base();
 			int a=ob.ExecuteSQL(strSQL);
 			// A return of 0 counts as success. The grid row is removed in place without reloading,
 			// and the deletion is logged with the button caption and the record ID.
 			if (a==0) {
 				gvList.DeleteRow(gvList.FocusedRowHandle);				
-                SysClass.WriteRecord(this.Text, this.btDel.Caption + decBillNum);
+                SysClass.WriteRecord(this.Text, this.btDel.Caption + strID);
 			}
 			
 		}
