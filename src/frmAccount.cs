@@ -82,7 +82,7 @@ namespace POS
             this.gridColumn1 = new DevExpress.XtraGrid.Columns.GridColumn();
             this.gridColumn2 = new DevExpress.XtraGrid.Columns.GridColumn();
             this.lbCaption = new DevExpress.Utils.Frames.ApplicationCaption();
-            this.simpleButton1 = new DevExpress.XtraEditors.SimpleButton();
+            this.sbCancel = new DevExpress.XtraEditors.SimpleButton();
             this.sbOK = new DevExpress.XtraEditors.SimpleButton();
             this.panelControl1 = new DevExpress.XtraEditors.PanelControl();
             ((System.ComponentModel.ISupportInitialize)(this.gcMain)).BeginInit();
@@ -159,17 +159,17 @@ namespace POS
             this.lbCaption.Text = "选择帐套";
             this.lbCaption.Text2 = "   服 装 鞋 业 管 理 系 统";
             // 
-            // simpleButton1
+            // sbCancel
             // 
-            this.simpleButton1.Appearance.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.simpleButton1.Appearance.Options.UseFont = true;
-            this.simpleButton1.Image = global::POS.Properties.Resources._13;
-            this.simpleButton1.Location = new System.Drawing.Point(291, 6);
-            this.simpleButton1.Name = "simpleButton1";
-            this.simpleButton1.Size = new System.Drawing.Size(75, 25);
-            this.simpleButton1.TabIndex = 1;
-            this.simpleButton1.Text = "取 消";
-            this.simpleButton1.Click += new System.EventHandler(this.simpleButton1_Click);
+            this.sbCancel.Appearance.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.sbCancel.Appearance.Options.UseFont = true;
+            this.sbCancel.Image = global::POS.Properties.Resources._13;
+            this.sbCancel.Location = new System.Drawing.Point(291, 6);
+            this.sbCancel.Name = "simpleButton1";
+            this.sbCancel.Size = new System.Drawing.Size(75, 25);
+            this.sbCancel.TabIndex = 1;
+            this.sbCancel.Text = "取 消";
+            this.sbCancel.Click += new System.EventHandler(this.sbCancel_Click);
             // 
             // sbOK
             // 
@@ -185,7 +185,7 @@ namespace POS
             // 
             // panelControl1
             // 
-            this.panelControl1.Controls.Add(this.simpleButton1);
+            this.panelControl1.Controls.Add(this.sbCancel);
             this.panelControl1.Controls.Add(this.sbOK);
             this.panelControl1.Dock = System.Windows.Forms.DockStyle.Bottom;
             this.panelControl1.Location = new System.Drawing.Point(0, 229);
@@ -216,13 +216,13 @@ namespace POS
         }
 		#endregion
 
-        private DevExpress.XtraEditors.SimpleButton simpleButton1;
+        private DevExpress.XtraEditors.SimpleButton sbCancel;
         private DevExpress.XtraEditors.SimpleButton sbOK;
         private DevExpress.XtraGrid.Columns.GridColumn gridColumn1;
         private DevExpress.XtraGrid.Columns.GridColumn gridColumn2;
         private DevExpress.XtraEditors.PanelControl panelControl1;
 
-		private void simpleButton1_Click(object sender, System.EventArgs e)
+		private void sbCancel_Click(object sender, System.EventArgs e)
 		{
 			this.Close();
 		}
