@@ -251,7 +251,6 @@ namespace POS
                         if (!SynAllGoodsStorage()) return;
                     }
 
-                    //--Step6--
                     string strSQL, strDelSQL;
                     //注意YYMM是关键字
                     strSQL = "SELECT MIN(F_Date) AS F_Date, MIN(F_GoodsNum) AS F_GoodsNum, MIN(F_ShopNum) " +
@@ -330,8 +329,7 @@ namespace POS
                 row.SetAdded();
             }
 
-            string strSQL = "";
-            strSQL = "delete from " + sTable;
+            string strSQL = "delete from " + sTable;
             if (PosData.ExecuteLocalSQL(strSQL).Length != 0) return false;
             if (PosData.SaveLocalData(ds, sql).Length == 0)
             {
@@ -359,10 +357,7 @@ namespace POS
                 row.SetAdded();
             }
 
-            string strSQLTmp;
-            strSQLTmp = strDelSQL;
-
-            if (PosData.ExecuteLocalSQL(strSQLTmp).Length != 0) return false;
+            if (PosData.ExecuteLocalSQL(strDelSQL).Length != 0) return false;
             if (PosData.SaveLocalData(ds, strSQL).Length == 0)
             {
                 Application.DoEvents();
@@ -688,9 +683,9 @@ namespace POS
             // "1" in AllShop restores chkShop on the next open.
             Class.SysVar.IniWriteValue("Database", "RemoteServer", txtServer.Text, Class.SysVar.sPath + "Set.INI");
 
-            string ss = "0";
-            if (chkShop.Checked) ss = "1";
-            Class.SysVar.IniWriteValue("Database", "AllShop", ss, Class.SysVar.sPath + "Set.INI");
+            string strAllShop = "0";
+            if (chkShop.Checked) strAllShop = "1";
+            Class.SysVar.IniWriteValue("Database", "AllShop", strAllShop, Class.SysVar.sPath + "Set.INI");
 
             if (t == null) return;
             if (t.IsAlive)
@@ -725,15 +720,14 @@ namespace POS
         private void frmDownData_Load(object sender, EventArgs e)
         {
             txtServer.Text = Class.SysVar.IniReadValue("Database", "RemoteServer", Class.SysVar.sPath + "Set.INI");
-            Class.Base bDSBase = new Class.Base();
             DataSet dsS = PosData.GetLocalDataSet("select * from t_DownTime");
             // The local t_DownTime must hold at least one row, or Rows[0] throws. F_Time becomes
             // the default start for incremental downloads.
             dtStart = Convert.ToDateTime(dsS.Tables[0].Rows[0]["F_Time"]);
             DStart.DateTime = dtStart;
 
-            string ss = Class.SysVar.IniReadValue("Database", "AllShop", Class.SysVar.sPath + "Set.INI");
-            if (ss == "1") chkShop.Checked = true;
+            string strAllShop = Class.SysVar.IniReadValue("Database", "AllShop", Class.SysVar.sPath + "Set.INI");
+            if (strAllShop == "1") chkShop.Checked = true;
         }
         #endregion
 
