@@ -14,7 +14,7 @@ namespace POS
 
         public frmPos myPos;
         private Thread t;
-        private DataSet tmp;
+        private DataSet dsShop;
         /// <summary>
         /// Replaced by the local F_Time on load and by the DStart value when a download starts.
         /// </summary>
@@ -378,9 +378,9 @@ namespace POS
             Class.Base bDSBase = new Class.Base();
 
             //获取本地所有门店
-            tmp = PosData.GetLocalDataSet("SELECT F_ShopNum, F_ShopName FROM t_Shop ");
+            dsShop = PosData.GetLocalDataSet("SELECT F_ShopNum, F_ShopName FROM t_Shop ");
 
-            foreach (DataRow dr in tmp.Tables[0].Rows)
+            foreach (DataRow dr in dsShop.Tables[0].Rows)
             {
                 strSQL = "select * from t_StorageGoodsDetail Where F_ShopNum='" + dr["F_ShopNum"].ToString() + "'";
 
@@ -591,9 +591,9 @@ namespace POS
             Class.Base bDSBase = new Class.Base();
 
             //获取本地所有门店
-            tmp = PosData.GetLocalDataSet("SELECT F_ShopNum, F_ShopName FROM t_Shop ");
+            dsShop = PosData.GetLocalDataSet("SELECT F_ShopNum, F_ShopName FROM t_Shop ");
 
-            foreach (DataRow dr in tmp.Tables[0].Rows)
+            foreach (DataRow dr in dsShop.Tables[0].Rows)
             {
                 sql = "select * from t_GoodsPrice where F_GoodsNum in " +
                                 " (select F_GoodsNum from t_Goods where F_ReworkDate>='" + dtStart.ToString() + "') and F_ShopNum='" + dr["F_ShopNum"].ToString() + "'";
@@ -625,9 +625,9 @@ namespace POS
             Class.Base bDSBase = new Class.Base();
 
             //获取本地所有门店
-            tmp = PosData.GetLocalDataSet("SELECT F_ShopNum, F_ShopName FROM t_Shop ");
+            dsShop = PosData.GetLocalDataSet("SELECT F_ShopNum, F_ShopName FROM t_Shop ");
 
-            foreach (DataRow dr in tmp.Tables[0].Rows)
+            foreach (DataRow dr in dsShop.Tables[0].Rows)
             {
                 sql = "select * from t_GoodsPrice where F_ShopNum='" + dr["F_ShopNum"].ToString() + "'";
 

@@ -223,7 +223,7 @@ namespace POS
         private bool bIsPage = true;
         private int iPageNum = 2000;
         private string sFlag = "";
-        private DataSet tmp;
+        private DataSet dsShop;
         public frmDownDataNew()//构造函数
         {
             InitializeComponent();//初始化窗体
@@ -875,8 +875,8 @@ namespace POS
         private bool SynAllGoodsStorage()
         {//同步货品库存表资料
             POS.Class.Base myBase = new POS.Class.Base();
-            tmp = PosData.GetLocalDataSet("SELECT F_ShopNum, F_ShopName FROM t_Shop ");
-            foreach (DataRow d in tmp.Tables[0].Rows)
+            dsShop = PosData.GetLocalDataSet("SELECT F_ShopNum, F_ShopName FROM t_Shop ");
+            foreach (DataRow d in dsShop.Tables[0].Rows)
             {
                 string strSql = "Select * from t_StorageGoodsDetail Where F_ShopNum='" + d["F_ShopNum"].ToString() + "'";
                 lbFlag.Text = "正在下载门店:[" + d["F_ShopNum"].ToString() + "]的货品库存表";
@@ -1123,8 +1123,8 @@ namespace POS
         private bool SynAllGoodsPrice()
         {//同步货品价格表资料
             POS.Class.Base myBase = new POS.Class.Base();
-            tmp = PosData.GetLocalDataSet("SELECT F_ShopNum, F_ShopName FROM t_Shop ");//下载所有门店的价格
-            foreach (DataRow d in tmp.Tables[0].Rows)
+            dsShop = PosData.GetLocalDataSet("SELECT F_ShopNum, F_ShopName FROM t_Shop ");//下载所有门店的价格
+            foreach (DataRow d in dsShop.Tables[0].Rows)
             {
                 string strSql = "select * from t_GoodsPrice where F_GoodsNum in " +
                         @" (select F_GoodsNum from t_Goods where F_ReworkDate>='"
@@ -1147,8 +1147,8 @@ namespace POS
         private bool GetAllGoodsPrice()
         {//下载货品价格表所有门店的
             POS.Class.Base myBase = new POS.Class.Base();
-            tmp = PosData.GetLocalDataSet("SELECT F_ShopNum, F_ShopName FROM t_Shop ");
-            foreach (DataRow d in tmp.Tables[0].Rows)
+            dsShop = PosData.GetLocalDataSet("SELECT F_ShopNum, F_ShopName FROM t_Shop ");
+            foreach (DataRow d in dsShop.Tables[0].Rows)
             {
                 string strSql = "select * from t_GoodsPrice where F_ShopNum='" + d["F_ShopNum"].ToString() + "'";
                 lbFlag.Text = "正在下载门店:[" + d["F_ShopNum"].ToString() + "]的货品价格表";
