@@ -200,11 +200,11 @@ namespace POS
             this.Name = "frmDownDataNew";
             this.ShowInTaskbar = true;
             this.Text = "基础资料下载";
-            this.Load += new System.EventHandler(this.frmDownData_Load);
+            this.Load += new System.EventHandler(this.frmDownDataNew_Load);
             this.Shown += new System.EventHandler(this.frmDownDataNew_Shown);
             this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.frmDownDataNew_FormClosed);
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.frmDownDataNew_FormClosing);
-            this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.frmDownData_KeyDown);
+            this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.frmDownDataNew_KeyDown);
             ((System.ComponentModel.ISupportInitialize)(this.chkGoods.Properties)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.DStart.Properties.VistaTimeProperties)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.DStart.Properties)).EndInit();
@@ -1444,7 +1444,7 @@ on a.FAID=b.FAID inner join t_PromSale6Goods c on b.FAID=c.FAID
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void frmDownData_Load(object sender, EventArgs e)
+        private void frmDownDataNew_Load(object sender, EventArgs e)
         {
             POS.Class.Base baseClass = new POS.Class.Base();
             DataSet dsDown = PosData.GetLocalDataSet("select * from t_DownTime");
@@ -1471,7 +1471,7 @@ on a.FAID=b.FAID inner join t_PromSale6Goods c on b.FAID=c.FAID
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void frmDownData_KeyDown(object sender, KeyEventArgs e)
+        private void frmDownDataNew_KeyDown(object sender, KeyEventArgs e)
         {//键盘划过时
             if (e.KeyCode == Keys.F1)
             {
