@@ -742,11 +742,9 @@ namespace POS
             {
                 d.SetAdded();
             }
-            string DelSql = "";
+            string DelSql = "delete from " + sTable;
 
-            DelSql = "delete from " + sTable;
-
-            if ((PosData.ExecuteLocalSQL(DelSql)) != "") return false;
+            if (PosData.ExecuteLocalSQL(DelSql) != "") return false;
 
             if (PosData.SaveLocalData(dsServer, strSql) == "")
             {
@@ -766,15 +764,14 @@ namespace POS
             string strSql = "";
             int iMaxCount = 0;
             int iPage = 0;
-            string strSvr = "";
             if (sTable == "t_RightFormDetailOfUser")
             {
                 strSql = "select count(a.F_Name) as F_Count from t_RightFormDetailOfUser a inner join (Select F_UID from t_PosUserShop Where F_ShopNum='" + POS.Class.SysVar.sShopID + "') b on a.F_UserNum=b.F_UID";
             }
             else if (sTable == "t_VIPClient")
             {
-                strSvr = POS.Class.SysVar.IniReadValue("System", "selectOneShop", POS.Class.SysVar.sPath + "Set.INI");
-                if (strSvr == "1" && POS.Class.SysVar.iVersionFlag != 0)
+                strSelOne = POS.Class.SysVar.IniReadValue("System", "selectOneShop", POS.Class.SysVar.sPath + "Set.INI");
+                if (strSelOne == "1" && POS.Class.SysVar.iVersionFlag != 0)
                     strSql = "select count(F_VIPNum) as F_Count from t_VIPClient where F_Flag = 1 and isnull(F_SendShop,'')='" + POS.Class.SysVar.sShopID + "' ";
                 else
                     strSql = "select count(F_VIPNum) as F_Count from t_VIPClient where F_Flag = 1 ";
@@ -807,7 +804,7 @@ namespace POS
             if (iMaxCount % iPageNum == 0) iPage = iMaxCount / iPageNum;
             else iPage = iMaxCount / iPageNum + 1;
             string sql = "delete from " + sTable;
-            if ((PosData.ExecuteLocalSQL(sql)) != "") return false;
+            if (PosData.ExecuteLocalSQL(sql) != "") return false;
             DataSet dsServer;
             
             for (int i = 1; i <= iPage; i++)
@@ -859,7 +856,7 @@ namespace POS
             {
                 d.SetAdded();
             }
-            if ((PosData.ExecuteLocalSQL(strDelSQL)) != "") return false;
+            if (PosData.ExecuteLocalSQL(strDelSQL) != "") return false;
             if (PosData.SaveLocalData(dsServer, strSQL) == "")
             {
                 Application.DoEvents();
@@ -887,14 +884,14 @@ namespace POS
                     d2.SetAdded();
                 }
                 string strDelSql = "Delete from t_StorageGoodsDetail Where F_ShopNum='" + d["F_ShopNum"].ToString() + "'";
-                if ((PosData.ExecuteLocalSQL(strDelSql)) != "") return false;
+                if (PosData.ExecuteLocalSQL(strDelSql) != "") return false;
                 if (PosData.SaveLocalData(dsDbf, strSql) != "") return false;
 
             }
             Application.DoEvents();
             progress.Value = progress.Value + 1;
             progress.Update();
-            return (true);
+            return true;
         }
 
         private bool SynVipClient()
@@ -934,7 +931,7 @@ namespace POS
             lbFlag.Text = "正在下载" + sTag;
             lbFlag.Update();
             POS.Class.Base myBase = new POS.Class.Base();
-            PosData.ExecuteLocalSQL("Delete From t_TmpNum"); ;
+            PosData.ExecuteLocalSQL("Delete From t_TmpNum");
             DataSet dsDbf = myBase.GetRemoteDs(strSql, POS.Class.SysVar.sRemotServer, POS.Class.SysVar.sRemotDB);
             DataSet ds = PosData.GetLocalDataSet("Select F_Num from t_TmpNum");
             foreach (DataRow d in dsDbf.Tables[0].Rows)
@@ -1141,7 +1138,7 @@ namespace POS
             Application.DoEvents();
             progress.Value = progress.Value + 1;
             progress.Update();
-            return (true);
+            return true;
         }
         //下载所有门店的价格情况
         private bool GetAllGoodsPrice()
@@ -1163,7 +1160,7 @@ namespace POS
             Application.DoEvents();
             progress.Value = progress.Value + 1;
             progress.Update();
-            return (true);
+            return true;
         }
 
         private bool SynPromSale()
@@ -1301,7 +1298,7 @@ on a.FAID=b.FAID inner join t_PromSale6Goods c on b.FAID=c.FAID
             Application.DoEvents();
             progress.Value = progress.Value + 1;
             progress.Update();
-            return (true);
+            return true;
         }
 
         private bool SynPromSaleOneShop()
@@ -1410,7 +1407,7 @@ on a.FAID=b.FAID inner join t_PromSale6Goods c on b.FAID=c.FAID
                 Application.DoEvents();
                 progress.Value = progress.Value + 1;
                 progress.Update();
-                return (true);
+                return true;
             }
             return false;
         }
@@ -1446,7 +1443,6 @@ on a.FAID=b.FAID inner join t_PromSale6Goods c on b.FAID=c.FAID
         /// <param name="e"></param>
         private void frmDownDataNew_Load(object sender, EventArgs e)
         {
-            POS.Class.Base baseClass = new POS.Class.Base();
             DataSet dsDown = PosData.GetLocalDataSet("select * from t_DownTime");
             if (dsDown.Tables[0].Rows.Count == 0)
                 dtStart = Convert.ToDateTime("1890-01-01");
@@ -1545,8 +1541,8 @@ on a.FAID=b.FAID inner join t_PromSale6Goods c on b.FAID=c.FAID
         private void DoUpDate(DataSet dsPrice, string strUpTab)
         {
             string TmpTab = "t_" + POS.Class.SysVar.sShopID;
-            string strtab = "if exists (select * from dbo.sysobjects where id = object_id(N'[dbo].["+TmpTab+"]')  and OBJECTPROPERTY(id, N'IsUserTable') = 1 )drop table " + TmpTab + " Create table  " + TmpTab + " (F_GoodsNum varchar(20) )";
-            if (PosData.ExecutePosSQL(strtab) != "") return;
+            string strCreateSql = "if exists (select * from dbo.sysobjects where id = object_id(N'[dbo].["+TmpTab+"]')  and OBJECTPROPERTY(id, N'IsUserTable') = 1 )drop table " + TmpTab + " Create table  " + TmpTab + " (F_GoodsNum varchar(20) )";
+            if (PosData.ExecutePosSQL(strCreateSql) != "") return;
             DataSet dsOther = PosData.GetPosDataSet("select * from " + TmpTab);
 
             foreach (DataRow d in dsPrice.Tables[0].Rows)
@@ -1557,7 +1553,7 @@ on a.FAID=b.FAID inner join t_PromSale6Goods c on b.FAID=c.FAID
             }
             if (PosData.SavePosData(dsOther, "select * from " + TmpTab) != "") return;
             dsOther.Dispose();
-            string strd;
+            string strSaveSql;
             if (strUpTab == "t_GoodsPrice")
             {
                 strSQL = "select a.* from t_GoodsPrice a inner join (select F_GoodsNum from "
@@ -1574,14 +1570,14 @@ on a.FAID=b.FAID inner join t_PromSale6Goods c on b.FAID=c.FAID
                             + TmpTab + ") b on a.F_GoodsNum =b.F_GoodsNum Where a.F_ShopNum='" + POS.Class.SysVar.sShopID + "'";
                 dsOther = PosData.GetPosDataSet(strSQL);//先查出哪些是我要的码，
                 foreach (DataRow d in dsOther.Tables[0].Rows) d.SetAdded();//送入本地库中
-                strd = "select * from t_GoodsOnlyCode Where 1=2";
-                if (PosData.SaveLocalData(dsOther, strd) != "")
+                strSaveSql = "select * from t_GoodsOnlyCode Where 1=2";
+                if (PosData.SaveLocalData(dsOther, strSaveSql) != "")
                 {
                     foreach (DataRow d in dsPrice.Tables[0].Rows)
                     {
                         d.SetAdded();
                     }
-                    PosData.SaveLocalData(dsPrice, strd);
+                    PosData.SaveLocalData(dsPrice, strSaveSql);
                 }
                 PosData.ExecutePosSQL("Drop table " + TmpTab);                
             }
