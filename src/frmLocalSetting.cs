@@ -68,7 +68,7 @@ namespace POS
         private ToolStripMenuItem AToolStripMenuItem;
         private ToolStripMenuItem EToolStripMenuItem;
         private ToolStripMenuItem DToolStripMenuItem;
-        private StringCollection strTels = new StringCollection();
+        private StringCollection strMobilePrefixes = new StringCollection();
         private CheckEdit ckEditSendSms;
         private LinkLabel lnkDayEndSet;
         private Label lblMsg;
@@ -697,7 +697,7 @@ namespace POS
             this.ckEditSendSms.Properties.Caption = "日结后，发送短信";
             this.ckEditSendSms.Size = new System.Drawing.Size(127, 19);
             this.ckEditSendSms.TabIndex = 113;
-            this.ckEditSendSms.CheckedChanged += new System.EventHandler(this.checkEdit1_CheckedChanged);
+            this.ckEditSendSms.CheckedChanged += new System.EventHandler(this.ckEditSendSms_CheckedChanged);
             // 
             // lnkDayEndSet
             // 
@@ -958,10 +958,10 @@ namespace POS
                 for (int i = 0; i < rowNum; i++)
                 {
                     DataRow dr = gridView1.GetDataRow(i);
-                    string strName = dr["F_Tel"].ToString();
+                    string strTel = dr["F_Tel"].ToString();
                     // Flag 1 suppresses VerifyTel's own message. A single generic message is shown
                     // here, and focus moves to the offending cell.
-                    if (!VerifyTel(1, strName))
+                    if (!VerifyTel(1, strTel))
                     {
                         POS.Class.BaseClass.YcMsg("电话号码格式不正确！");
                         this.tabControl1.SelectedTab = this.tabPage3;
@@ -981,8 +981,8 @@ namespace POS
                     DataRow[] arDr = dsTels.Tables[0].Select("F_Tel='" + dsTels.Tables[0].Rows[i]["F_Tel"].ToString().Replace("'", "''") + "'");
                     if (arDr.Length > 1)
                     {
-                        string strName = arDr[0]["F_Tel"].ToString();
-                        POS.Class.BaseClass.YcMsg("电话号码" + strName + "重复！");
+                        string strTel = arDr[0]["F_Tel"].ToString();
+                        POS.Class.BaseClass.YcMsg("电话号码" + strTel + "重复！");
                         this.tabControl1.SelectedTab = this.tabPage3;
                         this.gridControl1.Focus();
                         this.gridView1.FocusedRowHandle = i;
@@ -1392,17 +1392,17 @@ namespace POS
                            ,"188","130","131","132","155","156","133","153","189"};
             // These three-digit prefixes are what VerifyTel accepts at the start of an 11-digit
             // number.
-            strTels.AddRange(strs);
+            strMobilePrefixes.AddRange(strs);
         }
 
         private void DoUpdateDefaultPrinter()
         {
             foreach (ManagementObject printer in queryCollection)
             {
-                string strPrinterdk = Convert.ToString(ckBoxCtrlPrint.SelectedItem);
+                string strPrinter = Convert.ToString(ckBoxCtrlPrint.SelectedItem);
                 // The name comparison ignores case. The loop stops at the first printer that
                 // matches.
-                if (string.Compare(printer["Name"].ToString(), strPrinterdk, true) == 0)
+                if (string.Compare(printer["Name"].ToString(), strPrinter, true) == 0)
                 {
                     printer.InvokeMethod("SetDefaultPrinter", null);
                     break;
@@ -1485,14 +1485,14 @@ namespace POS
                     POS.Class.BaseClass.YcMsg("号码" + strTel + "非法！");
                 return false;
             }
-            int strLength = strTel.Length;
+            int iLength = strTel.Length;
 
             // Eleven digits pass when the first three are a known mobile prefix, for example 138
             // followed by 8 more digits, or when the number starts with 0. Twelve digits pass only
             // with a leading 0. Every other length fails.
-            if (strLength == 11)
+            if (iLength == 11)
             {
-                if (strTels.IndexOf(strTel.Substring(0, 3)) > -1)
+                if (strMobilePrefixes.IndexOf(strTel.Substring(0, 3)) > -1)
                 {
                     return true;
                 }
@@ -1507,7 +1507,7 @@ namespace POS
                     }
             }
             else
-                if (strLength == 12)
+                if (iLength == 12)
                 {
                     //固定电话号码
                     if (strTel.StartsWith("0"))
@@ -1557,7 +1557,7 @@ namespace POS
         /// Keeps grid editing in step with the day-end SMS checkbox. Unlike LoadSettings, this does
         /// not also look at Enabled.
         /// </summary>
-        private void checkEdit1_CheckedChanged(object sender, EventArgs e)
+        private void ckEditSendSms_CheckedChanged(object sender, EventArgs e)
         {
             if (ckEditSendSms.Checked)
             {
@@ -1574,11 +1574,11 @@ namespace POS
             new frmDayEndSet().ShowDialog();
         }
 
-        private static string ClassName = "SELECT   *   FROM   Win32_Printer";
+        private static string PrinterQuery = "SELECT   *   FROM   Win32_Printer";
         /// <summary>
         /// Selects every Win32_Printer instance through WMI. The result is read once per form
         /// instance, into queryCollection.
         /// </summary>
-        private static ManagementObjectSearcher query = new ManagementObjectSearcher(ClassName);
+        private static ManagementObjectSearcher query = new ManagementObjectSearcher(PrinterQuery);
     }
 }
