@@ -1237,8 +1237,8 @@ namespace POS
                         {
 
                             DataRow dr = dsTels.Tables[0].NewRow();
-                            dr["F_Name"] = arrayNames[i].ToString();
-                            dr["F_Tel"] = arrayTels[i].ToString();
+                            dr["F_Name"] = arrayNames[i];
+                            dr["F_Tel"] = arrayTels[i];
                             dsTels.Tables[0].Rows.Add(dr);
 
                         }
