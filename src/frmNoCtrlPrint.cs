@@ -54,7 +54,7 @@ namespace POS
         /// <summary>
         /// This is used both to save the receipt options and to reload the chosen remark.
         /// </summary>
-        private POS.Class.Base MyClass = new POS.Class.Base();
+        private POS.Class.Base myBase = new POS.Class.Base();
         private StringBuilder strSqlB = new StringBuilder();
         private ContextMenuStrip contextMenuStrip1;
         /// <summary>
@@ -899,12 +899,12 @@ namespace POS
 
             // "1" means cashier and salesperson print by their number. Load treats any value other
             // than "1" as unticked.
-            string str = "0";
+            string strPrintUid = "0";
             if (chkBoxOpertor.Checked)
             {
-                str = "1";
+                strPrintUid = "1";
             }
-            SysVar.IniWriteValue("Database", "IsPrintUid", str, SysVar.sPath + "Set.INI");
+            SysVar.IniWriteValue("Database", "IsPrintUid", strPrintUid, SysVar.sPath + "Set.INI");
 
             // Commits any pending edit from the bound check boxes into the DataRow. Without it,
             // the last change may not be in the DataSet that gets saved.
@@ -922,7 +922,7 @@ namespace POS
             // The select limits the save to this shop's rows. A result of -1 is treated as
             // failure: no success message is shown and the form stays open. Set.INI has already
             // been written at this point, whatever the outcome.
-            int Result = MyClass.SaveData(dsChanged
+            int Result = myBase.SaveData(dsChanged
                         , "select * from t_PosPrint where F_ShopNum ='" + ("" + SysVar.sShopID).Replace("'", "''") + "'");
             if (Result != -1)
             {
@@ -1074,8 +1074,8 @@ namespace POS
 
         private void frmNoCtrlPrint_Load(object sender, EventArgs e)
         {
-            string str = SysVar.IniReadValue("Database", "IsPrintUid", SysVar.sPath + "Set.INI");
-            if (str == "1")
+            string strPrintUid = SysVar.IniReadValue("Database", "IsPrintUid", SysVar.sPath + "Set.INI");
+            if (strPrintUid == "1")
             {
                 chkBoxOpertor.Checked = true;
             }
@@ -1167,7 +1167,7 @@ namespace POS
             if (frmPrint.ShowDialog() == DialogResult.OK)
             {
                 //为了保证这里 及时同步，再次查询数据库
-                DataSet ds = MyClass.GetDs(@"select * from t_PosPrintRemark where F_Order=" + frmNoCtrlPrint.intOrder);
+                DataSet ds = myBase.GetDs(@"select * from t_PosPrintRemark where F_Order=" + frmNoCtrlPrint.intOrder);
                 if (ds.Tables[0].Rows.Count > 0)
                 {
                     // Setting Text updates the bound F_Remark only when the binding pushes the
