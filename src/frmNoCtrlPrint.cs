@@ -911,7 +911,7 @@ namespace POS
             txtRemark.DataBindings[0].WriteValue(); // Mono: EndEdit does not pull a remark set by the picker
             binPosPrint.EndEdit();
 
-            DataSet dsChanged = ((DataTable)((DataView)binPosPrint.DataSource).Table).DataSet;
+            DataSet dsChanged = ((DataView)binPosPrint.DataSource).Table.DataSet;
             // An empty table here means there is nothing to save, so the dialog stays open.
             if (!(dsChanged.Tables[0].Rows.Count > 0))
             {
@@ -938,7 +938,7 @@ namespace POS
             // Each column is forced from DBNull to 0 before its Checked binding is added.
             // Otherwise a null value would have to be converted to bool when the binding is
             // created.
-            DataRow PosPrintRow = ((DataTable)((DataView)binPosPrint.DataSource).Table).Rows[0];
+            DataRow PosPrintRow = ((DataView)binPosPrint.DataSource).Table.Rows[0];
             if (PosPrintRow["F_VipNum"] == System.DBNull.Value)
                 PosPrintRow["F_VipNum"] = 0;
             this.chkVipNum.DataBindings.Add("Checked", binPosPrint, "F_VipNum");
