@@ -155,17 +155,17 @@ namespace POS
             FileStream fs;
             BinaryReader br;
             MemoryStream Ms;
-            string[] Str;
+            string[] PathParts;
             for (int i = 0; i <= Files.Length - 1; i++)
             {
                 fs = new System.IO.FileStream(Files[i], FileMode.Open, FileAccess.Read);
                 br = new BinaryReader(fs);
                 Ms = new MemoryStream(br.ReadBytes((int)fs.Length));
                 br.Close();
-                Str = Files[i].Split('\\');
+                PathParts = Files[i].Split('\\');
                 // The file name is the last part of the path, e.g. "C:\\POS\\FZFormat\\Sale.XML"
                 // gives "Sale.XML".
-                FileName = Str[Str.Length - 1];
+                FileName = PathParts[PathParts.Length - 1];
                 drs = tmpds.Tables[0].Select("F_Name='" + FileName + "'");
                 if (drs.Length > 0)
                 {
@@ -201,9 +201,9 @@ namespace POS
              }
             // Set.ini is read as GB2312 and then re-encoded with the system default code page
             // before it is stored.
-            StreamReader reder = new StreamReader(FilePath, Encoding.GetEncoding("gb2312"));
-            MemoryStream Ms = new MemoryStream(Encoding.Default.GetBytes(reder.ReadToEnd()));
-            reder.Close();
+            StreamReader reader = new StreamReader(FilePath, Encoding.GetEncoding("gb2312"));
+            MemoryStream Ms = new MemoryStream(Encoding.Default.GetBytes(reader.ReadToEnd()));
+            reader.Close();
             Base bll = new Base();
             // t_LocalSet is cleared first so it holds only one "Set" row after the save.
             bll.ExecuteSQL("delete from t_LocalSet");
@@ -212,7 +212,7 @@ namespace POS
             DataRow dr = tmpds.Tables[0].NewRow();
             dr["F_FileName"] = "Set";
             dr["F_Stream"]=Ms.ToArray();
-            reder.Close();
+            reader.Close();
             tmpds.Tables[0].Rows.Add(dr);
 
             if (bll.SaveData(tmpds, "select * from t_LocalSet") == 0)
