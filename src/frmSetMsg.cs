@@ -41,16 +41,16 @@ namespace POS
 
         private void btnOk_Click(object sender, System.EventArgs e)
         {
-            string sLogin = "0";
+            string sOpenRefresh = "0";
             if (chkEditOpen.Checked == true)
             {
-                sLogin = "1";
+                sOpenRefresh = "1";
                 SysVar.bOpenRefresh = true;
             }
             else
                 SysVar.bOpenRefresh = false;
 
-            SysVar.IniWriteValue("System", "OpenRefresh", sLogin, SysVar.sPath + "Set.INI");
+            SysVar.IniWriteValue("System", "OpenRefresh", sOpenRefresh, SysVar.sPath + "Set.INI");
             SysVar.IniWriteValue("System", "RefreshTime", spEditTime.EditValue.ToString(), SysVar.sPath + "Set.INI");
             SysVar.iRefreshTime = Convert.ToInt32(spEditTime.EditValue);
             DialogResult = DialogResult.OK;
