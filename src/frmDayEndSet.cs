@@ -25,14 +25,14 @@ namespace POS
             // The stored value is a string of digit flags, one per ticked box in fixed order 1–4;
             // brand, region, category and subcategory all ticked gives "1234", none ticked gives
             // an empty string.
-            string strReadValue = "";
+            string strDaySMS = "";
             // Plain assignment, not +=, so brand's "1" always starts the string when present.
-            if (chkEditBrand.Checked) strReadValue = "1";
-            if (chkEditTypeParent.Checked) strReadValue += "2";   
-            if (chkEditTypeGroup.Checked) strReadValue += "3";
-            if (chkEditType.Checked) strReadValue += "4";          
+            if (chkEditBrand.Checked) strDaySMS = "1";
+            if (chkEditTypeParent.Checked) strDaySMS += "2";   
+            if (chkEditTypeGroup.Checked) strDaySMS += "3";
+            if (chkEditType.Checked) strDaySMS += "4";          
             Class.SysVar.IniWriteValue("Database", "DaySMS",
-                strReadValue, Class.SysVar.sPath + "Set.INI");
+                strDaySMS, Class.SysVar.sPath + "Set.INI");
             Class.BaseClass.YcMsg("操作成功！");
             Close();
         }
