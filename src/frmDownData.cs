@@ -720,10 +720,10 @@ namespace POS
         private void frmDownData_Load(object sender, EventArgs e)
         {
             txtServer.Text = Class.SysVar.IniReadValue("Database", "RemoteServer", Class.SysVar.sPath + "Set.INI");
-            DataSet dsS = PosData.GetLocalDataSet("select * from t_DownTime");
+            DataSet dsDownTime = PosData.GetLocalDataSet("select * from t_DownTime");
             // The local t_DownTime must hold at least one row, or Rows[0] throws. F_Time becomes
             // the default start for incremental downloads.
-            dtStart = Convert.ToDateTime(dsS.Tables[0].Rows[0]["F_Time"]);
+            dtStart = Convert.ToDateTime(dsDownTime.Tables[0].Rows[0]["F_Time"]);
             DStart.DateTime = dtStart;
 
             string strAllShop = Class.SysVar.IniReadValue("Database", "AllShop", Class.SysVar.sPath + "Set.INI");

@@ -570,14 +570,14 @@ namespace POS
                 }
 
                 DataSet dsDown = null;
-                DataSet dsLCS = PosData.GetLocalDataSet("select Aid from t_DownTime");
-                if (dsLCS == null)
+                DataSet dsDownTime = PosData.GetLocalDataSet("select Aid from t_DownTime");
+                if (dsDownTime == null)
                 {
                     PosData.ExecuteLocalSQL(@"insert into t_DownTime values('1','"
                         + dtSvrDate.ToString() + @"','1890-01-01','"+POS.Class.SysVar.sShopID+@"','"
                         + ServerName + @"','" + ServerName + @"','" + ServerName + @"')");//初始化
                 }
-                else if (dsLCS.Tables[0].Rows.Count > 0)
+                else if (dsDownTime.Tables[0].Rows.Count > 0)
                 {
                     PosData.ExecuteLocalSQL("update t_DownTime set F_Time = '"
                         + dtSvrDate.ToString() + "'");
