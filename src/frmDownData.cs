@@ -14,7 +14,7 @@ namespace POS
 
         public frmPos myPos;
         private Thread t;
-        private DataSet tmp;
+        private DataSet dsShop;
         /// <summary>
         /// Replaced by the local F_Time on load and by the DStart value when a download starts.
         /// </summary>
@@ -251,7 +251,6 @@ namespace POS
                         if (!SynAllGoodsStorage()) return;
                     }
 
-                    //--Step6--
                     string strSQL, strDelSQL;
                     //注意YYMM是关键字
                     strSQL = "SELECT MIN(F_Date) AS F_Date, MIN(F_GoodsNum) AS F_GoodsNum, MIN(F_ShopNum) " +
@@ -330,8 +329,7 @@ namespace POS
                 row.SetAdded();
             }
 
-            string strSQL = "";
-            strSQL = "delete from " + sTable;
+            string strSQL = "delete from " + sTable;
             if (PosData.ExecuteLocalSQL(strSQL).Length != 0) return false;
             if (PosData.SaveLocalData(ds, sql).Length == 0)
             {
@@ -359,10 +357,7 @@ namespace POS
                 row.SetAdded();
             }
 
-            string strSQLTmp;
-            strSQLTmp = strDelSQL;
-
-            if (PosData.ExecuteLocalSQL(strSQLTmp).Length != 0) return false;
+            if (PosData.ExecuteLocalSQL(strDelSQL).Length != 0) return false;
             if (PosData.SaveLocalData(ds, strSQL).Length == 0)
             {
                 Application.DoEvents();
@@ -383,9 +378,9 @@ namespace POS
             Class.Base bDSBase = new Class.Base();
 
             //获取本地所有门店
-            tmp = PosData.GetLocalDataSet("SELECT F_ShopNum, F_ShopName FROM t_Shop ");
+            dsShop = PosData.GetLocalDataSet("SELECT F_ShopNum, F_ShopName FROM t_Shop ");
 
-            foreach (DataRow dr in tmp.Tables[0].Rows)
+            foreach (DataRow dr in dsShop.Tables[0].Rows)
             {
                 strSQL = "select * from t_StorageGoodsDetail Where F_ShopNum='" + dr["F_ShopNum"].ToString() + "'";
 
@@ -596,9 +591,9 @@ namespace POS
             Class.Base bDSBase = new Class.Base();
 
             //获取本地所有门店
-            tmp = PosData.GetLocalDataSet("SELECT F_ShopNum, F_ShopName FROM t_Shop ");
+            dsShop = PosData.GetLocalDataSet("SELECT F_ShopNum, F_ShopName FROM t_Shop ");
 
-            foreach (DataRow dr in tmp.Tables[0].Rows)
+            foreach (DataRow dr in dsShop.Tables[0].Rows)
             {
                 sql = "select * from t_GoodsPrice where F_GoodsNum in " +
                                 " (select F_GoodsNum from t_Goods where F_ReworkDate>='" + dtStart.ToString() + "') and F_ShopNum='" + dr["F_ShopNum"].ToString() + "'";
@@ -630,9 +625,9 @@ namespace POS
             Class.Base bDSBase = new Class.Base();
 
             //获取本地所有门店
-            tmp = PosData.GetLocalDataSet("SELECT F_ShopNum, F_ShopName FROM t_Shop ");
+            dsShop = PosData.GetLocalDataSet("SELECT F_ShopNum, F_ShopName FROM t_Shop ");
 
-            foreach (DataRow dr in tmp.Tables[0].Rows)
+            foreach (DataRow dr in dsShop.Tables[0].Rows)
             {
                 sql = "select * from t_GoodsPrice where F_ShopNum='" + dr["F_ShopNum"].ToString() + "'";
 
@@ -688,9 +683,9 @@ namespace POS
             // "1" in AllShop restores chkShop on the next open.
             Class.SysVar.IniWriteValue("Database", "RemoteServer", txtServer.Text, Class.SysVar.sPath + "Set.INI");
 
-            string ss = "0";
-            if (chkShop.Checked) ss = "1";
-            Class.SysVar.IniWriteValue("Database", "AllShop", ss, Class.SysVar.sPath + "Set.INI");
+            string strAllShop = "0";
+            if (chkShop.Checked) strAllShop = "1";
+            Class.SysVar.IniWriteValue("Database", "AllShop", strAllShop, Class.SysVar.sPath + "Set.INI");
 
             if (t == null) return;
             if (t.IsAlive)
@@ -725,15 +720,14 @@ namespace POS
         private void frmDownData_Load(object sender, EventArgs e)
         {
             txtServer.Text = Class.SysVar.IniReadValue("Database", "RemoteServer", Class.SysVar.sPath + "Set.INI");
-            Class.Base bDSBase = new Class.Base();
-            DataSet dsS = PosData.GetLocalDataSet("select * from t_DownTime");
+            DataSet dsDownTime = PosData.GetLocalDataSet("select * from t_DownTime");
             // The local t_DownTime must hold at least one row, or Rows[0] throws. F_Time becomes
             // the default start for incremental downloads.
-            dtStart = Convert.ToDateTime(dsS.Tables[0].Rows[0]["F_Time"]);
+            dtStart = Convert.ToDateTime(dsDownTime.Tables[0].Rows[0]["F_Time"]);
             DStart.DateTime = dtStart;
 
-            string ss = Class.SysVar.IniReadValue("Database", "AllShop", Class.SysVar.sPath + "Set.INI");
-            if (ss == "1") chkShop.Checked = true;
+            string strAllShop = Class.SysVar.IniReadValue("Database", "AllShop", Class.SysVar.sPath + "Set.INI");
+            if (strAllShop == "1") chkShop.Checked = true;
         }
         #endregion
 
