@@ -109,10 +109,10 @@ namespace POS.Class
 
 
                 //获得SQL服务器
-                string sReomte = SysVar.IniReadValue("Database", "RemoteServer", SysVar.sPath + "Set.INI");
+                string sRemote = SysVar.IniReadValue("Database", "RemoteServer", SysVar.sPath + "Set.INI");
                 // An empty or missing RemoteServer entry falls back to the loopback address.
-                if (sReomte == "") SysVar.sServer = "127.0.0.1";
-                else SysVar.sServer = sReomte;
+                if (sRemote == "") SysVar.sServer = "127.0.0.1";
+                else SysVar.sServer = sRemote;
 
                 DoSetShopType();
 
@@ -165,9 +165,8 @@ namespace POS.Class
         /// <returns></returns>
         public static bool IsConnected()
         {
-            int I = 0;
-            bool state = InternetGetConnectedState(out I, 0);
-            return state;
+            int iDescription = 0;
+            return InternetGetConnectedState(out iDescription, 0);
 
 
         }
@@ -286,8 +285,7 @@ namespace POS.Class
             if (SysVar.strAutoDetect == "") SysVar.strAutoDetect = "0";
             string DetectTime = SysVar.IniReadValue("Database", "strDetectTime", SysVar.sPath + "Set.INI");
             if (DetectTime == "") DetectTime = "10";
-            int i = Convert.ToInt32(DetectTime);
-            SysVar.intDetectTime = i;
+            SysVar.intDetectTime = Convert.ToInt32(DetectTime);
             // Values below 10 minutes are raised to 10. For example, "5" becomes 10. A non-numeric
             // value makes Convert.ToInt32 throw before this line runs.
             if (SysVar.intDetectTime < 10) SysVar.intDetectTime = 10;
