@@ -344,15 +344,15 @@ namespace POS.Class
                                 drGoods.EndEdit();
                                 myPos.SetVIPInfo(drGoods);
                             }
-                            decimal dec1 = 1;
+                            decimal decVIPRate = 1;
                             if (drGoods["F_VIPDis"] != DBNull.Value)
-                                dec1 = Convert.ToDecimal(drGoods["F_VIPDis"]) / 100;
+                                decVIPRate = Convert.ToDecimal(drGoods["F_VIPDis"]) / 100;
                             SysClass mySys = new SysClass();
                             // Line money is the member set price times quantity times the member
                             // discount fraction. Example: 50 × 2 × 0.90 = 90.00, then rounded by
                             // GetTiny. A null F_VIPDis uses a factor of 1.
                             drGoods["F_Money"] =
-                                mySys.GetTiny(Convert.ToDecimal(drRows[0]["F_Price"]) * Convert.ToDecimal(drGoods["F_Qty"]) * dec1,
+                                mySys.GetTiny(Convert.ToDecimal(drRows[0]["F_Price"]) * Convert.ToDecimal(drGoods["F_Qty"]) * decVIPRate,
                                 myPos.intTiny, myPos.intKeep);
                             myPos.CalMoney(drGoods);
                             drPromSale[0]["FEvalUse"] = true;
@@ -701,24 +701,24 @@ namespace POS.Class
                                             myPos.intTiny, myPos.intKeep);
                                     else 
                                     {
-                                        decimal decTmpAA = Convert.ToDecimal(drGoods["F_VIPDis"]) / 100;
+                                        decimal decVIPRate = Convert.ToDecimal(drGoods["F_VIPDis"]) / 100;
                                         drGoods["F_Money"] =
-                                            mySys.GetTiny(Convert.ToDecimal(newTable.Rows[0]["FMode3Money"]) * decTmpAA,
+                                            mySys.GetTiny(Convert.ToDecimal(newTable.Rows[0]["FMode3Money"]) * decVIPRate,
                                             myPos.intTiny, myPos.intKeep);
                                     }
                                 }
                                 else
                                 {
                                     //进行计算时都会进行取舍运算，会造成所有货品的合计低于或高于促销金额。最后修正一下。
-                                    decimal decTmpAA1 = 1;
+                                    decimal decVIPRate = 1;
                                     // When a member discount is present, the line money is the
                                     // spread price times quantity times that discount, and the
                                     // rounding correction above is skipped.
                                     if (drGoods["F_VIPDis"] != DBNull.Value)
-                                        decTmpAA1 = Convert.ToDecimal(drGoods["F_VIPDis"]) / 100;
+                                        decVIPRate = Convert.ToDecimal(drGoods["F_VIPDis"]) / 100;
 
                                     decimal dec = decPrice * Convert.ToDecimal(drGoods["F_Qty"]);
-                                    if (decTmpAA1 == 1)
+                                    if (decVIPRate == 1)
                                     {
                                         decimal decMoney = mySys.GetTiny(dec, myPos.intTiny, myPos.intKeep);
                                         decSumMoney += decMoney;
@@ -743,7 +743,7 @@ namespace POS.Class
                                     }
                                     else
                                         {
-                                            drGoods["F_Money"] = mySys.GetTiny(dec * decTmpAA1,
+                                            drGoods["F_Money"] = mySys.GetTiny(dec * decVIPRate,
                                                 myPos.intTiny, myPos.intKeep);
                                         }
                                 }
