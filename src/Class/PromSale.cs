@@ -906,11 +906,11 @@ namespace POS.Class
                 }
                 if (Convert.ToInt32(drProm["FPromCon"]) == 4)//累计购物积分
                 {
-                    decimal decCononMoney = 0;//促销条件-购物积分
+                    decimal decConCent = 0;//促销条件-购物积分
                     if (drProm["FCon4Cent"] != DBNull.Value)
-                        decCononMoney = Convert.ToDecimal(drProm["FCon4Cent"]);
+                        decConCent = Convert.ToDecimal(drProm["FCon4Cent"]);
                     // The points condition also needs a member on the receipt.
-                    if (Convert.ToDecimal(myPos.decCent) >= decCononMoney && myPos.strVipNum.Length > 0)
+                    if (myPos.decCent >= decConCent && myPos.strVipNum.Length > 0)
                         booFlag = true;
                 }
                 // FAdjustUse is set whatever the outcome, so SetOtherProm can still see the
@@ -1021,11 +1021,11 @@ namespace POS.Class
                 }
                 if (Convert.ToInt32(drProm["FPromCon"]) == 4)//累计购物积分
                 {
-                    decimal decCononMoney = 0;//促销条件-购物积分
+                    decimal decConCent = 0;//促销条件-购物积分
                     if (drProm["FCon4Cent"] != DBNull.Value)
-                        decCononMoney = Convert.ToDecimal(drProm["FCon4Cent"]);
+                        decConCent = Convert.ToDecimal(drProm["FCon4Cent"]);
 
-                    if (Convert.ToDecimal(myPos.decCent) >= decCononMoney && myPos.strVipNum.Length > 0)
+                    if (myPos.decCent >= decConCent && myPos.strVipNum.Length > 0)
                         booFlag = true;
                 }
 
@@ -1151,7 +1151,7 @@ namespace POS.Class
                 {
                     // Unlike the other modes, the points condition here has no member check, and a
                     // null FCon4Cent cannot be converted.
-                    if (Convert.ToDecimal(myPos.decCent) >= Convert.ToDecimal(drProm["FCon4Cent"]))
+                    if (myPos.decCent >= Convert.ToDecimal(drProm["FCon4Cent"]))
                         booFlag = true;
                 }
 
@@ -1285,18 +1285,18 @@ namespace POS.Class
                 }
                 if (Convert.ToInt32(drProm["FPromCon"]) == 4)//累计购物积分
                 {
-                    decimal decCononMoney = 0;//促销条件-购物积分
+                    decimal decConCent = 0;//促销条件-购物积分
                     if (drProm["FCon4Cent"] != DBNull.Value)
-                        decCononMoney = Convert.ToDecimal(drProm["FCon4Cent"]);
-                    if (Convert.ToDecimal(myPos.decCent) >= decCononMoney && myPos.strVipNum.Length > 0)
+                        decConCent = Convert.ToDecimal(drProm["FCon4Cent"]);
+                    if (myPos.decCent >= decConCent && myPos.strVipNum.Length > 0)
                     {
                         if (Convert.ToBoolean(drProm["FMode6Check"]))//按倍数
                         {
                             int tin = 0;
                             // A zero points threshold gives 0 multiples. The reduction is then 0,
                             // and the cash box is cleared below.
-                            if (decCononMoney != 0)
-                                tin = Convert.ToInt32(myPos.decCent) / Convert.ToInt32(decCononMoney);
+                            if (decConCent != 0)
+                                tin = Convert.ToInt32(myPos.decCent) / Convert.ToInt32(decConCent);
                             decMoney1 = Convert.ToDecimal(drProm["FMode6Money"]) * tin;
                         }
                         else
@@ -1395,18 +1395,18 @@ namespace POS.Class
                 }
                 if (Convert.ToInt32(drProm["FPromCon"]) == 4)//累计购物积分
                 {
-                    decimal decCononMoney = 0;//促销条件-购物积分
+                    decimal decConCent = 0;//促销条件-购物积分
                     if (drProm["FCon4Cent"] != DBNull.Value)
-                        decCononMoney = Convert.ToDecimal(drProm["FCon4Cent"]);
-                    if (Convert.ToDecimal(myPos.decCent) >= decCononMoney)
+                        decConCent = Convert.ToDecimal(drProm["FCon4Cent"]);
+                    if (myPos.decCent >= decConCent)
                     {
                         if (Convert.ToBoolean(drProm["FMode7Check"]))//按倍数
                         {
                             // Points and threshold are each rounded to whole numbers before
                             // integer division. A zero threshold gives 0 multiples, so no gift.
                             int tin = 0;
-                            if (decCononMoney != 0)
-                                tin = Convert.ToInt32(myPos.decCent) / Convert.ToInt32(decCononMoney);
+                            if (decConCent != 0)
+                                tin = Convert.ToInt32(myPos.decCent) / Convert.ToInt32(decConCent);
                             decMoney1 = Convert.ToDecimal(drProm["FMode7Money"]) * tin;
                         }
                         else
