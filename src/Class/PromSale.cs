@@ -587,8 +587,8 @@ namespace POS.Class
                             // With multiples on, the reduction is counted per full multiple of
                             // FCon1Qty. Example: 7 pieces with a threshold of 3 give 2 ×
                             // FMode6Money. An FCon1Qty of 0 makes this division throw.
-                            int intTin = intQty / Convert.ToInt32(drPromSale["FCon1Qty"]);
-                            decimal dec = Convert.ToDecimal(drPromSale["FMode6Money"]) * intTin;
+                            int intTimes = intQty / Convert.ToInt32(drPromSale["FCon1Qty"]);
+                            decimal dec = Convert.ToDecimal(drPromSale["FMode6Money"]) * intTimes;
                             myPos.txtCash.Text = dec.ToString();
                         }
                         else
@@ -629,8 +629,8 @@ namespace POS.Class
                         {
                             // With multiples on, the gift value in txtBoon is counted per full
                             // multiple of the quantity threshold.
-                            int iTin = intQty / Convert.ToInt32(drPromSale["FCon1Qty"]);
-                            decimal dec = Convert.ToDecimal(drPromSale["FMode7Money"]) * iTin;
+                            int iTimes = intQty / Convert.ToInt32(drPromSale["FCon1Qty"]);
+                            decimal dec = Convert.ToDecimal(drPromSale["FMode7Money"]) * iTimes;
                             myPos.txtBoon.Text = dec.ToString();
                         }
                         else
@@ -1292,12 +1292,12 @@ namespace POS.Class
                     {
                         if (Convert.ToBoolean(drProm["FMode6Check"]))//按倍数
                         {
-                            int tin = 0;
+                            int iTimes = 0;
                             // A zero points threshold gives 0 multiples. The reduction is then 0,
                             // and the cash box is cleared below.
                             if (decConCent != 0)
-                                tin = Convert.ToInt32(myPos.decCent) / Convert.ToInt32(decConCent);
-                            decMoney1 = Convert.ToDecimal(drProm["FMode6Money"]) * tin;
+                                iTimes = Convert.ToInt32(myPos.decCent) / Convert.ToInt32(decConCent);
+                            decMoney1 = Convert.ToDecimal(drProm["FMode6Money"]) * iTimes;
                         }
                         else
                             decMoney1 = Convert.ToDecimal(drProm["FMode6Money"]);
@@ -1404,10 +1404,10 @@ namespace POS.Class
                         {
                             // Points and threshold are each rounded to whole numbers before
                             // integer division. A zero threshold gives 0 multiples, so no gift.
-                            int tin = 0;
+                            int iTimes = 0;
                             if (decConCent != 0)
-                                tin = Convert.ToInt32(myPos.decCent) / Convert.ToInt32(decConCent);
-                            decMoney1 = Convert.ToDecimal(drProm["FMode7Money"]) * tin;
+                                iTimes = Convert.ToInt32(myPos.decCent) / Convert.ToInt32(decConCent);
+                            decMoney1 = Convert.ToDecimal(drProm["FMode7Money"]) * iTimes;
                         }
                         else
                             decMoney1 = Convert.ToDecimal(drProm["FMode7Money"]);
@@ -1731,8 +1731,8 @@ namespace POS.Class
                                                 // reaches this point when its quantity is at least
                                                 // decConQty. A threshold of 0 would let every line
                                                 // reach it and make this division throw.
-                                                int Tins = Convert.ToInt32(mydr["F_Qty"]) / Convert.ToInt32(decConQty);
-                                                iMaxQty += (Tins * iWarrantQty);
+                                                int iTimes = Convert.ToInt32(mydr["F_Qty"]) / Convert.ToInt32(decConQty);
+                                                iMaxQty += (iTimes * iWarrantQty);
                                             }
                                             else
                                             {
@@ -1751,8 +1751,8 @@ namespace POS.Class
                                 {
                                     if (booMulti)
                                     {
-                                        int Tins = Convert.ToInt32(sHZQty) / Convert.ToInt32(decConQty);
-                                        iMaxQty = (Tins * iWarrantQty);
+                                        int iTimes = Convert.ToInt32(sHZQty) / Convert.ToInt32(decConQty);
+                                        iMaxQty = (iTimes * iWarrantQty);
                                     }
                                     else
                                     {
