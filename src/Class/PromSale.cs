@@ -1746,12 +1746,12 @@ namespace POS.Class
                             {
                                 // Otherwise the quantity of all qualifying lines on the receipt is
                                 // pooled. GetGoodsQty leaves out gift, add-on and return lines.
-                                int sHZQty = GetGoodsQty(Convert.ToInt32(iAID.ToString()), dsGoods, dsPromData);
-                                if (decConQty <= Convert.ToDecimal(sHZQty))
+                                int iHZQty = GetGoodsQty(iAID, dsGoods, dsPromData);
+                                if (decConQty <= iHZQty)
                                 {
                                     if (booMulti)
                                     {
-                                        int iTimes = Convert.ToInt32(sHZQty) / Convert.ToInt32(decConQty);
+                                        int iTimes = iHZQty / Convert.ToInt32(decConQty);
                                         iMaxQty = (iTimes * iWarrantQty);
                                     }
                                     else
@@ -1779,18 +1779,18 @@ namespace POS.Class
                                          "F_Flag <> '促销优惠购买' and F_Flag <> '促销赠送' and F_OldPrice = F_Price");
                                 if (obj == DBNull.Value)
                                     obj = 0;
-                                decimal sHZMoney = Convert.ToDecimal(obj);
-                                if (sHZMoney >= decConQty)
+                                decimal decHZMoney = Convert.ToDecimal(obj);
+                                if (decHZMoney >= decConQty)
                                 {
                                     if (booMulti)
-                                        iMaxQty = Convert.ToInt32(Math.Floor(sHZMoney / decConQty)) * iWarrantQty;
+                                        iMaxQty = Convert.ToInt32(Math.Floor(decHZMoney / decConQty)) * iWarrantQty;
                                     else
                                         iMaxQty = iWarrantQty;
                                 }
                             }
                             else
                             {
-                                decimal sHZMoney = 0;
+                                decimal decHZMoney = 0;
                                 foreach (DataRow mydr in dsGoods.Tables[0].Rows)
                                 {
                                     // With FOtherMode nonzero, only goods listed for this
@@ -1805,19 +1805,19 @@ namespace POS.Class
                                             continue;
                                         }
                                         if (Convert.ToInt32(dr["FOtherGoods"]) == 0)
-                                            sHZMoney = sHZMoney + Convert.ToDecimal(mydr["F_Money"]);
+                                            decHZMoney = decHZMoney + Convert.ToDecimal(mydr["F_Money"]);
                                         else
                                         {
                                             if (Convert.ToDecimal(mydr["F_OldPrice"]) == Convert.ToDecimal(mydr["F_Price"]))
-                                                sHZMoney = sHZMoney + Convert.ToDecimal(mydr["F_Money"]);
+                                                decHZMoney = decHZMoney + Convert.ToDecimal(mydr["F_Money"]);
                                         }
                                     }
                                 }
 
-                                if (sHZMoney >= decConQty)
+                                if (decHZMoney >= decConQty)
                                 {
                                     if (booMulti)
-                                        iMaxQty = Convert.ToInt32(Math.Floor(sHZMoney / decConQty)) * iWarrantQty;
+                                        iMaxQty = Convert.ToInt32(Math.Floor(decHZMoney / decConQty)) * iWarrantQty;
                                     else
                                         iMaxQty = iWarrantQty;
                                 }
