@@ -2148,7 +2148,7 @@ namespace POS.Class
 
             decimal decMaxPrice = 0;
             DataRow drCurMax = null;
-            DataTable mp6 = null;
+            DataTable dtGoods = null;
             int iCount = 0;
             bool booVIPPrice = false;//取消:会员自动套用会员折扣促销价//true：会员自动套用促销价，不使用会员折扣
             if (drProm["FCon6VIPPrice"] == DBNull.Value)
@@ -2169,10 +2169,10 @@ namespace POS.Class
             if (Convert.ToInt32(drProm["FCon6Flag"]) == 1)//全部商品
             {
                 #region 全部商品
-                mp6 = ((DataView)myPos.gcMain.DataSource).Table;
+                dtGoods = ((DataView)myPos.gcMain.DataSource).Table;
                 if (!booNewPrice)
                 {
-                    foreach (DataRow row in mp6.Rows)
+                    foreach (DataRow row in dtGoods.Rows)
                     {
                         if (Convert.ToDecimal(row["F_Qty"].ToString()) > 0)
                         {
@@ -2210,7 +2210,7 @@ namespace POS.Class
                         drProm["FEvalUse"] = true;
                         drProm["FHasUse"] = true;
                         myPos.bIsPresent = true;
-                        foreach (DataRow row in mp6.Rows)
+                        foreach (DataRow row in dtGoods.Rows)
                         {
                             // The selected row is made free at price 0, and its member discount is
                             // cleared so member pricing cannot apply to the gift. Rows with a
@@ -2263,7 +2263,7 @@ namespace POS.Class
                 else
                 {
                     iCount = 0;
-                    foreach (DataRow row in mp6.Rows)
+                    foreach (DataRow row in dtGoods.Rows)
                     {
                         DataRow[] dr2 = myPos.dsProm6Goods.Tables[0].Select("FGoodsNum = '" + row["F_GoodsNum"].ToString() +
                                 "' and FAID=" + drProm["FAID"].ToString());
@@ -2298,7 +2298,7 @@ namespace POS.Class
                         drProm["FEvalUse"] = true;
                         drProm["FHasUse"] = true;
                         myPos.bIsPresent = true;
-                        foreach (DataRow row in mp6.Rows)
+                        foreach (DataRow row in dtGoods.Rows)
                         {
                             if (row == drCurMax && Convert.ToDecimal(row["F_Qty"].ToString()) >= 0)
                             {
@@ -2352,16 +2352,16 @@ namespace POS.Class
             else
             {
                 #region 指定货品
-                mp6 = ((DataView)myPos.gcMain.DataSource).Table;
+                dtGoods = ((DataView)myPos.gcMain.DataSource).Table;
 
                 // Needs at least two rows, and at least two with a positive quantity. Otherwise
                 // the receipt is left as is.
-                if (mp6.Rows.Count < 2)
+                if (dtGoods.Rows.Count < 2)
                     return;
-                DataRow[] dr5 = mp6.Select("F_Qty > 0");
+                DataRow[] dr5 = dtGoods.Select("F_Qty > 0");
                 if (dr5.Length < 2)
                     return;
-                foreach (DataRow row in mp6.Rows)
+                foreach (DataRow row in dtGoods.Rows)
                 {
                     // decMaxPrice starts at 0 and the test is >=, so the first sold row always
                     // qualifies and the highest original price wins; on ties the later row wins.
@@ -2383,7 +2383,7 @@ namespace POS.Class
                     drProm["FEvalUse"] = true;
                     drProm["FHasUse"] = true;
                     myPos.bIsPresent = true;
-                    foreach (DataRow row in mp6.Rows)
+                    foreach (DataRow row in dtGoods.Rows)
                     {
                         // Every row except the chosen one with a non-negative quantity becomes a
                         // free gift. Example: three lines priced 80, 50 and 30 make the 50 and 30
