@@ -2589,9 +2589,9 @@ namespace POS.Class
         private bool DoOnlyDay(DataRow drPromSale)
         {
             bool blnFOnlyDay = false;
-            bool blnDofOnlyDay = false;
+            bool blnDayMatch = false;
             bool blnFOnlyTime = false;
-            bool blnDofOnlyTime = false;
+            bool blnTimeMatch = false;
             if (drPromSale["FOnlyDay"] != DBNull.Value)
                 blnFOnlyDay = Convert.ToBoolean(drPromSale["FOnlyDay"]);
             if (drPromSale["FOnlyTime"] != DBNull.Value)
@@ -2608,31 +2608,31 @@ namespace POS.Class
                 {
                     case DayOfWeek.Monday:
                         if (strDay.Contains("1"))
-                            blnDofOnlyDay = true;
+                            blnDayMatch = true;
                         break;
                     case DayOfWeek.Tuesday:
                         if (strDay.Contains("2"))
-                            blnDofOnlyDay = true;
+                            blnDayMatch = true;
                         break;
                     case DayOfWeek.Wednesday:
                         if (strDay.Contains("3"))
-                            blnDofOnlyDay = true;
+                            blnDayMatch = true;
                         break;
                     case DayOfWeek.Thursday:
                         if (strDay.Contains("4"))
-                            blnDofOnlyDay = true;
+                            blnDayMatch = true;
                         break;
                     case DayOfWeek.Friday:
                         if (strDay.Contains("5"))
-                            blnDofOnlyDay = true;
+                            blnDayMatch = true;
                         break;
                     case DayOfWeek.Saturday:
                         if (strDay.Contains("6"))
-                            blnDofOnlyDay = true;
+                            blnDayMatch = true;
                         break;
                     case DayOfWeek.Sunday:
                         if (strDay.Contains("7"))
-                            blnDofOnlyDay = true;
+                            blnDayMatch = true;
                         break;
                     default: break;
                 }
@@ -2643,12 +2643,12 @@ namespace POS.Class
                 // only hour and minute are compared. Both ends of the window are inclusive: with
                 // 09:00 to 21:30, 21:30 matches and 21:31 does not. If the begin time is later
                 // than the end time, no time of day satisfies the test.
-                DateTime dt1 = Convert.ToDateTime("1990-01-01 " + PosData.GetPosDateTime().ToString("HH:mm") + ":00");
-                DateTime dt2 = Convert.ToDateTime("1990-01-01 " + Convert.ToDateTime(drPromSale["FBeginTime"]).ToString("HH:mm") + ":00");
-                DateTime dt3 = Convert.ToDateTime("1990-01-01 " + Convert.ToDateTime(drPromSale["FEndTime"]).ToString("HH:mm") + ":00");
+                DateTime dtNow = Convert.ToDateTime("1990-01-01 " + PosData.GetPosDateTime().ToString("HH:mm") + ":00");
+                DateTime dtBegin = Convert.ToDateTime("1990-01-01 " + Convert.ToDateTime(drPromSale["FBeginTime"]).ToString("HH:mm") + ":00");
+                DateTime dtEnd = Convert.ToDateTime("1990-01-01 " + Convert.ToDateTime(drPromSale["FEndTime"]).ToString("HH:mm") + ":00");
 
-                if (dt2 <= dt1 && dt1 <= dt3)
-                    blnDofOnlyTime = true;
+                if (dtBegin <= dtNow && dtNow <= dtEnd)
+                    blnTimeMatch = true;
             }
             // Only the switched-on restrictions decide the result. With both on, the weekday and
             // the time window must both match. With neither on, the promotion always runs. With
@@ -2658,7 +2658,7 @@ namespace POS.Class
             bool flag = false;
             if (blnFOnlyDay && blnFOnlyTime)
             {
-                if (blnDofOnlyDay && blnDofOnlyTime)
+                if (blnDayMatch && blnTimeMatch)
                     flag = true;
             }
             else if (!blnFOnlyDay && !blnFOnlyTime)
@@ -2667,12 +2667,12 @@ namespace POS.Class
             }
             else if (blnFOnlyDay && !blnFOnlyTime)
             {
-                if (blnDofOnlyDay && !blnDofOnlyTime)
+                if (blnDayMatch && !blnTimeMatch)
                     flag = true;
             }
             else if (!blnFOnlyDay && blnFOnlyTime)
             {
-                if (!blnDofOnlyDay && blnDofOnlyTime)
+                if (!blnDayMatch && blnTimeMatch)
                     flag = true;
             }
             return flag;
