@@ -278,8 +278,8 @@ namespace POS
         /// </summary>
         private void SaveData()
         {
-            string iFirCode = "";
-            string iLstCode = "";
+            string sFirCode = "";
+            string sLstCode = "";
             #region ///////////////条件检查//////////////
             // The flag is set before any check so that repeated key presses are ignored while this
             // runs. The finally block clears it only when no exception was caught. After an
@@ -481,8 +481,8 @@ namespace POS
                 {
                     if (dsSendFav.Tables[0].Rows.Count > 0)
                     {
-                        iFirCode = dsSendFav.Tables[0].Rows[0]["F_BoonNum"].ToString();
-                        iLstCode = dsSendFav.Tables[0].Rows[dsSendFav.Tables[0].Rows.Count - 1]["F_BoonNum"].ToString();
+                        sFirCode = dsSendFav.Tables[0].Rows[0]["F_BoonNum"].ToString();
+                        sLstCode = dsSendFav.Tables[0].Rows[dsSendFav.Tables[0].Rows.Count - 1]["F_BoonNum"].ToString();
                     }
                 }
                 // When vouchers are both issued and taken back, the range stored in F_Boon is the
@@ -491,8 +491,8 @@ namespace POS
                 {
                     if (dsBackFav.Tables[0].Rows.Count > 0)
                     {
-                        iFirCode = dsBackFav.Tables[0].Rows[0]["F_BoonNum"].ToString();
-                        iLstCode = dsBackFav.Tables[0].Rows[dsBackFav.Tables[0].Rows.Count - 1]["F_BoonNum"].ToString();
+                        sFirCode = dsBackFav.Tables[0].Rows[0]["F_BoonNum"].ToString();
+                        sLstCode = dsBackFav.Tables[0].Rows[dsBackFav.Tables[0].Rows.Count - 1]["F_BoonNum"].ToString();
                     }
                 }
 
@@ -553,8 +553,8 @@ namespace POS
                 dr["F_OrderMoney"] = spOrder.Value;
                 dr["F_OrderBill"] = sOrderID;
                 dr["F_VIPNum"] = sVIPNum;
-                if (iFirCode != "")
-                    dr["F_Boon"] = iFirCode + "至" + iLstCode;    //现金券
+                if (sFirCode != "")
+                    dr["F_Boon"] = sFirCode + "至" + sLstCode;    //现金券
                 dr["F_OtherMoney"] = intBoonQty;                 //现金券张数
                 dr["F_Other1Money"] = decBackMoney;              //退货额
                 dr["F_Other2Money"] = decBackYhj;                //退货退出等额券金额
