@@ -570,18 +570,18 @@ namespace POS
                 // The discounted amount is made up of the odd-amount write-offs, vouchers, returns
                 // and deposit. It is split evenly among the salesmen. For example, 30 with two
                 // entries gives 15 each. The Count check keeps the division from being by zero.
-                decimal dOddee = dOddMent + dOddMent1 + spBoon.Value + decBackMoney + spOrder.Value;       
+                decimal dShareMoney = dOddMent + dOddMent1 + spBoon.Value + decBackMoney + spOrder.Value;       
                 ArrayList alSaleMan = GetSaleMan();
                 if (alSaleMan.Count > 0)
                 {
-                    decimal dMoney = dOddee / alSaleMan.Count;      //开销售提成的表
+                    decimal dShare = dShareMoney / alSaleMan.Count;      //开销售提成的表
                     DataTable dt = dsCopy.Tables[0];
                     for (int i = 0; i < alSaleMan.Count; i++)
                     {
                         DataRow drSale = dt.NewRow();
                         drSale["F_BillNum"] = sBillID;
                         drSale["F_SaleMan"] = alSaleMan[i];
-                        drSale["F_Money"] = dMoney;
+                        drSale["F_Money"] = dShare;
                         dt.Rows.Add(drSale);
                     }
                 }
@@ -1023,10 +1023,10 @@ namespace POS
                             string strItemId = drRetail["F_GoodsNum"].ToString() + drRetail["F_SizeNum"].ToString();
                             double dQty = Convert.ToDouble(drRetail["F_Qty"]);
                             double dPrice = Convert.ToDouble(drRetail["F_Price"]);
-                            double dMoney = Convert.ToDouble(drRetail["F_Money"]);
+                            double dLineMoney = Convert.ToDouble(drRetail["F_Money"]);
                             double dDiscount = Convert.ToDouble(drRetail["F_Discount"]);
                             double dVIPDiscount = Convert.ToDouble(drRetail["F_VIPDis"]);
-                            POS.Class.SysVar.SendRetail(sBillID, strItemId, dQty, dPrice, dMoney, dDiscount * dVIPDiscount / 100);
+                            POS.Class.SysVar.SendRetail(sBillID, strItemId, dQty, dPrice, dLineMoney, dDiscount * dVIPDiscount / 100);
                         }
                         // Cash reported is cash plus the odd-amount write-off minus change, so the
                         // payments sent add up to the goods value.
