@@ -765,8 +765,8 @@ namespace POS
 
                 // An empty return means every dataset was saved. Any other text is the error shown
                 // in the else branch.
-                string absMED = PosData.SavePosMuteData(dsAddDataSet, strCon);
-                if (absMED.Length == 0)
+                string strErr = PosData.SavePosMuteData(dsAddDataSet, strCon);
+                if (strErr.Length == 0)
                 {
                     #region ///////表赋值、数据库存储及更新////////////
                     // The sale is marked saved straight after the write, before stock and member
@@ -972,26 +972,26 @@ namespace POS
                     // dUPCent.
                     if (sVIPNum != "" && dUPCent > 0)
                     {
-                        bool FBis = true;                        
+                        bool bUpgrade = true;                        
                         if (intUDYEAR > 0)
                         {
                             string strSql11 = "Select F_BeginDate From t_VIPClient Where F_VIPNum = '" + SqlText(sVIPNum) + "'";
                             //2005-11-07
                             DataSet dsUP11 = PosData.GetPosDataSet(strSql11);
-                            DateTime d1 = Convert.ToDateTime(dsUP11.Tables[0].Rows[0][0]);
+                            DateTime dtBegin = Convert.ToDateTime(dsUP11.Tables[0].Rows[0][0]);
                             // This is the member's age in whole calendar months. For example,
                             // joining in month 11 and buying in month 2 of the next year gives 12
                             // − 9 = 3.
-                            int iY = (POS.Class.SysVar.GetDateTime().Year - d1.Year) * 12 + (POS.Class.SysVar.GetDateTime().Month - d1.Month);
+                            int iMonths = (POS.Class.SysVar.GetDateTime().Year - dtBegin.Year) * 12 + (POS.Class.SysVar.GetDateTime().Month - dtBegin.Month);
                             // Past the upgrade window the dialog closes as OK and no upgrade is
                             // tried.
-                            if (iY > intUDYEAR)
+                            if (iMonths > intUDYEAR)
                             {
                                 this.DialogResult = DialogResult.OK;
-                                FBis = false;
+                                bUpgrade = false;
                             }
                         }
-                        if (FBis)
+                        if (bUpgrade)
                         {
                             string strSql2Up = "select a.F_Cent,b.F_VIPType,b.F_UDVIPTypeNum,(select F_VIPType from t_VIPType where F_VIPTypeNum = b.F_UDVIPTypeNum) as F_UDVIP,b.F_MoneyOfCent from t_VIPClient a Inner Join t_VIPType b on a.F_VIPTypeNum  = b.F_VIPTypeNum Where a.F_VIPNum = '" + SqlText(sVIPNum) + "'";
                             DataSet dsUP = PosData.GetPosDataSet(strSql2Up);
@@ -1046,7 +1046,7 @@ namespace POS
                             POS.Class.SysVar.SendPayment(sBillID, "005", Convert.ToDouble(spOwn.Value));
                         if (Convert.ToDouble(spBoon.Value) != 0)
                             POS.Class.SysVar.SendPayment(sBillID, "006", Convert.ToDouble(spBoon.Value));
-                        int ielse = POS.Class.SysVar.SendFinish(sBillID, Convert.ToDateTime(tNewDate.ToString("yyyy.MM.dd HH:mm:ss")), Convert.ToDateTime(tNewDate.ToString("yyyy.MM.dd HH:mm:ss")));
+                        int iFinish = POS.Class.SysVar.SendFinish(sBillID, Convert.ToDateTime(tNewDate.ToString("yyyy.MM.dd HH:mm:ss")), Convert.ToDateTime(tNewDate.ToString("yyyy.MM.dd HH:mm:ss")));
                     }
                     #endregion
 
@@ -1060,7 +1060,7 @@ namespace POS
                 }
                 else
                 {
-                    POS.Class.BaseClass.YcErrMsg(absMED);
+                    POS.Class.BaseClass.YcErrMsg(strErr);
                 }
                 #endregion
             }
