@@ -829,22 +829,22 @@ namespace POS
 
                             #region///////会员积分自动处理///////
                             
-                            decimal vCents = 0;
-                            DataSet sVIP = PosData.GetLocalDataSet("select IIF(isnull(b.F_MoneyOfCent),0,b.F_MoneyOfCent) from t_VIPClient as a inner join t_VIPType as b on a.F_VIPTypeNum=b.F_VIPTypeNum where a.F_VIPNum='" + SqlText(sVIPNum) + "'");
-                            if (sVIP != null)
+                            decimal decMoneyOfCent = 0;
+                            DataSet dsVIP = PosData.GetLocalDataSet("select IIF(isnull(b.F_MoneyOfCent),0,b.F_MoneyOfCent) from t_VIPClient as a inner join t_VIPType as b on a.F_VIPTypeNum=b.F_VIPTypeNum where a.F_VIPNum='" + SqlText(sVIPNum) + "'");
+                            if (dsVIP != null)
                             {
-                                if (sVIP.Tables[0].Rows.Count > 0)
+                                if (dsVIP.Tables[0].Rows.Count > 0)
                                 {
-                                    vCents = Convert.ToDecimal(sVIP.Tables[0].Rows[0][0]);
+                                    decMoneyOfCent = Convert.ToDecimal(dsVIP.Tables[0].Rows[0][0]);
                                     // A zero money-per-point rate skips the update, which keeps
                                     // the division from being by zero. Points are (total + deposit
                                     // − points auto-deducted) / rate. For example, with a total of
                                     // 200, deposit 0, deduction 0 and a rate of 10, the member
                                     // gets 20 points.
-                                    if (vCents != 0)
+                                    if (decMoneyOfCent != 0)
                                     {
-                                        decimal decValue = Convert.ToDecimal(spTotal.Value) + Convert.ToDecimal(spOrder.Value);
-                                        decimal decCent = (decValue - decLessCent) / vCents;//2008-08-11被减积分需从累计积分中除去
+                                        decimal decValue = spTotal.Value + spOrder.Value;
+                                        decimal decCent = (decValue - decLessCent) / decMoneyOfCent;//2008-08-11被减积分需从累计积分中除去
                                         string mString = "";
                                         //2005-09-26
                                         mString = "update t_VIPClient set F_Money = IIF(isnull(F_Money),0,F_Money)+" + decValue + ", ";
