@@ -876,13 +876,13 @@ namespace POS
                         if (POS.Class.SysVar.strOpenPrint == "1")  //如果支持打印则打印
                         {
                             //2005-03-22
-                            DataColumn d = new DataColumn();
+                            DataColumn dcCent = new DataColumn();
                             // The receipt layout reads points from the header row, so an F_Cent
                             // column is added to the saved header. Members get their current
                             // stored points, and other buyers get dCent.
-                            d.ColumnName = "F_Cent";
-                            d.DataType = System.Type.GetType("System.Decimal");
-                            dsAddData.Tables[0].Columns.Add(d);
+                            dcCent.ColumnName = "F_Cent";
+                            dcCent.DataType = System.Type.GetType("System.Decimal");
+                            dsAddData.Tables[0].Columns.Add(dcCent);
                             DataRow drPrint = dsAddData.Tables[0].Rows[0];
                             drPrint.BeginEdit();
                             if (sVIPNum.Length > 0)
