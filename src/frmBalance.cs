@@ -1387,7 +1387,7 @@ namespace POS
             decimal dCard = spCard.Value;
             decimal dOwn = spOwn.Value;
             decimal dFull = spFullMoney.Value;
-            decimal dCanCish = dCash + dCard + dOwn + dFull+spBoon.Value;
+            decimal dPaid = dCash + dCard + dOwn + dFull+spBoon.Value;
             decimal dTotal = spTotal.Value;
 
             POS.Class.SysClass mycls = new POS.Class.SysClass();
@@ -1396,7 +1396,7 @@ namespace POS
                 if (spBoon.Value > 0)       //现金券
                     spDif.Value = 0;
                 else
-                    spDif.Value = Math.Round(dCanCish - dTotal,2);
+                    spDif.Value = Math.Round(dPaid - dTotal,2);
             }
             else
             {
@@ -1404,7 +1404,7 @@ namespace POS
                     spDif.Value = 0;
                 else if (spBoon.Value > 0 && dCash == 0)               //现金券不大于总金额但现金为零
                     spDif.Value = 0;
-                else spDif.Value = Math.Round(dCanCish - dTotal, 2);
+                else spDif.Value = Math.Round(dPaid - dTotal, 2);
             }
         }
 
