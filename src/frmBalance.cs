@@ -1666,21 +1666,21 @@ namespace POS
             if (!mySys.TestTel(1, strTel))
                 return;
             string strIn = "";
-            decimal djumpid = 0;
+            decimal decId = 0;
             strIn += "尊贵的会员" + sVipName + "您好，您于" + POS.Class.SysVar.GetDateTime() + "使用了会员卡消费，本次会员卡消费" + spFullMoney.Value + "元，";
             strIn += "消费后金额为" + (decVIPMoney - spFullMoney.Value) + "元。" + POS.Class.SysVar.sShopName + "，感谢您的使用！";
             POS.Class.SysClass SyClass = new POS.Class.SysClass();
             string[] strArrM = { strTel };
             string[] strArrP = { sVipName};
-            bool bIs = SyClass.DoSaveSms(strIn, strArrP, strArrM, 3, ref djumpid);
-            if (bIs)
+            bool bSaved = SyClass.DoSaveSms(strIn, strArrP, strArrM, 3, ref decId);
+            if (bSaved)
             {
                 string strOut = SmsDll.SMSClass.DoSendMsg(POS.Class.SysVar.strSmsID, POS.Class.SysVar.strSmsPSW, strTel, strIn, "");
                 System.Xml.XmlDocument doc = new System.Xml.XmlDocument();
                 doc.LoadXml(strOut);
                 string strResult = doc.SelectSingleNode("/root/@return").Value;
                 if (strResult.Equals("0"))
-                    SyClass.DoUpFlag(djumpid);
+                    SyClass.DoUpFlag(decId);
             }
         }
         #endregion
