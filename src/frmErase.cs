@@ -11,8 +11,8 @@ namespace POS
 	/// </summary>
 	public class frmErase : BaseClass.frmDialog
 	{
-		private DevExpress.XtraEditors.SimpleButton simpleButton1;
-		private DevExpress.XtraEditors.SimpleButton simpleButton2;
+		private DevExpress.XtraEditors.SimpleButton sbOK;
+		private DevExpress.XtraEditors.SimpleButton sbCancel;
 		public DevExpress.XtraEditors.SpinEdit spErase;
 		private System.Windows.Forms.GroupBox groupBox1;
 		public DevExpress.XtraEditors.CheckEdit chkEditCheck;
@@ -39,8 +39,8 @@ namespace POS
 		private void InitializeComponent()
 		{
 			this.spErase = new DevExpress.XtraEditors.SpinEdit();
-			this.simpleButton1 = new DevExpress.XtraEditors.SimpleButton();
-			this.simpleButton2 = new DevExpress.XtraEditors.SimpleButton();
+			this.sbOK = new DevExpress.XtraEditors.SimpleButton();
+			this.sbCancel = new DevExpress.XtraEditors.SimpleButton();
 			this.groupBox1 = new System.Windows.Forms.GroupBox();
 			this.chkEditCheck = new DevExpress.XtraEditors.CheckEdit();
 			this.statusStrip1 = new System.Windows.Forms.StatusStrip();
@@ -64,27 +64,27 @@ namespace POS
 			this.spErase.Size = new System.Drawing.Size(139, 21);
 			this.spErase.TabIndex = 2;
 			// 
-			// simpleButton1
+			// sbOK
 			// 
-			this.simpleButton1.Appearance.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
-			this.simpleButton1.Appearance.Options.UseFont = true;
-			this.simpleButton1.Location = new System.Drawing.Point(57, 79);
-			this.simpleButton1.Name = "simpleButton1";
-			this.simpleButton1.Size = new System.Drawing.Size(62, 23);
-			this.simpleButton1.TabIndex = 3;
-			this.simpleButton1.Text = "确定";
-			this.simpleButton1.Click += new System.EventHandler(this.simpleButton1_Click);
+			this.sbOK.Appearance.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
+			this.sbOK.Appearance.Options.UseFont = true;
+			this.sbOK.Location = new System.Drawing.Point(57, 79);
+			this.sbOK.Name = "simpleButton1";
+			this.sbOK.Size = new System.Drawing.Size(62, 23);
+			this.sbOK.TabIndex = 3;
+			this.sbOK.Text = "确定";
+			this.sbOK.Click += new System.EventHandler(this.sbOK_Click);
 			// 
-			// simpleButton2
+			// sbCancel
 			// 
-			this.simpleButton2.Appearance.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
-			this.simpleButton2.Appearance.Options.UseFont = true;
-			this.simpleButton2.Location = new System.Drawing.Point(134, 79);
-			this.simpleButton2.Name = "simpleButton2";
-			this.simpleButton2.Size = new System.Drawing.Size(62, 23);
-			this.simpleButton2.TabIndex = 4;
-			this.simpleButton2.Text = "取消";
-			this.simpleButton2.Click += new System.EventHandler(this.simpleButton2_Click);
+			this.sbCancel.Appearance.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
+			this.sbCancel.Appearance.Options.UseFont = true;
+			this.sbCancel.Location = new System.Drawing.Point(134, 79);
+			this.sbCancel.Name = "simpleButton2";
+			this.sbCancel.Size = new System.Drawing.Size(62, 23);
+			this.sbCancel.TabIndex = 4;
+			this.sbCancel.Text = "取消";
+			this.sbCancel.Click += new System.EventHandler(this.sbCancel_Click);
 			// 
 			// groupBox1
 			// 
@@ -128,8 +128,8 @@ namespace POS
 			this.ClientSize = new System.Drawing.Size(216, 129);
 			this.Controls.Add(this.statusStrip1);
 			this.Controls.Add(this.groupBox1);
-			this.Controls.Add(this.simpleButton2);
-			this.Controls.Add(this.simpleButton1);
+			this.Controls.Add(this.sbCancel);
+			this.Controls.Add(this.sbOK);
 			this.MaximizeBox = false;
 			this.Name = "frmErase";
 			this.Text = "抹零";
@@ -155,7 +155,7 @@ namespace POS
 		/// <summary>
 		/// 提交
 		/// </summary>
-		private void simpleButton1_Click(object sender, System.EventArgs e)
+		private void sbOK_Click(object sender, System.EventArgs e)
 		{
 			decimal LdecMode1,LdecTemp;
 			String SQL = "select FMode1,FDisLim1 from t_PosRight where F_Group = '"+(POS.Class.SysVar.sGroup ?? "").Replace("'","''")+"'";
@@ -184,7 +184,7 @@ namespace POS
 		/// <summary>
 		/// 取消
 		/// </summary>
-		private void simpleButton2_Click(object sender, System.EventArgs e)
+		private void sbCancel_Click(object sender, System.EventArgs e)
 		{
 			this.Close();
 		}
