@@ -157,23 +157,23 @@ namespace POS
 		/// </summary>
 		private void sbOK_Click(object sender, System.EventArgs e)
 		{
-			decimal LdecMode1,LdecTemp;
+			decimal LdecLimit,LdecOdd;
 			String SQL = "select FMode1,FDisLim1 from t_PosRight where F_Group = '"+(POS.Class.SysVar.sGroup ?? "").Replace("'","''")+"'";
 			DataSet ds = PosData.GetPosDataSet(SQL);
 			// This assumes t_PosRight has a row for the current group, because Rows[0] is read
 			// without a check. A null FDisLim1 becomes a limit of 0, so under a limited mode any
 			// amount rounded off is refused.
-			if(ds.Tables[0].Rows[0]["FDisLim1"] == System.DBNull.Value) LdecMode1 = 0;
-			else LdecMode1 = Convert.ToDecimal(ds.Tables[0].Rows[0]["FDisLim1"]);
+			if(ds.Tables[0].Rows[0]["FDisLim1"] == System.DBNull.Value) LdecLimit = 0;
+			else LdecLimit = Convert.ToDecimal(ds.Tables[0].Rows[0]["FDisLim1"]);
 			// The amount rounded off is the total minus the entered amount. With decMoney 100.50
 			// and 100 entered it is 0.50, which is refused if FDisLim1 is 0.30. The limit is only
 			// enforced when FMode1 is exactly the limited value.
-			LdecTemp = decMoney - spErase.Value;
+			LdecOdd = decMoney - spErase.Value;
 			if(ds.Tables[0].Rows[0]["FMode1"].ToString()=="限定")
 			{
-				if(LdecTemp>LdecMode1)
+				if(LdecOdd>LdecLimit)
 				{
-					POS.Class.BaseClass.YcMsg("抹零金额不能大于"+LdecMode1.ToString()+"！");
+					POS.Class.BaseClass.YcMsg("抹零金额不能大于"+LdecLimit.ToString()+"！");
 					spErase.SelectAll();
 					spErase.Focus();
 					return;
