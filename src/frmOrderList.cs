@@ -121,8 +121,8 @@ namespace POS
 			LmSQL += "inner join  t_StorageName e on left(a.F_BillNum,4) = e.F_ShopNum ";
 			LmSQL += "where a.F_GoodsNum = d.F_GoodsNum ";
 			LmSQL += "and a.F_BillNum = '"+dr["F_BillNum"].ToString().Replace("'","''")+"'";
-			bool DEC=false;
-			decimal f_money=0;
+			bool bDec=false;
+			decimal decMoney=0;
 			POS.Class.SysClass SC=new POS.Class.SysClass();
             DataSet ds;
 			ds=bas.GetDs(LmSQL);
@@ -135,13 +135,13 @@ namespace POS
 				if (ndr!=null)
 				{
 					ndr["F_Qty"] = dr1["F_Qty"];	//数量
-					if(dr1["F_Dec"] == System.DBNull.Value) DEC = false;
-					else DEC = Convert.ToBoolean(dr1["F_Dec"]);
-					if(DEC)
-						f_money = Convert.ToDecimal(ndr["F_Price"])*Convert.ToDecimal(dr1["F_Qty"]);  
+					if(dr1["F_Dec"] == System.DBNull.Value) bDec = false;
+					else bDec = Convert.ToBoolean(dr1["F_Dec"]);
+					if(bDec)
+						decMoney = Convert.ToDecimal(ndr["F_Price"])*Convert.ToDecimal(dr1["F_Qty"]);  
 					else
-						f_money = SC.GetTiny(Convert.ToDecimal(ndr["F_Price"]),intTiny,intKeep)*Convert.ToDecimal(dr1["F_Qty"]);  
-					ndr["F_Money"] = f_money;
+						decMoney = SC.GetTiny(Convert.ToDecimal(ndr["F_Price"]),intTiny,intKeep)*Convert.ToDecimal(dr1["F_Qty"]);  
+					ndr["F_Money"] = decMoney;
 				}
 				else
 				{
