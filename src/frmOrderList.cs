@@ -199,7 +199,7 @@ namespace POS
 		/// </summary>
 		protected override void DelBill()
 		{
-			bool Lf_Bill;
+			bool bFinish;
 			base.DelBill();
 			
 			if (gvList.FocusedRowHandle<0) return;
@@ -213,9 +213,9 @@ namespace POS
 			}
 			DataRow dr;
 			dr = gvList.GetDataRow(gvList.FocusedRowHandle);
-			if (dr["F_Finish"] == System.DBNull.Value) Lf_Bill = false;
-			else Lf_Bill = Convert.ToBoolean(dr["F_Finish"]);
-			if(Lf_Bill )
+			if (dr["F_Finish"] == System.DBNull.Value) bFinish = false;
+			else bFinish = Convert.ToBoolean(dr["F_Finish"]);
+			if(bFinish )
 			{
 				POS.Class.BaseClass.YcErrMsg("不能删除已完成的单据！");
 				return;
