@@ -23,7 +23,7 @@ namespace POS
 		public DevExpress.XtraEditors.LabelControl lblOtherDis;
 		public System.Windows.Forms.PictureBox pcBoxTitle;
 		private DevExpress.XtraEditors.GroupControl gcBg;
-		private DevExpress.XtraEditors.GroupControl gvMain;
+		private DevExpress.XtraEditors.GroupControl gcMain;
 		public DevExpress.XtraEditors.SimpleButton spBtnEsc;
 		public DevExpress.XtraEditors.SimpleButton spBtnQm;
 		public DevExpress.XtraEditors.SimpleButton spBtnImg;
@@ -125,14 +125,14 @@ namespace POS
 			this.spBtnQm = new DevExpress.XtraEditors.SimpleButton();
 			this.spBtnImg = new DevExpress.XtraEditors.SimpleButton();
 			this.spBtnXg = new DevExpress.XtraEditors.SimpleButton();
-			this.gvMain = new DevExpress.XtraEditors.GroupControl();
+			this.gcMain = new DevExpress.XtraEditors.GroupControl();
 			this.lblRemark = new DevExpress.XtraEditors.LabelControl();
 			this.TxtBoxRemark = new System.Windows.Forms.RichTextBox();
 			((System.ComponentModel.ISupportInitialize)(this.pcBoxTitle)).BeginInit();
 			((System.ComponentModel.ISupportInitialize)(this.gcBg)).BeginInit();
 			this.gcBg.SuspendLayout();
-			((System.ComponentModel.ISupportInitialize)(this.gvMain)).BeginInit();
-			this.gvMain.SuspendLayout();
+			((System.ComponentModel.ISupportInitialize)(this.gcMain)).BeginInit();
+			this.gcMain.SuspendLayout();
 			this.SuspendLayout();
 			// 
 			// pcBoxTitle
@@ -245,7 +245,7 @@ namespace POS
 			this.gcBg.Controls.Add(this.spBtnQm);
 			this.gcBg.Controls.Add(this.spBtnImg);
 			this.gcBg.Controls.Add(this.spBtnXg);
-			this.gcBg.Controls.Add(this.gvMain);
+			this.gcBg.Controls.Add(this.gcMain);
 			this.gcBg.Controls.Add(this.pcBoxTitle);
 			this.gcBg.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.gcBg.Location = new System.Drawing.Point(0, 0);
@@ -299,26 +299,26 @@ namespace POS
 			this.spBtnXg.Text = "消费习惯";
 			this.spBtnXg.Click += new System.EventHandler(this.spBtnXg_Click);
 			// 
-			// gvMain
+			// gcMain
 			// 
-			this.gvMain.Controls.Add(this.lblRemark);
-			this.gvMain.Controls.Add(this.TxtBoxRemark);
-			this.gvMain.Controls.Add(this.lblVIP);
-			this.gvMain.Controls.Add(this.lblVIPType);
-			this.gvMain.Controls.Add(this.lblVIPMoney);
-			this.gvMain.Controls.Add(this.lblFullVale);
-			this.gvMain.Controls.Add(this.lblName);
-			this.gvMain.Controls.Add(this.lblOwnMoney);
-			this.gvMain.Controls.Add(this.lblOtherDis);
-			this.gvMain.Controls.Add(this.lblTel);
-			this.gvMain.Controls.Add(this.lblCent);
-			this.gvMain.Controls.Add(this.lblMoney);
-			this.gvMain.Controls.Add(this.lblDis);
-			this.gvMain.Location = new System.Drawing.Point(5, 45);
-			this.gvMain.Name = "gvMain";
-			this.gvMain.ShowCaption = false;
-			this.gvMain.Size = new System.Drawing.Size(376, 243);
-			this.gvMain.TabIndex = 13;
+			this.gcMain.Controls.Add(this.lblRemark);
+			this.gcMain.Controls.Add(this.TxtBoxRemark);
+			this.gcMain.Controls.Add(this.lblVIP);
+			this.gcMain.Controls.Add(this.lblVIPType);
+			this.gcMain.Controls.Add(this.lblVIPMoney);
+			this.gcMain.Controls.Add(this.lblFullVale);
+			this.gcMain.Controls.Add(this.lblName);
+			this.gcMain.Controls.Add(this.lblOwnMoney);
+			this.gcMain.Controls.Add(this.lblOtherDis);
+			this.gcMain.Controls.Add(this.lblTel);
+			this.gcMain.Controls.Add(this.lblCent);
+			this.gcMain.Controls.Add(this.lblMoney);
+			this.gcMain.Controls.Add(this.lblDis);
+			this.gcMain.Location = new System.Drawing.Point(5, 45);
+			this.gcMain.Name = "gvMain";
+			this.gcMain.ShowCaption = false;
+			this.gcMain.Size = new System.Drawing.Size(376, 243);
+			this.gcMain.TabIndex = 13;
 			// 
 			// lblRemark
 			// 
@@ -352,9 +352,9 @@ namespace POS
 			((System.ComponentModel.ISupportInitialize)(this.pcBoxTitle)).EndInit();
 			((System.ComponentModel.ISupportInitialize)(this.gcBg)).EndInit();
 			this.gcBg.ResumeLayout(false);
-			((System.ComponentModel.ISupportInitialize)(this.gvMain)).EndInit();
-			this.gvMain.ResumeLayout(false);
-			this.gvMain.PerformLayout();
+			((System.ComponentModel.ISupportInitialize)(this.gcMain)).EndInit();
+			this.gcMain.ResumeLayout(false);
+			this.gcMain.PerformLayout();
 			this.ResumeLayout(false);
 
 		}
