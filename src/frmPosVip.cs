@@ -16,7 +16,7 @@ namespace POS
 		public DevExpress.XtraEditors.LabelControl lblMoney;
 		public DevExpress.XtraEditors.LabelControl lblOwnMoney;
 		public DevExpress.XtraEditors.LabelControl lblVIPMoney;
-		public DevExpress.XtraEditors.LabelControl lblFullVale;
+		public DevExpress.XtraEditors.LabelControl lblFullValue;
 		public DevExpress.XtraEditors.LabelControl lblVIPType;
 		public DevExpress.XtraEditors.LabelControl lblDis;
 		public DevExpress.XtraEditors.LabelControl lblTel;
@@ -115,7 +115,7 @@ namespace POS
 			this.lblMoney = new DevExpress.XtraEditors.LabelControl();
 			this.lblOwnMoney = new DevExpress.XtraEditors.LabelControl();
 			this.lblVIPMoney = new DevExpress.XtraEditors.LabelControl();
-			this.lblFullVale = new DevExpress.XtraEditors.LabelControl();
+			this.lblFullValue = new DevExpress.XtraEditors.LabelControl();
 			this.lblVIPType = new DevExpress.XtraEditors.LabelControl();
 			this.lblDis = new DevExpress.XtraEditors.LabelControl();
 			this.lblTel = new DevExpress.XtraEditors.LabelControl();
@@ -199,13 +199,13 @@ namespace POS
 			this.lblVIPMoney.TabIndex = 6;
 			this.lblVIPMoney.Text = "剩余金额：";
 			// 
-			// lblFullVale
+			// lblFullValue
 			// 
-			this.lblFullVale.Location = new System.Drawing.Point(216, 74);
-			this.lblFullVale.Name = "lblFullVale";
-			this.lblFullVale.Size = new System.Drawing.Size(60, 14);
-			this.lblFullVale.TabIndex = 8;
-			this.lblFullVale.Text = "充  值 卡：";
+			this.lblFullValue.Location = new System.Drawing.Point(216, 74);
+			this.lblFullValue.Name = "lblFullVale";
+			this.lblFullValue.Size = new System.Drawing.Size(60, 14);
+			this.lblFullValue.TabIndex = 8;
+			this.lblFullValue.Text = "充  值 卡：";
 			// 
 			// lblVIPType
 			// 
@@ -306,7 +306,7 @@ namespace POS
 			this.gcMain.Controls.Add(this.lblVIP);
 			this.gcMain.Controls.Add(this.lblVIPType);
 			this.gcMain.Controls.Add(this.lblVIPMoney);
-			this.gcMain.Controls.Add(this.lblFullVale);
+			this.gcMain.Controls.Add(this.lblFullValue);
 			this.gcMain.Controls.Add(this.lblName);
 			this.gcMain.Controls.Add(this.lblOwnMoney);
 			this.gcMain.Controls.Add(this.lblOtherDis);
