@@ -1667,7 +1667,7 @@ namespace POS.Class
                         // The scan runs on a copy, so the receipt's rows are not touched while
                         // counting.
                         DataSet mydsGoods = dsGoods.Copy();
-                        decimal decHasWarrant = 0;
+                        decimal decGivenQty = 0;
                         string sFlag = "促销赠送";
                         // Mode 1 counts free gift rows, and mode 2 counts discounted add-on rows.
                         if (iMode == 2)
@@ -1679,25 +1679,25 @@ namespace POS.Class
                                 string strGoodsNum = drGoods["F_GoodsNum"].ToString();
                                 DataRow[] drRows = ds.Tables[0].Select("F_GoodsNum='" + strGoodsNum + "'");
                                 if (drRows.Length > 0)
-                                    decHasWarrant += Convert.ToDecimal(drGoods["F_Qty"]);
+                                    decGivenQty += Convert.ToDecimal(drGoods["F_Qty"]);
                             }
                         }
 
                         int iMaxQty = 0;//赠送总数量
                         decimal decConQty = 0;//促销
-                        int iWarrantQty = 0;
+                        int iGiftQty = 0;
                         bool booMulti = false;
                         if (iMode == 1)
                         {
                             if (dr["FMode1Qty"] != DBNull.Value)
-                                iWarrantQty = Convert.ToInt32(dr["FMode1Qty"]);
+                                iGiftQty = Convert.ToInt32(dr["FMode1Qty"]);
                             if (dr["FMode1Check"] != DBNull.Value)
                                 booMulti = Convert.ToBoolean(dr["FMode1Check"]);
                         }
                         else if (iMode == 2)
                         {
                             if (dr["FMode2Qty"] != DBNull.Value)
-                                iWarrantQty = Convert.ToInt32(dr["FMode2Qty"]);
+                                iGiftQty = Convert.ToInt32(dr["FMode2Qty"]);
                             if (dr["FMode2Check"] != DBNull.Value)
                                 booMulti = Convert.ToBoolean(dr["FMode2Check"]);
                         }
@@ -1732,11 +1732,11 @@ namespace POS.Class
                                                 // decConQty. A threshold of 0 would let every line
                                                 // reach it and make this division throw.
                                                 int iTimes = Convert.ToInt32(mydr["F_Qty"]) / Convert.ToInt32(decConQty);
-                                                iMaxQty += (iTimes * iWarrantQty);
+                                                iMaxQty += (iTimes * iGiftQty);
                                             }
                                             else
                                             {
-                                                iMaxQty += iWarrantQty;
+                                                iMaxQty += iGiftQty;
                                             }
                                         }
                                     }
@@ -1752,11 +1752,11 @@ namespace POS.Class
                                     if (booMulti)
                                     {
                                         int iTimes = iHZQty / Convert.ToInt32(decConQty);
-                                        iMaxQty = (iTimes * iWarrantQty);
+                                        iMaxQty = (iTimes * iGiftQty);
                                     }
                                     else
                                     {
-                                        iMaxQty = iWarrantQty;
+                                        iMaxQty = iGiftQty;
                                     }
                                 }
                             }
@@ -1783,9 +1783,9 @@ namespace POS.Class
                                 if (decHZMoney >= decConQty)
                                 {
                                     if (booMulti)
-                                        iMaxQty = Convert.ToInt32(Math.Floor(decHZMoney / decConQty)) * iWarrantQty;
+                                        iMaxQty = Convert.ToInt32(Math.Floor(decHZMoney / decConQty)) * iGiftQty;
                                     else
-                                        iMaxQty = iWarrantQty;
+                                        iMaxQty = iGiftQty;
                                 }
                             }
                             else
@@ -1817,9 +1817,9 @@ namespace POS.Class
                                 if (decHZMoney >= decConQty)
                                 {
                                     if (booMulti)
-                                        iMaxQty = Convert.ToInt32(Math.Floor(decHZMoney / decConQty)) * iWarrantQty;
+                                        iMaxQty = Convert.ToInt32(Math.Floor(decHZMoney / decConQty)) * iGiftQty;
                                     else
-                                        iMaxQty = iWarrantQty;
+                                        iMaxQty = iGiftQty;
                                 }
                             }
                         }
@@ -1837,9 +1837,9 @@ namespace POS.Class
                             if (iQty >= decConQty)
                             {
                                 if (booMulti)
-                                    iMaxQty = iQty / Convert.ToInt32(decConQty) * iWarrantQty;
+                                    iMaxQty = iQty / Convert.ToInt32(decConQty) * iGiftQty;
                                 else
-                                    iMaxQty = iWarrantQty;
+                                    iMaxQty = iGiftQty;
                             }
                         }
                         else if (iCon == 4)//购物积分
@@ -1851,15 +1851,15 @@ namespace POS.Class
                             if (myPos.decCent >= decConQty)
                             {
                                 if (booMulti)
-                                    iMaxQty = decConQty == 0 ? 0 : Convert.ToInt32(myPos.decCent) / Convert.ToInt32(decConQty) * iWarrantQty;
+                                    iMaxQty = decConQty == 0 ? 0 : Convert.ToInt32(myPos.decCent) / Convert.ToInt32(decConQty) * iGiftQty;
                                 else
-                                    iMaxQty = iWarrantQty;
+                                    iMaxQty = iGiftQty;
                             }
                         }
                         // When the condition is not met, iMaxQty stays 0. Any receipt then hits
                         // this check and no gift can be added. Example: a limit of 2 with 2 gifts
                         // already present shows the message.
-                        if (decHasWarrant >= iMaxQty)
+                        if (decGivenQty >= iMaxQty)
                         {
                             BaseClass.YcMsg("赠送货品的数量已达到最大值！");
                             return;
