@@ -278,8 +278,8 @@ namespace POS
         /// </summary>
         private void SaveData()
         {
-            string iFirCode = "";
-            string iLstCode = "";
+            string sFirCode = "";
+            string sLstCode = "";
             #region ///////////////条件检查//////////////
             // The flag is set before any check so that repeated key presses are ignored while this
             // runs. The finally block clears it only when no exception was caught. After an
@@ -481,8 +481,8 @@ namespace POS
                 {
                     if (dsSendFav.Tables[0].Rows.Count > 0)
                     {
-                        iFirCode = dsSendFav.Tables[0].Rows[0]["F_BoonNum"].ToString();
-                        iLstCode = dsSendFav.Tables[0].Rows[dsSendFav.Tables[0].Rows.Count - 1]["F_BoonNum"].ToString();
+                        sFirCode = dsSendFav.Tables[0].Rows[0]["F_BoonNum"].ToString();
+                        sLstCode = dsSendFav.Tables[0].Rows[dsSendFav.Tables[0].Rows.Count - 1]["F_BoonNum"].ToString();
                     }
                 }
                 // When vouchers are both issued and taken back, the range stored in F_Boon is the
@@ -491,8 +491,8 @@ namespace POS
                 {
                     if (dsBackFav.Tables[0].Rows.Count > 0)
                     {
-                        iFirCode = dsBackFav.Tables[0].Rows[0]["F_BoonNum"].ToString();
-                        iLstCode = dsBackFav.Tables[0].Rows[dsBackFav.Tables[0].Rows.Count - 1]["F_BoonNum"].ToString();
+                        sFirCode = dsBackFav.Tables[0].Rows[0]["F_BoonNum"].ToString();
+                        sLstCode = dsBackFav.Tables[0].Rows[dsBackFav.Tables[0].Rows.Count - 1]["F_BoonNum"].ToString();
                     }
                 }
 
@@ -553,8 +553,8 @@ namespace POS
                 dr["F_OrderMoney"] = spOrder.Value;
                 dr["F_OrderBill"] = sOrderID;
                 dr["F_VIPNum"] = sVIPNum;
-                if (iFirCode != "")
-                    dr["F_Boon"] = iFirCode + "至" + iLstCode;    //现金券
+                if (sFirCode != "")
+                    dr["F_Boon"] = sFirCode + "至" + sLstCode;    //现金券
                 dr["F_OtherMoney"] = intBoonQty;                 //现金券张数
                 dr["F_Other1Money"] = decBackMoney;              //退货额
                 dr["F_Other2Money"] = decBackYhj;                //退货退出等额券金额
@@ -570,18 +570,18 @@ namespace POS
                 // The discounted amount is made up of the odd-amount write-offs, vouchers, returns
                 // and deposit. It is split evenly among the salesmen. For example, 30 with two
                 // entries gives 15 each. The Count check keeps the division from being by zero.
-                decimal dOddee = dOddMent + dOddMent1 + spBoon.Value + decBackMoney + spOrder.Value;       
+                decimal dShareMoney = dOddMent + dOddMent1 + spBoon.Value + decBackMoney + spOrder.Value;       
                 ArrayList alSaleMan = GetSaleMan();
                 if (alSaleMan.Count > 0)
                 {
-                    decimal dMoney = dOddee / alSaleMan.Count;      //开销售提成的表
+                    decimal dShare = dShareMoney / alSaleMan.Count;      //开销售提成的表
                     DataTable dt = dsCopy.Tables[0];
                     for (int i = 0; i < alSaleMan.Count; i++)
                     {
                         DataRow drSale = dt.NewRow();
                         drSale["F_BillNum"] = sBillID;
                         drSale["F_SaleMan"] = alSaleMan[i];
-                        drSale["F_Money"] = dMoney;
+                        drSale["F_Money"] = dShare;
                         dt.Rows.Add(drSale);
                     }
                 }
@@ -765,8 +765,8 @@ namespace POS
 
                 // An empty return means every dataset was saved. Any other text is the error shown
                 // in the else branch.
-                string absMED = PosData.SavePosMuteData(dsAddDataSet, strCon);
-                if (absMED.Length == 0)
+                string strErr = PosData.SavePosMuteData(dsAddDataSet, strCon);
+                if (strErr.Length == 0)
                 {
                     #region ///////表赋值、数据库存储及更新////////////
                     // The sale is marked saved straight after the write, before stock and member
@@ -829,22 +829,22 @@ namespace POS
 
                             #region///////会员积分自动处理///////
                             
-                            decimal vCents = 0;
-                            DataSet sVIP = PosData.GetLocalDataSet("select IIF(isnull(b.F_MoneyOfCent),0,b.F_MoneyOfCent) from t_VIPClient as a inner join t_VIPType as b on a.F_VIPTypeNum=b.F_VIPTypeNum where a.F_VIPNum='" + SqlText(sVIPNum) + "'");
-                            if (sVIP != null)
+                            decimal decMoneyOfCent = 0;
+                            DataSet dsVIP = PosData.GetLocalDataSet("select IIF(isnull(b.F_MoneyOfCent),0,b.F_MoneyOfCent) from t_VIPClient as a inner join t_VIPType as b on a.F_VIPTypeNum=b.F_VIPTypeNum where a.F_VIPNum='" + SqlText(sVIPNum) + "'");
+                            if (dsVIP != null)
                             {
-                                if (sVIP.Tables[0].Rows.Count > 0)
+                                if (dsVIP.Tables[0].Rows.Count > 0)
                                 {
-                                    vCents = Convert.ToDecimal(sVIP.Tables[0].Rows[0][0]);
+                                    decMoneyOfCent = Convert.ToDecimal(dsVIP.Tables[0].Rows[0][0]);
                                     // A zero money-per-point rate skips the update, which keeps
                                     // the division from being by zero. Points are (total + deposit
                                     // − points auto-deducted) / rate. For example, with a total of
                                     // 200, deposit 0, deduction 0 and a rate of 10, the member
                                     // gets 20 points.
-                                    if (vCents != 0)
+                                    if (decMoneyOfCent != 0)
                                     {
-                                        decimal decValue = Convert.ToDecimal(spTotal.Value) + Convert.ToDecimal(spOrder.Value);
-                                        decimal decCent = (decValue - decLessCent) / vCents;//2008-08-11被减积分需从累计积分中除去
+                                        decimal decValue = spTotal.Value + spOrder.Value;
+                                        decimal decCent = (decValue - decLessCent) / decMoneyOfCent;//2008-08-11被减积分需从累计积分中除去
                                         string mString = "";
                                         //2005-09-26
                                         mString = "update t_VIPClient set F_Money = IIF(isnull(F_Money),0,F_Money)+" + decValue + ", ";
@@ -876,13 +876,13 @@ namespace POS
                         if (POS.Class.SysVar.strOpenPrint == "1")  //如果支持打印则打印
                         {
                             //2005-03-22
-                            DataColumn d = new DataColumn();
+                            DataColumn dcCent = new DataColumn();
                             // The receipt layout reads points from the header row, so an F_Cent
                             // column is added to the saved header. Members get their current
                             // stored points, and other buyers get dCent.
-                            d.ColumnName = "F_Cent";
-                            d.DataType = System.Type.GetType("System.Decimal");
-                            dsAddData.Tables[0].Columns.Add(d);
+                            dcCent.ColumnName = "F_Cent";
+                            dcCent.DataType = System.Type.GetType("System.Decimal");
+                            dsAddData.Tables[0].Columns.Add(dcCent);
                             DataRow drPrint = dsAddData.Tables[0].Rows[0];
                             drPrint.BeginEdit();
                             if (sVIPNum.Length > 0)
@@ -972,26 +972,26 @@ namespace POS
                     // dUPCent.
                     if (sVIPNum != "" && dUPCent > 0)
                     {
-                        bool FBis = true;                        
+                        bool bUpgrade = true;                        
                         if (intUDYEAR > 0)
                         {
                             string strSql11 = "Select F_BeginDate From t_VIPClient Where F_VIPNum = '" + SqlText(sVIPNum) + "'";
                             //2005-11-07
                             DataSet dsUP11 = PosData.GetPosDataSet(strSql11);
-                            DateTime d1 = Convert.ToDateTime(dsUP11.Tables[0].Rows[0][0]);
+                            DateTime dtBegin = Convert.ToDateTime(dsUP11.Tables[0].Rows[0][0]);
                             // This is the member's age in whole calendar months. For example,
                             // joining in month 11 and buying in month 2 of the next year gives 12
                             // − 9 = 3.
-                            int iY = (POS.Class.SysVar.GetDateTime().Year - d1.Year) * 12 + (POS.Class.SysVar.GetDateTime().Month - d1.Month);
+                            int iMonths = (POS.Class.SysVar.GetDateTime().Year - dtBegin.Year) * 12 + (POS.Class.SysVar.GetDateTime().Month - dtBegin.Month);
                             // Past the upgrade window the dialog closes as OK and no upgrade is
                             // tried.
-                            if (iY > intUDYEAR)
+                            if (iMonths > intUDYEAR)
                             {
                                 this.DialogResult = DialogResult.OK;
-                                FBis = false;
+                                bUpgrade = false;
                             }
                         }
-                        if (FBis)
+                        if (bUpgrade)
                         {
                             string strSql2Up = "select a.F_Cent,b.F_VIPType,b.F_UDVIPTypeNum,(select F_VIPType from t_VIPType where F_VIPTypeNum = b.F_UDVIPTypeNum) as F_UDVIP,b.F_MoneyOfCent from t_VIPClient a Inner Join t_VIPType b on a.F_VIPTypeNum  = b.F_VIPTypeNum Where a.F_VIPNum = '" + SqlText(sVIPNum) + "'";
                             DataSet dsUP = PosData.GetPosDataSet(strSql2Up);
@@ -1023,10 +1023,10 @@ namespace POS
                             string strItemId = drRetail["F_GoodsNum"].ToString() + drRetail["F_SizeNum"].ToString();
                             double dQty = Convert.ToDouble(drRetail["F_Qty"]);
                             double dPrice = Convert.ToDouble(drRetail["F_Price"]);
-                            double dMoney = Convert.ToDouble(drRetail["F_Money"]);
+                            double dLineMoney = Convert.ToDouble(drRetail["F_Money"]);
                             double dDiscount = Convert.ToDouble(drRetail["F_Discount"]);
                             double dVIPDiscount = Convert.ToDouble(drRetail["F_VIPDis"]);
-                            POS.Class.SysVar.SendRetail(sBillID, strItemId, dQty, dPrice, dMoney, dDiscount * dVIPDiscount / 100);
+                            POS.Class.SysVar.SendRetail(sBillID, strItemId, dQty, dPrice, dLineMoney, dDiscount * dVIPDiscount / 100);
                         }
                         // Cash reported is cash plus the odd-amount write-off minus change, so the
                         // payments sent add up to the goods value.
@@ -1046,7 +1046,7 @@ namespace POS
                             POS.Class.SysVar.SendPayment(sBillID, "005", Convert.ToDouble(spOwn.Value));
                         if (Convert.ToDouble(spBoon.Value) != 0)
                             POS.Class.SysVar.SendPayment(sBillID, "006", Convert.ToDouble(spBoon.Value));
-                        int ielse = POS.Class.SysVar.SendFinish(sBillID, Convert.ToDateTime(tNewDate.ToString("yyyy.MM.dd HH:mm:ss")), Convert.ToDateTime(tNewDate.ToString("yyyy.MM.dd HH:mm:ss")));
+                        int iFinish = POS.Class.SysVar.SendFinish(sBillID, Convert.ToDateTime(tNewDate.ToString("yyyy.MM.dd HH:mm:ss")), Convert.ToDateTime(tNewDate.ToString("yyyy.MM.dd HH:mm:ss")));
                     }
                     #endregion
 
@@ -1060,7 +1060,7 @@ namespace POS
                 }
                 else
                 {
-                    POS.Class.BaseClass.YcErrMsg(absMED);
+                    POS.Class.BaseClass.YcErrMsg(strErr);
                 }
                 #endregion
             }
@@ -1387,7 +1387,7 @@ namespace POS
             decimal dCard = spCard.Value;
             decimal dOwn = spOwn.Value;
             decimal dFull = spFullMoney.Value;
-            decimal dCanCish = dCash + dCard + dOwn + dFull+spBoon.Value;
+            decimal dPaid = dCash + dCard + dOwn + dFull+spBoon.Value;
             decimal dTotal = spTotal.Value;
 
             POS.Class.SysClass mycls = new POS.Class.SysClass();
@@ -1396,7 +1396,7 @@ namespace POS
                 if (spBoon.Value > 0)       //现金券
                     spDif.Value = 0;
                 else
-                    spDif.Value = Math.Round(dCanCish - dTotal,2);
+                    spDif.Value = Math.Round(dPaid - dTotal,2);
             }
             else
             {
@@ -1404,7 +1404,7 @@ namespace POS
                     spDif.Value = 0;
                 else if (spBoon.Value > 0 && dCash == 0)               //现金券不大于总金额但现金为零
                     spDif.Value = 0;
-                else spDif.Value = Math.Round(dCanCish - dTotal, 2);
+                else spDif.Value = Math.Round(dPaid - dTotal, 2);
             }
         }
 
@@ -1666,21 +1666,21 @@ namespace POS
             if (!mySys.TestTel(1, strTel))
                 return;
             string strIn = "";
-            decimal djumpid = 0;
+            decimal decId = 0;
             strIn += "尊贵的会员" + sVipName + "您好，您于" + POS.Class.SysVar.GetDateTime() + "使用了会员卡消费，本次会员卡消费" + spFullMoney.Value + "元，";
             strIn += "消费后金额为" + (decVIPMoney - spFullMoney.Value) + "元。" + POS.Class.SysVar.sShopName + "，感谢您的使用！";
             POS.Class.SysClass SyClass = new POS.Class.SysClass();
             string[] strArrM = { strTel };
             string[] strArrP = { sVipName};
-            bool bIs = SyClass.DoSaveSms(strIn, strArrP, strArrM, 3, ref djumpid);
-            if (bIs)
+            bool bSaved = SyClass.DoSaveSms(strIn, strArrP, strArrM, 3, ref decId);
+            if (bSaved)
             {
                 string strOut = SmsDll.SMSClass.DoSendMsg(POS.Class.SysVar.strSmsID, POS.Class.SysVar.strSmsPSW, strTel, strIn, "");
                 System.Xml.XmlDocument doc = new System.Xml.XmlDocument();
                 doc.LoadXml(strOut);
                 string strResult = doc.SelectSingleNode("/root/@return").Value;
                 if (strResult.Equals("0"))
-                    SyClass.DoUpFlag(djumpid);
+                    SyClass.DoUpFlag(decId);
             }
         }
         #endregion

@@ -121,8 +121,8 @@ namespace POS
 			LmSQL += "inner join  t_StorageName e on left(a.F_BillNum,4) = e.F_ShopNum ";
 			LmSQL += "where a.F_GoodsNum = d.F_GoodsNum ";
 			LmSQL += "and a.F_BillNum = '"+dr["F_BillNum"].ToString().Replace("'","''")+"'";
-			bool DEC=false;
-			decimal f_money=0;
+			bool bDec=false;
+			decimal decMoney=0;
 			POS.Class.SysClass SC=new POS.Class.SysClass();
             DataSet ds;
 			ds=bas.GetDs(LmSQL);
@@ -135,13 +135,13 @@ namespace POS
 				if (ndr!=null)
 				{
 					ndr["F_Qty"] = dr1["F_Qty"];	//数量
-					if(dr1["F_Dec"] == System.DBNull.Value) DEC = false;
-					else DEC = Convert.ToBoolean(dr1["F_Dec"]);
-					if(DEC)
-						f_money = Convert.ToDecimal(ndr["F_Price"])*Convert.ToDecimal(dr1["F_Qty"]);  
+					if(dr1["F_Dec"] == System.DBNull.Value) bDec = false;
+					else bDec = Convert.ToBoolean(dr1["F_Dec"]);
+					if(bDec)
+						decMoney = Convert.ToDecimal(ndr["F_Price"])*Convert.ToDecimal(dr1["F_Qty"]);  
 					else
-						f_money = SC.GetTiny(Convert.ToDecimal(ndr["F_Price"]),intTiny,intKeep)*Convert.ToDecimal(dr1["F_Qty"]);  
-					ndr["F_Money"] = f_money;
+						decMoney = SC.GetTiny(Convert.ToDecimal(ndr["F_Price"]),intTiny,intKeep)*Convert.ToDecimal(dr1["F_Qty"]);  
+					ndr["F_Money"] = decMoney;
 				}
 				else
 				{
@@ -199,7 +199,7 @@ namespace POS
 		/// </summary>
 		protected override void DelBill()
 		{
-			bool Lf_Bill;
+			bool bFinish;
 			base.DelBill();
 			
 			if (gvList.FocusedRowHandle<0) return;
@@ -213,9 +213,9 @@ namespace POS
 			}
 			DataRow dr;
 			dr = gvList.GetDataRow(gvList.FocusedRowHandle);
-			if (dr["F_Finish"] == System.DBNull.Value) Lf_Bill = false;
-			else Lf_Bill = Convert.ToBoolean(dr["F_Finish"]);
-			if(Lf_Bill )
+			if (dr["F_Finish"] == System.DBNull.Value) bFinish = false;
+			else bFinish = Convert.ToBoolean(dr["F_Finish"]);
+			if(bFinish )
 			{
 				POS.Class.BaseClass.YcErrMsg("不能删除已完成的单据！");
 				return;

@@ -344,15 +344,15 @@ namespace POS.Class
                                 drGoods.EndEdit();
                                 myPos.SetVIPInfo(drGoods);
                             }
-                            decimal dec1 = 1;
+                            decimal decVIPRate = 1;
                             if (drGoods["F_VIPDis"] != DBNull.Value)
-                                dec1 = Convert.ToDecimal(drGoods["F_VIPDis"]) / 100;
+                                decVIPRate = Convert.ToDecimal(drGoods["F_VIPDis"]) / 100;
                             SysClass mySys = new SysClass();
                             // Line money is the member set price times quantity times the member
                             // discount fraction. Example: 50 × 2 × 0.90 = 90.00, then rounded by
                             // GetTiny. A null F_VIPDis uses a factor of 1.
                             drGoods["F_Money"] =
-                                mySys.GetTiny(Convert.ToDecimal(drRows[0]["F_Price"]) * Convert.ToDecimal(drGoods["F_Qty"]) * dec1,
+                                mySys.GetTiny(Convert.ToDecimal(drRows[0]["F_Price"]) * Convert.ToDecimal(drGoods["F_Qty"]) * decVIPRate,
                                 myPos.intTiny, myPos.intKeep);
                             myPos.CalMoney(drGoods);
                             drPromSale[0]["FEvalUse"] = true;
@@ -587,8 +587,8 @@ namespace POS.Class
                             // With multiples on, the reduction is counted per full multiple of
                             // FCon1Qty. Example: 7 pieces with a threshold of 3 give 2 ×
                             // FMode6Money. An FCon1Qty of 0 makes this division throw.
-                            int intTin = intQty / Convert.ToInt32(drPromSale["FCon1Qty"]);
-                            decimal dec = Convert.ToDecimal(drPromSale["FMode6Money"]) * intTin;
+                            int intTimes = intQty / Convert.ToInt32(drPromSale["FCon1Qty"]);
+                            decimal dec = Convert.ToDecimal(drPromSale["FMode6Money"]) * intTimes;
                             myPos.txtCash.Text = dec.ToString();
                         }
                         else
@@ -629,8 +629,8 @@ namespace POS.Class
                         {
                             // With multiples on, the gift value in txtBoon is counted per full
                             // multiple of the quantity threshold.
-                            int iTin = intQty / Convert.ToInt32(drPromSale["FCon1Qty"]);
-                            decimal dec = Convert.ToDecimal(drPromSale["FMode7Money"]) * iTin;
+                            int iTimes = intQty / Convert.ToInt32(drPromSale["FCon1Qty"]);
+                            decimal dec = Convert.ToDecimal(drPromSale["FMode7Money"]) * iTimes;
                             myPos.txtBoon.Text = dec.ToString();
                         }
                         else
@@ -701,24 +701,24 @@ namespace POS.Class
                                             myPos.intTiny, myPos.intKeep);
                                     else 
                                     {
-                                        decimal decTmpAA = Convert.ToDecimal(drGoods["F_VIPDis"]) / 100;
+                                        decimal decVIPRate = Convert.ToDecimal(drGoods["F_VIPDis"]) / 100;
                                         drGoods["F_Money"] =
-                                            mySys.GetTiny(Convert.ToDecimal(newTable.Rows[0]["FMode3Money"]) * decTmpAA,
+                                            mySys.GetTiny(Convert.ToDecimal(newTable.Rows[0]["FMode3Money"]) * decVIPRate,
                                             myPos.intTiny, myPos.intKeep);
                                     }
                                 }
                                 else
                                 {
                                     //进行计算时都会进行取舍运算，会造成所有货品的合计低于或高于促销金额。最后修正一下。
-                                    decimal decTmpAA1 = 1;
+                                    decimal decVIPRate = 1;
                                     // When a member discount is present, the line money is the
                                     // spread price times quantity times that discount, and the
                                     // rounding correction above is skipped.
                                     if (drGoods["F_VIPDis"] != DBNull.Value)
-                                        decTmpAA1 = Convert.ToDecimal(drGoods["F_VIPDis"]) / 100;
+                                        decVIPRate = Convert.ToDecimal(drGoods["F_VIPDis"]) / 100;
 
                                     decimal dec = decPrice * Convert.ToDecimal(drGoods["F_Qty"]);
-                                    if (decTmpAA1 == 1)
+                                    if (decVIPRate == 1)
                                     {
                                         decimal decMoney = mySys.GetTiny(dec, myPos.intTiny, myPos.intKeep);
                                         decSumMoney += decMoney;
@@ -743,7 +743,7 @@ namespace POS.Class
                                     }
                                     else
                                         {
-                                            drGoods["F_Money"] = mySys.GetTiny(dec * decTmpAA1,
+                                            drGoods["F_Money"] = mySys.GetTiny(dec * decVIPRate,
                                                 myPos.intTiny, myPos.intKeep);
                                         }
                                 }
@@ -906,11 +906,11 @@ namespace POS.Class
                 }
                 if (Convert.ToInt32(drProm["FPromCon"]) == 4)//累计购物积分
                 {
-                    decimal decCononMoney = 0;//促销条件-购物积分
+                    decimal decConCent = 0;//促销条件-购物积分
                     if (drProm["FCon4Cent"] != DBNull.Value)
-                        decCononMoney = Convert.ToDecimal(drProm["FCon4Cent"]);
+                        decConCent = Convert.ToDecimal(drProm["FCon4Cent"]);
                     // The points condition also needs a member on the receipt.
-                    if (Convert.ToDecimal(myPos.decCent) >= decCononMoney && myPos.strVipNum.Length > 0)
+                    if (myPos.decCent >= decConCent && myPos.strVipNum.Length > 0)
                         booFlag = true;
                 }
                 // FAdjustUse is set whatever the outcome, so SetOtherProm can still see the
@@ -1021,11 +1021,11 @@ namespace POS.Class
                 }
                 if (Convert.ToInt32(drProm["FPromCon"]) == 4)//累计购物积分
                 {
-                    decimal decCononMoney = 0;//促销条件-购物积分
+                    decimal decConCent = 0;//促销条件-购物积分
                     if (drProm["FCon4Cent"] != DBNull.Value)
-                        decCononMoney = Convert.ToDecimal(drProm["FCon4Cent"]);
+                        decConCent = Convert.ToDecimal(drProm["FCon4Cent"]);
 
-                    if (Convert.ToDecimal(myPos.decCent) >= decCononMoney && myPos.strVipNum.Length > 0)
+                    if (myPos.decCent >= decConCent && myPos.strVipNum.Length > 0)
                         booFlag = true;
                 }
 
@@ -1151,7 +1151,7 @@ namespace POS.Class
                 {
                     // Unlike the other modes, the points condition here has no member check, and a
                     // null FCon4Cent cannot be converted.
-                    if (Convert.ToDecimal(myPos.decCent) >= Convert.ToDecimal(drProm["FCon4Cent"]))
+                    if (myPos.decCent >= Convert.ToDecimal(drProm["FCon4Cent"]))
                         booFlag = true;
                 }
 
@@ -1285,19 +1285,19 @@ namespace POS.Class
                 }
                 if (Convert.ToInt32(drProm["FPromCon"]) == 4)//累计购物积分
                 {
-                    decimal decCononMoney = 0;//促销条件-购物积分
+                    decimal decConCent = 0;//促销条件-购物积分
                     if (drProm["FCon4Cent"] != DBNull.Value)
-                        decCononMoney = Convert.ToDecimal(drProm["FCon4Cent"]);
-                    if (Convert.ToDecimal(myPos.decCent) >= decCononMoney && myPos.strVipNum.Length > 0)
+                        decConCent = Convert.ToDecimal(drProm["FCon4Cent"]);
+                    if (myPos.decCent >= decConCent && myPos.strVipNum.Length > 0)
                     {
                         if (Convert.ToBoolean(drProm["FMode6Check"]))//按倍数
                         {
-                            int tin = 0;
+                            int iTimes = 0;
                             // A zero points threshold gives 0 multiples. The reduction is then 0,
                             // and the cash box is cleared below.
-                            if (decCononMoney != 0)
-                                tin = Convert.ToInt32(myPos.decCent) / Convert.ToInt32(decCononMoney);
-                            decMoney1 = Convert.ToDecimal(drProm["FMode6Money"]) * tin;
+                            if (decConCent != 0)
+                                iTimes = Convert.ToInt32(myPos.decCent) / Convert.ToInt32(decConCent);
+                            decMoney1 = Convert.ToDecimal(drProm["FMode6Money"]) * iTimes;
                         }
                         else
                             decMoney1 = Convert.ToDecimal(drProm["FMode6Money"]);
@@ -1395,19 +1395,19 @@ namespace POS.Class
                 }
                 if (Convert.ToInt32(drProm["FPromCon"]) == 4)//累计购物积分
                 {
-                    decimal decCononMoney = 0;//促销条件-购物积分
+                    decimal decConCent = 0;//促销条件-购物积分
                     if (drProm["FCon4Cent"] != DBNull.Value)
-                        decCononMoney = Convert.ToDecimal(drProm["FCon4Cent"]);
-                    if (Convert.ToDecimal(myPos.decCent) >= decCononMoney)
+                        decConCent = Convert.ToDecimal(drProm["FCon4Cent"]);
+                    if (myPos.decCent >= decConCent)
                     {
                         if (Convert.ToBoolean(drProm["FMode7Check"]))//按倍数
                         {
                             // Points and threshold are each rounded to whole numbers before
                             // integer division. A zero threshold gives 0 multiples, so no gift.
-                            int tin = 0;
-                            if (decCononMoney != 0)
-                                tin = Convert.ToInt32(myPos.decCent) / Convert.ToInt32(decCononMoney);
-                            decMoney1 = Convert.ToDecimal(drProm["FMode7Money"]) * tin;
+                            int iTimes = 0;
+                            if (decConCent != 0)
+                                iTimes = Convert.ToInt32(myPos.decCent) / Convert.ToInt32(decConCent);
+                            decMoney1 = Convert.ToDecimal(drProm["FMode7Money"]) * iTimes;
                         }
                         else
                             decMoney1 = Convert.ToDecimal(drProm["FMode7Money"]);
@@ -1667,7 +1667,7 @@ namespace POS.Class
                         // The scan runs on a copy, so the receipt's rows are not touched while
                         // counting.
                         DataSet mydsGoods = dsGoods.Copy();
-                        decimal decHasWarrant = 0;
+                        decimal decGivenQty = 0;
                         string sFlag = "促销赠送";
                         // Mode 1 counts free gift rows, and mode 2 counts discounted add-on rows.
                         if (iMode == 2)
@@ -1679,25 +1679,25 @@ namespace POS.Class
                                 string strGoodsNum = drGoods["F_GoodsNum"].ToString();
                                 DataRow[] drRows = ds.Tables[0].Select("F_GoodsNum='" + strGoodsNum + "'");
                                 if (drRows.Length > 0)
-                                    decHasWarrant += Convert.ToDecimal(drGoods["F_Qty"]);
+                                    decGivenQty += Convert.ToDecimal(drGoods["F_Qty"]);
                             }
                         }
 
                         int iMaxQty = 0;//赠送总数量
                         decimal decConQty = 0;//促销
-                        int iWarrantQty = 0;
+                        int iGiftQty = 0;
                         bool booMulti = false;
                         if (iMode == 1)
                         {
                             if (dr["FMode1Qty"] != DBNull.Value)
-                                iWarrantQty = Convert.ToInt32(dr["FMode1Qty"]);
+                                iGiftQty = Convert.ToInt32(dr["FMode1Qty"]);
                             if (dr["FMode1Check"] != DBNull.Value)
                                 booMulti = Convert.ToBoolean(dr["FMode1Check"]);
                         }
                         else if (iMode == 2)
                         {
                             if (dr["FMode2Qty"] != DBNull.Value)
-                                iWarrantQty = Convert.ToInt32(dr["FMode2Qty"]);
+                                iGiftQty = Convert.ToInt32(dr["FMode2Qty"]);
                             if (dr["FMode2Check"] != DBNull.Value)
                                 booMulti = Convert.ToBoolean(dr["FMode2Check"]);
                         }
@@ -1731,12 +1731,12 @@ namespace POS.Class
                                                 // reaches this point when its quantity is at least
                                                 // decConQty. A threshold of 0 would let every line
                                                 // reach it and make this division throw.
-                                                int Tins = Convert.ToInt32(mydr["F_Qty"]) / Convert.ToInt32(decConQty);
-                                                iMaxQty += (Tins * iWarrantQty);
+                                                int iTimes = Convert.ToInt32(mydr["F_Qty"]) / Convert.ToInt32(decConQty);
+                                                iMaxQty += (iTimes * iGiftQty);
                                             }
                                             else
                                             {
-                                                iMaxQty += iWarrantQty;
+                                                iMaxQty += iGiftQty;
                                             }
                                         }
                                     }
@@ -1746,17 +1746,17 @@ namespace POS.Class
                             {
                                 // Otherwise the quantity of all qualifying lines on the receipt is
                                 // pooled. GetGoodsQty leaves out gift, add-on and return lines.
-                                int sHZQty = GetGoodsQty(Convert.ToInt32(iAID.ToString()), dsGoods, dsPromData);
-                                if (decConQty <= Convert.ToDecimal(sHZQty))
+                                int iHZQty = GetGoodsQty(iAID, dsGoods, dsPromData);
+                                if (decConQty <= iHZQty)
                                 {
                                     if (booMulti)
                                     {
-                                        int Tins = Convert.ToInt32(sHZQty) / Convert.ToInt32(decConQty);
-                                        iMaxQty = (Tins * iWarrantQty);
+                                        int iTimes = iHZQty / Convert.ToInt32(decConQty);
+                                        iMaxQty = (iTimes * iGiftQty);
                                     }
                                     else
                                     {
-                                        iMaxQty = iWarrantQty;
+                                        iMaxQty = iGiftQty;
                                     }
                                 }
                             }
@@ -1779,18 +1779,18 @@ namespace POS.Class
                                          "F_Flag <> '促销优惠购买' and F_Flag <> '促销赠送' and F_OldPrice = F_Price");
                                 if (obj == DBNull.Value)
                                     obj = 0;
-                                decimal sHZMoney = Convert.ToDecimal(obj);
-                                if (sHZMoney >= decConQty)
+                                decimal decHZMoney = Convert.ToDecimal(obj);
+                                if (decHZMoney >= decConQty)
                                 {
                                     if (booMulti)
-                                        iMaxQty = Convert.ToInt32(Math.Floor(sHZMoney / decConQty)) * iWarrantQty;
+                                        iMaxQty = Convert.ToInt32(Math.Floor(decHZMoney / decConQty)) * iGiftQty;
                                     else
-                                        iMaxQty = iWarrantQty;
+                                        iMaxQty = iGiftQty;
                                 }
                             }
                             else
                             {
-                                decimal sHZMoney = 0;
+                                decimal decHZMoney = 0;
                                 foreach (DataRow mydr in dsGoods.Tables[0].Rows)
                                 {
                                     // With FOtherMode nonzero, only goods listed for this
@@ -1805,21 +1805,21 @@ namespace POS.Class
                                             continue;
                                         }
                                         if (Convert.ToInt32(dr["FOtherGoods"]) == 0)
-                                            sHZMoney = sHZMoney + Convert.ToDecimal(mydr["F_Money"]);
+                                            decHZMoney = decHZMoney + Convert.ToDecimal(mydr["F_Money"]);
                                         else
                                         {
                                             if (Convert.ToDecimal(mydr["F_OldPrice"]) == Convert.ToDecimal(mydr["F_Price"]))
-                                                sHZMoney = sHZMoney + Convert.ToDecimal(mydr["F_Money"]);
+                                                decHZMoney = decHZMoney + Convert.ToDecimal(mydr["F_Money"]);
                                         }
                                     }
                                 }
 
-                                if (sHZMoney >= decConQty)
+                                if (decHZMoney >= decConQty)
                                 {
                                     if (booMulti)
-                                        iMaxQty = Convert.ToInt32(Math.Floor(sHZMoney / decConQty)) * iWarrantQty;
+                                        iMaxQty = Convert.ToInt32(Math.Floor(decHZMoney / decConQty)) * iGiftQty;
                                     else
-                                        iMaxQty = iWarrantQty;
+                                        iMaxQty = iGiftQty;
                                 }
                             }
                         }
@@ -1837,9 +1837,9 @@ namespace POS.Class
                             if (iQty >= decConQty)
                             {
                                 if (booMulti)
-                                    iMaxQty = iQty / Convert.ToInt32(decConQty) * iWarrantQty;
+                                    iMaxQty = iQty / Convert.ToInt32(decConQty) * iGiftQty;
                                 else
-                                    iMaxQty = iWarrantQty;
+                                    iMaxQty = iGiftQty;
                             }
                         }
                         else if (iCon == 4)//购物积分
@@ -1851,15 +1851,15 @@ namespace POS.Class
                             if (myPos.decCent >= decConQty)
                             {
                                 if (booMulti)
-                                    iMaxQty = decConQty == 0 ? 0 : Convert.ToInt32(myPos.decCent) / Convert.ToInt32(decConQty) * iWarrantQty;
+                                    iMaxQty = decConQty == 0 ? 0 : Convert.ToInt32(myPos.decCent) / Convert.ToInt32(decConQty) * iGiftQty;
                                 else
-                                    iMaxQty = iWarrantQty;
+                                    iMaxQty = iGiftQty;
                             }
                         }
                         // When the condition is not met, iMaxQty stays 0. Any receipt then hits
                         // this check and no gift can be added. Example: a limit of 2 with 2 gifts
                         // already present shows the message.
-                        if (decHasWarrant >= iMaxQty)
+                        if (decGivenQty >= iMaxQty)
                         {
                             BaseClass.YcMsg("赠送货品的数量已达到最大值！");
                             return;
@@ -2148,7 +2148,7 @@ namespace POS.Class
 
             decimal decMaxPrice = 0;
             DataRow drCurMax = null;
-            DataTable mp6 = null;
+            DataTable dtGoods = null;
             int iCount = 0;
             bool booVIPPrice = false;//取消:会员自动套用会员折扣促销价//true：会员自动套用促销价，不使用会员折扣
             if (drProm["FCon6VIPPrice"] == DBNull.Value)
@@ -2169,10 +2169,10 @@ namespace POS.Class
             if (Convert.ToInt32(drProm["FCon6Flag"]) == 1)//全部商品
             {
                 #region 全部商品
-                mp6 = ((DataView)myPos.gcMain.DataSource).Table;
+                dtGoods = ((DataView)myPos.gcMain.DataSource).Table;
                 if (!booNewPrice)
                 {
-                    foreach (DataRow row in mp6.Rows)
+                    foreach (DataRow row in dtGoods.Rows)
                     {
                         if (Convert.ToDecimal(row["F_Qty"].ToString()) > 0)
                         {
@@ -2210,7 +2210,7 @@ namespace POS.Class
                         drProm["FEvalUse"] = true;
                         drProm["FHasUse"] = true;
                         myPos.bIsPresent = true;
-                        foreach (DataRow row in mp6.Rows)
+                        foreach (DataRow row in dtGoods.Rows)
                         {
                             // The selected row is made free at price 0, and its member discount is
                             // cleared so member pricing cannot apply to the gift. Rows with a
@@ -2263,7 +2263,7 @@ namespace POS.Class
                 else
                 {
                     iCount = 0;
-                    foreach (DataRow row in mp6.Rows)
+                    foreach (DataRow row in dtGoods.Rows)
                     {
                         DataRow[] dr2 = myPos.dsProm6Goods.Tables[0].Select("FGoodsNum = '" + row["F_GoodsNum"].ToString() +
                                 "' and FAID=" + drProm["FAID"].ToString());
@@ -2298,7 +2298,7 @@ namespace POS.Class
                         drProm["FEvalUse"] = true;
                         drProm["FHasUse"] = true;
                         myPos.bIsPresent = true;
-                        foreach (DataRow row in mp6.Rows)
+                        foreach (DataRow row in dtGoods.Rows)
                         {
                             if (row == drCurMax && Convert.ToDecimal(row["F_Qty"].ToString()) >= 0)
                             {
@@ -2352,16 +2352,16 @@ namespace POS.Class
             else
             {
                 #region 指定货品
-                mp6 = ((DataView)myPos.gcMain.DataSource).Table;
+                dtGoods = ((DataView)myPos.gcMain.DataSource).Table;
 
                 // Needs at least two rows, and at least two with a positive quantity. Otherwise
                 // the receipt is left as is.
-                if (mp6.Rows.Count < 2)
+                if (dtGoods.Rows.Count < 2)
                     return;
-                DataRow[] dr5 = mp6.Select("F_Qty > 0");
+                DataRow[] dr5 = dtGoods.Select("F_Qty > 0");
                 if (dr5.Length < 2)
                     return;
-                foreach (DataRow row in mp6.Rows)
+                foreach (DataRow row in dtGoods.Rows)
                 {
                     // decMaxPrice starts at 0 and the test is >=, so the first sold row always
                     // qualifies and the highest original price wins; on ties the later row wins.
@@ -2383,7 +2383,7 @@ namespace POS.Class
                     drProm["FEvalUse"] = true;
                     drProm["FHasUse"] = true;
                     myPos.bIsPresent = true;
-                    foreach (DataRow row in mp6.Rows)
+                    foreach (DataRow row in dtGoods.Rows)
                     {
                         // Every row except the chosen one with a non-negative quantity becomes a
                         // free gift. Example: three lines priced 80, 50 and 30 make the 50 and 30
@@ -2589,9 +2589,9 @@ namespace POS.Class
         private bool DoOnlyDay(DataRow drPromSale)
         {
             bool blnFOnlyDay = false;
-            bool blnDofOnlyDay = false;
+            bool blnDayMatch = false;
             bool blnFOnlyTime = false;
-            bool blnDofOnlyTime = false;
+            bool blnTimeMatch = false;
             if (drPromSale["FOnlyDay"] != DBNull.Value)
                 blnFOnlyDay = Convert.ToBoolean(drPromSale["FOnlyDay"]);
             if (drPromSale["FOnlyTime"] != DBNull.Value)
@@ -2608,31 +2608,31 @@ namespace POS.Class
                 {
                     case DayOfWeek.Monday:
                         if (strDay.Contains("1"))
-                            blnDofOnlyDay = true;
+                            blnDayMatch = true;
                         break;
                     case DayOfWeek.Tuesday:
                         if (strDay.Contains("2"))
-                            blnDofOnlyDay = true;
+                            blnDayMatch = true;
                         break;
                     case DayOfWeek.Wednesday:
                         if (strDay.Contains("3"))
-                            blnDofOnlyDay = true;
+                            blnDayMatch = true;
                         break;
                     case DayOfWeek.Thursday:
                         if (strDay.Contains("4"))
-                            blnDofOnlyDay = true;
+                            blnDayMatch = true;
                         break;
                     case DayOfWeek.Friday:
                         if (strDay.Contains("5"))
-                            blnDofOnlyDay = true;
+                            blnDayMatch = true;
                         break;
                     case DayOfWeek.Saturday:
                         if (strDay.Contains("6"))
-                            blnDofOnlyDay = true;
+                            blnDayMatch = true;
                         break;
                     case DayOfWeek.Sunday:
                         if (strDay.Contains("7"))
-                            blnDofOnlyDay = true;
+                            blnDayMatch = true;
                         break;
                     default: break;
                 }
@@ -2643,12 +2643,12 @@ namespace POS.Class
                 // only hour and minute are compared. Both ends of the window are inclusive: with
                 // 09:00 to 21:30, 21:30 matches and 21:31 does not. If the begin time is later
                 // than the end time, no time of day satisfies the test.
-                DateTime dt1 = Convert.ToDateTime("1990-01-01 " + PosData.GetPosDateTime().ToString("HH:mm") + ":00");
-                DateTime dt2 = Convert.ToDateTime("1990-01-01 " + Convert.ToDateTime(drPromSale["FBeginTime"]).ToString("HH:mm") + ":00");
-                DateTime dt3 = Convert.ToDateTime("1990-01-01 " + Convert.ToDateTime(drPromSale["FEndTime"]).ToString("HH:mm") + ":00");
+                DateTime dtNow = Convert.ToDateTime("1990-01-01 " + PosData.GetPosDateTime().ToString("HH:mm") + ":00");
+                DateTime dtBegin = Convert.ToDateTime("1990-01-01 " + Convert.ToDateTime(drPromSale["FBeginTime"]).ToString("HH:mm") + ":00");
+                DateTime dtEnd = Convert.ToDateTime("1990-01-01 " + Convert.ToDateTime(drPromSale["FEndTime"]).ToString("HH:mm") + ":00");
 
-                if (dt2 <= dt1 && dt1 <= dt3)
-                    blnDofOnlyTime = true;
+                if (dtBegin <= dtNow && dtNow <= dtEnd)
+                    blnTimeMatch = true;
             }
             // Only the switched-on restrictions decide the result. With both on, the weekday and
             // the time window must both match. With neither on, the promotion always runs. With
@@ -2658,7 +2658,7 @@ namespace POS.Class
             bool flag = false;
             if (blnFOnlyDay && blnFOnlyTime)
             {
-                if (blnDofOnlyDay && blnDofOnlyTime)
+                if (blnDayMatch && blnTimeMatch)
                     flag = true;
             }
             else if (!blnFOnlyDay && !blnFOnlyTime)
@@ -2667,12 +2667,12 @@ namespace POS.Class
             }
             else if (blnFOnlyDay && !blnFOnlyTime)
             {
-                if (blnDofOnlyDay && !blnDofOnlyTime)
+                if (blnDayMatch && !blnTimeMatch)
                     flag = true;
             }
             else if (!blnFOnlyDay && blnFOnlyTime)
             {
-                if (!blnDofOnlyDay && blnDofOnlyTime)
+                if (!blnDayMatch && blnTimeMatch)
                     flag = true;
             }
             return flag;
