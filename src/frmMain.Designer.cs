@@ -1,603 +1,1621 @@
-using System;
-using System.Collections.Specialized;
-using System.Data;
-using System.Drawing;
-
+using POS.Properties;
 namespace POS
 {
-    public partial class frmMain : BaseClass.frmBase
-    {
-        private bool bExit = false;
-        private POS.Class.Base myBaseZX = new POS.Class.Base();
-        private bool booIsFirstLogin = true;
-        private YcMsg.frmYcMsg frmMsg = null;
-        private int iOldMsgCount = 0;
-        private int iNewMsgCount = 0;
-
-        public frmMain()
-        {
-            InitializeComponent();
-
-            defaultLookAndFeel.LookAndFeel.SkinName = POS.Class.SysVar.IniReadValue("System", "Theme", POS.Class.SysVar.sPath + "Set.INI");
-
-            if (POS.Class.SysVar.iMulti_Lan == 1)
-            {
-                POS.Class.BaseClass.DoBarManagerToHk(barManager);
-                POS.Class.BaseClass.DoNarBToHk(navBar);
-            }
-            ///MSN信息提示
-            frmMsg = new YcMsg.frmYcMsg();
-            frmMsg.SetBackgroundBitmap(POS.Properties.Resources.skin, Color.FromArgb(255, 0, 255));
-            frmMsg.SetCloseBitmap(POS.Properties.Resources.close, Color.FromArgb(255, 0, 255), new Point(212, 5));
-            frmMsg.SetSelectBitmap(POS.Properties.Resources.Select, Color.FromArgb(255, 0, 255), new Point(172, 128));
-            frmMsg.TitleRectangle = new Rectangle(5, 35, 215, 13);
-            frmMsg.ContentRectangle = new Rectangle(10, 40, 228, 60);
-            frmMsg.TitleClick += new EventHandler(TitleClick);
-            frmMsg.ContentClick += new EventHandler(ContentClick);
-            frmMsg.CloseClick += new EventHandler(CloseClick);
-            frmMsg.SelectClick += new EventHandler(SelectClick);
-        }
-
-        #region Windows 窗体设计器
-
-        /// <summary>
-        /// 初始化皮肤
-        /// </summary>
-        private void InitSkins()
-        {
-            StringCollection strSkinName = new StringCollection();
-            strSkinName.Add("Caramel");
-            strSkinName.Add("Money Twins");
-            strSkinName.Add("Lilian");
-            strSkinName.Add("The Asphalt World");
-            strSkinName.Add("iMaginary");
-            strSkinName.Add("Coffee");
-            strSkinName.Add("Liquid Sky");
-            strSkinName.Add("London Liquid Sky");
-            strSkinName.Add("Glass Oceans");
-            strSkinName.Add("Stardust");
-
-            barManager.ForceInitialize();
-            iPaintStyle.ClearLinks();
-
-            foreach (DevExpress.Skins.SkinContainer skinCont in DevExpress.Skins.SkinManager.Default.Skins)
-            {
-                if (strSkinName.IndexOf(skinCont.SkinName) == -1) continue;
-
-                DevExpress.XtraBars.BarButtonItem item = new DevExpress.XtraBars.BarButtonItem(barManager, skinCont.SkinName);
-                iPaintStyle.AddItem(item);
-
-                item.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(OnSkinClick);
-            }
-        }
-
-        /// <summary>
-        /// 菜单操作 选择皮肤事件。
-        /// </summary>
-        private void OnSkinClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
-        {
-            string strName = e.Item.Caption;
-            DevExpress.LookAndFeel.UserLookAndFeel.Default.SetSkinStyle(strName);
-            barManager.GetController().PaintStyleName = "";
-
-            iPaintStyle.Caption = e.Item.Caption;
-            iPaintStyle.Hint = iPaintStyle.Caption;
-            iPaintStyle.ImageIndex = -1;
-
-            POS.Class.SysVar.IniWriteValue("System", "Theme", e.Item.Caption, POS.Class.SysVar.sPath + "Set.INI");
-        }
-
-        public void StandBy()
-        {
-            string strSql;
-
-            POS.Class.SysClass sysclass = new POS.Class.SysClass();
-            if (sysclass.GetBoolParm("F_HeadCheck"))
-                strSql = "select count(*) as F_Count from t_Exchange where F_Flag = 1 and F_Type = 0 and isnull(F_Finish,0) = 0 and isnull(F_OffFlag,0) = 0 and isnull(F_HeadCheck,0) = 1 and F_InShop = '" + POS.Class.SysVar.sShopID + "'";
-            else
-                strSql = "select count(*) as F_Count from t_Exchange where F_Flag = 1 and F_Type = 0 and isnull(F_Finish,0) = 0 and isnull(F_OffFlag,0) = 0 and F_InShop = '" + POS.Class.SysVar.sShopID + "'";
-
-            navPromSaleInfo.Items.Clear();
-            
-            POS.Class.Base myBase = new POS.Class.Base();
-            DataSet ds;
-
-            if (POS.Class.SysVar.iConnect == 1)
-                ds = myBase.GetRemoteDsEx(strSql, POS.Class.SysVar.sRemotServer, POS.Class.SysVar.sRemotDB);
-            else
-                ds = myBase.GetDs(strSql);
-
-            if (ds == null)
-                return;
-
-            int iNum;
-            DevExpress.XtraEditors.Controls.ImageListBoxItem itm;
-            if (ds.Tables[0].Rows.Count > 0)
-            {
-                iNum = Convert.ToInt32(ds.Tables[0].Rows[0]["F_Count"]);
-                if (iNum > 0)
-                {
-                    itm = new DevExpress.XtraEditors.Controls.ImageListBoxItem();
-
-                    if (POS.Class.SysVar.iMulti_Lan == 1)
-                        itm.Value = POS.Class.BaseClass.ToZh_Hk("你有" + iNum.ToString() + "张调拔单未入库！！");
-                    else
-                        itm.Value = ("你有" + iNum.ToString() + "张调拔单未入库！！");
-
-                    itm.ImageIndex = 0;
-                    navPromSaleInfo.Items.Add(itm);
-                }
-            }
-            ds.Dispose();
-
-            strSql = " select count(*) as F_Count from t_Exchange "
-                  + " Where F_OutShop = '" + POS.Class.SysVar.sShopID + "' and isnull(F_Flag,0) = 1 and isnull(F_Finish,0) = 0 and isnull(F_OffFlag,0) = 0 and isnull(F_Type,0) = 0 ";
-
-            if (sysclass.GetBoolParm("F_HeadCheck"))
-                strSql += " and isnull(F_HeadCheck,0) = 1 ";
-
-            if (POS.Class.SysVar.iConnect == 1)
-                ds = myBase.GetRemoteDsEx(strSql, POS.Class.SysVar.sRemotServer, POS.Class.SysVar.sRemotDB);
-            else
-                ds = myBase.GetDs(strSql);
-
-            if (ds == null)
-                return;
-
-            if (ds.Tables[0].Rows.Count > 0)
-            {
-                iNum = Convert.ToInt32(ds.Tables[0].Rows[0]["F_Count"]);
-                if (iNum > 0)
-                {
-                    itm = new DevExpress.XtraEditors.Controls.ImageListBoxItem();
-
-                    if (POS.Class.SysVar.iMulti_Lan == 1)
-                        itm.Value = POS.Class.BaseClass.ToZh_Hk("本店还剩" + iNum.ToString() + "张调出单未完成收货！！");
-                    else
-                        itm.Value = ("本店还剩" + iNum.ToString() + "张调出单未完成收货！！");
-
-                    itm.ImageIndex = 0;
-                    navPromSaleInfo.Items.Add(itm);
-                }
-            }
-            ds.Dispose();
-
-            GetExchangeOrder();
-
-            DoNoExchangeOrder();
-
-            DoConfirmationSheet();  //未确认的配送通知单
-
-            DoVIPWake();//VIP取机
-
-            DoBirthdayReminder();//会员生日提醒。
-
-            DoVIPCentQuery();//会员消费提醒。
-
-            iOldMsgCount = DoShowMsg();
-            iNewMsgCount = iOldMsgCount;
-        }
-        /// <summary>
-        /// 未确认的配送通知单
-        /// </summary>
-        private void DoConfirmationSheet()
-        {
-            if (POS.Class.SysVar.iConnect == 0) //只在主机显示
-            {
-                string strSql = "SELECT count(F_BillNum) as F_Count from t_ExchangeOrder  where F_BillType='002' and isnull(F_Flag,0)=0  and F_InShop='" + POS.Class.SysVar.sShopID + "'";
-                POS.Class.Base myBase = new POS.Class.Base();
-                DataSet ds = myBase.GetDs(strSql);
-                if (ds == null) return;
-                if (ds.Tables[0].Rows.Count > 0)
-                {
-                    int iNum = Convert.ToInt32(ds.Tables[0].Rows[0]["F_Count"]);
-                    if (iNum > 0)
-                    {
-                        DevExpress.XtraEditors.Controls.ImageListBoxItem itm;
-                        itm = new DevExpress.XtraEditors.Controls.ImageListBoxItem();
-
-                        if (POS.Class.SysVar.iMulti_Lan == 1)
-                            itm.Value = POS.Class.BaseClass.ToZh_Hk("你有" + iNum.ToString() + "张配送通知单待确认！！");
-                        else
-                            itm.Value = ("你有" + iNum.ToString() + "张配送通知单待确认！！");
-
-                        itm.ImageIndex = 0;
-                        navPromSaleInfo.Items.Add(itm);
-                    }
-                }
-            }
-        }
-        /// <summary>
-        /// 配送申请待生成配送单提醒
-        /// </summary>
-        private void DoNoExchangeOrder()
-        {
-            POS.Class.SysClass sysclass = new POS.Class.SysClass();
-            if (!sysclass.GetBoolParm("FSourceBill")) //配送不需要配送单,而是直接从申请单生成调拔单
-                return;
-            if (!sysclass.GetRight(POS.Class.SysVar.sUID, "FMatchOrderUn"))
-                return;
-            string strSql = "select count(a.F_BillNum) as F_Count "
-                          + "from t_ExchangeOrder a "
-                          + "left join t_Shop b on a.F_OutShop = b.F_ShopNum "
-                          + "left join t_Shop c on a.F_InShop = c.F_ShopNum "
-                          + "left join t_StorageName d on a.F_OutStorage = d.F_StorageNum "
-                          + "left join t_StorageName e on a.F_InStorage = e.F_StorageNum "
-                          + "where isnull(a.F_Flag,0) = 1 and isnull(a.F_EndFlag,0) = 0 and (a.F_BillType ='001' or a.F_BillType ='003')   and isnull(a.F_OffFlag,0) = 0 and a.F_OutShop='" + POS.Class.SysVar.sShopID + "'";
-
-            POS.Class.Base myBase = new POS.Class.Base();
-            DataSet ds;
-
-            if (POS.Class.SysVar.iConnect == 1)
-                ds = myBase.GetRemoteDsEx(strSql, POS.Class.SysVar.sRemotServer, POS.Class.SysVar.sRemotDB);
-            else
-                ds = myBase.GetDs(strSql);
-
-            if (ds == null)
-                return;
-
-            if (ds.Tables[0].Rows.Count > 0)
-            {
-                int iNum = Convert.ToInt32(ds.Tables[0].Rows[0]["F_Count"]);
-                if (iNum > 0)
-                {
-                    DevExpress.XtraEditors.Controls.ImageListBoxItem itm;
-                    itm = new DevExpress.XtraEditors.Controls.ImageListBoxItem();
-
-                    if (POS.Class.SysVar.iMulti_Lan == 1)
-                        itm.Value = POS.Class.BaseClass.ToZh_Hk("你有" + iNum.ToString() + "张配送申请单未生成配送通知单！！");
-                    else
-                        itm.Value = ("你有" + iNum.ToString() + "张配送申请单未生成配送通知单！！");
-
-                    itm.ImageIndex = 0;
-                    navPromSaleInfo.Items.Add(itm);
-                }
-            }
-            ds.Dispose();
-        }
-        /// <summary>
-        /// 会员生日提醒
-        /// </summary>
-        private void DoBirthdayReminder()
-        {
-
-            string strNum = POS.Class.SysVar.IniReadValue("Database", "VIPBirdayRemd", POS.Class.SysVar.sPath + "Set.INI");
-
-            string[] s;
-            if (strNum.Length == 0)
-            {
-                strNum = "5";
-            }
-            else
-            {
-                if (!POS.Class.SysVar.IsInt(strNum))
-                {
-                    s = strNum.Split('.');
-                    strNum = s[0];
-                }
-            }
-            string strVIPState = POS.Class.SysVar.IniReadValue("Database", "VIPState", POS.Class.SysVar.sPath + "Set.INI");
-            int iVIPState;
-
-            int iDayOfPre = Convert.ToInt32(strNum);
-            string strStMonth, strStDay;
-            string strEdMonth, strEdDay;
-            string strStartDay, strLastDay, strSysDate;
-            string strStYear;//今年开始年份
-            string strLastYear;//今年到期日期
-            strStYear = POS.Class.SysVar.GetDateTime().ToString("yyyy");
-            strStMonth = POS.Class.SysVar.GetDateTime().ToString("MM");
-            strStDay = POS.Class.SysVar.GetDateTime().ToString("dd");
-            strStartDay = strStMonth + strStDay;
-
-            strLastYear = POS.Class.SysVar.GetDateTime().AddDays(iDayOfPre).ToString("yyyy");
-            strStMonth = POS.Class.SysVar.GetDateTime().AddDays(iDayOfPre).ToString("MM");
-            strStDay = POS.Class.SysVar.GetDateTime().AddDays(iDayOfPre).ToString("dd");
-            strLastDay = strStMonth + strStDay;
-            strSysDate = POS.Class.SysVar.GetDateTime().ToShortDateString();
-            int iFlag = 0;
-            if (strStYear != strLastYear)
-                iFlag = 1;
-
-            string strSql;
-
-            //只处理本地会员,网络会员不做跟踪计划.
-
-            string strIsMatchToClient = "";
-            strIsMatchToClient = POS.Class.SysVar.IniReadValue("System", "selectOneShop", POS.Class.SysVar.sPath + "Set.INI");
-
-            if (strIsMatchToClient == "1" && POS.Class.SysVar.iVersionFlag != 0)
-            {
-                strSql = "select count(F_VIPNum) as F_Count from V_VipInfo  as a inner join (select F_ShopNum from t_Shop where F_ShopTypeNum<>'001' and F_MClientNum in( select F_MClientNum from t_Shop where F_ShopNum='" + POS.Class.SysVar.sShopID + "')) as b  on a.F_SendShop=b.F_ShopNum where len(F_Tel)>0 ";
-                if (iFlag == 0)
-                {
-                    strSql = strSql + "and substring(Convert(varchar(10),F_BornDate,120),6,2)+substring(Convert(varchar (10),F_BornDate,120),9,2) >= '" + strStartDay + "' ";
-                    strSql = strSql + "and substring(Convert(varchar(10),F_BornDate,120),6,2) +substring(Convert(varchar(10),F_BornDate,120),9,2) <= '" + strLastDay + "' ";
-                }
-                else
-                {
-                    strSql = strSql + "and (substring(Convert(varchar(10),F_BornDate,120),6,2)+substring(Convert(varchar (10),F_BornDate,120),9,2) >= '" + strStartDay + "' ";
-                    strSql = strSql + "or substring(Convert(varchar(10),F_BornDate,120),6,2) +substring(Convert(varchar(10),F_BornDate,120),9,2) <= '" + strLastDay + "') ";
-                }
-
-                if (strVIPState == "")
-                    strVIPState = "1";
-                if (!int.TryParse(strVIPState, out iVIPState))
-                    strVIPState = "1";
-
-                strSql = strSql + " and (F_Flag=" + strVIPState + " or " + strVIPState + "=2)";
-            }
-            else
-            {
-                strSql = "select count(F_VIPNum) as F_Count from V_VipInfo  where len(F_Tel)>0 and ";
-                if (iFlag == 0)
-                {
-                    strSql = strSql + " substring(Convert(varchar(10),F_BornDate,120),6,2)+substring(Convert(varchar (10),F_BornDate,120),9,2) >= '" + strStartDay + "' ";
-                    strSql = strSql + " and substring(Convert(varchar(10),F_BornDate,120),6,2) +substring(Convert(varchar(10),F_BornDate,120),9,2) <= '" + strLastDay + "' ";
-                }
-                else
-                {
-                    strSql = strSql + " (substring(Convert(varchar(10),F_BornDate,120),6,2)+substring(Convert(varchar (10),F_BornDate,120),9,2) >= '" + strStartDay + "' ";
-                    strSql = strSql + " or substring(Convert(varchar(10),F_BornDate,120),6,2) +substring(Convert(varchar(10),F_BornDate,120),9,2) <= '" + strLastDay + "') ";
-                }
-
-                if (strVIPState == "")
-                    strVIPState = "1";
-                if (!int.TryParse(strVIPState, out iVIPState))
-                    strVIPState = "1";
-
-                strSql = strSql + " and (F_Flag=" + strVIPState + " or " + strVIPState + "=2)";
-            }
-          
-
-            POS.Class.Base myBase = new POS.Class.Base();
-            DataSet ds = new DataSet();
-
-            if (POS.Class.SysVar.iConnect == 1)
-                ds = myBase.GetRemoteDsEx(strSql, POS.Class.SysVar.sRemotServer, POS.Class.SysVar.sRemotDB);
-            else
-                ds = myBase.GetDs(strSql);
-
-            if (ds == null)
-                return;
-
-            if (ds.Tables[0].Rows.Count > 0)
-            {
-                int iNum = Convert.ToInt32(ds.Tables[0].Rows[0]["F_Count"]);
-                if (iNum > 0)
-                {
-                    DevExpress.XtraEditors.Controls.ImageListBoxItem itm;
-                    itm = new DevExpress.XtraEditors.Controls.ImageListBoxItem();
-
-                    if (POS.Class.SysVar.iMulti_Lan == 1)
-                        itm.Value = POS.Class.BaseClass.ToZh_Hk("你有" + iNum.ToString() + "个会员即将生日！！");
-                    else
-                        itm.Value = ("你有" + iNum.ToString() + "个会员即将生日！！");
-
-                    itm.ImageIndex = 1;
-                    navPromSaleInfo.Items.Add(itm);
-                }
-            }
-
-        }
-        /// <summary>
-        /// 判断会员积分是否达到设置范围。
-        /// </summary>
-        private void DoVIPCentQuery()
-        {
-            POS.Class.Base myBase = new POS.Class.Base();
-            string strSql;
-            DataSet dsSql;
-
-            string kk = "";
-            kk = POS.Class.SysVar.IniReadValue("Database", "VIPCent", POS.Class.SysVar.sPath + "Set.INI");
-            Double dVIPCent;
-            if (kk.Length == 0)
-                dVIPCent = 5000;
-            else
-                dVIPCent = Convert.ToDouble(kk);
-
-            string kkAwoke = POS.Class.SysVar.IniReadValue("Database", "VIPCentAwoke", POS.Class.SysVar.sPath + "Set.INI");
-
-            if (kkAwoke.Length == 0)
-                kkAwoke = "0";
-
-            if (kkAwoke == "0")
-                return;
-            string sel = POS.Class.SysVar.IniReadValue("System","selectOneShop",POS.Class.SysVar.sPath + "Set.INI");
-            if (sel == "1" && POS.Class.SysVar.iVersionFlag != 0)
-            {
-                strSql = "select count(*) as F_Count from V_VipInfo as a inner join (select F_ShopNum from t_Shop where F_ShopTypeNum<>'001' and F_MClientNum in( select F_MClientNum from t_Shop where F_ShopNum='" + POS.Class.SysVar.sShopID + "')) as b  on  a.F_SendShop=b.F_ShopNum Where a.F_Cent >= " + dVIPCent + " and a.F_Flag = 1";
-            }
-            else
-            {
-                strSql = "Select count(*) as F_Count from V_VipInfo Where F_Cent >= " + dVIPCent + " and F_Flag = 1";
-            }
-
-            if (POS.Class.SysVar.iConnect == 1)
-                dsSql = myBase.GetRemoteDsEx(strSql, POS.Class.SysVar.sRemotServer, POS.Class.SysVar.sRemotDB);
-            else
-                dsSql = myBase.GetDs(strSql);
-
-            if (dsSql == null)
-                return;
-
-            if (dsSql.Tables[0].Rows.Count > 0)
-            {
-                int iNum = Convert.ToInt32(dsSql.Tables[0].Rows[0]["F_Count"]);
-                if (iNum > 0)
-                {
-                    DevExpress.XtraEditors.Controls.ImageListBoxItem itm;
-
-                    itm = new DevExpress.XtraEditors.Controls.ImageListBoxItem();
-
-                    if (POS.Class.SysVar.iMulti_Lan == 1)
-                        itm.Value = POS.Class.BaseClass.ToZh_Hk("你有" + iNum.ToString() + "個會員積分達到" + dVIPCent + "分！！"); //系统繁体
-                    else
-                        itm.Value = ("你有" + iNum.ToString() + "个会员积分达到" + dVIPCent + "分！！");//原先简体
-                    
-                    itm.ImageIndex = 1;
-                    navPromSaleInfo.Items.Add(itm);
-                }
-            }
-            dsSql.Dispose();
-        }
-        private System.Windows.Forms.MenuStrip menuStrip1;
-        private System.IO.Ports.SerialPort serialPort1;
-        private System.Windows.Forms.NotifyIcon notifyIcon1;
-        #region 相关控件申明
-        private DevExpress.XtraNavBar.NavBarGroup navBarGroup1;
-        private DevExpress.XtraBars.BarManager barManager;
-        private DevExpress.XtraBars.Bar bar1;
-        private DevExpress.XtraBars.Bar bar3;
-        private DevExpress.XtraBars.BarDockControl barDockControlTop;
-        private DevExpress.XtraBars.BarDockControl barDockControlBottom;
-        private DevExpress.XtraBars.BarDockControl barDockControlLeft;
-        private DevExpress.XtraBars.BarDockControl barDockControlRight;
-        private DevExpress.XtraNavBar.NavBarGroup navBarGroup2;
-        private DevExpress.XtraNavBar.NavBarGroup navBarGroup3;
-        private DevExpress.XtraNavBar.NavBarGroup navReport;
-        private DevExpress.XtraNavBar.NavBarItem NavPos;
-        private DevExpress.XtraNavBar.NavBarItem NavExchange;
-        private DevExpress.XtraNavBar.NavBarItem NavDayReport;
-        private DevExpress.XtraNavBar.NavBarItem NavKQ;
-        private DevExpress.XtraNavBar.NavBarItem NavDutyReport;
-        private DevExpress.XtraBars.BarStaticItem barStaticItem1;
-        private DevExpress.XtraBars.BarStaticItem brShop;
-        private DevExpress.XtraBars.BarStaticItem brTag;
-        private DevExpress.XtraBars.BarStaticItem brUser;
-
-        private DevExpress.XtraEditors.MemoEdit meNotify;
-        private System.Windows.Forms.Panel panel1;
-        private DevExpress.XtraEditors.SimpleButton simpleButton1;
-        private System.Windows.Forms.Label label1;
-        private DevExpress.XtraBars.BarSubItem barSubItem1;
-        private DevExpress.XtraNavBar.NavBarItem NavStorageInfo;
-        private DevExpress.XtraNavBar.NavBarItem NavBarCode;
-        private System.Windows.Forms.ImageList imageList;
-        private DevExpress.XtraNavBar.NavBarGroup navBarGroup5;
-        private DevExpress.XtraNavBar.NavBarItem NavModePsw;
-        private DevExpress.XtraNavBar.NavBarItem NavReLogin;
-        private DevExpress.XtraNavBar.NavBarItem NavExit;
-        private DevExpress.XtraEditors.PanelControl panelControl1;
-        private System.Windows.Forms.Label label2;
-        private DevExpress.XtraNavBar.NavBarControl navBar;
-        private DevExpress.XtraBars.BarStaticItem brDate;
-        private DevExpress.XtraNavBar.NavBarItem navOtherAccept;
-        private DevExpress.XtraNavBar.NavBarItem navRecoup;
-        private DevExpress.XtraNavBar.NavBarItem navStorageSum;
-        private DevExpress.XtraNavBar.NavBarItem navAbout;
-        private DevExpress.XtraNavBar.NavBarGroup navVIP;
-        private DevExpress.XtraNavBar.NavBarItem navChangeCard;
-        private DevExpress.XtraNavBar.NavBarItem navChangeStatus;
-        private DevExpress.XtraNavBar.NavBarItem navChangeType;
-        private DevExpress.XtraNavBar.NavBarItem navChangeCent;
-        private DevExpress.XtraNavBar.NavBarItem navSendCard;
-        private DevExpress.XtraNavBar.NavBarItem navRecoupAnly;
-        private DevExpress.XtraNavBar.NavBarItem navAttemperReport;
-        private DevExpress.XtraNavBar.NavBarItem navLock;
-        private DevExpress.XtraNavBar.NavBarItem navStoreInOut;
-        private DevExpress.XtraNavBar.NavBarItem navStoreReport;
-        private DevExpress.XtraNavBar.NavBarItem navGenVip;
-        private DevExpress.XtraNavBar.NavBarItem navSellInfo;
-        private DevExpress.XtraEditors.Repository.RepositoryItemTextEdit repositoryItemTextEdit1;
-        private DevExpress.XtraNavBar.NavBarGroup navStoreCheck;
-        private DevExpress.XtraNavBar.NavBarGroup navCheckOther;
-        private DevExpress.XtraNavBar.NavBarItem navCheckPre1;
-        private DevExpress.XtraNavBar.NavBarItem navCheckInput1;
-        private DevExpress.XtraNavBar.NavBarItem navComCheck;
-        private DevExpress.XtraNavBar.NavBarItem navCheck1;
-        private DevExpress.XtraNavBar.NavBarItem navCheckPre2;
-        private DevExpress.XtraNavBar.NavBarItem navBeginCheck;
-        private DevExpress.XtraNavBar.NavBarItem navCheckInput2;
-        private DevExpress.XtraNavBar.NavBarItem navEndCheck;
-        private DevExpress.XtraNavBar.NavBarItem navCheckResult;
-        private DevExpress.XtraNavBar.NavBarItem navEmpPsw;
-        private DevExpress.XtraNavBar.NavBarItem navZeroStore;
-        private DevExpress.XtraNavBar.NavBarItem navDayInOut;
-        private DevExpress.XtraNavBar.NavBarItem navUpData;
-        private DevExpress.XtraBars.BarStaticItem brStatus;
-        private DevExpress.XtraBars.BarSubItem barSubItem2;
-        private DevExpress.XtraBars.BarButtonItem barButtonItem2;
-        private DevExpress.XtraBars.BarButtonItem barButtonItem1;
-        private DevExpress.XtraNavBar.NavBarItem navDownData;
-        private DevExpress.XtraNavBar.NavBarItem navEmpInfo;
-        private DevExpress.XtraBars.BarButtonItem barButtonItem3;
-        private DevExpress.XtraBars.BarButtonItem barButtonItem4;
-        private DevExpress.LookAndFeel.DefaultLookAndFeel defaultLookAndFeel;
-        private DevExpress.XtraNavBar.NavBarItem navVIPFill;
-        private DevExpress.XtraNavBar.NavBarGroup navStock;
-        private DevExpress.XtraNavBar.NavBarItem navStockOrder;
-        private DevExpress.XtraNavBar.NavBarItem navStockIn;
-        private DevExpress.XtraNavBar.NavBarItem navStockPay;
-        private DevExpress.XtraNavBar.NavBarItem navStockBack;
-        private DevExpress.XtraNavBar.NavBarItem navUpReport;
-        private DevExpress.XtraNavBar.NavBarItem navDownReport;
-        public DevExpress.XtraEditors.ImageListBoxControl navPromSaleInfo;
-        private DevExpress.XtraNavBar.NavBarItem navBarItem1;
-        private DevExpress.XtraNavBar.NavBarItem navBarItem2;
-        private DevExpress.XtraNavBar.NavBarItem navPriceChange;
-        private DevExpress.XtraNavBar.NavBarItem navParmSale;
-        private DevExpress.XtraEditors.SimpleButton btnMsg;
-        private uDateControl.uDate uDate1;
-        private DevExpress.XtraNavBar.NavBarItem nvGoodsAnalyseEx;
-        private DevExpress.XtraNavBar.NavBarItem navBarItem3;
-        private DevExpress.XtraNavBar.NavBarItem navBuyInfo;
-        private System.Windows.Forms.Timer timerDog;
-        private DevExpress.XtraNavBar.NavBarItem navcbSell;
-        private DevExpress.XtraNavBar.NavBarItem navBuyInfoRpt;
-        private DevExpress.XtraNavBar.NavBarItem nvVIPInfoQuery;
-        private DevExpress.XtraNavBar.NavBarItem navRecoupReport;
-        private DevExpress.XtraNavBar.NavBarItem navTargetAnly;
-        private DevExpress.XtraNavBar.NavBarItem navExchangeOrder;
-        private DevExpress.XtraNavBar.NavBarItem navAttemperEx;
-        private DevExpress.XtraNavBar.NavBarItem navExchangeIncome;
-        private DevExpress.XtraEditors.HyperLinkEdit linkMessage;
-        private DevExpress.XtraNavBar.NavBarItem navClientAccountFH;
-        private DevExpress.XtraBars.BarButtonItem barUserManage;
-        private DevExpress.XtraBars.BarButtonItem barGroupManage;
-        private DevExpress.XtraBars.BarButtonItem barButtonItem5;
-        private DevExpress.XtraNavBar.NavBarItem navProfitLoss;
-        private DevExpress.XtraNavBar.NavBarItem navStockRptAge;
-        private DevExpress.XtraNavBar.NavBarItem navPosDelete;
-        private DevExpress.XtraBars.BarButtonItem btnDepartment;
-        private DevExpress.XtraBars.BarButtonItem btnEmployee;
-        private DevExpress.XtraBars.BarButtonItem barButtonItem6;
-        private DevExpress.XtraBars.BarButtonItem barStorage;
-        private DevExpress.XtraBars.BarButtonItem barButtonItem7;
-        private DevExpress.XtraBars.BarButtonItem barMatchClient;
-        private DevExpress.XtraBars.BarButtonItem barShop;
-        private DevExpress.XtraBars.BarButtonItem barButtonItem8;
-        private DevExpress.XtraBars.BarButtonItem barButtonItem10;
-        private DevExpress.XtraBars.BarButtonItem barButtonItem9;
-        private DevExpress.XtraNavBar.NavBarItem barMatchAccount;
-        private DevExpress.XtraBars.BarButtonItem barButtonItem11;
-        private DevExpress.XtraNavBar.NavBarItem navBirthdayReminder;
-        private DevExpress.XtraNavBar.NavBarItem navPosDateEndSms;
-        private DevExpress.XtraNavBar.NavBarItem navBarGoodsDiversity;
-        private DevExpress.XtraNavBar.NavBarItem navBarLocalSetting;
-        private DevExpress.XtraBars.BarButtonItem barButtonItem12;
-        private DevExpress.XtraBars.BarButtonItem barBtnItmFlag;
-        private DevExpress.XtraNavBar.NavBarItem navAccess;
-        private DevExpress.XtraNavBar.NavBarItem navAccessDel;
-        private DevExpress.XtraNavBar.NavBarItem navBarItemSetShopRight;
-        private DevExpress.XtraNavBar.NavBarItem NavPayInInfo;
-        private DevExpress.XtraNavBar.NavBarItem navPayInInfoReport;
-        private DevExpress.XtraBars.BarSubItem iPaintStyle;
-        private DevExpress.XtraNavBar.NavBarItem BarItemVIPSellReport;
-        private DevExpress.XtraNavBar.NavBarItem navBarVipCentQuery;
-        private System.Windows.Forms.Timer tmMsg;
-        private DevExpress.XtraEditors.HyperLinkEdit LinkEditRefersh;
-        private DevExpress.XtraNavBar.NavBarItem navCostPriceDetail;
-        private DevExpress.XtraNavBar.NavBarItem navShopExchageGoods;
-        private DevExpress.XtraNavBar.NavBarItem navReliefReport;
-        private DevExpress.XtraNavBar.NavBarItem navBarItem4;
-        private DevExpress.XtraNavBar.NavBarItem navBarItem5;
-        private DevExpress.XtraNavBar.NavBarItem BarItmBackInput;
-        private DevExpress.XtraNavBar.NavBarItem navChangeVipTypeCent;
-
-        #endregion
-        #endregion
-    
-    }
+	partial class frmMain
+	{
+		/// <summary>
+		/// 必需的设计器变量。
+		/// </summary>
+		private System.ComponentModel.IContainer components = null;
+
+
+		/// <summary>
+		/// 设计器支持所需的方法 - 不要
+		/// 使用代码编辑器修改此方法的内容。
+		/// </summary>
+		private void InitializeComponent()
+		{
+            this.components = new System.ComponentModel.Container();
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(frmMain));
+            this.navBar = new DevExpress.XtraNavBar.NavBarControl();
+            this.navBarGroup1 = new DevExpress.XtraNavBar.NavBarGroup();
+            this.navPriceChange = new DevExpress.XtraNavBar.NavBarItem();
+            this.navBarItem4 = new DevExpress.XtraNavBar.NavBarItem();
+            this.navBarItem5 = new DevExpress.XtraNavBar.NavBarItem();
+            this.NavBarCode = new DevExpress.XtraNavBar.NavBarItem();
+            this.navParmSale = new DevExpress.XtraNavBar.NavBarItem();
+            this.navBuyInfo = new DevExpress.XtraNavBar.NavBarItem();
+            this.navBuyInfoRpt = new DevExpress.XtraNavBar.NavBarItem();
+            this.NavPayInInfo = new DevExpress.XtraNavBar.NavBarItem();
+            this.navPayInInfoReport = new DevExpress.XtraNavBar.NavBarItem();
+            this.navPosDelete = new DevExpress.XtraNavBar.NavBarItem();
+            this.navStock = new DevExpress.XtraNavBar.NavBarGroup();
+            this.navStockOrder = new DevExpress.XtraNavBar.NavBarItem();
+            this.navStockIn = new DevExpress.XtraNavBar.NavBarItem();
+            this.navStockPay = new DevExpress.XtraNavBar.NavBarItem();
+            this.BarItmBackInput = new DevExpress.XtraNavBar.NavBarItem();
+            this.navStockBack = new DevExpress.XtraNavBar.NavBarItem();
+            this.navCostPriceDetail = new DevExpress.XtraNavBar.NavBarItem();
+            this.navBarGroup2 = new DevExpress.XtraNavBar.NavBarGroup();
+            this.navExchangeOrder = new DevExpress.XtraNavBar.NavBarItem();
+            this.NavExchange = new DevExpress.XtraNavBar.NavBarItem();
+            this.navAttemperEx = new DevExpress.XtraNavBar.NavBarItem();
+            this.navExchangeIncome = new DevExpress.XtraNavBar.NavBarItem();
+            this.navOtherAccept = new DevExpress.XtraNavBar.NavBarItem();
+            this.navRecoupAnly = new DevExpress.XtraNavBar.NavBarItem();
+            this.navRecoup = new DevExpress.XtraNavBar.NavBarItem();
+            this.navAttemperReport = new DevExpress.XtraNavBar.NavBarItem();
+            this.navRecoupReport = new DevExpress.XtraNavBar.NavBarItem();
+            this.navShopExchageGoods = new DevExpress.XtraNavBar.NavBarItem();
+            this.navStoreCheck = new DevExpress.XtraNavBar.NavBarGroup();
+            this.navCheckPre1 = new DevExpress.XtraNavBar.NavBarItem();
+            this.navBeginCheck = new DevExpress.XtraNavBar.NavBarItem();
+            this.navCheckInput1 = new DevExpress.XtraNavBar.NavBarItem();
+            this.navComCheck = new DevExpress.XtraNavBar.NavBarItem();
+            this.navCheck1 = new DevExpress.XtraNavBar.NavBarItem();
+            this.navEndCheck = new DevExpress.XtraNavBar.NavBarItem();
+            this.navCheckOther = new DevExpress.XtraNavBar.NavBarGroup();
+            this.navCheckPre2 = new DevExpress.XtraNavBar.NavBarItem();
+            this.navCheckInput2 = new DevExpress.XtraNavBar.NavBarItem();
+            this.navCheckResult = new DevExpress.XtraNavBar.NavBarItem();
+            this.navVIP = new DevExpress.XtraNavBar.NavBarGroup();
+            this.navGenVip = new DevExpress.XtraNavBar.NavBarItem();
+            this.navChangeCard = new DevExpress.XtraNavBar.NavBarItem();
+            this.navChangeStatus = new DevExpress.XtraNavBar.NavBarItem();
+            this.navChangeType = new DevExpress.XtraNavBar.NavBarItem();
+            this.navChangeCent = new DevExpress.XtraNavBar.NavBarItem();
+            this.navSendCard = new DevExpress.XtraNavBar.NavBarItem();
+            this.navVIPFill = new DevExpress.XtraNavBar.NavBarItem();
+            this.navBarItem2 = new DevExpress.XtraNavBar.NavBarItem();
+            this.navBirthdayReminder = new DevExpress.XtraNavBar.NavBarItem();
+            this.nvVIPInfoQuery = new DevExpress.XtraNavBar.NavBarItem();
+            this.navBarVipCentQuery = new DevExpress.XtraNavBar.NavBarItem();
+            this.BarItemVIPSellReport = new DevExpress.XtraNavBar.NavBarItem();
+            this.navBarGroup3 = new DevExpress.XtraNavBar.NavBarGroup();
+            this.NavKQ = new DevExpress.XtraNavBar.NavBarItem();
+            this.navEmpPsw = new DevExpress.XtraNavBar.NavBarItem();
+            this.NavDutyReport = new DevExpress.XtraNavBar.NavBarItem();
+            this.navReport = new DevExpress.XtraNavBar.NavBarGroup();
+            this.NavDayReport = new DevExpress.XtraNavBar.NavBarItem();
+            this.navPosDateEndSms = new DevExpress.XtraNavBar.NavBarItem();
+            this.navcbSell = new DevExpress.XtraNavBar.NavBarItem();
+            this.navDayInOut = new DevExpress.XtraNavBar.NavBarItem();
+            this.navStorageSum = new DevExpress.XtraNavBar.NavBarItem();
+            this.NavStorageInfo = new DevExpress.XtraNavBar.NavBarItem();
+            this.navStoreReport = new DevExpress.XtraNavBar.NavBarItem();
+            this.navStoreInOut = new DevExpress.XtraNavBar.NavBarItem();
+            this.navSellInfo = new DevExpress.XtraNavBar.NavBarItem();
+            this.navZeroStore = new DevExpress.XtraNavBar.NavBarItem();
+            this.navEmpInfo = new DevExpress.XtraNavBar.NavBarItem();
+            this.navReliefReport = new DevExpress.XtraNavBar.NavBarItem();
+            this.nvGoodsAnalyseEx = new DevExpress.XtraNavBar.NavBarItem();
+            this.navBarItem3 = new DevExpress.XtraNavBar.NavBarItem();
+            this.navBarGoodsDiversity = new DevExpress.XtraNavBar.NavBarItem();
+            this.navStockRptAge = new DevExpress.XtraNavBar.NavBarItem();
+            this.navProfitLoss = new DevExpress.XtraNavBar.NavBarItem();
+            this.barMatchAccount = new DevExpress.XtraNavBar.NavBarItem();
+            this.navClientAccountFH = new DevExpress.XtraNavBar.NavBarItem();
+            this.navTargetAnly = new DevExpress.XtraNavBar.NavBarItem();
+            this.navBarGroup5 = new DevExpress.XtraNavBar.NavBarGroup();
+            this.navBarLocalSetting = new DevExpress.XtraNavBar.NavBarItem();
+            this.navBarItemSetShopRight = new DevExpress.XtraNavBar.NavBarItem();
+            this.navUpData = new DevExpress.XtraNavBar.NavBarItem();
+            this.navDownData = new DevExpress.XtraNavBar.NavBarItem();
+            this.NavModePsw = new DevExpress.XtraNavBar.NavBarItem();
+            this.NavReLogin = new DevExpress.XtraNavBar.NavBarItem();
+            this.navLock = new DevExpress.XtraNavBar.NavBarItem();
+            this.navUpReport = new DevExpress.XtraNavBar.NavBarItem();
+            this.navDownReport = new DevExpress.XtraNavBar.NavBarItem();
+            this.navAccess = new DevExpress.XtraNavBar.NavBarItem();
+            this.navAccessDel = new DevExpress.XtraNavBar.NavBarItem();
+            this.navAbout = new DevExpress.XtraNavBar.NavBarItem();
+            this.NavExit = new DevExpress.XtraNavBar.NavBarItem();
+            this.NavPos = new DevExpress.XtraNavBar.NavBarItem();
+            this.navBarItem1 = new DevExpress.XtraNavBar.NavBarItem();
+            this.barManager = new DevExpress.XtraBars.BarManager(this.components);
+            this.bar1 = new DevExpress.XtraBars.Bar();
+            this.barSubItem1 = new DevExpress.XtraBars.BarSubItem();
+            this.barButtonItem10 = new DevExpress.XtraBars.BarButtonItem();
+            this.barButtonItem3 = new DevExpress.XtraBars.BarButtonItem();
+            this.barMatchClient = new DevExpress.XtraBars.BarButtonItem();
+            this.barShop = new DevExpress.XtraBars.BarButtonItem();
+            this.barBtnItmFlag = new DevExpress.XtraBars.BarButtonItem();
+            this.barGroupManage = new DevExpress.XtraBars.BarButtonItem();
+            this.barUserManage = new DevExpress.XtraBars.BarButtonItem();
+            this.barStorage = new DevExpress.XtraBars.BarButtonItem();
+            this.btnDepartment = new DevExpress.XtraBars.BarButtonItem();
+            this.btnEmployee = new DevExpress.XtraBars.BarButtonItem();
+            this.barButtonItem4 = new DevExpress.XtraBars.BarButtonItem();
+            this.barSubItem2 = new DevExpress.XtraBars.BarSubItem();
+            this.barButtonItem2 = new DevExpress.XtraBars.BarButtonItem();
+            this.barButtonItem1 = new DevExpress.XtraBars.BarButtonItem();
+            this.iPaintStyle = new DevExpress.XtraBars.BarSubItem();
+            this.bar3 = new DevExpress.XtraBars.Bar();
+            this.barStaticItem1 = new DevExpress.XtraBars.BarStaticItem();
+            this.brShop = new DevExpress.XtraBars.BarStaticItem();
+            this.brTag = new DevExpress.XtraBars.BarStaticItem();
+            this.brUser = new DevExpress.XtraBars.BarStaticItem();
+            this.brDate = new DevExpress.XtraBars.BarStaticItem();
+            this.brStatus = new DevExpress.XtraBars.BarStaticItem();
+            this.barDockControlTop = new DevExpress.XtraBars.BarDockControl();
+            this.barDockControlBottom = new DevExpress.XtraBars.BarDockControl();
+            this.barDockControlLeft = new DevExpress.XtraBars.BarDockControl();
+            this.barDockControlRight = new DevExpress.XtraBars.BarDockControl();
+            this.barButtonItem5 = new DevExpress.XtraBars.BarButtonItem();
+            this.barButtonItem6 = new DevExpress.XtraBars.BarButtonItem();
+            this.barButtonItem7 = new DevExpress.XtraBars.BarButtonItem();
+            this.barButtonItem8 = new DevExpress.XtraBars.BarButtonItem();
+            this.barButtonItem9 = new DevExpress.XtraBars.BarButtonItem();
+            this.barButtonItem11 = new DevExpress.XtraBars.BarButtonItem();
+            this.barButtonItem12 = new DevExpress.XtraBars.BarButtonItem();
+            this.repositoryItemTextEdit1 = new DevExpress.XtraEditors.Repository.RepositoryItemTextEdit();
+            this.navPromSaleInfo = new DevExpress.XtraEditors.ImageListBoxControl();
+            this.imageList = new System.Windows.Forms.ImageList(this.components);
+            this.meNotify = new DevExpress.XtraEditors.MemoEdit();
+            this.panel1 = new System.Windows.Forms.Panel();
+            this.label1 = new System.Windows.Forms.Label();
+            this.simpleButton1 = new DevExpress.XtraEditors.SimpleButton();
+            this.panelControl1 = new DevExpress.XtraEditors.PanelControl();
+            this.LinkEditRefersh = new DevExpress.XtraEditors.HyperLinkEdit();
+            this.linkMessage = new DevExpress.XtraEditors.HyperLinkEdit();
+            this.uDate1 = new uDateControl.uDate();
+            this.btnMsg = new DevExpress.XtraEditors.SimpleButton();
+            this.label2 = new System.Windows.Forms.Label();
+            this.defaultLookAndFeel = new DevExpress.LookAndFeel.DefaultLookAndFeel(this.components);
+            this.timerDog = new System.Windows.Forms.Timer(this.components);
+            this.tmMsg = new System.Windows.Forms.Timer(this.components);
+            this.navChangeVipTypeCent = new DevExpress.XtraNavBar.NavBarItem();
+            ((System.ComponentModel.ISupportInitialize)(this.navBar)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.barManager)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.repositoryItemTextEdit1)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.navPromSaleInfo)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.meNotify.Properties)).BeginInit();
+            this.panel1.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.panelControl1)).BeginInit();
+            this.panelControl1.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.LinkEditRefersh.Properties)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.linkMessage.Properties)).BeginInit();
+            this.SuspendLayout();
+            // 
+            // navBar
+            // 
+            this.navBar.ActiveGroup = this.navBarGroup1;
+            this.navBar.Appearance.Background.BackColor = global::System.Drawing.Color.FromArgb(((int)(((byte)(238)))), ((int)(((byte)(243)))), ((int)(((byte)(249)))));
+            this.navBar.Appearance.Background.BackColor2 = global::System.Drawing.Color.FromArgb(((int)(((byte)(238)))), ((int)(((byte)(243)))), ((int)(((byte)(249)))));
+            this.navBar.Appearance.Background.Options.UseBackColor = true;
+            this.navBar.Appearance.GroupBackground.BackColor = global::System.Drawing.Color.FromArgb(((int)(((byte)(238)))), ((int)(((byte)(243)))), ((int)(((byte)(249)))));
+            this.navBar.Appearance.GroupBackground.BackColor2 = global::System.Drawing.Color.FromArgb(((int)(((byte)(238)))), ((int)(((byte)(243)))), ((int)(((byte)(249)))));
+            this.navBar.Appearance.GroupBackground.Options.UseBackColor = true;
+            this.navBar.Appearance.GroupHeader.BackColor = global::System.Drawing.Color.FromArgb(((int)(((byte)(238)))), ((int)(((byte)(243)))), ((int)(((byte)(249)))));
+            this.navBar.Appearance.GroupHeader.Options.UseBackColor = true;
+            this.navBar.BackColor = global::System.Drawing.Color.Transparent;
+            this.navBar.ContentButtonHint = null;
+            this.navBar.Dock = global::System.Windows.Forms.DockStyle.Left;
+            this.navBar.Groups.AddRange(new DevExpress.XtraNavBar.NavBarGroup[] {
+            this.navBarGroup1,
+            this.navStock,
+            this.navBarGroup2,
+            this.navStoreCheck,
+            this.navCheckOther,
+            this.navVIP,
+            this.navBarGroup3,
+            this.navReport,
+            this.navBarGroup5});
+            this.navBar.Items.AddRange(new DevExpress.XtraNavBar.NavBarItem[] {
+            this.NavPos,
+            this.NavExchange,
+            this.NavKQ,
+            this.NavDutyReport,
+            this.NavDayReport,
+            this.NavStorageInfo,
+            this.NavBarCode,
+            this.NavModePsw,
+            this.NavReLogin,
+            this.NavExit,
+            this.navOtherAccept,
+            this.navRecoup,
+            this.navStorageSum,
+            this.navAbout,
+            this.navChangeCard,
+            this.navChangeStatus,
+            this.navChangeType,
+            this.navChangeCent,
+            this.navSendCard,
+            this.navRecoupAnly,
+            this.navAttemperReport,
+            this.navLock,
+            this.navStoreInOut,
+            this.navStoreReport,
+            this.navGenVip,
+            this.navSellInfo,
+            this.navCheckPre1,
+            this.navCheckInput1,
+            this.navComCheck,
+            this.navCheck1,
+            this.navCheckPre2,
+            this.navBeginCheck,
+            this.navCheckInput2,
+            this.navEndCheck,
+            this.navCheckResult,
+            this.navEmpPsw,
+            this.navZeroStore,
+            this.navDayInOut,
+            this.navUpData,
+            this.navDownData,
+            this.navEmpInfo,
+            this.navVIPFill,
+            this.navStockOrder,
+            this.navStockIn,
+            this.navStockPay,
+            this.navStockBack,
+            this.navUpReport,
+            this.navDownReport,
+            this.navBarItem1,
+            this.navBarItem2,
+            this.navPriceChange,
+            this.navParmSale,
+            this.nvGoodsAnalyseEx,
+            this.navBarItem3,
+            this.navBuyInfo,
+            this.navcbSell,
+            this.navBuyInfoRpt,
+            this.nvVIPInfoQuery,
+            this.navRecoupReport,
+            this.navTargetAnly,
+            this.navExchangeOrder,
+            this.navAttemperEx,
+            this.navExchangeIncome,
+            this.navClientAccountFH,
+            this.navProfitLoss,
+            this.navStockRptAge,
+            this.navPosDelete,
+            this.barMatchAccount,
+            this.navBirthdayReminder,
+            this.navPosDateEndSms,
+            this.navBarGoodsDiversity,
+            this.navBarLocalSetting,
+            this.navAccess,
+            this.navAccessDel,
+            this.navBarItemSetShopRight,
+            this.NavPayInInfo,
+            this.navPayInInfoReport,
+            this.BarItemVIPSellReport,
+            this.navBarVipCentQuery,
+            this.navCostPriceDetail,
+            this.navShopExchageGoods,
+            this.navReliefReport,
+            this.navBarItem4,
+            this.navBarItem5,
+            this.BarItmBackInput,
+            this.navChangeVipTypeCent});
+            this.navBar.Location = new global::System.Drawing.Point(0, 24);
+            this.navBar.Name = "navBar";
+            this.navBar.OptionsNavPane.ExpandedWidth = 160;
+            this.navBar.PaintStyleKind = DevExpress.XtraNavBar.NavBarViewKind.NavigationPane;
+            this.navBar.Size = new global::System.Drawing.Size(160, 553);
+            this.navBar.StoreDefaultPaintStyleName = true;
+            this.navBar.TabIndex = 0;
+            this.navBar.Text = "导航图";
+            // 
+            // navBarGroup1
+            // 
+            this.navBarGroup1.Appearance.Font = new global::System.Drawing.Font("Tahoma", 9F, global::System.Drawing.FontStyle.Regular, global::System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.navBarGroup1.Appearance.Options.UseFont = true;
+            this.navBarGroup1.Caption = "POS管理";
+            this.navBarGroup1.ItemLinks.AddRange(new DevExpress.XtraNavBar.NavBarItemLink[] {
+            new DevExpress.XtraNavBar.NavBarItemLink(this.NavPos),
+            new DevExpress.XtraNavBar.NavBarItemLink(this.navPriceChange),
+            new DevExpress.XtraNavBar.NavBarItemLink(this.navBarItem4),
+            new DevExpress.XtraNavBar.NavBarItemLink(this.navBarItem5),
+            new DevExpress.XtraNavBar.NavBarItemLink(this.NavBarCode),
+            new DevExpress.XtraNavBar.NavBarItemLink(this.navParmSale),
+            new DevExpress.XtraNavBar.NavBarItemLink(this.navBuyInfo),
+            new DevExpress.XtraNavBar.NavBarItemLink(this.navBuyInfoRpt),
+            new DevExpress.XtraNavBar.NavBarItemLink(this.NavPayInInfo),
+            new DevExpress.XtraNavBar.NavBarItemLink(this.navPayInInfoReport),
+            new DevExpress.XtraNavBar.NavBarItemLink(this.navPosDelete)});
+            this.navBarGroup1.Name = "navBarGroup1";
+            this.navBarGroup1.SmallImage = global::POS.Properties.Resources.Group;
+            // 
+            // navPriceChange
+            // 
+            this.navPriceChange.Caption = "调价单";
+            this.navPriceChange.LargeImage = global::POS.Properties.Resources.navAttemperReport_SmallImage;
+            this.navPriceChange.Name = "navPriceChange";
+            this.navPriceChange.SmallImage = global::POS.Properties.Resources.navAttemperReport_SmallImage;
+            this.navPriceChange.LinkClicked += new DevExpress.XtraNavBar.NavBarLinkEventHandler(this.navPriceChange_LinkClicked);
+            // 
+            // navBarItem4
+            // 
+            this.navBarItem4.Caption = "员工换班";
+            this.navBarItem4.Name = "navBarItem4";
+            this.navBarItem4.SmallImage = global::POS.Properties.Resources.navAttemperReport_SmallImage;
+            this.navBarItem4.LinkClicked += new DevExpress.XtraNavBar.NavBarLinkEventHandler(this.navBarItem4_LinkClicked);
+            // 
+            // navBarItem5
+            // 
+            this.navBarItem5.Caption = "日结终算";
+            this.navBarItem5.Name = "navBarItem5";
+            this.navBarItem5.SmallImage = global::POS.Properties.Resources.navAttemperReport_SmallImage;
+            this.navBarItem5.LinkClicked += new DevExpress.XtraNavBar.NavBarLinkEventHandler(this.navBarItem5_LinkClicked_1);
+            // 
+            // NavBarCode
+            // 
+            this.NavBarCode.Caption = "货品条码";
+            this.NavBarCode.LargeImage = global::POS.Properties.Resources.navAttemperReport_SmallImage;
+            this.NavBarCode.Name = "NavBarCode";
+            this.NavBarCode.SmallImage = ((System.Drawing.Image)(resources.GetObject("NavBarCode.SmallImage")));
+            this.NavBarCode.LinkClicked += new DevExpress.XtraNavBar.NavBarLinkEventHandler(this.NavBarCode_LinkClicked);
+            // 
+            // navParmSale
+            // 
+            this.navParmSale.Caption = "促销管理";
+            this.navParmSale.LargeImage = global::POS.Properties.Resources.navAttemperReport_SmallImage;
+            this.navParmSale.Name = "navParmSale";
+            this.navParmSale.SmallImage = global::POS.Properties.Resources.navAttemperReport_SmallImage;
+            this.navParmSale.LinkClicked += new DevExpress.XtraNavBar.NavBarLinkEventHandler(this.navParmSale_LinkClicked);
+            // 
+            // navBuyInfo
+            // 
+            this.navBuyInfo.Caption = "店铺成交信息";
+            this.navBuyInfo.LargeImage = global::POS.Properties.Resources.navAttemperReport_SmallImage;
+            this.navBuyInfo.Name = "navBuyInfo";
+            this.navBuyInfo.SmallImage = global::POS.Properties.Resources.navAttemperReport_SmallImage;
+            this.navBuyInfo.LinkClicked += new DevExpress.XtraNavBar.NavBarLinkEventHandler(this.navBuyInfo_LinkClicked);
+            // 
+            // navBuyInfoRpt
+            // 
+            this.navBuyInfoRpt.Caption = "成交指数分析";
+            this.navBuyInfoRpt.LargeImage = global::POS.Properties.Resources.navAttemperReport_SmallImage;
+            this.navBuyInfoRpt.Name = "navBuyInfoRpt";
+            this.navBuyInfoRpt.SmallImage = global::POS.Properties.Resources.navAttemperReport_SmallImage;
+            this.navBuyInfoRpt.LinkClicked += new DevExpress.XtraNavBar.NavBarLinkEventHandler(this.navBarItem5_LinkClicked);
+            // 
+            // NavPayInInfo
+            // 
+            this.NavPayInInfo.Caption = "店铺交款信息";
+            this.NavPayInInfo.Name = "NavPayInInfo";
+            this.NavPayInInfo.SmallImage = global::POS.Properties.Resources.navAttemperReport_SmallImage;
+            this.NavPayInInfo.LinkClicked += new DevExpress.XtraNavBar.NavBarLinkEventHandler(this.NavPayInInfo_LinkClicked);
+            // 
+            // navPayInInfoReport
+            // 
+            this.navPayInInfoReport.Caption = "交款信息报表";
+            this.navPayInInfoReport.Name = "navPayInInfoReport";
+            this.navPayInInfoReport.SmallImage = global::POS.Properties.Resources.navAttemperReport_SmallImage;
+            this.navPayInInfoReport.LinkClicked += new DevExpress.XtraNavBar.NavBarLinkEventHandler(this.navPayInInfoReport_LinkClicked);
+            // 
+            // navPosDelete
+            // 
+            this.navPosDelete.Caption = "前台作废单查询";
+            this.navPosDelete.LargeImage = global::POS.Properties.Resources.navAttemperReport_SmallImage;
+            this.navPosDelete.Name = "navPosDelete";
+            this.navPosDelete.SmallImage = global::POS.Properties.Resources.navAttemperReport_SmallImage;
+            this.navPosDelete.LinkClicked += new DevExpress.XtraNavBar.NavBarLinkEventHandler(this.navPosDelete_LinkClicked);
+            // 
+            // navStock
+            // 
+            this.navStock.Appearance.Font = new global::System.Drawing.Font("Tahoma", 9F, global::System.Drawing.FontStyle.Regular, global::System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.navStock.Appearance.Options.UseFont = true;
+            this.navStock.Caption = "采购管理";
+            this.navStock.ItemLinks.AddRange(new DevExpress.XtraNavBar.NavBarItemLink[] {
+            new DevExpress.XtraNavBar.NavBarItemLink(this.navStockOrder),
+            new DevExpress.XtraNavBar.NavBarItemLink(this.navStockIn),
+            new DevExpress.XtraNavBar.NavBarItemLink(this.navStockPay),
+            new DevExpress.XtraNavBar.NavBarItemLink(this.BarItmBackInput),
+            new DevExpress.XtraNavBar.NavBarItemLink(this.navStockBack),
+            new DevExpress.XtraNavBar.NavBarItemLink(this.navCostPriceDetail)});
+            this.navStock.Name = "navStock";
+            this.navStock.SmallImage = global::POS.Properties.Resources.Group;
+            // 
+            // navStockOrder
+            // 
+            this.navStockOrder.Caption = "采购订单";
+            this.navStockOrder.LargeImage = global::POS.Properties.Resources.navAttemperReport_SmallImage;
+            this.navStockOrder.Name = "navStockOrder";
+            this.navStockOrder.SmallImage = global::POS.Properties.Resources.navAttemperReport_SmallImage;
+            this.navStockOrder.LinkClicked += new DevExpress.XtraNavBar.NavBarLinkEventHandler(this.navStockOrder_LinkClicked);
+            // 
+            // navStockIn
+            // 
+            this.navStockIn.Caption = "采购进货";
+            this.navStockIn.LargeImage = global::POS.Properties.Resources.navAttemperReport_SmallImage;
+            this.navStockIn.Name = "navStockIn";
+            this.navStockIn.SmallImage = global::POS.Properties.Resources.navAttemperReport_SmallImage;
+            this.navStockIn.LinkClicked += new DevExpress.XtraNavBar.NavBarLinkEventHandler(this.navStockIn_LinkClicked);
+            // 
+            // navStockPay
+            // 
+            this.navStockPay.Caption = "采购付款";
+            this.navStockPay.LargeImage = global::POS.Properties.Resources.navAttemperReport_SmallImage;
+            this.navStockPay.Name = "navStockPay";
+            this.navStockPay.SmallImage = global::POS.Properties.Resources.navAttemperReport_SmallImage;
+            this.navStockPay.LinkClicked += new DevExpress.XtraNavBar.NavBarLinkEventHandler(this.navStockPay_LinkClicked);
+            // 
+            // BarItmBackInput
+            // 
+            this.BarItmBackInput.Caption = "采购退货录入";
+            this.BarItmBackInput.Name = "BarItmBackInput";
+            this.BarItmBackInput.SmallImage = global::POS.Properties.Resources.navAttemperReport_SmallImage;
+            this.BarItmBackInput.Visible = false;
+            this.BarItmBackInput.LinkClicked += new DevExpress.XtraNavBar.NavBarLinkEventHandler(this.BarItmBackInput_LinkClicked);
+            // 
+            // navStockBack
+            // 
+            this.navStockBack.Caption = "采购退货";
+            this.navStockBack.LargeImage = global::POS.Properties.Resources.navAttemperReport_SmallImage;
+            this.navStockBack.Name = "navStockBack";
+            this.navStockBack.SmallImage = global::POS.Properties.Resources.navAttemperReport_SmallImage;
+            this.navStockBack.LinkClicked += new DevExpress.XtraNavBar.NavBarLinkEventHandler(this.navStockBack_LinkClicked);
+            // 
+            // navCostPriceDetail
+            // 
+            this.navCostPriceDetail.Caption = "货品成本明细表";
+            this.navCostPriceDetail.LargeImage = global::POS.Properties.Resources.navAttemperReport_SmallImage;
+            this.navCostPriceDetail.Name = "navCostPriceDetail";
+            this.navCostPriceDetail.SmallImage = global::POS.Properties.Resources.navAttemperReport_SmallImage;
+            this.navCostPriceDetail.LinkClicked += new DevExpress.XtraNavBar.NavBarLinkEventHandler(this.navCostPriceDetail_LinkClicked);
+            // 
+            // navBarGroup2
+            // 
+            this.navBarGroup2.Appearance.Font = new global::System.Drawing.Font("Tahoma", 9F, global::System.Drawing.FontStyle.Regular, global::System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.navBarGroup2.Appearance.Options.UseFont = true;
+            this.navBarGroup2.Caption = "其它业务";
+            this.navBarGroup2.ItemLinks.AddRange(new DevExpress.XtraNavBar.NavBarItemLink[] {
+            new DevExpress.XtraNavBar.NavBarItemLink(this.navExchangeOrder),
+            new DevExpress.XtraNavBar.NavBarItemLink(this.NavExchange),
+            new DevExpress.XtraNavBar.NavBarItemLink(this.navAttemperEx),
+            new DevExpress.XtraNavBar.NavBarItemLink(this.navExchangeIncome),
+            new DevExpress.XtraNavBar.NavBarItemLink(this.navOtherAccept),
+            new DevExpress.XtraNavBar.NavBarItemLink(this.navRecoupAnly),
+            new DevExpress.XtraNavBar.NavBarItemLink(this.navRecoup),
+            new DevExpress.XtraNavBar.NavBarItemLink(this.navAttemperReport),
+            new DevExpress.XtraNavBar.NavBarItemLink(this.navRecoupReport),
+            new DevExpress.XtraNavBar.NavBarItemLink(this.navShopExchageGoods)});
+            this.navBarGroup2.Name = "navBarGroup2";
+            this.navBarGroup2.SmallImage = global::POS.Properties.Resources.Group;
+            // 
+            // navExchangeOrder
+            // 
+            this.navExchangeOrder.Caption = "配送申请单";
+            this.navExchangeOrder.LargeImage = global::POS.Properties.Resources.navAttemperReport_SmallImage;
+            this.navExchangeOrder.Name = "navExchangeOrder";
+            this.navExchangeOrder.SmallImage = global::POS.Properties.Resources.navAttemperReport_SmallImage;
+            this.navExchangeOrder.LinkClicked += new DevExpress.XtraNavBar.NavBarLinkEventHandler(this.navExchangeOrder_LinkClicked);
+            // 
+            // NavExchange
+            // 
+            this.NavExchange.Caption = "调拔单";
+            this.NavExchange.LargeImage = global::POS.Properties.Resources.navAttemperReport_SmallImage;
+            this.NavExchange.Name = "NavExchange";
+            this.NavExchange.SmallImage = ((System.Drawing.Image)(resources.GetObject("NavExchange.SmallImage")));
+            this.NavExchange.LinkClicked += new DevExpress.XtraNavBar.NavBarLinkEventHandler(this.NavExchange_LinkClicked);
+            // 
+            // navAttemperEx
+            // 
+            this.navAttemperEx.Caption = "移仓单";
+            this.navAttemperEx.LargeImage = global::POS.Properties.Resources.navAttemperReport_SmallImage;
+            this.navAttemperEx.Name = "navAttemperEx";
+            this.navAttemperEx.SmallImage = global::POS.Properties.Resources.navAttemperReport_SmallImage;
+            this.navAttemperEx.LinkClicked += new DevExpress.XtraNavBar.NavBarLinkEventHandler(this.navAttemperEx_LinkClicked);
+            // 
+            // navExchangeIncome
+            // 
+            this.navExchangeIncome.Caption = "配送收款单";
+            this.navExchangeIncome.Name = "navExchangeIncome";
+            this.navExchangeIncome.SmallImage = global::POS.Properties.Resources.navAttemperReport_SmallImage;
+            this.navExchangeIncome.Visible = false;
+            this.navExchangeIncome.LinkClicked += new DevExpress.XtraNavBar.NavBarLinkEventHandler(this.navExchangeIncome_LinkClicked);
+            // 
+            // navOtherAccept
+            // 
+            this.navOtherAccept.Caption = "收支管理";
+            this.navOtherAccept.LargeImage = global::POS.Properties.Resources.navAttemperReport_SmallImage;
+            this.navOtherAccept.Name = "navOtherAccept";
+            this.navOtherAccept.SmallImage = ((System.Drawing.Image)(resources.GetObject("navOtherAccept.SmallImage")));
+            this.navOtherAccept.LinkClicked += new DevExpress.XtraNavBar.NavBarLinkEventHandler(this.navOtherAccept_LinkClicked);
+            // 
+            // navRecoupAnly
+            // 
+            this.navRecoupAnly.Caption = "补货分析";
+            this.navRecoupAnly.LargeImage = global::POS.Properties.Resources.navAttemperReport_SmallImage;
+            this.navRecoupAnly.Name = "navRecoupAnly";
+            this.navRecoupAnly.SmallImage = ((System.Drawing.Image)(resources.GetObject("navRecoupAnly.SmallImage")));
+            this.navRecoupAnly.LinkClicked += new DevExpress.XtraNavBar.NavBarLinkEventHandler(this.navRecoupAnly_LinkClicked);
+            // 
+            // navRecoup
+            // 
+            this.navRecoup.Caption = "补货申请单";
+            this.navRecoup.LargeImage = global::POS.Properties.Resources.navAttemperReport_SmallImage;
+            this.navRecoup.Name = "navRecoup";
+            this.navRecoup.SmallImage = ((System.Drawing.Image)(resources.GetObject("navRecoup.SmallImage")));
+            this.navRecoup.LinkClicked += new DevExpress.XtraNavBar.NavBarLinkEventHandler(this.navRecoup_LinkClicked);
+            // 
+            // navAttemperReport
+            // 
+            this.navAttemperReport.Caption = "调拔报表";
+            this.navAttemperReport.LargeImage = global::POS.Properties.Resources.navAttemperReport_SmallImage;
+            this.navAttemperReport.Name = "navAttemperReport";
+            this.navAttemperReport.SmallImage = ((System.Drawing.Image)(resources.GetObject("navAttemperReport.SmallImage")));
+            this.navAttemperReport.LinkClicked += new DevExpress.XtraNavBar.NavBarLinkEventHandler(this.navAttemperReport_LinkClicked);
+            // 
+            // navRecoupReport
+            // 
+            this.navRecoupReport.Caption = "补货报表";
+            this.navRecoupReport.LargeImage = global::POS.Properties.Resources.navAttemperReport_SmallImage;
+            this.navRecoupReport.Name = "navRecoupReport";
+            this.navRecoupReport.SmallImage = global::POS.Properties.Resources.navAttemperReport_SmallImage;
+            this.navRecoupReport.LinkClicked += new DevExpress.XtraNavBar.NavBarLinkEventHandler(this.navRecoupReport_LinkClicked_1);
+            // 
+            // navShopExchageGoods
+            // 
+            this.navShopExchageGoods.Caption = "配货管理";
+            this.navShopExchageGoods.LargeImage = global::POS.Properties.Resources.navAttemperReport_SmallImage;
+            this.navShopExchageGoods.Name = "navShopExchageGoods";
+            this.navShopExchageGoods.SmallImage = global::POS.Properties.Resources.navAttemperReport_SmallImage;
+            this.navShopExchageGoods.LinkClicked += new DevExpress.XtraNavBar.NavBarLinkEventHandler(this.navShopExchageGoods_LinkClicked);
+            // 
+            // navStoreCheck
+            // 
+            this.navStoreCheck.Appearance.Font = new global::System.Drawing.Font("Tahoma", 9F, global::System.Drawing.FontStyle.Regular, global::System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.navStoreCheck.Appearance.Options.UseFont = true;
+            this.navStoreCheck.Caption = "库存盘点";
+            this.navStoreCheck.ItemLinks.AddRange(new DevExpress.XtraNavBar.NavBarItemLink[] {
+            new DevExpress.XtraNavBar.NavBarItemLink(this.navCheckPre1),
+            new DevExpress.XtraNavBar.NavBarItemLink(this.navBeginCheck),
+            new DevExpress.XtraNavBar.NavBarItemLink(this.navCheckInput1),
+            new DevExpress.XtraNavBar.NavBarItemLink(this.navComCheck),
+            new DevExpress.XtraNavBar.NavBarItemLink(this.navCheck1),
+            new DevExpress.XtraNavBar.NavBarItemLink(this.navEndCheck)});
+            this.navStoreCheck.Name = "navStoreCheck";
+            this.navStoreCheck.SmallImage = global::POS.Properties.Resources.Group;
+            // 
+            // navCheckPre1
+            // 
+            this.navCheckPre1.Caption = "盘点数据准备";
+            this.navCheckPre1.LargeImage = global::POS.Properties.Resources.navAttemperReport_SmallImage;
+            this.navCheckPre1.Name = "navCheckPre1";
+            this.navCheckPre1.SmallImage = ((System.Drawing.Image)(resources.GetObject("navCheckPre1.SmallImage")));
+            this.navCheckPre1.LinkClicked += new DevExpress.XtraNavBar.NavBarLinkEventHandler(this.navCheckPre1_LinkClicked);
+            // 
+            // navBeginCheck
+            // 
+            this.navBeginCheck.Caption = "开始盘点";
+            this.navBeginCheck.LargeImage = global::POS.Properties.Resources.navAttemperReport_SmallImage;
+            this.navBeginCheck.Name = "navBeginCheck";
+            this.navBeginCheck.SmallImage = ((System.Drawing.Image)(resources.GetObject("navBeginCheck.SmallImage")));
+            this.navBeginCheck.LinkClicked += new DevExpress.XtraNavBar.NavBarLinkEventHandler(this.navBeginCheck_LinkClicked);
+            // 
+            // navCheckInput1
+            // 
+            this.navCheckInput1.Caption = "盘点数据录入";
+            this.navCheckInput1.LargeImage = global::POS.Properties.Resources.navAttemperReport_SmallImage;
+            this.navCheckInput1.Name = "navCheckInput1";
+            this.navCheckInput1.SmallImage = ((System.Drawing.Image)(resources.GetObject("navCheckInput1.SmallImage")));
+            this.navCheckInput1.LinkClicked += new DevExpress.XtraNavBar.NavBarLinkEventHandler(this.navCheckInput1_LinkClicked);
+            // 
+            // navComCheck
+            // 
+            this.navComCheck.Caption = "盘点数据合并";
+            this.navComCheck.LargeImage = global::POS.Properties.Resources.navAttemperReport_SmallImage;
+            this.navComCheck.Name = "navComCheck";
+            this.navComCheck.SmallImage = ((System.Drawing.Image)(resources.GetObject("navComCheck.SmallImage")));
+            this.navComCheck.LinkClicked += new DevExpress.XtraNavBar.NavBarLinkEventHandler(this.navComCheck_LinkClicked);
+            // 
+            // navCheck1
+            // 
+            this.navCheck1.Caption = "盘点单";
+            this.navCheck1.LargeImage = global::POS.Properties.Resources.navAttemperReport_SmallImage;
+            this.navCheck1.Name = "navCheck1";
+            this.navCheck1.SmallImage = ((System.Drawing.Image)(resources.GetObject("navCheck1.SmallImage")));
+            this.navCheck1.LinkClicked += new DevExpress.XtraNavBar.NavBarLinkEventHandler(this.navCheck1_LinkClicked);
+            // 
+            // navEndCheck
+            // 
+            this.navEndCheck.Caption = "结束盘点";
+            this.navEndCheck.LargeImage = global::POS.Properties.Resources.navAttemperReport_SmallImage;
+            this.navEndCheck.Name = "navEndCheck";
+            this.navEndCheck.SmallImage = ((System.Drawing.Image)(resources.GetObject("navEndCheck.SmallImage")));
+            this.navEndCheck.LinkClicked += new DevExpress.XtraNavBar.NavBarLinkEventHandler(this.navEndCheck_LinkClicked);
+            // 
+            // navCheckOther
+            // 
+            this.navCheckOther.Caption = "库存盘点(全盘)";
+            this.navCheckOther.ItemLinks.AddRange(new DevExpress.XtraNavBar.NavBarItemLink[] {
+            new DevExpress.XtraNavBar.NavBarItemLink(this.navCheckPre2),
+            new DevExpress.XtraNavBar.NavBarItemLink(this.navCheckInput2),
+            new DevExpress.XtraNavBar.NavBarItemLink(this.navCheckResult)});
+            this.navCheckOther.Name = "navCheckOther";
+            this.navCheckOther.SmallImage = ((System.Drawing.Image)(resources.GetObject("navCheckOther.SmallImage")));
+            this.navCheckOther.Visible = false;
+            // 
+            // navCheckPre2
+            // 
+            this.navCheckPre2.Caption = "盘点数据准备";
+            this.navCheckPre2.Name = "navCheckPre2";
+            this.navCheckPre2.SmallImage = ((System.Drawing.Image)(resources.GetObject("navCheckPre2.SmallImage")));
+            this.navCheckPre2.LinkClicked += new DevExpress.XtraNavBar.NavBarLinkEventHandler(this.navCheckPre2_LinkClicked);
+            // 
+            // navCheckInput2
+            // 
+            this.navCheckInput2.Caption = "盘点数据录入";
+            this.navCheckInput2.Name = "navCheckInput2";
+            this.navCheckInput2.SmallImage = ((System.Drawing.Image)(resources.GetObject("navCheckInput2.SmallImage")));
+            this.navCheckInput2.LinkClicked += new DevExpress.XtraNavBar.NavBarLinkEventHandler(this.navCheckInput2_LinkClicked);
+            // 
+            // navCheckResult
+            // 
+            this.navCheckResult.Caption = "盘点结果";
+            this.navCheckResult.Name = "navCheckResult";
+            this.navCheckResult.SmallImage = ((System.Drawing.Image)(resources.GetObject("navCheckResult.SmallImage")));
+            this.navCheckResult.LinkClicked += new DevExpress.XtraNavBar.NavBarLinkEventHandler(this.navCheckResult_LinkClicked);
+            // 
+            // navVIP
+            // 
+            this.navVIP.Appearance.Font = new global::System.Drawing.Font("Tahoma", 9F, global::System.Drawing.FontStyle.Regular, global::System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.navVIP.Appearance.Options.UseFont = true;
+            this.navVIP.Caption = "VIP管理";
+            this.navVIP.Expanded = true;
+            this.navVIP.ItemLinks.AddRange(new DevExpress.XtraNavBar.NavBarItemLink[] {
+            new DevExpress.XtraNavBar.NavBarItemLink(this.navGenVip),
+            new DevExpress.XtraNavBar.NavBarItemLink(this.navChangeCard),
+            new DevExpress.XtraNavBar.NavBarItemLink(this.navChangeStatus),
+            new DevExpress.XtraNavBar.NavBarItemLink(this.navChangeType),
+            new DevExpress.XtraNavBar.NavBarItemLink(this.navChangeCent),
+            new DevExpress.XtraNavBar.NavBarItemLink(this.navChangeVipTypeCent),
+            new DevExpress.XtraNavBar.NavBarItemLink(this.navSendCard),
+            new DevExpress.XtraNavBar.NavBarItemLink(this.navVIPFill),
+            new DevExpress.XtraNavBar.NavBarItemLink(this.navBarItem2),
+            new DevExpress.XtraNavBar.NavBarItemLink(this.navBirthdayReminder),
+            new DevExpress.XtraNavBar.NavBarItemLink(this.nvVIPInfoQuery),
+            new DevExpress.XtraNavBar.NavBarItemLink(this.navBarVipCentQuery),
+            new DevExpress.XtraNavBar.NavBarItemLink(this.BarItemVIPSellReport)});
+            this.navVIP.Name = "navVIP";
+            this.navVIP.SmallImage = global::POS.Properties.Resources.Group;
+            // 
+            // navGenVip
+            // 
+            this.navGenVip.Caption = "批量制卡";
+            this.navGenVip.LargeImage = global::POS.Properties.Resources.navAttemperReport_SmallImage;
+            this.navGenVip.Name = "navGenVip";
+            this.navGenVip.SmallImage = ((System.Drawing.Image)(resources.GetObject("navGenVip.SmallImage")));
+            this.navGenVip.LinkClicked += new DevExpress.XtraNavBar.NavBarLinkEventHandler(this.navGenVip_LinkClicked);
+            // 
+            // navChangeCard
+            // 
+            this.navChangeCard.Caption = "补换卡";
+            this.navChangeCard.LargeImage = global::POS.Properties.Resources.navAttemperReport_SmallImage;
+            this.navChangeCard.Name = "navChangeCard";
+            this.navChangeCard.SmallImage = ((System.Drawing.Image)(resources.GetObject("navChangeCard.SmallImage")));
+            this.navChangeCard.LinkClicked += new DevExpress.XtraNavBar.NavBarLinkEventHandler(this.navChangeCard_LinkClicked);
+            // 
+            // navChangeStatus
+            // 
+            this.navChangeStatus.Caption = "改变状态";
+            this.navChangeStatus.LargeImage = global::POS.Properties.Resources.navAttemperReport_SmallImage;
+            this.navChangeStatus.Name = "navChangeStatus";
+            this.navChangeStatus.SmallImage = ((System.Drawing.Image)(resources.GetObject("navChangeStatus.SmallImage")));
+            this.navChangeStatus.LinkClicked += new DevExpress.XtraNavBar.NavBarLinkEventHandler(this.navChangeStatus_LinkClicked);
+            // 
+            // navChangeType
+            // 
+            this.navChangeType.Caption = "改变类型";
+            this.navChangeType.LargeImage = global::POS.Properties.Resources.navAttemperReport_SmallImage;
+            this.navChangeType.Name = "navChangeType";
+            this.navChangeType.SmallImage = ((System.Drawing.Image)(resources.GetObject("navChangeType.SmallImage")));
+            this.navChangeType.LinkClicked += new DevExpress.XtraNavBar.NavBarLinkEventHandler(this.navChangeType_LinkClicked);
+            // 
+            // navChangeCent
+            // 
+            this.navChangeCent.Caption = "积分兑换";
+            this.navChangeCent.LargeImage = global::POS.Properties.Resources.navAttemperReport_SmallImage;
+            this.navChangeCent.Name = "navChangeCent";
+            this.navChangeCent.SmallImage = ((System.Drawing.Image)(resources.GetObject("navChangeCent.SmallImage")));
+            this.navChangeCent.LinkClicked += new DevExpress.XtraNavBar.NavBarLinkEventHandler(this.navChangeCent_LinkClicked);
+            // 
+            // navSendCard
+            // 
+            this.navSendCard.Caption = "VIP卡发放";
+            this.navSendCard.LargeImage = global::POS.Properties.Resources.navAttemperReport_SmallImage;
+            this.navSendCard.Name = "navSendCard";
+            this.navSendCard.SmallImage = ((System.Drawing.Image)(resources.GetObject("navSendCard.SmallImage")));
+            this.navSendCard.LinkClicked += new DevExpress.XtraNavBar.NavBarLinkEventHandler(this.navSendCard_LinkClicked);
+            // 
+            // navVIPFill
+            // 
+            this.navVIPFill.Caption = "VIP卡充值";
+            this.navVIPFill.LargeImage = global::POS.Properties.Resources.navAttemperReport_SmallImage;
+            this.navVIPFill.Name = "navVIPFill";
+            this.navVIPFill.SmallImage = ((System.Drawing.Image)(resources.GetObject("navVIPFill.SmallImage")));
+            this.navVIPFill.LinkClicked += new DevExpress.XtraNavBar.NavBarLinkEventHandler(this.navVIPFill_LinkClicked);
+            // 
+            // navBarItem2
+            // 
+            this.navBarItem2.Caption = "充值卡报表";
+            this.navBarItem2.LargeImage = global::POS.Properties.Resources.navAttemperReport_SmallImage;
+            this.navBarItem2.Name = "navBarItem2";
+            this.navBarItem2.SmallImage = global::POS.Properties.Resources.navAttemperReport_SmallImage;
+            this.navBarItem2.LinkClicked += new DevExpress.XtraNavBar.NavBarLinkEventHandler(this.navBarItem2_LinkClicked);
+            // 
+            // navBirthdayReminder
+            // 
+            this.navBirthdayReminder.Caption = "VIP生日提醒";
+            this.navBirthdayReminder.LargeImage = global::POS.Properties.Resources.navAttemperReport_SmallImage;
+            this.navBirthdayReminder.Name = "navBirthdayReminder";
+            this.navBirthdayReminder.SmallImage = global::POS.Properties.Resources.navAttemperReport_SmallImage;
+            this.navBirthdayReminder.LinkClicked += new DevExpress.XtraNavBar.NavBarLinkEventHandler(this.navBirthdayReminder_LinkClicked);
+            // 
+            // nvVIPInfoQuery
+            // 
+            this.nvVIPInfoQuery.Caption = "会员卡到期提醒";
+            this.nvVIPInfoQuery.LargeImage = global::POS.Properties.Resources.navAttemperReport_SmallImage;
+            this.nvVIPInfoQuery.Name = "nvVIPInfoQuery";
+            this.nvVIPInfoQuery.SmallImage = global::POS.Properties.Resources.navAttemperReport_SmallImage;
+            this.nvVIPInfoQuery.LinkClicked += new DevExpress.XtraNavBar.NavBarLinkEventHandler(this.nvVIPInfoQuery_LinkClicked);
+            // 
+            // navBarVipCentQuery
+            // 
+            this.navBarVipCentQuery.Caption = "会员积分提醒";
+            this.navBarVipCentQuery.LargeImage = global::POS.Properties.Resources.navAttemperReport_SmallImage;
+            this.navBarVipCentQuery.Name = "navBarVipCentQuery";
+            this.navBarVipCentQuery.SmallImage = global::POS.Properties.Resources.navAttemperReport_SmallImage;
+            this.navBarVipCentQuery.LinkClicked += new DevExpress.XtraNavBar.NavBarLinkEventHandler(this.navBarVipCentQuery_LinkClicked);
+            // 
+            // BarItemVIPSellReport
+            // 
+            this.BarItemVIPSellReport.Caption = "会员销售报表";
+            this.BarItemVIPSellReport.Name = "BarItemVIPSellReport";
+            this.BarItemVIPSellReport.SmallImage = global::POS.Properties.Resources.navAttemperReport_SmallImage;
+            this.BarItemVIPSellReport.LinkClicked += new DevExpress.XtraNavBar.NavBarLinkEventHandler(this.BarItemVIPSellReport_LinkClicked);
+            // 
+            // navBarGroup3
+            // 
+            this.navBarGroup3.Appearance.Font = new global::System.Drawing.Font("Tahoma", 9F, global::System.Drawing.FontStyle.Regular, global::System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.navBarGroup3.Appearance.Options.UseFont = true;
+            this.navBarGroup3.Caption = "人事考勤";
+            this.navBarGroup3.ItemLinks.AddRange(new DevExpress.XtraNavBar.NavBarItemLink[] {
+            new DevExpress.XtraNavBar.NavBarItemLink(this.NavKQ),
+            new DevExpress.XtraNavBar.NavBarItemLink(this.navEmpPsw),
+            new DevExpress.XtraNavBar.NavBarItemLink(this.NavDutyReport)});
+            this.navBarGroup3.Name = "navBarGroup3";
+            this.navBarGroup3.SmallImage = global::POS.Properties.Resources.Group;
+            // 
+            // NavKQ
+            // 
+            this.NavKQ.Caption = "考勤打卡";
+            this.NavKQ.LargeImage = global::POS.Properties.Resources.navAttemperReport_SmallImage;
+            this.NavKQ.Name = "NavKQ";
+            this.NavKQ.SmallImage = ((System.Drawing.Image)(resources.GetObject("NavKQ.SmallImage")));
+            this.NavKQ.LinkClicked += new DevExpress.XtraNavBar.NavBarLinkEventHandler(this.NavKQ_LinkClicked);
+            // 
+            // navEmpPsw
+            // 
+            this.navEmpPsw.Caption = "修改打卡密码";
+            this.navEmpPsw.LargeImage = global::POS.Properties.Resources.navAttemperReport_SmallImage;
+            this.navEmpPsw.Name = "navEmpPsw";
+            this.navEmpPsw.SmallImage = ((System.Drawing.Image)(resources.GetObject("navEmpPsw.SmallImage")));
+            this.navEmpPsw.LinkClicked += new DevExpress.XtraNavBar.NavBarLinkEventHandler(this.navEmpPsw_LinkClicked);
+            // 
+            // NavDutyReport
+            // 
+            this.NavDutyReport.Caption = "考勤情况表";
+            this.NavDutyReport.LargeImage = global::POS.Properties.Resources.navAttemperReport_SmallImage;
+            this.NavDutyReport.Name = "NavDutyReport";
+            this.NavDutyReport.SmallImage = ((System.Drawing.Image)(resources.GetObject("NavDutyReport.SmallImage")));
+            this.NavDutyReport.LinkClicked += new DevExpress.XtraNavBar.NavBarLinkEventHandler(this.NavDutyReport_LinkClicked);
+            // 
+            // navReport
+            // 
+            this.navReport.Appearance.Font = new global::System.Drawing.Font("Tahoma", 9F, global::System.Drawing.FontStyle.Regular, global::System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.navReport.Appearance.Options.UseFont = true;
+            this.navReport.Caption = "统计报表";
+            this.navReport.ItemLinks.AddRange(new DevExpress.XtraNavBar.NavBarItemLink[] {
+            new DevExpress.XtraNavBar.NavBarItemLink(this.NavDayReport),
+            new DevExpress.XtraNavBar.NavBarItemLink(this.navPosDateEndSms),
+            new DevExpress.XtraNavBar.NavBarItemLink(this.navcbSell),
+            new DevExpress.XtraNavBar.NavBarItemLink(this.navDayInOut),
+            new DevExpress.XtraNavBar.NavBarItemLink(this.navStorageSum),
+            new DevExpress.XtraNavBar.NavBarItemLink(this.NavStorageInfo),
+            new DevExpress.XtraNavBar.NavBarItemLink(this.navStoreReport),
+            new DevExpress.XtraNavBar.NavBarItemLink(this.navStoreInOut),
+            new DevExpress.XtraNavBar.NavBarItemLink(this.navSellInfo),
+            new DevExpress.XtraNavBar.NavBarItemLink(this.navZeroStore),
+            new DevExpress.XtraNavBar.NavBarItemLink(this.navEmpInfo),
+            new DevExpress.XtraNavBar.NavBarItemLink(this.navReliefReport),
+            new DevExpress.XtraNavBar.NavBarItemLink(this.nvGoodsAnalyseEx),
+            new DevExpress.XtraNavBar.NavBarItemLink(this.navBarItem3),
+            new DevExpress.XtraNavBar.NavBarItemLink(this.navBarGoodsDiversity),
+            new DevExpress.XtraNavBar.NavBarItemLink(this.navStockRptAge),
+            new DevExpress.XtraNavBar.NavBarItemLink(this.navProfitLoss),
+            new DevExpress.XtraNavBar.NavBarItemLink(this.barMatchAccount),
+            new DevExpress.XtraNavBar.NavBarItemLink(this.navClientAccountFH),
+            new DevExpress.XtraNavBar.NavBarItemLink(this.navTargetAnly)});
+            this.navReport.Name = "navReport";
+            this.navReport.SmallImage = global::POS.Properties.Resources.Group;
+            // 
+            // NavDayReport
+            // 
+            this.NavDayReport.Caption = "前台销售报表";
+            this.NavDayReport.LargeImage = global::POS.Properties.Resources.navAttemperReport_SmallImage;
+            this.NavDayReport.Name = "NavDayReport";
+            this.NavDayReport.SmallImage = ((System.Drawing.Image)(resources.GetObject("NavDayReport.SmallImage")));
+            this.NavDayReport.LinkClicked += new DevExpress.XtraNavBar.NavBarLinkEventHandler(this.NavDayReport_LinkClicked);
+            // 
+            // navPosDateEndSms
+            // 
+            this.navPosDateEndSms.Caption = "前台短信报表";
+            this.navPosDateEndSms.LargeImage = global::POS.Properties.Resources.navAttemperReport_SmallImage;
+            this.navPosDateEndSms.Name = "navPosDateEndSms";
+            this.navPosDateEndSms.SmallImage = global::POS.Properties.Resources.navAttemperReport_SmallImage;
+            this.navPosDateEndSms.LinkClicked += new DevExpress.XtraNavBar.NavBarLinkEventHandler(this.navPosDateEndSms_LinkClicked);
+            // 
+            // navcbSell
+            // 
+            this.navcbSell.Caption = "实收金额汇总表";
+            this.navcbSell.LargeImage = global::POS.Properties.Resources.navAttemperReport_SmallImage;
+            this.navcbSell.Name = "navcbSell";
+            this.navcbSell.SmallImage = global::POS.Properties.Resources.navAttemperReport_SmallImage;
+            this.navcbSell.LinkClicked += new DevExpress.XtraNavBar.NavBarLinkEventHandler(this.navcbSell_LinkClicked);
+            // 
+            // navDayInOut
+            // 
+            this.navDayInOut.Caption = "区域日进销存报表";
+            this.navDayInOut.Name = "navDayInOut";
+            this.navDayInOut.SmallImage = ((System.Drawing.Image)(resources.GetObject("navDayInOut.SmallImage")));
+            this.navDayInOut.Visible = false;
+            this.navDayInOut.LinkClicked += new DevExpress.XtraNavBar.NavBarLinkEventHandler(this.navDayInOut_LinkClicked);
+            // 
+            // navStorageSum
+            // 
+            this.navStorageSum.Caption = "日进销存报表";
+            this.navStorageSum.LargeImage = global::POS.Properties.Resources.navAttemperReport_SmallImage;
+            this.navStorageSum.Name = "navStorageSum";
+            this.navStorageSum.SmallImage = ((System.Drawing.Image)(resources.GetObject("navStorageSum.SmallImage")));
+            this.navStorageSum.LinkClicked += new DevExpress.XtraNavBar.NavBarLinkEventHandler(this.navStorageSum_LinkClicked);
+            // 
+            // NavStorageInfo
+            // 
+            this.NavStorageInfo.Caption = "库存查询";
+            this.NavStorageInfo.LargeImage = global::POS.Properties.Resources.navAttemperReport_SmallImage;
+            this.NavStorageInfo.Name = "NavStorageInfo";
+            this.NavStorageInfo.SmallImage = ((System.Drawing.Image)(resources.GetObject("NavStorageInfo.SmallImage")));
+            this.NavStorageInfo.LinkClicked += new DevExpress.XtraNavBar.NavBarLinkEventHandler(this.NavStorageInfo_LinkClicked);
+            // 
+            // navStoreReport
+            // 
+            this.navStoreReport.Caption = "货品库存报表";
+            this.navStoreReport.LargeImage = global::POS.Properties.Resources.navAttemperReport_SmallImage;
+            this.navStoreReport.Name = "navStoreReport";
+            this.navStoreReport.SmallImage = ((System.Drawing.Image)(resources.GetObject("navStoreReport.SmallImage")));
+            this.navStoreReport.LinkClicked += new DevExpress.XtraNavBar.NavBarLinkEventHandler(this.navStoreReport_LinkClicked);
+            // 
+            // navStoreInOut
+            // 
+            this.navStoreInOut.Caption = "仓库流水帐";
+            this.navStoreInOut.LargeImage = global::POS.Properties.Resources.navAttemperReport_SmallImage;
+            this.navStoreInOut.Name = "navStoreInOut";
+            this.navStoreInOut.SmallImage = ((System.Drawing.Image)(resources.GetObject("navStoreInOut.SmallImage")));
+            this.navStoreInOut.LinkClicked += new DevExpress.XtraNavBar.NavBarLinkEventHandler(this.navStoreInOut_LinkClicked);
+            // 
+            // navSellInfo
+            // 
+            this.navSellInfo.Caption = "销售趋势分析";
+            this.navSellInfo.Name = "navSellInfo";
+            this.navSellInfo.SmallImage = ((System.Drawing.Image)(resources.GetObject("navSellInfo.SmallImage")));
+            this.navSellInfo.Visible = false;
+            // 
+            // navZeroStore
+            // 
+            this.navZeroStore.Caption = "货品估清表";
+            this.navZeroStore.LargeImage = global::POS.Properties.Resources.navAttemperReport_SmallImage;
+            this.navZeroStore.Name = "navZeroStore";
+            this.navZeroStore.SmallImage = ((System.Drawing.Image)(resources.GetObject("navZeroStore.SmallImage")));
+            this.navZeroStore.LinkClicked += new DevExpress.XtraNavBar.NavBarLinkEventHandler(this.navZeroStore_LinkClicked);
+            // 
+            // navEmpInfo
+            // 
+            this.navEmpInfo.Caption = "员工提成报表";
+            this.navEmpInfo.LargeImage = global::POS.Properties.Resources.navAttemperReport_SmallImage;
+            this.navEmpInfo.Name = "navEmpInfo";
+            this.navEmpInfo.SmallImage = ((System.Drawing.Image)(resources.GetObject("navEmpInfo.SmallImage")));
+            this.navEmpInfo.LinkClicked += new DevExpress.XtraNavBar.NavBarLinkEventHandler(this.navEmpInfo_LinkClicked);
+            // 
+            // navReliefReport
+            // 
+            this.navReliefReport.Caption = "前台交班记录表";
+            this.navReliefReport.LargeImage = global::POS.Properties.Resources.navAttemperReport_SmallImage;
+            this.navReliefReport.Name = "navReliefReport";
+            this.navReliefReport.SmallImage = global::POS.Properties.Resources.navAttemperReport_SmallImage;
+            this.navReliefReport.LinkClicked += new DevExpress.XtraNavBar.NavBarLinkEventHandler(this.navReliefReport_LinkClicked);
+            // 
+            // nvGoodsAnalyseEx
+            // 
+            this.nvGoodsAnalyseEx.Caption = "商品进销综合分析";
+            this.nvGoodsAnalyseEx.LargeImage = global::POS.Properties.Resources.navAttemperReport_SmallImage;
+            this.nvGoodsAnalyseEx.Name = "nvGoodsAnalyseEx";
+            this.nvGoodsAnalyseEx.SmallImage = global::POS.Properties.Resources.navAttemperReport_SmallImage;
+            this.nvGoodsAnalyseEx.LinkClicked += new DevExpress.XtraNavBar.NavBarLinkEventHandler(this.nvGoodsAnalyseEx_LinkClicked);
+            // 
+            // navBarItem3
+            // 
+            this.navBarItem3.Caption = "货品促销情况表";
+            this.navBarItem3.LargeImage = global::POS.Properties.Resources.navAttemperReport_SmallImage;
+            this.navBarItem3.Name = "navBarItem3";
+            this.navBarItem3.SmallImage = global::POS.Properties.Resources.navAttemperReport_SmallImage;
+            this.navBarItem3.LinkClicked += new DevExpress.XtraNavBar.NavBarLinkEventHandler(this.navBarItem3_LinkClicked);
+            // 
+            // navBarGoodsDiversity
+            // 
+            this.navBarGoodsDiversity.Caption = "货品配送差异表";
+            this.navBarGoodsDiversity.LargeImage = global::POS.Properties.Resources.navAttemperReport_SmallImage;
+            this.navBarGoodsDiversity.Name = "navBarGoodsDiversity";
+            this.navBarGoodsDiversity.SmallImage = global::POS.Properties.Resources.navAttemperReport_SmallImage;
+            this.navBarGoodsDiversity.LinkClicked += new DevExpress.XtraNavBar.NavBarLinkEventHandler(this.navBarGoodsDiversity_LinkClicked);
+            // 
+            // navStockRptAge
+            // 
+            this.navStockRptAge.Caption = "应付账龄分析";
+            this.navStockRptAge.LargeImage = global::POS.Properties.Resources.navAttemperReport_SmallImage;
+            this.navStockRptAge.Name = "navStockRptAge";
+            this.navStockRptAge.SmallImage = global::POS.Properties.Resources.navAttemperReport_SmallImage;
+            this.navStockRptAge.LinkClicked += new DevExpress.XtraNavBar.NavBarLinkEventHandler(this.navStockRptAge_LinkClicked);
+            // 
+            // navProfitLoss
+            // 
+            this.navProfitLoss.Caption = "损益分析表";
+            this.navProfitLoss.LargeImage = global::POS.Properties.Resources.navAttemperReport_SmallImage;
+            this.navProfitLoss.Name = "navProfitLoss";
+            this.navProfitLoss.SmallImage = global::POS.Properties.Resources.navAttemperReport_SmallImage;
+            this.navProfitLoss.LinkClicked += new DevExpress.XtraNavBar.NavBarLinkEventHandler(this.navProfitLoss_LinkClicked);
+            // 
+            // barMatchAccount
+            // 
+            this.barMatchAccount.Caption = "加盟应收账簿";
+            this.barMatchAccount.LargeImage = global::POS.Properties.Resources.navAttemperReport_SmallImage;
+            this.barMatchAccount.Name = "barMatchAccount";
+            this.barMatchAccount.SmallImage = global::POS.Properties.Resources.navAttemperReport_SmallImage;
+            this.barMatchAccount.LinkClicked += new DevExpress.XtraNavBar.NavBarLinkEventHandler(this.barMatchAccount_LinkClicked);
+            // 
+            // navClientAccountFH
+            // 
+            this.navClientAccountFH.Caption = "调拨对账单";
+            this.navClientAccountFH.LargeImage = global::POS.Properties.Resources.navAttemperReport_SmallImage;
+            this.navClientAccountFH.Name = "navClientAccountFH";
+            this.navClientAccountFH.SmallImage = global::POS.Properties.Resources.navAttemperReport_SmallImage;
+            this.navClientAccountFH.Visible = false;
+            this.navClientAccountFH.LinkClicked += new DevExpress.XtraNavBar.NavBarLinkEventHandler(this.navClientAccountFH_LinkClicked);
+            // 
+            // navTargetAnly
+            // 
+            this.navTargetAnly.Caption = "目标达成分析";
+            this.navTargetAnly.LargeImage = global::POS.Properties.Resources.navAttemperReport_SmallImage;
+            this.navTargetAnly.Name = "navTargetAnly";
+            this.navTargetAnly.SmallImage = global::POS.Properties.Resources.navAttemperReport_SmallImage;
+            this.navTargetAnly.LinkClicked += new DevExpress.XtraNavBar.NavBarLinkEventHandler(this.navTargetAnly_LinkClicked);
+            // 
+            // navBarGroup5
+            // 
+            this.navBarGroup5.Appearance.Font = new global::System.Drawing.Font("Tahoma", 9F, global::System.Drawing.FontStyle.Regular, global::System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.navBarGroup5.Appearance.Options.UseFont = true;
+            this.navBarGroup5.Caption = "系统管理";
+            this.navBarGroup5.ItemLinks.AddRange(new DevExpress.XtraNavBar.NavBarItemLink[] {
+            new DevExpress.XtraNavBar.NavBarItemLink(this.navBarLocalSetting),
+            new DevExpress.XtraNavBar.NavBarItemLink(this.navBarItemSetShopRight),
+            new DevExpress.XtraNavBar.NavBarItemLink(this.navUpData),
+            new DevExpress.XtraNavBar.NavBarItemLink(this.navDownData),
+            new DevExpress.XtraNavBar.NavBarItemLink(this.NavModePsw),
+            new DevExpress.XtraNavBar.NavBarItemLink(this.NavReLogin),
+            new DevExpress.XtraNavBar.NavBarItemLink(this.navLock),
+            new DevExpress.XtraNavBar.NavBarItemLink(this.navUpReport),
+            new DevExpress.XtraNavBar.NavBarItemLink(this.navDownReport),
+            new DevExpress.XtraNavBar.NavBarItemLink(this.navAccess),
+            new DevExpress.XtraNavBar.NavBarItemLink(this.navAccessDel),
+            new DevExpress.XtraNavBar.NavBarItemLink(this.navAbout),
+            new DevExpress.XtraNavBar.NavBarItemLink(this.NavExit)});
+            this.navBarGroup5.Name = "navBarGroup5";
+            this.navBarGroup5.SmallImage = global::POS.Properties.Resources.Group;
+            // 
+            // navBarLocalSetting
+            // 
+            this.navBarLocalSetting.Caption = "本地参数";
+            this.navBarLocalSetting.LargeImage = global::POS.Properties.Resources.navAttemperReport_SmallImage;
+            this.navBarLocalSetting.Name = "navBarLocalSetting";
+            this.navBarLocalSetting.SmallImage = global::POS.Properties.Resources.navAttemperReport_SmallImage;
+            this.navBarLocalSetting.LinkClicked += new DevExpress.XtraNavBar.NavBarLinkEventHandler(this.navBarLocalSetting_LinkClicked);
+            // 
+            // navBarItemSetShopRight
+            // 
+            this.navBarItemSetShopRight.Caption = "门店设置";
+            this.navBarItemSetShopRight.Name = "navBarItemSetShopRight";
+            this.navBarItemSetShopRight.SmallImage = ((System.Drawing.Image)(resources.GetObject("navBarItemSetShopRight.SmallImage")));
+            this.navBarItemSetShopRight.LinkClicked += new DevExpress.XtraNavBar.NavBarLinkEventHandler(this.navBarItemSetShopRight_LinkClicked);
+            // 
+            // navUpData
+            // 
+            this.navUpData.Caption = "数据上传";
+            this.navUpData.Name = "navUpData";
+            this.navUpData.SmallImage = ((System.Drawing.Image)(resources.GetObject("navUpData.SmallImage")));
+            this.navUpData.Visible = false;
+            this.navUpData.LinkClicked += new DevExpress.XtraNavBar.NavBarLinkEventHandler(this.navUpData_LinkClicked);
+            // 
+            // navDownData
+            // 
+            this.navDownData.Caption = "数据下载";
+            this.navDownData.Name = "navDownData";
+            this.navDownData.SmallImage = ((System.Drawing.Image)(resources.GetObject("navDownData.SmallImage")));
+            this.navDownData.Visible = false;
+            this.navDownData.LinkClicked += new DevExpress.XtraNavBar.NavBarLinkEventHandler(this.navDownData_LinkClicked);
+            // 
+            // NavModePsw
+            // 
+            this.NavModePsw.Caption = "修改密码";
+            this.NavModePsw.LargeImage = global::POS.Properties.Resources.navAttemperReport_SmallImage;
+            this.NavModePsw.Name = "NavModePsw";
+            this.NavModePsw.SmallImage = ((System.Drawing.Image)(resources.GetObject("NavModePsw.SmallImage")));
+            this.NavModePsw.LinkClicked += new DevExpress.XtraNavBar.NavBarLinkEventHandler(this.NavModePsw_LinkClicked);
+            // 
+            // NavReLogin
+            // 
+            this.NavReLogin.Caption = "重新登录";
+            this.NavReLogin.LargeImage = global::POS.Properties.Resources.navAttemperReport_SmallImage;
+            this.NavReLogin.Name = "NavReLogin";
+            this.NavReLogin.SmallImage = ((System.Drawing.Image)(resources.GetObject("NavReLogin.SmallImage")));
+            this.NavReLogin.LinkClicked += new DevExpress.XtraNavBar.NavBarLinkEventHandler(this.NavReLogin_LinkClicked);
+            // 
+            // navLock
+            // 
+            this.navLock.Caption = "锁定系统";
+            this.navLock.LargeImage = global::POS.Properties.Resources.navAttemperReport_SmallImage;
+            this.navLock.Name = "navLock";
+            this.navLock.SmallImage = ((System.Drawing.Image)(resources.GetObject("navLock.SmallImage")));
+            this.navLock.LinkClicked += new DevExpress.XtraNavBar.NavBarLinkEventHandler(this.navLock_LinkClicked);
+            // 
+            // navUpReport
+            // 
+            this.navUpReport.Caption = "上传本地格式";
+            this.navUpReport.LargeImage = global::POS.Properties.Resources.navAttemperReport_SmallImage;
+            this.navUpReport.Name = "navUpReport";
+            this.navUpReport.SmallImage = ((System.Drawing.Image)(resources.GetObject("navUpReport.SmallImage")));
+            this.navUpReport.LinkClicked += new DevExpress.XtraNavBar.NavBarLinkEventHandler(this.navUpReport_LinkClicked);
+            // 
+            // navDownReport
+            // 
+            this.navDownReport.Caption = "下载服务器格式";
+            this.navDownReport.LargeImage = global::POS.Properties.Resources.navAttemperReport_SmallImage;
+            this.navDownReport.Name = "navDownReport";
+            this.navDownReport.SmallImage = ((System.Drawing.Image)(resources.GetObject("navDownReport.SmallImage")));
+            this.navDownReport.LinkClicked += new DevExpress.XtraNavBar.NavBarLinkEventHandler(this.navDownReport_LinkClicked);
+            // 
+            // navAccess
+            // 
+            this.navAccess.Caption = "压缩本地数据库";
+            this.navAccess.Name = "navAccess";
+            this.navAccess.SmallImage = global::POS.Properties.Resources.adjustment;
+            this.navAccess.LinkClicked += new DevExpress.XtraNavBar.NavBarLinkEventHandler(this.navAccess_LinkClicked);
+            // 
+            // navAccessDel
+            // 
+            this.navAccessDel.Caption = "本地数据删除";
+            this.navAccessDel.Name = "navAccessDel";
+            this.navAccessDel.SmallImage = ((System.Drawing.Image)(resources.GetObject("navAccessDel.SmallImage")));
+            this.navAccessDel.LinkClicked += new DevExpress.XtraNavBar.NavBarLinkEventHandler(this.navAccessDel_LinkClicked);
+            // 
+            // navAbout
+            // 
+            this.navAbout.Caption = "关于";
+            this.navAbout.LargeImage = global::POS.Properties.Resources.navAttemperReport_SmallImage;
+            this.navAbout.Name = "navAbout";
+            this.navAbout.SmallImage = ((System.Drawing.Image)(resources.GetObject("navAbout.SmallImage")));
+            this.navAbout.LinkClicked += new DevExpress.XtraNavBar.NavBarLinkEventHandler(this.navAbout_LinkClicked);
+            // 
+            // NavExit
+            // 
+            this.NavExit.Caption = "退出系统";
+            this.NavExit.LargeImage = global::POS.Properties.Resources._13;
+            this.NavExit.Name = "NavExit";
+            this.NavExit.SmallImage = ((System.Drawing.Image)(resources.GetObject("NavExit.SmallImage")));
+            this.NavExit.LinkClicked += new DevExpress.XtraNavBar.NavBarLinkEventHandler(this.NavExit_LinkClicked);
+            // 
+            // NavPos
+            // 
+            this.NavPos.Caption = "前台POS";
+            this.NavPos.LargeImage = global::POS.Properties.Resources.navAttemperReport_SmallImage;
+            this.NavPos.Name = "NavPos";
+            this.NavPos.SmallImage = ((System.Drawing.Image)(resources.GetObject("NavPos.SmallImage")));
+            this.NavPos.LinkClicked += new DevExpress.XtraNavBar.NavBarLinkEventHandler(this.NavPos_LinkClicked);
+            // 
+            // navBarItem1
+            // 
+            this.navBarItem1.Caption = "navBarItem1";
+            this.navBarItem1.Name = "navBarItem1";
+            // 
+            // barManager
+            // 
+            this.barManager.AllowCustomization = false;
+            this.barManager.AllowQuickCustomization = false;
+            this.barManager.Bars.AddRange(new DevExpress.XtraBars.Bar[] {
+            this.bar1,
+            this.bar3});
+            this.barManager.DockControls.Add(this.barDockControlTop);
+            this.barManager.DockControls.Add(this.barDockControlBottom);
+            this.barManager.DockControls.Add(this.barDockControlLeft);
+            this.barManager.DockControls.Add(this.barDockControlRight);
+            this.barManager.Form = this;
+            this.barManager.Items.AddRange(new DevExpress.XtraBars.BarItem[] {
+            this.barStaticItem1,
+            this.brShop,
+            this.brTag,
+            this.brUser,
+            this.barSubItem1,
+            this.brDate,
+            this.brStatus,
+            this.barSubItem2,
+            this.barButtonItem1,
+            this.barButtonItem2,
+            this.barButtonItem3,
+            this.barButtonItem4,
+            this.barUserManage,
+            this.barButtonItem5,
+            this.barGroupManage,
+            this.barButtonItem6,
+            this.btnDepartment,
+            this.btnEmployee,
+            this.barButtonItem7,
+            this.barStorage,
+            this.barButtonItem8,
+            this.barMatchClient,
+            this.barShop,
+            this.barButtonItem9,
+            this.barButtonItem10,
+            this.barButtonItem11,
+            this.barButtonItem12,
+            this.barBtnItmFlag,
+            this.iPaintStyle});
+            this.barManager.MainMenu = this.bar1;
+            this.barManager.MaxItemId = 43;
+            this.barManager.RepositoryItems.AddRange(new DevExpress.XtraEditors.Repository.RepositoryItem[] {
+            this.repositoryItemTextEdit1});
+            this.barManager.StatusBar = this.bar3;
+            // 
+            // bar1
+            // 
+            this.bar1.BarName = "Custom 1";
+            this.bar1.DockCol = 0;
+            this.bar1.DockRow = 0;
+            this.bar1.DockStyle = DevExpress.XtraBars.BarDockStyle.Top;
+            this.bar1.LinksPersistInfo.AddRange(new DevExpress.XtraBars.LinkPersistInfo[] {
+            new DevExpress.XtraBars.LinkPersistInfo(this.barSubItem1),
+            new DevExpress.XtraBars.LinkPersistInfo(this.barSubItem2),
+            new DevExpress.XtraBars.LinkPersistInfo(this.iPaintStyle)});
+            this.bar1.OptionsBar.MultiLine = true;
+            this.bar1.OptionsBar.UseWholeRow = true;
+            this.bar1.Text = "菜单栏";
+            // 
+            // barSubItem1
+            // 
+            this.barSubItem1.Caption = "文件(&F)";
+            this.barSubItem1.Id = 4;
+            this.barSubItem1.LinksPersistInfo.AddRange(new DevExpress.XtraBars.LinkPersistInfo[] {
+            new DevExpress.XtraBars.LinkPersistInfo(this.barButtonItem10),
+            new DevExpress.XtraBars.LinkPersistInfo(this.barButtonItem3),
+            new DevExpress.XtraBars.LinkPersistInfo(this.barMatchClient, true),
+            new DevExpress.XtraBars.LinkPersistInfo(this.barShop),
+            new DevExpress.XtraBars.LinkPersistInfo(this.barBtnItmFlag),
+            new DevExpress.XtraBars.LinkPersistInfo(this.barGroupManage),
+            new DevExpress.XtraBars.LinkPersistInfo(this.barUserManage),
+            new DevExpress.XtraBars.LinkPersistInfo(this.barStorage, true),
+            new DevExpress.XtraBars.LinkPersistInfo(this.btnDepartment),
+            new DevExpress.XtraBars.LinkPersistInfo(this.btnEmployee),
+            new DevExpress.XtraBars.LinkPersistInfo(this.barButtonItem4, true)});
+            this.barSubItem1.Name = "barSubItem1";
+            // 
+            // barButtonItem10
+            // 
+            this.barButtonItem10.Caption = "本地参数设置";
+            this.barButtonItem10.Id = 29;
+            this.barButtonItem10.Name = "barButtonItem10";
+            this.barButtonItem10.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.barButtonItem10_ItemClick);
+            // 
+            // barButtonItem3
+            // 
+            this.barButtonItem3.Caption = "修改密码";
+            this.barButtonItem3.Id = 15;
+            this.barButtonItem3.Name = "barButtonItem3";
+            this.barButtonItem3.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.barButtonItem3_ItemClick);
+            // 
+            // barMatchClient
+            // 
+            this.barMatchClient.Caption = "加盟商管理";
+            this.barMatchClient.Id = 26;
+            this.barMatchClient.Name = "barMatchClient";
+            this.barMatchClient.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.barMatchClient_ItemClick);
+            // 
+            // barShop
+            // 
+            this.barShop.Caption = "店铺管理";
+            this.barShop.Id = 27;
+            this.barShop.Name = "barShop";
+            this.barShop.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.barShop_ItemClick);
+            // 
+            // barBtnItmFlag
+            // 
+            this.barBtnItmFlag.Caption = "收银点管理";
+            this.barBtnItmFlag.Id = 37;
+            this.barBtnItmFlag.Name = "barBtnItmFlag";
+            this.barBtnItmFlag.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.barBtnItmFlag_ItemClick);
+            // 
+            // barGroupManage
+            // 
+            this.barGroupManage.Caption = "用户组管理(&G)";
+            this.barGroupManage.Id = 19;
+            this.barGroupManage.Name = "barGroupManage";
+            this.barGroupManage.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.barGroupManage_ItemClick);
+            // 
+            // barUserManage
+            // 
+            this.barUserManage.Caption = "用户管理(&U)";
+            this.barUserManage.Id = 17;
+            this.barUserManage.Name = "barUserManage";
+            this.barUserManage.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.barUserManage_ItemClick);
+            // 
+            // barStorage
+            // 
+            this.barStorage.Caption = "仓库管理";
+            this.barStorage.Id = 24;
+            this.barStorage.Name = "barStorage";
+            this.barStorage.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.barStorage_ItemClick);
+            // 
+            // btnDepartment
+            // 
+            this.btnDepartment.Caption = "部门管理";
+            this.btnDepartment.Id = 21;
+            this.btnDepartment.Name = "btnDepartment";
+            this.btnDepartment.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.btnDepartment_ItemClick);
+            // 
+            // btnEmployee
+            // 
+            this.btnEmployee.Caption = "员工管理";
+            this.btnEmployee.Id = 22;
+            this.btnEmployee.Name = "btnEmployee";
+            this.btnEmployee.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.btnEmployee_ItemClick);
+            // 
+            // barButtonItem4
+            // 
+            this.barButtonItem4.Caption = "退出系统(&X)";
+            this.barButtonItem4.Id = 16;
+            this.barButtonItem4.Name = "barButtonItem4";
+            this.barButtonItem4.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.barButtonItem4_ItemClick);
+            // 
+            // barSubItem2
+            // 
+            this.barSubItem2.Caption = "帮助(&H)";
+            this.barSubItem2.Id = 12;
+            this.barSubItem2.LinksPersistInfo.AddRange(new DevExpress.XtraBars.LinkPersistInfo[] {
+            new DevExpress.XtraBars.LinkPersistInfo(this.barButtonItem2),
+            new DevExpress.XtraBars.LinkPersistInfo(this.barButtonItem1, true)});
+            this.barSubItem2.Name = "barSubItem2";
+            // 
+            // barButtonItem2
+            // 
+            this.barButtonItem2.Caption = "帮助主题(&H)";
+            this.barButtonItem2.Id = 14;
+            this.barButtonItem2.Name = "barButtonItem2";
+            this.barButtonItem2.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.barButtonItem2_ItemClick);
+            // 
+            // barButtonItem1
+            // 
+            this.barButtonItem1.Caption = "关于(&A)......";
+            this.barButtonItem1.Id = 13;
+            this.barButtonItem1.Name = "barButtonItem1";
+            this.barButtonItem1.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.barButtonItem1_ItemClick);
+            // 
+            // iPaintStyle
+            // 
+            this.iPaintStyle.Caption = "风格设置";
+            this.iPaintStyle.Id = 38;
+            this.iPaintStyle.Name = "iPaintStyle";
+            // 
+            // bar3
+            // 
+            this.bar3.BarName = "Custom 3";
+            this.bar3.CanDockStyle = DevExpress.XtraBars.BarCanDockStyle.Bottom;
+            this.bar3.DockCol = 0;
+            this.bar3.DockRow = 0;
+            this.bar3.DockStyle = DevExpress.XtraBars.BarDockStyle.Bottom;
+            this.bar3.LinksPersistInfo.AddRange(new DevExpress.XtraBars.LinkPersistInfo[] {
+            new DevExpress.XtraBars.LinkPersistInfo(this.barStaticItem1),
+            new DevExpress.XtraBars.LinkPersistInfo(this.brShop),
+            new DevExpress.XtraBars.LinkPersistInfo(this.brTag),
+            new DevExpress.XtraBars.LinkPersistInfo(this.brUser),
+            new DevExpress.XtraBars.LinkPersistInfo(this.brDate),
+            new DevExpress.XtraBars.LinkPersistInfo(this.brStatus)});
+            this.bar3.OptionsBar.AllowQuickCustomization = false;
+            this.bar3.OptionsBar.DrawDragBorder = false;
+            this.bar3.OptionsBar.UseWholeRow = true;
+            this.bar3.Text = "状态栏";
+            // 
+            // barStaticItem1
+            // 
+            this.barStaticItem1.Caption = "就绪！";
+            this.barStaticItem1.Id = 0;
+            this.barStaticItem1.Name = "barStaticItem1";
+            this.barStaticItem1.TextAlignment = global::System.Drawing.StringAlignment.Near;
+            // 
+            // brShop
+            // 
+            this.brShop.AutoSize = DevExpress.XtraBars.BarStaticItemSize.Spring;
+            this.brShop.Caption = "barStaticItem2";
+            this.brShop.Id = 1;
+            this.brShop.Name = "brShop";
+            this.brShop.TextAlignment = global::System.Drawing.StringAlignment.Near;
+            this.brShop.Width = 32;
+            // 
+            // brTag
+            // 
+            this.brTag.AutoSize = DevExpress.XtraBars.BarStaticItemSize.Spring;
+            this.brTag.Caption = "barStaticItem3";
+            this.brTag.Id = 2;
+            this.brTag.Name = "brTag";
+            this.brTag.TextAlignment = global::System.Drawing.StringAlignment.Near;
+            this.brTag.Width = 32;
+            // 
+            // brUser
+            // 
+            this.brUser.AutoSize = DevExpress.XtraBars.BarStaticItemSize.Spring;
+            this.brUser.Caption = "barStaticItem4";
+            this.brUser.Id = 3;
+            this.brUser.Name = "brUser";
+            this.brUser.TextAlignment = global::System.Drawing.StringAlignment.Near;
+            this.brUser.Width = 32;
+            // 
+            // brDate
+            // 
+            this.brDate.AutoSize = DevExpress.XtraBars.BarStaticItemSize.Spring;
+            this.brDate.Caption = "barStaticItem2";
+            this.brDate.Id = 5;
+            this.brDate.Name = "brDate";
+            this.brDate.TextAlignment = global::System.Drawing.StringAlignment.Near;
+            this.brDate.Width = 32;
+            // 
+            // brStatus
+            // 
+            this.brStatus.Id = 10;
+            this.brStatus.Name = "brStatus";
+            this.brStatus.TextAlignment = global::System.Drawing.StringAlignment.Near;
+            // 
+            // barButtonItem5
+            // 
+            this.barButtonItem5.Caption = "barButtonItem5";
+            this.barButtonItem5.Id = 18;
+            this.barButtonItem5.Name = "barButtonItem5";
+            // 
+            // barButtonItem6
+            // 
+            this.barButtonItem6.Caption = "barButtonItem6";
+            this.barButtonItem6.Id = 20;
+            this.barButtonItem6.Name = "barButtonItem6";
+            // 
+            // barButtonItem7
+            // 
+            this.barButtonItem7.Caption = "barButtonItem7";
+            this.barButtonItem7.Id = 23;
+            this.barButtonItem7.Name = "barButtonItem7";
+            // 
+            // barButtonItem8
+            // 
+            this.barButtonItem8.Caption = "barButtonItem8";
+            this.barButtonItem8.Id = 25;
+            this.barButtonItem8.Name = "barButtonItem8";
+            // 
+            // barButtonItem9
+            // 
+            this.barButtonItem9.Caption = "barButtonItem9";
+            this.barButtonItem9.Id = 28;
+            this.barButtonItem9.Name = "barButtonItem9";
+            // 
+            // barButtonItem11
+            // 
+            this.barButtonItem11.Caption = "barButtonItem11";
+            this.barButtonItem11.Id = 30;
+            this.barButtonItem11.Name = "barButtonItem11";
+            // 
+            // barButtonItem12
+            // 
+            this.barButtonItem12.Id = 42;
+            this.barButtonItem12.Name = "barButtonItem12";
+            // 
+            // repositoryItemTextEdit1
+            // 
+            this.repositoryItemTextEdit1.AutoHeight = false;
+            this.repositoryItemTextEdit1.Name = "repositoryItemTextEdit1";
+            // 
+            // navPromSaleInfo
+            // 
+            this.navPromSaleInfo.Dock = global::System.Windows.Forms.DockStyle.Top;
+            this.navPromSaleInfo.ImageList = this.imageList;
+            this.navPromSaleInfo.Location = new global::System.Drawing.Point(160, 54);
+            this.navPromSaleInfo.Name = "navPromSaleInfo";
+            this.navPromSaleInfo.Size = new global::System.Drawing.Size(693, 213);
+            this.navPromSaleInfo.TabIndex = 4;
+            this.navPromSaleInfo.DoubleClick += new global::System.EventHandler(this.lbStandBy_DoubleClick);
+            // 
+            // imageList
+            // 
+            this.imageList.ImageStream = ((global::System.Windows.Forms.ImageListStreamer)(resources.GetObject("imageList.ImageStream")));
+            this.imageList.TransparentColor = global::System.Drawing.Color.Transparent;
+            this.imageList.Images.SetKeyName(0, "");
+            this.imageList.Images.SetKeyName(1, "large_information.bmp");
+            // 
+            // meNotify
+            // 
+            this.meNotify.Dock = global::System.Windows.Forms.DockStyle.Fill;
+            this.meNotify.Location = new global::System.Drawing.Point(160, 295);
+            this.meNotify.Name = "meNotify";
+            this.meNotify.Properties.ReadOnly = true;
+            this.meNotify.Size = new global::System.Drawing.Size(693, 282);
+            this.meNotify.TabIndex = 5;
+            // 
+            // panel1
+            // 
+            this.panel1.BackColor = global::System.Drawing.Color.Transparent;
+            this.panel1.BackgroundImageLayout = global::System.Windows.Forms.ImageLayout.Stretch;
+            this.panel1.Controls.Add(this.label1);
+            this.panel1.Controls.Add(this.simpleButton1);
+            this.panel1.Dock = global::System.Windows.Forms.DockStyle.Top;
+            this.panel1.Location = new global::System.Drawing.Point(160, 24);
+            this.panel1.Name = "panel1";
+            this.panel1.Size = new global::System.Drawing.Size(693, 30);
+            this.panel1.TabIndex = 6;
+            // 
+            // label1
+            // 
+            this.label1.AutoSize = true;
+            this.label1.BackColor = global::System.Drawing.Color.Transparent;
+            this.label1.Location = new global::System.Drawing.Point(7, 7);
+            this.label1.Name = "label1";
+            this.label1.Size = new global::System.Drawing.Size(59, 12);
+            this.label1.TabIndex = 1;
+            this.label1.Text = "待办事项:";
+            // 
+            // simpleButton1
+            // 
+            this.simpleButton1.Appearance.Font = new global::System.Drawing.Font("Tahoma", 8.25F, global::System.Drawing.FontStyle.Regular, global::System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.simpleButton1.Appearance.Options.UseFont = true;
+            this.simpleButton1.Location = new global::System.Drawing.Point(72, 3);
+            this.simpleButton1.Name = "simpleButton1";
+            this.simpleButton1.Size = new global::System.Drawing.Size(64, 23);
+            this.simpleButton1.TabIndex = 0;
+            this.simpleButton1.Text = "刷新(&R)";
+            this.simpleButton1.Click += new global::System.EventHandler(this.simpleButton1_Click);
+            // 
+            // panelControl1
+            // 
+            this.panelControl1.Appearance.BackColor = global::System.Drawing.Color.Transparent;
+            this.panelControl1.Appearance.Options.UseBackColor = true;
+            this.panelControl1.Controls.Add(this.LinkEditRefersh);
+            this.panelControl1.Controls.Add(this.linkMessage);
+            this.panelControl1.Controls.Add(this.uDate1);
+            this.panelControl1.Controls.Add(this.btnMsg);
+            this.panelControl1.Controls.Add(this.label2);
+            this.panelControl1.Dock = global::System.Windows.Forms.DockStyle.Top;
+            this.panelControl1.Location = new global::System.Drawing.Point(160, 267);
+            this.panelControl1.Name = "panelControl1";
+            this.panelControl1.Size = new global::System.Drawing.Size(693, 28);
+            this.panelControl1.TabIndex = 7;
+            // 
+            // LinkEditRefersh
+            // 
+            this.LinkEditRefersh.EditValue = "定时刷新";
+            this.LinkEditRefersh.Location = new global::System.Drawing.Point(563, 4);
+            this.LinkEditRefersh.Name = "LinkEditRefersh";
+            this.LinkEditRefersh.Properties.Appearance.BackColor = global::System.Drawing.Color.Transparent;
+            this.LinkEditRefersh.Properties.Appearance.Options.UseBackColor = true;
+            this.LinkEditRefersh.Properties.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
+            this.LinkEditRefersh.Size = new global::System.Drawing.Size(58, 19);
+            this.LinkEditRefersh.TabIndex = 4;
+            this.LinkEditRefersh.OpenLink += new DevExpress.XtraEditors.Controls.OpenLinkEventHandler(this.LinkEditRefersh_OpenLink);
+            // 
+            // linkMessage
+            // 
+            this.linkMessage.EditValue = "消息管理";
+            this.linkMessage.Location = new global::System.Drawing.Point(487, 3);
+            this.linkMessage.Name = "linkMessage";
+            this.linkMessage.Properties.Appearance.BackColor = global::System.Drawing.Color.Transparent;
+            this.linkMessage.Properties.Appearance.Options.UseBackColor = true;
+            this.linkMessage.Properties.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
+            this.linkMessage.Size = new global::System.Drawing.Size(58, 19);
+            this.linkMessage.TabIndex = 3;
+            this.linkMessage.OpenLink += new DevExpress.XtraEditors.Controls.OpenLinkEventHandler(this.linkMessage_OpenLink);
+            // 
+            // uDate1
+            // 
+            this.uDate1.Location = new global::System.Drawing.Point(71, 2);
+            this.uDate1.Name = "uDate1";
+            this.uDate1.Size = new global::System.Drawing.Size(348, 23);
+            this.uDate1.TabIndex = 2;
+            this.uDate1.Load += new global::System.EventHandler(this.uDate1_Load);
+            this.uDate1.RefreshData += new uDateControl.RefreshDataEvent(this.uDate1_RefreshData);
+            // 
+            // btnMsg
+            // 
+            this.btnMsg.Appearance.Font = new global::System.Drawing.Font("Tahoma", 8.25F, global::System.Drawing.FontStyle.Regular, global::System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.btnMsg.Appearance.Options.UseFont = true;
+            this.btnMsg.Location = new global::System.Drawing.Point(420, 3);
+            this.btnMsg.Name = "btnMsg";
+            this.btnMsg.Size = new global::System.Drawing.Size(45, 22);
+            this.btnMsg.TabIndex = 1;
+            this.btnMsg.Text = "刷新";
+            this.btnMsg.Click += new global::System.EventHandler(this.btnMsg_Click);
+            // 
+            // label2
+            // 
+            this.label2.AutoSize = true;
+            this.label2.BackColor = global::System.Drawing.Color.Transparent;
+            this.label2.Location = new global::System.Drawing.Point(8, 8);
+            this.label2.Name = "label2";
+            this.label2.Size = new global::System.Drawing.Size(59, 12);
+            this.label2.TabIndex = 0;
+            this.label2.Text = "今日通告:";
+            // 
+            // defaultLookAndFeel
+            // 
+            this.defaultLookAndFeel.LookAndFeel.SkinName = "Office 2007 Blue";
+            // 
+            // timerDog
+            // 
+            this.timerDog.Enabled = true;
+            this.timerDog.Interval = 300000;
+            this.timerDog.Tick += new global::System.EventHandler(this.timerDog_Tick);
+            // 
+            // tmMsg
+            // 
+            this.tmMsg.Interval = 216000000;
+            this.tmMsg.Tick += new global::System.EventHandler(this.tmMsg_Tick);
+            // 
+            // navChangeVipTypeCent
+            // 
+            this.navChangeVipTypeCent.Caption = "时间段冲减积分";
+            this.navChangeVipTypeCent.LargeImage = global::POS.Properties.Resources.navAttemperReport_SmallImage;
+            this.navChangeVipTypeCent.Name = "navChangeVipTypeCent";
+            this.navChangeVipTypeCent.SmallImage = global::POS.Properties.Resources.navAttemperReport_SmallImage;
+            this.navChangeVipTypeCent.LinkClicked += new DevExpress.XtraNavBar.NavBarLinkEventHandler(this.navChangeVipTypeCent_LinkClicked);
+            // 
+            // frmMain
+            // 
+            this.AutoScaleDimensions = new global::System.Drawing.SizeF(6F, 12F);
+            this.BackColor = global::System.Drawing.Color.FromArgb(((int)(((byte)(238)))), ((int)(((byte)(243)))), ((int)(((byte)(249)))));
+            this.ClientSize = new global::System.Drawing.Size(853, 599);
+            this.Controls.Add(this.meNotify);
+            this.Controls.Add(this.panelControl1);
+            this.Controls.Add(this.navPromSaleInfo);
+            this.Controls.Add(this.panel1);
+            this.Controls.Add(this.navBar);
+            this.Controls.Add(this.barDockControlLeft);
+            this.Controls.Add(this.barDockControlRight);
+            this.Controls.Add(this.barDockControlBottom);
+            this.Controls.Add(this.barDockControlTop);
+            this.MinimizeBox = true;
+            this.Name = "frmMain";
+            this.ShowInTaskbar = true;
+            this.Text = "服装管理系统(V7.5)";
+            this.WindowState = global::System.Windows.Forms.FormWindowState.Maximized;
+            this.FormClosing += new global::System.Windows.Forms.FormClosingEventHandler(this.frmMain_FormClosing);
+            this.KeyDown += new global::System.Windows.Forms.KeyEventHandler(this.frmMain_KeyDown);
+            this.Load += new global::System.EventHandler(this.frmMain_Load);
+            ((System.ComponentModel.ISupportInitialize)(this.navBar)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.barManager)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.repositoryItemTextEdit1)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.navPromSaleInfo)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.meNotify.Properties)).EndInit();
+            this.panel1.ResumeLayout(false);
+            this.panel1.PerformLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.panelControl1)).EndInit();
+            this.panelControl1.ResumeLayout(false);
+            this.panelControl1.PerformLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.LinkEditRefersh.Properties)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.linkMessage.Properties)).EndInit();
+            this.ResumeLayout(false);
+
+		}
+	}
 }
