@@ -149,7 +149,7 @@ namespace POS
             this.barButtonItem11 = new DevExpress.XtraBars.BarButtonItem();
             this.barButtonItem12 = new DevExpress.XtraBars.BarButtonItem();
             this.repositoryItemTextEdit1 = new DevExpress.XtraEditors.Repository.RepositoryItemTextEdit();
-            this.navPromSaleInfo = new DevExpress.XtraEditors.ImageListBoxControl();
+            this.lbStandBy = new DevExpress.XtraEditors.ImageListBoxControl();
             this.imageList = new System.Windows.Forms.ImageList(this.components);
             this.meNotify = new DevExpress.XtraEditors.MemoEdit();
             this.panel1 = new System.Windows.Forms.Panel();
@@ -168,7 +168,7 @@ namespace POS
             ((System.ComponentModel.ISupportInitialize)(this.navBar)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.barManager)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.repositoryItemTextEdit1)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.navPromSaleInfo)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.lbStandBy)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.meNotify.Properties)).BeginInit();
             this.panel1.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.panelControl1)).BeginInit();
@@ -1429,15 +1429,15 @@ namespace POS
             this.repositoryItemTextEdit1.AutoHeight = false;
             this.repositoryItemTextEdit1.Name = "repositoryItemTextEdit1";
             // 
-            // navPromSaleInfo
+            // lbStandBy
             // 
-            this.navPromSaleInfo.Dock = global::System.Windows.Forms.DockStyle.Top;
-            this.navPromSaleInfo.ImageList = this.imageList;
-            this.navPromSaleInfo.Location = new global::System.Drawing.Point(160, 54);
-            this.navPromSaleInfo.Name = "navPromSaleInfo";
-            this.navPromSaleInfo.Size = new global::System.Drawing.Size(693, 213);
-            this.navPromSaleInfo.TabIndex = 4;
-            this.navPromSaleInfo.DoubleClick += new global::System.EventHandler(this.lbStandBy_DoubleClick);
+            this.lbStandBy.Dock = global::System.Windows.Forms.DockStyle.Top;
+            this.lbStandBy.ImageList = this.imageList;
+            this.lbStandBy.Location = new global::System.Drawing.Point(160, 54);
+            this.lbStandBy.Name = "navPromSaleInfo";
+            this.lbStandBy.Size = new global::System.Drawing.Size(693, 213);
+            this.lbStandBy.TabIndex = 4;
+            this.lbStandBy.DoubleClick += new global::System.EventHandler(this.lbStandBy_DoubleClick);
             // 
             // imageList
             // 
@@ -1587,7 +1587,7 @@ namespace POS
             this.ClientSize = new global::System.Drawing.Size(853, 599);
             this.Controls.Add(this.meNotify);
             this.Controls.Add(this.panelControl1);
-            this.Controls.Add(this.navPromSaleInfo);
+            this.Controls.Add(this.lbStandBy);
             this.Controls.Add(this.panel1);
             this.Controls.Add(this.navBar);
             this.Controls.Add(this.barDockControlLeft);
@@ -1605,7 +1605,7 @@ namespace POS
             ((System.ComponentModel.ISupportInitialize)(this.navBar)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.barManager)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.repositoryItemTextEdit1)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.navPromSaleInfo)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.lbStandBy)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.meNotify.Properties)).EndInit();
             this.panel1.ResumeLayout(false);
             this.panel1.PerformLayout();

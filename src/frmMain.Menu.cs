@@ -189,7 +189,7 @@ namespace POS
         private void lbStandBy_DoubleClick(object sender, System.EventArgs e)
         {
             if (SysVar.iConnect == 0)
-                ExeWake(navPromSaleInfo);
+                ExeWake(lbStandBy);
             else
                 POS.Class.BaseClass.YcMsg("请先联机,再操作！！");
         }

@@ -97,7 +97,7 @@ namespace POS
             else
                 strSql = "select count(*) as F_Count from t_Exchange where F_Flag = 1 and F_Type = 0 and isnull(F_Finish,0) = 0 and isnull(F_OffFlag,0) = 0 and F_InShop = '" + POS.Class.SysVar.sShopID + "'";
 
-            navPromSaleInfo.Items.Clear();
+            lbStandBy.Items.Clear();
             
             POS.Class.Base myBase = new POS.Class.Base();
             DataSet ds;
@@ -125,7 +125,7 @@ namespace POS
                         itm.Value = ("你有" + iNum.ToString() + "张调拔单未入库！！");
 
                     itm.ImageIndex = 0;
-                    navPromSaleInfo.Items.Add(itm);
+                    lbStandBy.Items.Add(itm);
                 }
             }
             ds.Dispose();
@@ -157,7 +157,7 @@ namespace POS
                         itm.Value = ("本店还剩" + iNum.ToString() + "张调出单未完成收货！！");
 
                     itm.ImageIndex = 0;
-                    navPromSaleInfo.Items.Add(itm);
+                    lbStandBy.Items.Add(itm);
                 }
             }
             ds.Dispose();
@@ -202,7 +202,7 @@ namespace POS
                             itm.Value = ("你有" + iNum.ToString() + "张配送通知单待确认！！");
 
                         itm.ImageIndex = 0;
-                        navPromSaleInfo.Items.Add(itm);
+                        lbStandBy.Items.Add(itm);
                     }
                 }
             }
@@ -250,7 +250,7 @@ namespace POS
                         itm.Value = ("你有" + iNum.ToString() + "张配送申请单未生成配送通知单！！");
 
                     itm.ImageIndex = 0;
-                    navPromSaleInfo.Items.Add(itm);
+                    lbStandBy.Items.Add(itm);
                 }
             }
             ds.Dispose();
@@ -375,7 +375,7 @@ namespace POS
                         itm.Value = ("你有" + iNum.ToString() + "个会员即将生日！！");
 
                     itm.ImageIndex = 1;
-                    navPromSaleInfo.Items.Add(itm);
+                    lbStandBy.Items.Add(itm);
                 }
             }
 
@@ -437,7 +437,7 @@ namespace POS
                         itm.Value = ("你有" + iNum.ToString() + "个会员积分达到" + dVIPCent + "分！！");//原先简体
                     
                     itm.ImageIndex = 1;
-                    navPromSaleInfo.Items.Add(itm);
+                    lbStandBy.Items.Add(itm);
                 }
             }
             dsSql.Dispose();
@@ -533,7 +533,7 @@ namespace POS
         private DevExpress.XtraNavBar.NavBarItem navStockBack;
         private DevExpress.XtraNavBar.NavBarItem navUpReport;
         private DevExpress.XtraNavBar.NavBarItem navDownReport;
-        public DevExpress.XtraEditors.ImageListBoxControl navPromSaleInfo;
+        public DevExpress.XtraEditors.ImageListBoxControl lbStandBy;
         private DevExpress.XtraNavBar.NavBarItem navBarItem1;
         private DevExpress.XtraNavBar.NavBarItem navBarItem2;
         private DevExpress.XtraNavBar.NavBarItem navPriceChange;

@@ -73,7 +73,7 @@ namespace POS
 
                     // Image 0 marks delivery-request alerts; member alerts use image 1.
                     o_OrderItem.ImageIndex = 0;
-                    navPromSaleInfo.Items.Add(o_OrderItem);
+                    lbStandBy.Items.Add(o_OrderItem);
                 }
             }
             dsExchangeOrder.Dispose();
@@ -147,7 +147,7 @@ namespace POS
 
                     // Image 1 marks expiring-member alerts.
                     o_VIPWake.ImageIndex = 1;
-                    navPromSaleInfo.Items.Add(o_VIPWake);
+                    lbStandBy.Items.Add(o_VIPWake);
                 }
             }
             dsVIPWake.Dispose();

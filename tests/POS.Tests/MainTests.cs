@@ -121,7 +121,7 @@ namespace POS.Tests
             frmMain f = Open();
             try
             {
-                ImageListBoxControl lb = Ui.Get<ImageListBoxControl>(f, "navPromSaleInfo");
+                ImageListBoxControl lb = Ui.Get<ImageListBoxControl>(f, "lbStandBy");
                 Ui.Call(f, "StandBy");
                 string[] items = lb.Items.Cast<object>().Select(o => o.ToString()).ToArray();
                 Assert.Equal(8, items.Length);
@@ -260,9 +260,9 @@ namespace POS.Tests
         public void RefreshHelpAndExitPrompt()
         {
             frmMain f = Open();
-            Ui.Get<ImageListBoxControl>(f, "navPromSaleInfo").Items.Clear();
+            Ui.Get<ImageListBoxControl>(f, "lbStandBy").Items.Clear();
             Assert.Empty(Run(() => Ui.Call(f, "simpleButton1_Click", null, null)));
-            Assert.NotEqual(0, Ui.Get<ImageListBoxControl>(f, "navPromSaleInfo").Items.Count);
+            Assert.NotEqual(0, Ui.Get<ImageListBoxControl>(f, "lbStandBy").Items.Count);
             Assert.Contains("frmHelpMe", Run(() => Ui.Key(f, Keys.F1)));
             Run(() => Ui.Call(f, "barButtonItem2_ItemClick", null, null));
 

@@ -27,7 +27,7 @@ namespace POS.Tests
         /// <summary>The reminder whose text holds phrase, and the count it gives (0 when it is gone).</summary>
         static int Reminder(frmMain m, string phrase)
         {
-            ListBox lb = m.navPromSaleInfo;
+            ListBox lb = m.lbStandBy;
             for (int i = 0; i < lb.Items.Count; i++)
                 if (lb.Items[i].ToString().Contains(phrase))
                 {
@@ -103,7 +103,7 @@ namespace POS.Tests
                 Assert.NotEqual(0, Reminder(m, phrase));
                 using (Ui ui = new Ui(f => { dv = Rows(f); f.Close(); }))
                 {
-                    m.ExeWake(m.navPromSaleInfo);
+                    m.ExeWake(m.lbStandBy);
                     Assert.Null(ui.Error);
                 }
             }
@@ -143,7 +143,7 @@ namespace POS.Tests
                 Assert.NotEqual(0, n);
                 using (Ui ui = new Ui(Take(bill), Ui.Yes))
                 {
-                    m.ExeWake(m.navPromSaleInfo);
+                    m.ExeWake(m.lbStandBy);
                     Assert.Null(ui.Error);
                 }
                 Assert.Equal(n - 1, Reminder(m, "未入库"));
@@ -167,7 +167,7 @@ namespace POS.Tests
                 Assert.NotEqual(0, n);
                 using (Ui ui = new Ui(Take(bill), Ui.Yes))
                 {
-                    m.ExeWake(m.navPromSaleInfo);
+                    m.ExeWake(m.lbStandBy);
                     Assert.Null(ui.Error);
                 }
                 m.StandBy();

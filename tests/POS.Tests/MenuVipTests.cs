@@ -115,7 +115,7 @@ namespace POS.Tests
                     using (frmMain m = Session.Main())
                     {
                         m.StandBy();
-                        string[] items = G<ImageListBoxControl>(m, "navPromSaleInfo").Items.Cast<object>().Select(o => o.ToString()).ToArray();
+                        string[] items = G<ImageListBoxControl>(m, "lbStandBy").Items.Cast<object>().Select(o => o.ToString()).ToArray();
                         foreach (var r in new[] { new[] { "nvVIPInfoQuery_LinkClicked", "会员即将到期" }, new[] { "navBirthdayReminder_LinkClicked", "会员即将生日" },
                             new[] { "navBarVipCentQuery_LinkClicked", "会员积分达到" + limit } })
                         {
@@ -133,7 +133,7 @@ namespace POS.Tests
                 using (frmMain m = Session.Main())
                 {
                     m.StandBy();
-                    Assert.DoesNotContain(G<ImageListBoxControl>(m, "navPromSaleInfo").Items.Cast<object>(), o => o.ToString().Contains("积分"));
+                    Assert.DoesNotContain(G<ImageListBoxControl>(m, "lbStandBy").Items.Cast<object>(), o => o.ToString().Contains("积分"));
                 }
                 Ui u = Menu("navBarVipCentQuery_LinkClicked", Ui.Ok);
                 Assert.Equal(new[] { "你没有此功能权限！" }, u.Messages);
