@@ -20,8 +20,8 @@ namespace POS
             this.navBar = new DevExpress.XtraNavBar.NavBarControl();
             this.navBarGroup1 = new DevExpress.XtraNavBar.NavBarGroup();
             this.navPriceChange = new DevExpress.XtraNavBar.NavBarItem();
-            this.navBarItem4 = new DevExpress.XtraNavBar.NavBarItem();
-            this.navBarItem5 = new DevExpress.XtraNavBar.NavBarItem();
+            this.navRelief = new DevExpress.XtraNavBar.NavBarItem();
+            this.navDayEnd = new DevExpress.XtraNavBar.NavBarItem();
             this.NavBarCode = new DevExpress.XtraNavBar.NavBarItem();
             this.navParmSale = new DevExpress.XtraNavBar.NavBarItem();
             this.navBuyInfo = new DevExpress.XtraNavBar.NavBarItem();
@@ -66,7 +66,7 @@ namespace POS
             this.navChangeCent = new DevExpress.XtraNavBar.NavBarItem();
             this.navSendCard = new DevExpress.XtraNavBar.NavBarItem();
             this.navVIPFill = new DevExpress.XtraNavBar.NavBarItem();
-            this.navBarItem2 = new DevExpress.XtraNavBar.NavBarItem();
+            this.navVIPFillRecord = new DevExpress.XtraNavBar.NavBarItem();
             this.navBirthdayReminder = new DevExpress.XtraNavBar.NavBarItem();
             this.nvVIPInfoQuery = new DevExpress.XtraNavBar.NavBarItem();
             this.navBarVipCentQuery = new DevExpress.XtraNavBar.NavBarItem();
@@ -89,7 +89,7 @@ namespace POS
             this.navEmpInfo = new DevExpress.XtraNavBar.NavBarItem();
             this.navReliefReport = new DevExpress.XtraNavBar.NavBarItem();
             this.nvGoodsAnalyseEx = new DevExpress.XtraNavBar.NavBarItem();
-            this.navBarItem3 = new DevExpress.XtraNavBar.NavBarItem();
+            this.navPromSaleReport = new DevExpress.XtraNavBar.NavBarItem();
             this.navBarGoodsDiversity = new DevExpress.XtraNavBar.NavBarItem();
             this.navStockRptAge = new DevExpress.XtraNavBar.NavBarItem();
             this.navProfitLoss = new DevExpress.XtraNavBar.NavBarItem();
@@ -251,11 +251,11 @@ namespace POS
             this.navUpReport,
             this.navDownReport,
             this.navBarItem1,
-            this.navBarItem2,
+            this.navVIPFillRecord,
             this.navPriceChange,
             this.navParmSale,
             this.nvGoodsAnalyseEx,
-            this.navBarItem3,
+            this.navPromSaleReport,
             this.navBuyInfo,
             this.navcbSell,
             this.navBuyInfoRpt,
@@ -284,8 +284,8 @@ namespace POS
             this.navCostPriceDetail,
             this.navShopExchageGoods,
             this.navReliefReport,
-            this.navBarItem4,
-            this.navBarItem5,
+            this.navRelief,
+            this.navDayEnd,
             this.BarItmBackInput,
             this.navChangeVipTypeCent});
             this.navBar.Location = new global::System.Drawing.Point(0, 24);
@@ -305,8 +305,8 @@ namespace POS
             this.navBarGroup1.ItemLinks.AddRange(new DevExpress.XtraNavBar.NavBarItemLink[] {
             new DevExpress.XtraNavBar.NavBarItemLink(this.NavPos),
             new DevExpress.XtraNavBar.NavBarItemLink(this.navPriceChange),
-            new DevExpress.XtraNavBar.NavBarItemLink(this.navBarItem4),
-            new DevExpress.XtraNavBar.NavBarItemLink(this.navBarItem5),
+            new DevExpress.XtraNavBar.NavBarItemLink(this.navRelief),
+            new DevExpress.XtraNavBar.NavBarItemLink(this.navDayEnd),
             new DevExpress.XtraNavBar.NavBarItemLink(this.NavBarCode),
             new DevExpress.XtraNavBar.NavBarItemLink(this.navParmSale),
             new DevExpress.XtraNavBar.NavBarItemLink(this.navBuyInfo),
@@ -325,19 +325,19 @@ namespace POS
             this.navPriceChange.SmallImage = global::POS.Properties.Resources.navAttemperReport_SmallImage;
             this.navPriceChange.LinkClicked += new DevExpress.XtraNavBar.NavBarLinkEventHandler(this.navPriceChange_LinkClicked);
             // 
-            // navBarItem4
+            // navRelief
             // 
-            this.navBarItem4.Caption = "员工换班";
-            this.navBarItem4.Name = "navBarItem4";
-            this.navBarItem4.SmallImage = global::POS.Properties.Resources.navAttemperReport_SmallImage;
-            this.navBarItem4.LinkClicked += new DevExpress.XtraNavBar.NavBarLinkEventHandler(this.navBarItem4_LinkClicked);
+            this.navRelief.Caption = "员工换班";
+            this.navRelief.Name = "navBarItem4";
+            this.navRelief.SmallImage = global::POS.Properties.Resources.navAttemperReport_SmallImage;
+            this.navRelief.LinkClicked += new DevExpress.XtraNavBar.NavBarLinkEventHandler(this.navRelief_LinkClicked);
             // 
-            // navBarItem5
+            // navDayEnd
             // 
-            this.navBarItem5.Caption = "日结终算";
-            this.navBarItem5.Name = "navBarItem5";
-            this.navBarItem5.SmallImage = global::POS.Properties.Resources.navAttemperReport_SmallImage;
-            this.navBarItem5.LinkClicked += new DevExpress.XtraNavBar.NavBarLinkEventHandler(this.navBarItem5_LinkClicked_1);
+            this.navDayEnd.Caption = "日结终算";
+            this.navDayEnd.Name = "navBarItem5";
+            this.navDayEnd.SmallImage = global::POS.Properties.Resources.navAttemperReport_SmallImage;
+            this.navDayEnd.LinkClicked += new DevExpress.XtraNavBar.NavBarLinkEventHandler(this.navDayEnd_LinkClicked);
             // 
             // NavBarCode
             // 
@@ -369,7 +369,7 @@ namespace POS
             this.navBuyInfoRpt.LargeImage = global::POS.Properties.Resources.navAttemperReport_SmallImage;
             this.navBuyInfoRpt.Name = "navBuyInfoRpt";
             this.navBuyInfoRpt.SmallImage = global::POS.Properties.Resources.navAttemperReport_SmallImage;
-            this.navBuyInfoRpt.LinkClicked += new DevExpress.XtraNavBar.NavBarLinkEventHandler(this.navBarItem5_LinkClicked);
+            this.navBuyInfoRpt.LinkClicked += new DevExpress.XtraNavBar.NavBarLinkEventHandler(this.navBuyInfoRpt_LinkClicked);
             // 
             // NavPayInInfo
             // 
@@ -665,7 +665,7 @@ namespace POS
             new DevExpress.XtraNavBar.NavBarItemLink(this.navChangeVipTypeCent),
             new DevExpress.XtraNavBar.NavBarItemLink(this.navSendCard),
             new DevExpress.XtraNavBar.NavBarItemLink(this.navVIPFill),
-            new DevExpress.XtraNavBar.NavBarItemLink(this.navBarItem2),
+            new DevExpress.XtraNavBar.NavBarItemLink(this.navVIPFillRecord),
             new DevExpress.XtraNavBar.NavBarItemLink(this.navBirthdayReminder),
             new DevExpress.XtraNavBar.NavBarItemLink(this.nvVIPInfoQuery),
             new DevExpress.XtraNavBar.NavBarItemLink(this.navBarVipCentQuery),
@@ -729,13 +729,13 @@ namespace POS
             this.navVIPFill.SmallImage = ((System.Drawing.Image)(resources.GetObject("navVIPFill.SmallImage")));
             this.navVIPFill.LinkClicked += new DevExpress.XtraNavBar.NavBarLinkEventHandler(this.navVIPFill_LinkClicked);
             // 
-            // navBarItem2
+            // navVIPFillRecord
             // 
-            this.navBarItem2.Caption = "充值卡报表";
-            this.navBarItem2.LargeImage = global::POS.Properties.Resources.navAttemperReport_SmallImage;
-            this.navBarItem2.Name = "navBarItem2";
-            this.navBarItem2.SmallImage = global::POS.Properties.Resources.navAttemperReport_SmallImage;
-            this.navBarItem2.LinkClicked += new DevExpress.XtraNavBar.NavBarLinkEventHandler(this.navBarItem2_LinkClicked);
+            this.navVIPFillRecord.Caption = "充值卡报表";
+            this.navVIPFillRecord.LargeImage = global::POS.Properties.Resources.navAttemperReport_SmallImage;
+            this.navVIPFillRecord.Name = "navBarItem2";
+            this.navVIPFillRecord.SmallImage = global::POS.Properties.Resources.navAttemperReport_SmallImage;
+            this.navVIPFillRecord.LinkClicked += new DevExpress.XtraNavBar.NavBarLinkEventHandler(this.navVIPFillRecord_LinkClicked);
             // 
             // navBirthdayReminder
             // 
@@ -823,7 +823,7 @@ namespace POS
             new DevExpress.XtraNavBar.NavBarItemLink(this.navEmpInfo),
             new DevExpress.XtraNavBar.NavBarItemLink(this.navReliefReport),
             new DevExpress.XtraNavBar.NavBarItemLink(this.nvGoodsAnalyseEx),
-            new DevExpress.XtraNavBar.NavBarItemLink(this.navBarItem3),
+            new DevExpress.XtraNavBar.NavBarItemLink(this.navPromSaleReport),
             new DevExpress.XtraNavBar.NavBarItemLink(this.navBarGoodsDiversity),
             new DevExpress.XtraNavBar.NavBarItemLink(this.navStockRptAge),
             new DevExpress.XtraNavBar.NavBarItemLink(this.navProfitLoss),
@@ -936,13 +936,13 @@ namespace POS
             this.nvGoodsAnalyseEx.SmallImage = global::POS.Properties.Resources.navAttemperReport_SmallImage;
             this.nvGoodsAnalyseEx.LinkClicked += new DevExpress.XtraNavBar.NavBarLinkEventHandler(this.nvGoodsAnalyseEx_LinkClicked);
             // 
-            // navBarItem3
+            // navPromSaleReport
             // 
-            this.navBarItem3.Caption = "货品促销情况表";
-            this.navBarItem3.LargeImage = global::POS.Properties.Resources.navAttemperReport_SmallImage;
-            this.navBarItem3.Name = "navBarItem3";
-            this.navBarItem3.SmallImage = global::POS.Properties.Resources.navAttemperReport_SmallImage;
-            this.navBarItem3.LinkClicked += new DevExpress.XtraNavBar.NavBarLinkEventHandler(this.navBarItem3_LinkClicked);
+            this.navPromSaleReport.Caption = "货品促销情况表";
+            this.navPromSaleReport.LargeImage = global::POS.Properties.Resources.navAttemperReport_SmallImage;
+            this.navPromSaleReport.Name = "navBarItem3";
+            this.navPromSaleReport.SmallImage = global::POS.Properties.Resources.navAttemperReport_SmallImage;
+            this.navPromSaleReport.LinkClicked += new DevExpress.XtraNavBar.NavBarLinkEventHandler(this.navPromSaleReport_LinkClicked);
             // 
             // navBarGoodsDiversity
             // 

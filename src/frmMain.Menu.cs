@@ -835,7 +835,7 @@ namespace POS
             form.Dispose();
         }
 
-        private void navBarItem2_LinkClicked(object sender, DevExpress.XtraNavBar.NavBarLinkEventArgs e)
+        private void navVIPFillRecord_LinkClicked(object sender, DevExpress.XtraNavBar.NavBarLinkEventArgs e)
         {
             SysClass sys = new SysClass();
             if (!sys.GetRight(SysVar.sUID, "FVIPFillRecord"))

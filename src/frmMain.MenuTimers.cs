@@ -42,7 +42,7 @@ namespace POS
 			}
 		}
 
-		private void navBarItem3_LinkClicked(object sender, NavBarLinkEventArgs e)
+		private void navPromSaleReport_LinkClicked(object sender, NavBarLinkEventArgs e)
 		{
 			SysClass sys = new SysClass();
 			if (!sys.GetRight(SysVar.sUID, "FPromSaleInfo"))
@@ -281,7 +281,7 @@ namespace POS
 
 		}
 
-		private void navBarItem5_LinkClicked(object sender, NavBarLinkEventArgs e)
+		private void navBuyInfoRpt_LinkClicked(object sender, NavBarLinkEventArgs e)
 		{
 			SysClass sys = new SysClass();
 			if (!sys.GetRight(SysVar.sUID, "FBuyInfoRpt"))

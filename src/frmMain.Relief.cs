@@ -94,13 +94,13 @@ namespace POS
 			return value == null ? "" : value.Replace("'", "''");
 		}
 
-		private void navBarItem4_LinkClicked(object sender, DevExpress.XtraNavBar.NavBarLinkEventArgs e)
+		private void navRelief_LinkClicked(object sender, DevExpress.XtraNavBar.NavBarLinkEventArgs e)
 		{
 			Relief();
 		}
 		#endregion
 
-		private void navBarItem5_LinkClicked_1(object sender, DevExpress.XtraNavBar.NavBarLinkEventArgs e)
+		private void navDayEnd_LinkClicked(object sender, DevExpress.XtraNavBar.NavBarLinkEventArgs e)
 		{
 			DayEnd();
 		}

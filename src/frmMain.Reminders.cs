@@ -535,13 +535,13 @@ namespace POS
         private DevExpress.XtraNavBar.NavBarItem navDownReport;
         public DevExpress.XtraEditors.ImageListBoxControl lbStandBy;
         private DevExpress.XtraNavBar.NavBarItem navBarItem1;
-        private DevExpress.XtraNavBar.NavBarItem navBarItem2;
+        private DevExpress.XtraNavBar.NavBarItem navVIPFillRecord;
         private DevExpress.XtraNavBar.NavBarItem navPriceChange;
         private DevExpress.XtraNavBar.NavBarItem navParmSale;
         private DevExpress.XtraEditors.SimpleButton btnMsg;
         private uDateControl.uDate uDate1;
         private DevExpress.XtraNavBar.NavBarItem nvGoodsAnalyseEx;
-        private DevExpress.XtraNavBar.NavBarItem navBarItem3;
+        private DevExpress.XtraNavBar.NavBarItem navPromSaleReport;
         private DevExpress.XtraNavBar.NavBarItem navBuyInfo;
         private System.Windows.Forms.Timer timerDog;
         private DevExpress.XtraNavBar.NavBarItem navcbSell;
@@ -591,8 +591,8 @@ namespace POS
         private DevExpress.XtraNavBar.NavBarItem navCostPriceDetail;
         private DevExpress.XtraNavBar.NavBarItem navShopExchageGoods;
         private DevExpress.XtraNavBar.NavBarItem navReliefReport;
-        private DevExpress.XtraNavBar.NavBarItem navBarItem4;
-        private DevExpress.XtraNavBar.NavBarItem navBarItem5;
+        private DevExpress.XtraNavBar.NavBarItem navRelief;
+        private DevExpress.XtraNavBar.NavBarItem navDayEnd;
         private DevExpress.XtraNavBar.NavBarItem BarItmBackInput;
         private DevExpress.XtraNavBar.NavBarItem navChangeVipTypeCent;
 

@@ -354,7 +354,7 @@ namespace POS
                 navEmpInfo.Visible = false;
                 //销售折扣分析
                 nvGoodsAnalyseEx.Visible = false;
-                navBarItem3.Visible = false;
+                navPromSaleReport.Visible = false;
                 //营业员销售计划达成率
                 navTargetAnly.Visible = false;
                 navStockPay.Visible = false;
@@ -370,7 +370,7 @@ namespace POS
                     navCheckInput1.Visible = false;
                     navComCheck.Visible = false;  //盘点比较
                     navVIPFill.Visible = false;
-                    navBarItem2.Visible = false;
+                    navVIPFillRecord.Visible = false;
                 }
             }
             else

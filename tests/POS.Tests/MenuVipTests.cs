@@ -52,9 +52,9 @@ namespace POS.Tests
         }
 
         [Theory]
-        [InlineData("navBarItem2_LinkClicked")]       // 充值卡报表
+        [InlineData("navVIPFillRecord_LinkClicked")]       // 充值卡报表
         [InlineData("navEmpInfo_LinkClicked")]        // 员工提成报表
-        [InlineData("navBarItem5_LinkClicked")]       // 成交指数分析
+        [InlineData("navBuyInfoRpt_LinkClicked")]       // 成交指数分析
         [InlineData("navPayInInfoReport_LinkClicked")]
         [InlineData("navPosDateEndSms_LinkClicked")]
         [InlineData("navcbSell_LinkClicked")]
@@ -64,7 +64,7 @@ namespace POS.Tests
         [InlineData("NavStorageInfo_LinkClicked")]    // 库存查询
         [InlineData("navStoreInOut_LinkClicked")]     // 仓库流水帐
         [InlineData("navReliefReport_LinkClicked")]
-        [InlineData("navBarItem3_LinkClicked")]       // 货品促销情况表
+        [InlineData("navPromSaleReport_LinkClicked")]       // 货品促销情况表
         [InlineData("navStockRptAge_LinkClicked")]
         [InlineData("navTargetAnly_LinkClicked")]
         [InlineData("navPosDelete_LinkClicked")]      // 前台作废单
