@@ -114,9 +114,9 @@ namespace POS
             this.navBarItem1 = new DevExpress.XtraNavBar.NavBarItem();
             this.barManager = new DevExpress.XtraBars.BarManager(this.components);
             this.bar1 = new DevExpress.XtraBars.Bar();
-            this.barSubItem1 = new DevExpress.XtraBars.BarSubItem();
-            this.barButtonItem10 = new DevExpress.XtraBars.BarButtonItem();
-            this.barButtonItem3 = new DevExpress.XtraBars.BarButtonItem();
+            this.barFileMenu = new DevExpress.XtraBars.BarSubItem();
+            this.barLocalSetting = new DevExpress.XtraBars.BarButtonItem();
+            this.barEmpPsw = new DevExpress.XtraBars.BarButtonItem();
             this.barMatchClient = new DevExpress.XtraBars.BarButtonItem();
             this.barShop = new DevExpress.XtraBars.BarButtonItem();
             this.barBtnItmFlag = new DevExpress.XtraBars.BarButtonItem();
@@ -125,10 +125,10 @@ namespace POS
             this.barStorage = new DevExpress.XtraBars.BarButtonItem();
             this.btnDepartment = new DevExpress.XtraBars.BarButtonItem();
             this.btnEmployee = new DevExpress.XtraBars.BarButtonItem();
-            this.barButtonItem4 = new DevExpress.XtraBars.BarButtonItem();
-            this.barSubItem2 = new DevExpress.XtraBars.BarSubItem();
-            this.barButtonItem2 = new DevExpress.XtraBars.BarButtonItem();
-            this.barButtonItem1 = new DevExpress.XtraBars.BarButtonItem();
+            this.barExit = new DevExpress.XtraBars.BarButtonItem();
+            this.barHelpMenu = new DevExpress.XtraBars.BarSubItem();
+            this.barHelpTopics = new DevExpress.XtraBars.BarButtonItem();
+            this.barAbout = new DevExpress.XtraBars.BarButtonItem();
             this.iPaintStyle = new DevExpress.XtraBars.BarSubItem();
             this.bar3 = new DevExpress.XtraBars.Bar();
             this.barStaticItem1 = new DevExpress.XtraBars.BarStaticItem();
@@ -1146,14 +1146,14 @@ namespace POS
             this.brShop,
             this.brTag,
             this.brUser,
-            this.barSubItem1,
+            this.barFileMenu,
             this.brDate,
             this.brStatus,
-            this.barSubItem2,
-            this.barButtonItem1,
-            this.barButtonItem2,
-            this.barButtonItem3,
-            this.barButtonItem4,
+            this.barHelpMenu,
+            this.barAbout,
+            this.barHelpTopics,
+            this.barEmpPsw,
+            this.barExit,
             this.barUserManage,
             this.barButtonItem5,
             this.barGroupManage,
@@ -1166,7 +1166,7 @@ namespace POS
             this.barMatchClient,
             this.barShop,
             this.barButtonItem9,
-            this.barButtonItem10,
+            this.barLocalSetting,
             this.barButtonItem11,
             this.barButtonItem12,
             this.barBtnItmFlag,
@@ -1184,20 +1184,20 @@ namespace POS
             this.bar1.DockRow = 0;
             this.bar1.DockStyle = DevExpress.XtraBars.BarDockStyle.Top;
             this.bar1.LinksPersistInfo.AddRange(new DevExpress.XtraBars.LinkPersistInfo[] {
-            new DevExpress.XtraBars.LinkPersistInfo(this.barSubItem1),
-            new DevExpress.XtraBars.LinkPersistInfo(this.barSubItem2),
+            new DevExpress.XtraBars.LinkPersistInfo(this.barFileMenu),
+            new DevExpress.XtraBars.LinkPersistInfo(this.barHelpMenu),
             new DevExpress.XtraBars.LinkPersistInfo(this.iPaintStyle)});
             this.bar1.OptionsBar.MultiLine = true;
             this.bar1.OptionsBar.UseWholeRow = true;
             this.bar1.Text = "菜单栏";
             // 
-            // barSubItem1
+            // barFileMenu
             // 
-            this.barSubItem1.Caption = "文件(&F)";
-            this.barSubItem1.Id = 4;
-            this.barSubItem1.LinksPersistInfo.AddRange(new DevExpress.XtraBars.LinkPersistInfo[] {
-            new DevExpress.XtraBars.LinkPersistInfo(this.barButtonItem10),
-            new DevExpress.XtraBars.LinkPersistInfo(this.barButtonItem3),
+            this.barFileMenu.Caption = "文件(&F)";
+            this.barFileMenu.Id = 4;
+            this.barFileMenu.LinksPersistInfo.AddRange(new DevExpress.XtraBars.LinkPersistInfo[] {
+            new DevExpress.XtraBars.LinkPersistInfo(this.barLocalSetting),
+            new DevExpress.XtraBars.LinkPersistInfo(this.barEmpPsw),
             new DevExpress.XtraBars.LinkPersistInfo(this.barMatchClient, true),
             new DevExpress.XtraBars.LinkPersistInfo(this.barShop),
             new DevExpress.XtraBars.LinkPersistInfo(this.barBtnItmFlag),
@@ -1206,22 +1206,22 @@ namespace POS
             new DevExpress.XtraBars.LinkPersistInfo(this.barStorage, true),
             new DevExpress.XtraBars.LinkPersistInfo(this.btnDepartment),
             new DevExpress.XtraBars.LinkPersistInfo(this.btnEmployee),
-            new DevExpress.XtraBars.LinkPersistInfo(this.barButtonItem4, true)});
-            this.barSubItem1.Name = "barSubItem1";
+            new DevExpress.XtraBars.LinkPersistInfo(this.barExit, true)});
+            this.barFileMenu.Name = "barSubItem1";
             // 
-            // barButtonItem10
+            // barLocalSetting
             // 
-            this.barButtonItem10.Caption = "本地参数设置";
-            this.barButtonItem10.Id = 29;
-            this.barButtonItem10.Name = "barButtonItem10";
-            this.barButtonItem10.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.barButtonItem10_ItemClick);
+            this.barLocalSetting.Caption = "本地参数设置";
+            this.barLocalSetting.Id = 29;
+            this.barLocalSetting.Name = "barButtonItem10";
+            this.barLocalSetting.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.barLocalSetting_ItemClick);
             // 
-            // barButtonItem3
+            // barEmpPsw
             // 
-            this.barButtonItem3.Caption = "修改密码";
-            this.barButtonItem3.Id = 15;
-            this.barButtonItem3.Name = "barButtonItem3";
-            this.barButtonItem3.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.barButtonItem3_ItemClick);
+            this.barEmpPsw.Caption = "修改密码";
+            this.barEmpPsw.Id = 15;
+            this.barEmpPsw.Name = "barButtonItem3";
+            this.barEmpPsw.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.barEmpPsw_ItemClick);
             // 
             // barMatchClient
             // 
@@ -1279,35 +1279,35 @@ namespace POS
             this.btnEmployee.Name = "btnEmployee";
             this.btnEmployee.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.btnEmployee_ItemClick);
             // 
-            // barButtonItem4
+            // barExit
             // 
-            this.barButtonItem4.Caption = "退出系统(&X)";
-            this.barButtonItem4.Id = 16;
-            this.barButtonItem4.Name = "barButtonItem4";
-            this.barButtonItem4.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.barButtonItem4_ItemClick);
+            this.barExit.Caption = "退出系统(&X)";
+            this.barExit.Id = 16;
+            this.barExit.Name = "barButtonItem4";
+            this.barExit.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.barExit_ItemClick);
             // 
-            // barSubItem2
+            // barHelpMenu
             // 
-            this.barSubItem2.Caption = "帮助(&H)";
-            this.barSubItem2.Id = 12;
-            this.barSubItem2.LinksPersistInfo.AddRange(new DevExpress.XtraBars.LinkPersistInfo[] {
-            new DevExpress.XtraBars.LinkPersistInfo(this.barButtonItem2),
-            new DevExpress.XtraBars.LinkPersistInfo(this.barButtonItem1, true)});
-            this.barSubItem2.Name = "barSubItem2";
+            this.barHelpMenu.Caption = "帮助(&H)";
+            this.barHelpMenu.Id = 12;
+            this.barHelpMenu.LinksPersistInfo.AddRange(new DevExpress.XtraBars.LinkPersistInfo[] {
+            new DevExpress.XtraBars.LinkPersistInfo(this.barHelpTopics),
+            new DevExpress.XtraBars.LinkPersistInfo(this.barAbout, true)});
+            this.barHelpMenu.Name = "barSubItem2";
             // 
-            // barButtonItem2
+            // barHelpTopics
             // 
-            this.barButtonItem2.Caption = "帮助主题(&H)";
-            this.barButtonItem2.Id = 14;
-            this.barButtonItem2.Name = "barButtonItem2";
-            this.barButtonItem2.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.barButtonItem2_ItemClick);
+            this.barHelpTopics.Caption = "帮助主题(&H)";
+            this.barHelpTopics.Id = 14;
+            this.barHelpTopics.Name = "barButtonItem2";
+            this.barHelpTopics.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.barHelpTopics_ItemClick);
             // 
-            // barButtonItem1
+            // barAbout
             // 
-            this.barButtonItem1.Caption = "关于(&A)......";
-            this.barButtonItem1.Id = 13;
-            this.barButtonItem1.Name = "barButtonItem1";
-            this.barButtonItem1.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.barButtonItem1_ItemClick);
+            this.barAbout.Caption = "关于(&A)......";
+            this.barAbout.Id = 13;
+            this.barAbout.Name = "barButtonItem1";
+            this.barAbout.ItemClick += new DevExpress.XtraBars.ItemClickEventHandler(this.barAbout_ItemClick);
             // 
             // iPaintStyle
             // 

@@ -681,7 +681,7 @@ namespace POS
             form.Dispose();
         }
 
-        private void barButtonItem1_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
+        private void barAbout_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
             navAbout_LinkClicked(null, null);
         }
@@ -709,7 +709,7 @@ namespace POS
         /// This toolbar button blocks offline use before opening the operator password form. The
         /// nav entry navEmpPsw calls EditEmpPsw with no connection check.
         /// </summary>
-        private void barButtonItem3_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
+        private void barEmpPsw_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
             if (SysVar.iConnect == 1)
             {
@@ -719,7 +719,7 @@ namespace POS
             EditEmpPsw();
         }
 
-        private void barButtonItem4_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
+        private void barExit_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
             this.Close();
         }

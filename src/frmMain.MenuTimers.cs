@@ -311,7 +311,7 @@ namespace POS
 			}
 		}
 
-		private void barButtonItem2_ItemClick(object sender, ItemClickEventArgs e)
+		private void barHelpTopics_ItemClick(object sender, ItemClickEventArgs e)
 		{
 			// The help file is looked up by relative path, so it resolves against the current
 			// working directory.
@@ -577,7 +577,7 @@ namespace POS
 		/// <summary>
 		/// Uses the same FPosSysSet right and form as navBarLocalSetting.
 		/// </summary>
-		private void barButtonItem10_ItemClick(object sender, ItemClickEventArgs e)
+		private void barLocalSetting_ItemClick(object sender, ItemClickEventArgs e)
 		{
 			SysClass sys = new SysClass();
 			if (!sys.GetRight(SysVar.sUID, "FPosSysSet"))

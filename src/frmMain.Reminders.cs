@@ -471,7 +471,7 @@ namespace POS
         private System.Windows.Forms.Panel panel1;
         private DevExpress.XtraEditors.SimpleButton simpleButton1;
         private System.Windows.Forms.Label label1;
-        private DevExpress.XtraBars.BarSubItem barSubItem1;
+        private DevExpress.XtraBars.BarSubItem barFileMenu;
         private DevExpress.XtraNavBar.NavBarItem NavStorageInfo;
         private DevExpress.XtraNavBar.NavBarItem NavBarCode;
         private System.Windows.Forms.ImageList imageList;
@@ -517,13 +517,13 @@ namespace POS
         private DevExpress.XtraNavBar.NavBarItem navDayInOut;
         private DevExpress.XtraNavBar.NavBarItem navUpData;
         private DevExpress.XtraBars.BarStaticItem brStatus;
-        private DevExpress.XtraBars.BarSubItem barSubItem2;
-        private DevExpress.XtraBars.BarButtonItem barButtonItem2;
-        private DevExpress.XtraBars.BarButtonItem barButtonItem1;
+        private DevExpress.XtraBars.BarSubItem barHelpMenu;
+        private DevExpress.XtraBars.BarButtonItem barHelpTopics;
+        private DevExpress.XtraBars.BarButtonItem barAbout;
         private DevExpress.XtraNavBar.NavBarItem navDownData;
         private DevExpress.XtraNavBar.NavBarItem navEmpInfo;
-        private DevExpress.XtraBars.BarButtonItem barButtonItem3;
-        private DevExpress.XtraBars.BarButtonItem barButtonItem4;
+        private DevExpress.XtraBars.BarButtonItem barEmpPsw;
+        private DevExpress.XtraBars.BarButtonItem barExit;
         private DevExpress.LookAndFeel.DefaultLookAndFeel defaultLookAndFeel;
         private DevExpress.XtraNavBar.NavBarItem navVIPFill;
         private DevExpress.XtraNavBar.NavBarGroup navStock;
@@ -568,7 +568,7 @@ namespace POS
         private DevExpress.XtraBars.BarButtonItem barMatchClient;
         private DevExpress.XtraBars.BarButtonItem barShop;
         private DevExpress.XtraBars.BarButtonItem barButtonItem8;
-        private DevExpress.XtraBars.BarButtonItem barButtonItem10;
+        private DevExpress.XtraBars.BarButtonItem barLocalSetting;
         private DevExpress.XtraBars.BarButtonItem barButtonItem9;
         private DevExpress.XtraNavBar.NavBarItem barMatchAccount;
         private DevExpress.XtraBars.BarButtonItem barButtonItem11;

@@ -264,11 +264,11 @@ namespace POS.Tests
             Assert.Empty(Run(() => Ui.Call(f, "simpleButton1_Click", null, null)));
             Assert.NotEqual(0, Ui.Get<ImageListBoxControl>(f, "lbStandBy").Items.Count);
             Assert.Contains("frmHelpMe", Run(() => Ui.Key(f, Keys.F1)));
-            Run(() => Ui.Call(f, "barButtonItem2_ItemClick", null, null));
+            Run(() => Ui.Call(f, "barHelpTopics_ItemClick", null, null));
 
             Assert.Contains("真的退出本系统吗？", Run(() => Ui.Call(f, "NavExit_LinkClicked", null, null), Ui.No));
             Assert.True(f.Visible);
-            Run(() => Ui.Call(f, "barButtonItem4_ItemClick", null, null), Ui.Yes);
+            Run(() => Ui.Call(f, "barExit_ItemClick", null, null), Ui.Yes);
             Assert.True(f.IsDisposed || !f.Visible);
             f.Dispose();
         }
