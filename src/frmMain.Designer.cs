@@ -153,14 +153,14 @@ namespace POS
             this.imageList = new System.Windows.Forms.ImageList(this.components);
             this.meNotify = new DevExpress.XtraEditors.MemoEdit();
             this.panel1 = new System.Windows.Forms.Panel();
-            this.label1 = new System.Windows.Forms.Label();
-            this.simpleButton1 = new DevExpress.XtraEditors.SimpleButton();
+            this.lblStandBy = new System.Windows.Forms.Label();
+            this.btnRefreshStandBy = new DevExpress.XtraEditors.SimpleButton();
             this.panelControl1 = new DevExpress.XtraEditors.PanelControl();
             this.LinkEditRefersh = new DevExpress.XtraEditors.HyperLinkEdit();
             this.linkMessage = new DevExpress.XtraEditors.HyperLinkEdit();
             this.uDate1 = new uDateControl.uDate();
             this.btnMsg = new DevExpress.XtraEditors.SimpleButton();
-            this.label2 = new System.Windows.Forms.Label();
+            this.lblNotify = new System.Windows.Forms.Label();
             this.defaultLookAndFeel = new DevExpress.LookAndFeel.DefaultLookAndFeel(this.components);
             this.timerDog = new System.Windows.Forms.Timer(this.components);
             this.tmMsg = new System.Windows.Forms.Timer(this.components);
@@ -1459,34 +1459,34 @@ namespace POS
             // 
             this.panel1.BackColor = global::System.Drawing.Color.Transparent;
             this.panel1.BackgroundImageLayout = global::System.Windows.Forms.ImageLayout.Stretch;
-            this.panel1.Controls.Add(this.label1);
-            this.panel1.Controls.Add(this.simpleButton1);
+            this.panel1.Controls.Add(this.lblStandBy);
+            this.panel1.Controls.Add(this.btnRefreshStandBy);
             this.panel1.Dock = global::System.Windows.Forms.DockStyle.Top;
             this.panel1.Location = new global::System.Drawing.Point(160, 24);
             this.panel1.Name = "panel1";
             this.panel1.Size = new global::System.Drawing.Size(693, 30);
             this.panel1.TabIndex = 6;
             // 
-            // label1
+            // lblStandBy
             // 
-            this.label1.AutoSize = true;
-            this.label1.BackColor = global::System.Drawing.Color.Transparent;
-            this.label1.Location = new global::System.Drawing.Point(7, 7);
-            this.label1.Name = "label1";
-            this.label1.Size = new global::System.Drawing.Size(59, 12);
-            this.label1.TabIndex = 1;
-            this.label1.Text = "待办事项:";
+            this.lblStandBy.AutoSize = true;
+            this.lblStandBy.BackColor = global::System.Drawing.Color.Transparent;
+            this.lblStandBy.Location = new global::System.Drawing.Point(7, 7);
+            this.lblStandBy.Name = "label1";
+            this.lblStandBy.Size = new global::System.Drawing.Size(59, 12);
+            this.lblStandBy.TabIndex = 1;
+            this.lblStandBy.Text = "待办事项:";
             // 
-            // simpleButton1
+            // btnRefreshStandBy
             // 
-            this.simpleButton1.Appearance.Font = new global::System.Drawing.Font("Tahoma", 8.25F, global::System.Drawing.FontStyle.Regular, global::System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.simpleButton1.Appearance.Options.UseFont = true;
-            this.simpleButton1.Location = new global::System.Drawing.Point(72, 3);
-            this.simpleButton1.Name = "simpleButton1";
-            this.simpleButton1.Size = new global::System.Drawing.Size(64, 23);
-            this.simpleButton1.TabIndex = 0;
-            this.simpleButton1.Text = "刷新(&R)";
-            this.simpleButton1.Click += new global::System.EventHandler(this.simpleButton1_Click);
+            this.btnRefreshStandBy.Appearance.Font = new global::System.Drawing.Font("Tahoma", 8.25F, global::System.Drawing.FontStyle.Regular, global::System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.btnRefreshStandBy.Appearance.Options.UseFont = true;
+            this.btnRefreshStandBy.Location = new global::System.Drawing.Point(72, 3);
+            this.btnRefreshStandBy.Name = "simpleButton1";
+            this.btnRefreshStandBy.Size = new global::System.Drawing.Size(64, 23);
+            this.btnRefreshStandBy.TabIndex = 0;
+            this.btnRefreshStandBy.Text = "刷新(&R)";
+            this.btnRefreshStandBy.Click += new global::System.EventHandler(this.btnRefreshStandBy_Click);
             // 
             // panelControl1
             // 
@@ -1496,7 +1496,7 @@ namespace POS
             this.panelControl1.Controls.Add(this.linkMessage);
             this.panelControl1.Controls.Add(this.uDate1);
             this.panelControl1.Controls.Add(this.btnMsg);
-            this.panelControl1.Controls.Add(this.label2);
+            this.panelControl1.Controls.Add(this.lblNotify);
             this.panelControl1.Dock = global::System.Windows.Forms.DockStyle.Top;
             this.panelControl1.Location = new global::System.Drawing.Point(160, 267);
             this.panelControl1.Name = "panelControl1";
@@ -1547,15 +1547,15 @@ namespace POS
             this.btnMsg.Text = "刷新";
             this.btnMsg.Click += new global::System.EventHandler(this.btnMsg_Click);
             // 
-            // label2
+            // lblNotify
             // 
-            this.label2.AutoSize = true;
-            this.label2.BackColor = global::System.Drawing.Color.Transparent;
-            this.label2.Location = new global::System.Drawing.Point(8, 8);
-            this.label2.Name = "label2";
-            this.label2.Size = new global::System.Drawing.Size(59, 12);
-            this.label2.TabIndex = 0;
-            this.label2.Text = "今日通告:";
+            this.lblNotify.AutoSize = true;
+            this.lblNotify.BackColor = global::System.Drawing.Color.Transparent;
+            this.lblNotify.Location = new global::System.Drawing.Point(8, 8);
+            this.lblNotify.Name = "label2";
+            this.lblNotify.Size = new global::System.Drawing.Size(59, 12);
+            this.lblNotify.TabIndex = 0;
+            this.lblNotify.Text = "今日通告:";
             // 
             // defaultLookAndFeel
             // 

@@ -469,8 +469,8 @@ namespace POS
 
         private DevExpress.XtraEditors.MemoEdit meNotify;
         private System.Windows.Forms.Panel panel1;
-        private DevExpress.XtraEditors.SimpleButton simpleButton1;
-        private System.Windows.Forms.Label label1;
+        private DevExpress.XtraEditors.SimpleButton btnRefreshStandBy;
+        private System.Windows.Forms.Label lblStandBy;
         private DevExpress.XtraBars.BarSubItem barFileMenu;
         private DevExpress.XtraNavBar.NavBarItem NavStorageInfo;
         private DevExpress.XtraNavBar.NavBarItem NavBarCode;
@@ -480,7 +480,7 @@ namespace POS
         private DevExpress.XtraNavBar.NavBarItem NavReLogin;
         private DevExpress.XtraNavBar.NavBarItem NavExit;
         private DevExpress.XtraEditors.PanelControl panelControl1;
-        private System.Windows.Forms.Label label2;
+        private System.Windows.Forms.Label lblNotify;
         private DevExpress.XtraNavBar.NavBarControl navBar;
         private DevExpress.XtraBars.BarStaticItem brDate;
         private DevExpress.XtraNavBar.NavBarItem navOtherAccept;

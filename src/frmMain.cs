@@ -667,7 +667,7 @@ namespace POS
             f.Dispose();
         }
 
-        private void simpleButton1_Click(object sender, System.EventArgs e)
+        private void btnRefreshStandBy_Click(object sender, System.EventArgs e)
         {
             SysClass psys = new SysClass();
             // The progress form is shown and painted with Update before SynData2 blocks the UI

@@ -261,7 +261,7 @@ namespace POS.Tests
         {
             frmMain f = Open();
             Ui.Get<ImageListBoxControl>(f, "lbStandBy").Items.Clear();
-            Assert.Empty(Run(() => Ui.Call(f, "simpleButton1_Click", null, null)));
+            Assert.Empty(Run(() => Ui.Call(f, "btnRefreshStandBy_Click", null, null)));
             Assert.NotEqual(0, Ui.Get<ImageListBoxControl>(f, "lbStandBy").Items.Count);
             Assert.Contains("frmHelpMe", Run(() => Ui.Key(f, Keys.F1)));
             Run(() => Ui.Call(f, "barHelpTopics_ItemClick", null, null));
