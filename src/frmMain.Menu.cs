@@ -554,8 +554,8 @@ namespace POS
             // shop. This lookup runs before the right check, so even users without FCheckBegEnd
             // see the not-started message.
             string strSql = "select * from t_LockCheck where F_ShopNum = '" + (SysVar.sShopID ?? "").Replace("'", "''") + "'";
-            POS.Class.Base baseClass = new POS.Class.Base();
-            DataSet ds = baseClass.GetDs(strSql);
+            POS.Class.Base myBase = new POS.Class.Base();
+            DataSet ds = myBase.GetDs(strSql);
             if (ds.Tables[0].Rows.Count == 0)
             {
                 POS.Class.BaseClass.YcMsg("未设定开始盘点状态！");

@@ -26,11 +26,11 @@ namespace POS
                     // shop, tag and calendar day as the server check above.
                     StrSql = "Select * from t_ShopInitHistory Where IsInit=-1 and F_ShopNum = '" + SqlText(SysVar.sShopID) + "'" + " and F_Tag = '" + SqlText(SysVar.sTag) + "' and year(F_Date) = " + dt.Year.ToString() + " and month(F_Date) = " + dt.Month.ToString() + " and day(F_Date) = " + dt.Day.ToString();
 
-                    System.Data.DataSet _DataSet;
-                    _DataSet = PosData.GetLocalDataSet(StrSql);
-                    if (_DataSet.Tables[0].Rows.Count > 0)
+                    System.Data.DataSet dsHistory;
+                    dsHistory = PosData.GetLocalDataSet(StrSql);
+                    if (dsHistory.Tables[0].Rows.Count > 0)
                     {
-                        System.Data.DataRow dr = _DataSet.Tables[0].Rows[0];
+                        System.Data.DataRow dr = dsHistory.Tables[0].Rows[0];
                         // Copies the local history row to the server's t_ShopInit so the date
                         // check passes on the next handover; F_Money is written unquoted, so it
                         // must hold a plain number.

@@ -291,13 +291,13 @@ namespace POS
             strStartDay = strStMonth + strStDay;
 
             strLastYear = POS.Class.SysVar.GetDateTime().AddDays(iDayOfPre).ToString("yyyy");
-            strStMonth = POS.Class.SysVar.GetDateTime().AddDays(iDayOfPre).ToString("MM");
-            strStDay = POS.Class.SysVar.GetDateTime().AddDays(iDayOfPre).ToString("dd");
-            strLastDay = strStMonth + strStDay;
+            strEdMonth = POS.Class.SysVar.GetDateTime().AddDays(iDayOfPre).ToString("MM");
+            strEdDay = POS.Class.SysVar.GetDateTime().AddDays(iDayOfPre).ToString("dd");
+            strLastDay = strEdMonth + strEdDay;
             strSysDate = POS.Class.SysVar.GetDateTime().ToShortDateString();
-            int iFlag = 0;
+            int iYearWrap = 0;
             if (strStYear != strLastYear)
-                iFlag = 1;
+                iYearWrap = 1;
 
             string strSql;
 
@@ -309,7 +309,7 @@ namespace POS
             if (strIsMatchToClient == "1" && POS.Class.SysVar.iVersionFlag != 0)
             {
                 strSql = "select count(F_VIPNum) as F_Count from V_VipInfo  as a inner join (select F_ShopNum from t_Shop where F_ShopTypeNum<>'001' and F_MClientNum in( select F_MClientNum from t_Shop where F_ShopNum='" + POS.Class.SysVar.sShopID + "')) as b  on a.F_SendShop=b.F_ShopNum where len(F_Tel)>0 ";
-                if (iFlag == 0)
+                if (iYearWrap == 0)
                 {
                     strSql = strSql + "and substring(Convert(varchar(10),F_BornDate,120),6,2)+substring(Convert(varchar (10),F_BornDate,120),9,2) >= '" + strStartDay + "' ";
                     strSql = strSql + "and substring(Convert(varchar(10),F_BornDate,120),6,2) +substring(Convert(varchar(10),F_BornDate,120),9,2) <= '" + strLastDay + "' ";
@@ -330,7 +330,7 @@ namespace POS
             else
             {
                 strSql = "select count(F_VIPNum) as F_Count from V_VipInfo  where len(F_Tel)>0 and ";
-                if (iFlag == 0)
+                if (iYearWrap == 0)
                 {
                     strSql = strSql + " substring(Convert(varchar(10),F_BornDate,120),6,2)+substring(Convert(varchar (10),F_BornDate,120),9,2) >= '" + strStartDay + "' ";
                     strSql = strSql + " and substring(Convert(varchar(10),F_BornDate,120),6,2) +substring(Convert(varchar(10),F_BornDate,120),9,2) <= '" + strLastDay + "' ";
@@ -389,23 +389,23 @@ namespace POS
             string strSql;
             DataSet dsSql;
 
-            string kk = "";
-            kk = POS.Class.SysVar.IniReadValue("Database", "VIPCent", POS.Class.SysVar.sPath + "Set.INI");
+            string strVIPCent = "";
+            strVIPCent = POS.Class.SysVar.IniReadValue("Database", "VIPCent", POS.Class.SysVar.sPath + "Set.INI");
             Double dVIPCent;
-            if (kk.Length == 0)
+            if (strVIPCent.Length == 0)
                 dVIPCent = 5000;
             else
-                dVIPCent = Convert.ToDouble(kk);
+                dVIPCent = Convert.ToDouble(strVIPCent);
 
-            string kkAwoke = POS.Class.SysVar.IniReadValue("Database", "VIPCentAwoke", POS.Class.SysVar.sPath + "Set.INI");
+            string strVIPCentAwoke = POS.Class.SysVar.IniReadValue("Database", "VIPCentAwoke", POS.Class.SysVar.sPath + "Set.INI");
 
-            if (kkAwoke.Length == 0)
-                kkAwoke = "0";
+            if (strVIPCentAwoke.Length == 0)
+                strVIPCentAwoke = "0";
 
-            if (kkAwoke == "0")
+            if (strVIPCentAwoke == "0")
                 return;
-            string sel = POS.Class.SysVar.IniReadValue("System","selectOneShop",POS.Class.SysVar.sPath + "Set.INI");
-            if (sel == "1" && POS.Class.SysVar.iVersionFlag != 0)
+            string strSelectOneShop = POS.Class.SysVar.IniReadValue("System","selectOneShop",POS.Class.SysVar.sPath + "Set.INI");
+            if (strSelectOneShop == "1" && POS.Class.SysVar.iVersionFlag != 0)
             {
                 strSql = "select count(*) as F_Count from V_VipInfo as a inner join (select F_ShopNum from t_Shop where F_ShopTypeNum<>'001' and F_MClientNum in( select F_MClientNum from t_Shop where F_ShopNum='" + POS.Class.SysVar.sShopID + "')) as b  on  a.F_SendShop=b.F_ShopNum Where a.F_Cent >= " + dVIPCent + " and a.F_Flag = 1";
             }

@@ -86,8 +86,8 @@ namespace POS
             string strSQL;
             POS.Class.Base pbase = new POS.Class.Base();
             DataSet dsVIPWake;
-            string sDate = "";
-            double endDate;
+            string sVIPDateNum = "";
+            double dVIPDateNum;
 
             // A failed or empty parameter read falls through to the 10-day default.
             try
@@ -99,18 +99,18 @@ namespace POS
                     ds = myBaseZX.GetDs("select FVIPDateNum from t_PosParm");
                 if (ds != null)
                     if (ds.Tables[0].Rows.Count > 0)
-                        sDate = ds.Tables[0].Rows[0]["FVIPDateNum"].ToString();
+                        sVIPDateNum = ds.Tables[0].Rows[0]["FVIPDateNum"].ToString();
             }
             catch { }
             // An empty FVIPDateNum gives a 10-day window. With 10, members whose end date falls
             // between now and 10 days from now are counted.
-            if (sDate.Length == 0)
-                endDate = 10;
+            if (sVIPDateNum.Length == 0)
+                dVIPDateNum = 10;
             else
-                endDate = Convert.ToDouble(sDate);
+                dVIPDateNum = Convert.ToDouble(sVIPDateNum);
 
             DateTime beginDate = SysVar.GetDateTime();
-            DateTime lastDate = beginDate.AddDays(endDate);
+            DateTime lastDate = beginDate.AddDays(dVIPDateNum);
 
             string selectOneShop = SysVar.IniReadValue("System", "selectOneShop", SysVar.sPath + "Set.INI");
             // When selectOneShop is 1 and iVersionFlag is not 0, the count covers members sent by
