@@ -122,7 +122,7 @@ namespace POS
                     if (POS.Class.SysVar.iMulti_Lan == 1)
                         itm.Value = POS.Class.BaseClass.ToZh_Hk("你有" + iNum.ToString() + "张调拔单未入库！！");
                     else
-                        itm.Value = ("你有" + iNum.ToString() + "张调拔单未入库！！");
+                        itm.Value = "你有" + iNum.ToString() + "张调拔单未入库！！";
 
                     itm.ImageIndex = 0;
                     lbStandBy.Items.Add(itm);
@@ -154,7 +154,7 @@ namespace POS
                     if (POS.Class.SysVar.iMulti_Lan == 1)
                         itm.Value = POS.Class.BaseClass.ToZh_Hk("本店还剩" + iNum.ToString() + "张调出单未完成收货！！");
                     else
-                        itm.Value = ("本店还剩" + iNum.ToString() + "张调出单未完成收货！！");
+                        itm.Value = "本店还剩" + iNum.ToString() + "张调出单未完成收货！！";
 
                     itm.ImageIndex = 0;
                     lbStandBy.Items.Add(itm);
@@ -199,7 +199,7 @@ namespace POS
                         if (POS.Class.SysVar.iMulti_Lan == 1)
                             itm.Value = POS.Class.BaseClass.ToZh_Hk("你有" + iNum.ToString() + "张配送通知单待确认！！");
                         else
-                            itm.Value = ("你有" + iNum.ToString() + "张配送通知单待确认！！");
+                            itm.Value = "你有" + iNum.ToString() + "张配送通知单待确认！！";
 
                         itm.ImageIndex = 0;
                         lbStandBy.Items.Add(itm);
@@ -247,7 +247,7 @@ namespace POS
                     if (POS.Class.SysVar.iMulti_Lan == 1)
                         itm.Value = POS.Class.BaseClass.ToZh_Hk("你有" + iNum.ToString() + "张配送申请单未生成配送通知单！！");
                     else
-                        itm.Value = ("你有" + iNum.ToString() + "张配送申请单未生成配送通知单！！");
+                        itm.Value = "你有" + iNum.ToString() + "张配送申请单未生成配送通知单！！";
 
                     itm.ImageIndex = 0;
                     lbStandBy.Items.Add(itm);
@@ -372,7 +372,7 @@ namespace POS
                     if (POS.Class.SysVar.iMulti_Lan == 1)
                         itm.Value = POS.Class.BaseClass.ToZh_Hk("你有" + iNum.ToString() + "个会员即将生日！！");
                     else
-                        itm.Value = ("你有" + iNum.ToString() + "个会员即将生日！！");
+                        itm.Value = "你有" + iNum.ToString() + "个会员即将生日！！";
 
                     itm.ImageIndex = 1;
                     lbStandBy.Items.Add(itm);
@@ -434,7 +434,7 @@ namespace POS
                     if (POS.Class.SysVar.iMulti_Lan == 1)
                         itm.Value = POS.Class.BaseClass.ToZh_Hk("你有" + iNum.ToString() + "個會員積分達到" + dVIPCent + "分！！"); //系统繁体
                     else
-                        itm.Value = ("你有" + iNum.ToString() + "个会员积分达到" + dVIPCent + "分！！");//原先简体
+                        itm.Value = "你有" + iNum.ToString() + "个会员积分达到" + dVIPCent + "分！！";//原先简体
                     
                     itm.ImageIndex = 1;
                     lbStandBy.Items.Add(itm);

@@ -56,7 +56,7 @@ namespace POS
                 dsExchangeOrder = pbase.GetDs(strSQL);
 
             // A null result, such as a failed query, adds no alert.
-            if ((dsExchangeOrder == null))
+            if (dsExchangeOrder == null)
                 return;
             if (dsExchangeOrder.Tables[0].Rows.Count > 0)
             {
@@ -130,7 +130,7 @@ namespace POS
             else
                 dsVIPWake = pbase.GetDs(strSQL);
 
-            if ((dsVIPWake == null))
+            if (dsVIPWake == null)
                 return;
             if (dsVIPWake.Tables[0].Rows.Count > 0)
             {
@@ -171,7 +171,7 @@ namespace POS
             else
                 ds = pbase.GetDs(strSQL);
             // A failed query keeps the box and the count shown before.
-            if ((ds == null))
+            if (ds == null)
                 return iOldMsgCount;
             meNotify.Text = "";
             int i = 0;
