@@ -18,7 +18,7 @@ namespace POS
             this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(frmMain));
             this.navBar = new DevExpress.XtraNavBar.NavBarControl();
-            this.navBarGroup1 = new DevExpress.XtraNavBar.NavBarGroup();
+            this.navPosManage = new DevExpress.XtraNavBar.NavBarGroup();
             this.navPriceChange = new DevExpress.XtraNavBar.NavBarItem();
             this.navRelief = new DevExpress.XtraNavBar.NavBarItem();
             this.navDayEnd = new DevExpress.XtraNavBar.NavBarItem();
@@ -36,7 +36,7 @@ namespace POS
             this.BarItmBackInput = new DevExpress.XtraNavBar.NavBarItem();
             this.navStockBack = new DevExpress.XtraNavBar.NavBarItem();
             this.navCostPriceDetail = new DevExpress.XtraNavBar.NavBarItem();
-            this.navBarGroup2 = new DevExpress.XtraNavBar.NavBarGroup();
+            this.navOtherBusiness = new DevExpress.XtraNavBar.NavBarGroup();
             this.navExchangeOrder = new DevExpress.XtraNavBar.NavBarItem();
             this.NavExchange = new DevExpress.XtraNavBar.NavBarItem();
             this.navAttemperEx = new DevExpress.XtraNavBar.NavBarItem();
@@ -71,7 +71,7 @@ namespace POS
             this.nvVIPInfoQuery = new DevExpress.XtraNavBar.NavBarItem();
             this.navBarVipCentQuery = new DevExpress.XtraNavBar.NavBarItem();
             this.BarItemVIPSellReport = new DevExpress.XtraNavBar.NavBarItem();
-            this.navBarGroup3 = new DevExpress.XtraNavBar.NavBarGroup();
+            this.navPersonnel = new DevExpress.XtraNavBar.NavBarGroup();
             this.NavKQ = new DevExpress.XtraNavBar.NavBarItem();
             this.navEmpPsw = new DevExpress.XtraNavBar.NavBarItem();
             this.NavDutyReport = new DevExpress.XtraNavBar.NavBarItem();
@@ -96,7 +96,7 @@ namespace POS
             this.barMatchAccount = new DevExpress.XtraNavBar.NavBarItem();
             this.navClientAccountFH = new DevExpress.XtraNavBar.NavBarItem();
             this.navTargetAnly = new DevExpress.XtraNavBar.NavBarItem();
-            this.navBarGroup5 = new DevExpress.XtraNavBar.NavBarGroup();
+            this.navSystem = new DevExpress.XtraNavBar.NavBarGroup();
             this.navBarLocalSetting = new DevExpress.XtraNavBar.NavBarItem();
             this.navBarItemSetShopRight = new DevExpress.XtraNavBar.NavBarItem();
             this.navUpData = new DevExpress.XtraNavBar.NavBarItem();
@@ -179,7 +179,7 @@ namespace POS
             // 
             // navBar
             // 
-            this.navBar.ActiveGroup = this.navBarGroup1;
+            this.navBar.ActiveGroup = this.navPosManage;
             this.navBar.Appearance.Background.BackColor = global::System.Drawing.Color.FromArgb(((int)(((byte)(238)))), ((int)(((byte)(243)))), ((int)(((byte)(249)))));
             this.navBar.Appearance.Background.BackColor2 = global::System.Drawing.Color.FromArgb(((int)(((byte)(238)))), ((int)(((byte)(243)))), ((int)(((byte)(249)))));
             this.navBar.Appearance.Background.Options.UseBackColor = true;
@@ -192,15 +192,15 @@ namespace POS
             this.navBar.ContentButtonHint = null;
             this.navBar.Dock = global::System.Windows.Forms.DockStyle.Left;
             this.navBar.Groups.AddRange(new DevExpress.XtraNavBar.NavBarGroup[] {
-            this.navBarGroup1,
+            this.navPosManage,
             this.navStock,
-            this.navBarGroup2,
+            this.navOtherBusiness,
             this.navStoreCheck,
             this.navCheckOther,
             this.navVIP,
-            this.navBarGroup3,
+            this.navPersonnel,
             this.navReport,
-            this.navBarGroup5});
+            this.navSystem});
             this.navBar.Items.AddRange(new DevExpress.XtraNavBar.NavBarItem[] {
             this.NavPos,
             this.NavExchange,
@@ -297,12 +297,12 @@ namespace POS
             this.navBar.TabIndex = 0;
             this.navBar.Text = "导航图";
             // 
-            // navBarGroup1
+            // navPosManage
             // 
-            this.navBarGroup1.Appearance.Font = new global::System.Drawing.Font("Tahoma", 9F, global::System.Drawing.FontStyle.Regular, global::System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.navBarGroup1.Appearance.Options.UseFont = true;
-            this.navBarGroup1.Caption = "POS管理";
-            this.navBarGroup1.ItemLinks.AddRange(new DevExpress.XtraNavBar.NavBarItemLink[] {
+            this.navPosManage.Appearance.Font = new global::System.Drawing.Font("Tahoma", 9F, global::System.Drawing.FontStyle.Regular, global::System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.navPosManage.Appearance.Options.UseFont = true;
+            this.navPosManage.Caption = "POS管理";
+            this.navPosManage.ItemLinks.AddRange(new DevExpress.XtraNavBar.NavBarItemLink[] {
             new DevExpress.XtraNavBar.NavBarItemLink(this.NavPos),
             new DevExpress.XtraNavBar.NavBarItemLink(this.navPriceChange),
             new DevExpress.XtraNavBar.NavBarItemLink(this.navRelief),
@@ -314,8 +314,8 @@ namespace POS
             new DevExpress.XtraNavBar.NavBarItemLink(this.NavPayInInfo),
             new DevExpress.XtraNavBar.NavBarItemLink(this.navPayInInfoReport),
             new DevExpress.XtraNavBar.NavBarItemLink(this.navPosDelete)});
-            this.navBarGroup1.Name = "navBarGroup1";
-            this.navBarGroup1.SmallImage = global::POS.Properties.Resources.Group;
+            this.navPosManage.Name = "navBarGroup1";
+            this.navPosManage.SmallImage = global::POS.Properties.Resources.Group;
             // 
             // navPriceChange
             // 
@@ -456,12 +456,12 @@ namespace POS
             this.navCostPriceDetail.SmallImage = global::POS.Properties.Resources.navAttemperReport_SmallImage;
             this.navCostPriceDetail.LinkClicked += new DevExpress.XtraNavBar.NavBarLinkEventHandler(this.navCostPriceDetail_LinkClicked);
             // 
-            // navBarGroup2
+            // navOtherBusiness
             // 
-            this.navBarGroup2.Appearance.Font = new global::System.Drawing.Font("Tahoma", 9F, global::System.Drawing.FontStyle.Regular, global::System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.navBarGroup2.Appearance.Options.UseFont = true;
-            this.navBarGroup2.Caption = "其它业务";
-            this.navBarGroup2.ItemLinks.AddRange(new DevExpress.XtraNavBar.NavBarItemLink[] {
+            this.navOtherBusiness.Appearance.Font = new global::System.Drawing.Font("Tahoma", 9F, global::System.Drawing.FontStyle.Regular, global::System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.navOtherBusiness.Appearance.Options.UseFont = true;
+            this.navOtherBusiness.Caption = "其它业务";
+            this.navOtherBusiness.ItemLinks.AddRange(new DevExpress.XtraNavBar.NavBarItemLink[] {
             new DevExpress.XtraNavBar.NavBarItemLink(this.navExchangeOrder),
             new DevExpress.XtraNavBar.NavBarItemLink(this.NavExchange),
             new DevExpress.XtraNavBar.NavBarItemLink(this.navAttemperEx),
@@ -472,8 +472,8 @@ namespace POS
             new DevExpress.XtraNavBar.NavBarItemLink(this.navAttemperReport),
             new DevExpress.XtraNavBar.NavBarItemLink(this.navRecoupReport),
             new DevExpress.XtraNavBar.NavBarItemLink(this.navShopExchageGoods)});
-            this.navBarGroup2.Name = "navBarGroup2";
-            this.navBarGroup2.SmallImage = global::POS.Properties.Resources.Group;
+            this.navOtherBusiness.Name = "navBarGroup2";
+            this.navOtherBusiness.SmallImage = global::POS.Properties.Resources.Group;
             // 
             // navExchangeOrder
             // 
@@ -768,17 +768,17 @@ namespace POS
             this.BarItemVIPSellReport.SmallImage = global::POS.Properties.Resources.navAttemperReport_SmallImage;
             this.BarItemVIPSellReport.LinkClicked += new DevExpress.XtraNavBar.NavBarLinkEventHandler(this.BarItemVIPSellReport_LinkClicked);
             // 
-            // navBarGroup3
+            // navPersonnel
             // 
-            this.navBarGroup3.Appearance.Font = new global::System.Drawing.Font("Tahoma", 9F, global::System.Drawing.FontStyle.Regular, global::System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.navBarGroup3.Appearance.Options.UseFont = true;
-            this.navBarGroup3.Caption = "人事考勤";
-            this.navBarGroup3.ItemLinks.AddRange(new DevExpress.XtraNavBar.NavBarItemLink[] {
+            this.navPersonnel.Appearance.Font = new global::System.Drawing.Font("Tahoma", 9F, global::System.Drawing.FontStyle.Regular, global::System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.navPersonnel.Appearance.Options.UseFont = true;
+            this.navPersonnel.Caption = "人事考勤";
+            this.navPersonnel.ItemLinks.AddRange(new DevExpress.XtraNavBar.NavBarItemLink[] {
             new DevExpress.XtraNavBar.NavBarItemLink(this.NavKQ),
             new DevExpress.XtraNavBar.NavBarItemLink(this.navEmpPsw),
             new DevExpress.XtraNavBar.NavBarItemLink(this.NavDutyReport)});
-            this.navBarGroup3.Name = "navBarGroup3";
-            this.navBarGroup3.SmallImage = global::POS.Properties.Resources.Group;
+            this.navPersonnel.Name = "navBarGroup3";
+            this.navPersonnel.SmallImage = global::POS.Properties.Resources.Group;
             // 
             // NavKQ
             // 
@@ -993,12 +993,12 @@ namespace POS
             this.navTargetAnly.SmallImage = global::POS.Properties.Resources.navAttemperReport_SmallImage;
             this.navTargetAnly.LinkClicked += new DevExpress.XtraNavBar.NavBarLinkEventHandler(this.navTargetAnly_LinkClicked);
             // 
-            // navBarGroup5
+            // navSystem
             // 
-            this.navBarGroup5.Appearance.Font = new global::System.Drawing.Font("Tahoma", 9F, global::System.Drawing.FontStyle.Regular, global::System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.navBarGroup5.Appearance.Options.UseFont = true;
-            this.navBarGroup5.Caption = "系统管理";
-            this.navBarGroup5.ItemLinks.AddRange(new DevExpress.XtraNavBar.NavBarItemLink[] {
+            this.navSystem.Appearance.Font = new global::System.Drawing.Font("Tahoma", 9F, global::System.Drawing.FontStyle.Regular, global::System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.navSystem.Appearance.Options.UseFont = true;
+            this.navSystem.Caption = "系统管理";
+            this.navSystem.ItemLinks.AddRange(new DevExpress.XtraNavBar.NavBarItemLink[] {
             new DevExpress.XtraNavBar.NavBarItemLink(this.navBarLocalSetting),
             new DevExpress.XtraNavBar.NavBarItemLink(this.navBarItemSetShopRight),
             new DevExpress.XtraNavBar.NavBarItemLink(this.navUpData),
@@ -1012,8 +1012,8 @@ namespace POS
             new DevExpress.XtraNavBar.NavBarItemLink(this.navAccessDel),
             new DevExpress.XtraNavBar.NavBarItemLink(this.navAbout),
             new DevExpress.XtraNavBar.NavBarItemLink(this.NavExit)});
-            this.navBarGroup5.Name = "navBarGroup5";
-            this.navBarGroup5.SmallImage = global::POS.Properties.Resources.Group;
+            this.navSystem.Name = "navBarGroup5";
+            this.navSystem.SmallImage = global::POS.Properties.Resources.Group;
             // 
             // navBarLocalSetting
             // 

@@ -446,7 +446,7 @@ namespace POS
         private System.IO.Ports.SerialPort serialPort1;
         private System.Windows.Forms.NotifyIcon notifyIcon1;
         #region 相关控件申明
-        private DevExpress.XtraNavBar.NavBarGroup navBarGroup1;
+        private DevExpress.XtraNavBar.NavBarGroup navPosManage;
         private DevExpress.XtraBars.BarManager barManager;
         private DevExpress.XtraBars.Bar bar1;
         private DevExpress.XtraBars.Bar bar3;
@@ -454,8 +454,8 @@ namespace POS
         private DevExpress.XtraBars.BarDockControl barDockControlBottom;
         private DevExpress.XtraBars.BarDockControl barDockControlLeft;
         private DevExpress.XtraBars.BarDockControl barDockControlRight;
-        private DevExpress.XtraNavBar.NavBarGroup navBarGroup2;
-        private DevExpress.XtraNavBar.NavBarGroup navBarGroup3;
+        private DevExpress.XtraNavBar.NavBarGroup navOtherBusiness;
+        private DevExpress.XtraNavBar.NavBarGroup navPersonnel;
         private DevExpress.XtraNavBar.NavBarGroup navReport;
         private DevExpress.XtraNavBar.NavBarItem NavPos;
         private DevExpress.XtraNavBar.NavBarItem NavExchange;
@@ -475,7 +475,7 @@ namespace POS
         private DevExpress.XtraNavBar.NavBarItem NavStorageInfo;
         private DevExpress.XtraNavBar.NavBarItem NavBarCode;
         private System.Windows.Forms.ImageList imageList;
-        private DevExpress.XtraNavBar.NavBarGroup navBarGroup5;
+        private DevExpress.XtraNavBar.NavBarGroup navSystem;
         private DevExpress.XtraNavBar.NavBarItem NavModePsw;
         private DevExpress.XtraNavBar.NavBarItem NavReLogin;
         private DevExpress.XtraNavBar.NavBarItem NavExit;

@@ -218,13 +218,13 @@ namespace POS
             // offline and hides these groups and items.
             if (SysVar.iConnect == 0)
             {
-                navBarGroup2.Visible = true;
+                navOtherBusiness.Visible = true;
                 navStoreCheck.Visible = true;
                 navVIP.Visible = true;
-                navBarGroup3.Visible = true;
-                // Editions 101 and 102 never show navBarGroup3, even online.
+                navPersonnel.Visible = true;
+                // Editions 101 and 102 never show navPersonnel, even online.
                 if (SysVar.strSysSchemeNum == "101" || SysVar.strSysSchemeNum == "102")
-                    navBarGroup3.Visible = false;
+                    navPersonnel.Visible = false;
                 NavModePsw.Visible = true;
                 NavBarCode.Visible = true;
                 navStock.Visible = true;
@@ -238,10 +238,10 @@ namespace POS
             }
             else
             {
-                navBarGroup2.Visible = false;
+                navOtherBusiness.Visible = false;
                 navStoreCheck.Visible = false;
                 navVIP.Visible = false;
-                navBarGroup3.Visible = false;
+                navPersonnel.Visible = false;
                 NavModePsw.Visible = false;
                 NavBarCode.Visible = false;
                 navStock.Visible = false;
@@ -299,7 +299,7 @@ namespace POS
             this.BeginInvoke(new BeginInvokeDelegate(StandBy));
 
             POS.Class.PosClass.DoLocalSet();
-            navBar.ActiveGroup = navBarGroup1;
+            navBar.ActiveGroup = navPosManage;
 
             //判断是否有锁定的VIP
             if (SysVar.iConnect == 0)
@@ -347,7 +347,7 @@ namespace POS
             // Editions 101 and 102 hide the chain-level items; 102 hides a further set on top.
             if (SysVar.strSysSchemeNum == "101" || SysVar.strSysSchemeNum == "102")
             {
-                navBarGroup3.Visible = false;
+                navPersonnel.Visible = false;
                 navBeginCheck.Visible = false;
                 navEndCheck.Visible = false;
                 navParmSale.Visible = false;

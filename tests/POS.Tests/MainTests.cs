@@ -68,11 +68,11 @@ namespace POS.Tests
                 Assert.EndsWith("※连锁版(自营店)※", f.Text);
                 Assert.Equal("状态:联机模式", Status(f));
                 Assert.Equal("用户:" + SysVar.sUName, Ui.Get<BarStaticItem>(f, "brUser").Caption);
-                Assert.True(Ui.Get<NavBarGroup>(f, "navBarGroup3").Visible && Ui.Get<NavBarItem>(f, "navCostPriceDetail").Visible);
+                Assert.True(Ui.Get<NavBarGroup>(f, "navPersonnel").Visible && Ui.Get<NavBarItem>(f, "navCostPriceDetail").Visible);
                 SysVar.strSysSchemeNum = "101";
                 Run(() => Ui.Call(f, "frmMain_Load", null, null));
                 Assert.Contains("标准版", f.Text);
-                Assert.False(Ui.Get<NavBarGroup>(f, "navBarGroup3").Visible);
+                Assert.False(Ui.Get<NavBarGroup>(f, "navPersonnel").Visible);
             }
             finally { SysVar.strSysSchemeNum = scheme; Close(f); }
 
