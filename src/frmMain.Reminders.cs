@@ -38,8 +38,6 @@ namespace POS
             frmMsg.SelectClick += new EventHandler(SelectClick);
         }
 
-        #region Windows 窗体设计器
-
         /// <summary>
         /// 初始化皮肤
         /// </summary>
@@ -596,7 +594,6 @@ namespace POS
         private DevExpress.XtraNavBar.NavBarItem BarItmBackInput;
         private DevExpress.XtraNavBar.NavBarItem navChangeVipTypeCent;
 
-        #endregion
         #endregion
     
     }
