@@ -56,7 +56,7 @@ namespace POS
                 dsExchangeOrder = pbase.GetDs(strSQL);
 
             // A null result, such as a failed query, adds no alert.
-            if ((dsExchangeOrder == null))
+            if (dsExchangeOrder == null)
                 return;
             if (dsExchangeOrder.Tables[0].Rows.Count > 0)
             {
@@ -73,7 +73,7 @@ namespace POS
 
                     // Image 0 marks delivery-request alerts; member alerts use image 1.
                     o_OrderItem.ImageIndex = 0;
-                    navPromSaleInfo.Items.Add(o_OrderItem);
+                    lbStandBy.Items.Add(o_OrderItem);
                 }
             }
             dsExchangeOrder.Dispose();
@@ -86,8 +86,8 @@ namespace POS
             string strSQL;
             POS.Class.Base pbase = new POS.Class.Base();
             DataSet dsVIPWake;
-            string sDate = "";
-            double endDate;
+            string sVIPDateNum = "";
+            double dVIPDateNum;
 
             // A failed or empty parameter read falls through to the 10-day default.
             try
@@ -99,18 +99,18 @@ namespace POS
                     ds = myBaseZX.GetDs("select FVIPDateNum from t_PosParm");
                 if (ds != null)
                     if (ds.Tables[0].Rows.Count > 0)
-                        sDate = ds.Tables[0].Rows[0]["FVIPDateNum"].ToString();
+                        sVIPDateNum = ds.Tables[0].Rows[0]["FVIPDateNum"].ToString();
             }
             catch { }
             // An empty FVIPDateNum gives a 10-day window. With 10, members whose end date falls
             // between now and 10 days from now are counted.
-            if (sDate.Length == 0)
-                endDate = 10;
+            if (sVIPDateNum.Length == 0)
+                dVIPDateNum = 10;
             else
-                endDate = Convert.ToDouble(sDate);
+                dVIPDateNum = Convert.ToDouble(sVIPDateNum);
 
             DateTime beginDate = SysVar.GetDateTime();
-            DateTime lastDate = beginDate.AddDays(endDate);
+            DateTime lastDate = beginDate.AddDays(dVIPDateNum);
 
             string selectOneShop = SysVar.IniReadValue("System", "selectOneShop", SysVar.sPath + "Set.INI");
             // When selectOneShop is 1 and iVersionFlag is not 0, the count covers members sent by
@@ -130,7 +130,7 @@ namespace POS
             else
                 dsVIPWake = pbase.GetDs(strSQL);
 
-            if ((dsVIPWake == null))
+            if (dsVIPWake == null)
                 return;
             if (dsVIPWake.Tables[0].Rows.Count > 0)
             {
@@ -147,7 +147,7 @@ namespace POS
 
                     // Image 1 marks expiring-member alerts.
                     o_VIPWake.ImageIndex = 1;
-                    navPromSaleInfo.Items.Add(o_VIPWake);
+                    lbStandBy.Items.Add(o_VIPWake);
                 }
             }
             dsVIPWake.Dispose();
@@ -171,7 +171,7 @@ namespace POS
             else
                 ds = pbase.GetDs(strSQL);
             // A failed query keeps the box and the count shown before.
-            if ((ds == null))
+            if (ds == null)
                 return iOldMsgCount;
             meNotify.Text = "";
             int i = 0;
@@ -218,13 +218,13 @@ namespace POS
             // offline and hides these groups and items.
             if (SysVar.iConnect == 0)
             {
-                navBarGroup2.Visible = true;
+                navOtherBusiness.Visible = true;
                 navStoreCheck.Visible = true;
                 navVIP.Visible = true;
-                navBarGroup3.Visible = true;
-                // Editions 101 and 102 never show navBarGroup3, even online.
+                navPersonnel.Visible = true;
+                // Editions 101 and 102 never show navPersonnel, even online.
                 if (SysVar.strSysSchemeNum == "101" || SysVar.strSysSchemeNum == "102")
-                    navBarGroup3.Visible = false;
+                    navPersonnel.Visible = false;
                 NavModePsw.Visible = true;
                 NavBarCode.Visible = true;
                 navStock.Visible = true;
@@ -238,10 +238,10 @@ namespace POS
             }
             else
             {
-                navBarGroup2.Visible = false;
+                navOtherBusiness.Visible = false;
                 navStoreCheck.Visible = false;
                 navVIP.Visible = false;
-                navBarGroup3.Visible = false;
+                navPersonnel.Visible = false;
                 NavModePsw.Visible = false;
                 NavBarCode.Visible = false;
                 navStock.Visible = false;
@@ -299,7 +299,7 @@ namespace POS
             this.BeginInvoke(new BeginInvokeDelegate(StandBy));
 
             POS.Class.PosClass.DoLocalSet();
-            navBar.ActiveGroup = navBarGroup1;
+            navBar.ActiveGroup = navPosManage;
 
             //判断是否有锁定的VIP
             if (SysVar.iConnect == 0)
@@ -347,14 +347,14 @@ namespace POS
             // Editions 101 and 102 hide the chain-level items; 102 hides a further set on top.
             if (SysVar.strSysSchemeNum == "101" || SysVar.strSysSchemeNum == "102")
             {
-                navBarGroup3.Visible = false;
+                navPersonnel.Visible = false;
                 navBeginCheck.Visible = false;
                 navEndCheck.Visible = false;
                 navParmSale.Visible = false;
                 navEmpInfo.Visible = false;
                 //销售折扣分析
                 nvGoodsAnalyseEx.Visible = false;
-                navBarItem3.Visible = false;
+                navPromSaleReport.Visible = false;
                 //营业员销售计划达成率
                 navTargetAnly.Visible = false;
                 navStockPay.Visible = false;
@@ -370,7 +370,7 @@ namespace POS
                     navCheckInput1.Visible = false;
                     navComCheck.Visible = false;  //盘点比较
                     navVIPFill.Visible = false;
-                    navBarItem2.Visible = false;
+                    navVIPFillRecord.Visible = false;
                 }
             }
             else
@@ -667,7 +667,7 @@ namespace POS
             f.Dispose();
         }
 
-        private void simpleButton1_Click(object sender, System.EventArgs e)
+        private void btnRefreshStandBy_Click(object sender, System.EventArgs e)
         {
             SysClass psys = new SysClass();
             // The progress form is shown and painted with Update before SynData2 blocks the UI

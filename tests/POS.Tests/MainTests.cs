@@ -68,11 +68,11 @@ namespace POS.Tests
                 Assert.EndsWith("※连锁版(自营店)※", f.Text);
                 Assert.Equal("状态:联机模式", Status(f));
                 Assert.Equal("用户:" + SysVar.sUName, Ui.Get<BarStaticItem>(f, "brUser").Caption);
-                Assert.True(Ui.Get<NavBarGroup>(f, "navBarGroup3").Visible && Ui.Get<NavBarItem>(f, "navCostPriceDetail").Visible);
+                Assert.True(Ui.Get<NavBarGroup>(f, "navPersonnel").Visible && Ui.Get<NavBarItem>(f, "navCostPriceDetail").Visible);
                 SysVar.strSysSchemeNum = "101";
                 Run(() => Ui.Call(f, "frmMain_Load", null, null));
                 Assert.Contains("标准版", f.Text);
-                Assert.False(Ui.Get<NavBarGroup>(f, "navBarGroup3").Visible);
+                Assert.False(Ui.Get<NavBarGroup>(f, "navPersonnel").Visible);
             }
             finally { SysVar.strSysSchemeNum = scheme; Close(f); }
 
@@ -121,7 +121,7 @@ namespace POS.Tests
             frmMain f = Open();
             try
             {
-                ImageListBoxControl lb = Ui.Get<ImageListBoxControl>(f, "navPromSaleInfo");
+                ImageListBoxControl lb = Ui.Get<ImageListBoxControl>(f, "lbStandBy");
                 Ui.Call(f, "StandBy");
                 string[] items = lb.Items.Cast<object>().Select(o => o.ToString()).ToArray();
                 Assert.Equal(8, items.Length);
@@ -260,15 +260,15 @@ namespace POS.Tests
         public void RefreshHelpAndExitPrompt()
         {
             frmMain f = Open();
-            Ui.Get<ImageListBoxControl>(f, "navPromSaleInfo").Items.Clear();
-            Assert.Empty(Run(() => Ui.Call(f, "simpleButton1_Click", null, null)));
-            Assert.NotEqual(0, Ui.Get<ImageListBoxControl>(f, "navPromSaleInfo").Items.Count);
+            Ui.Get<ImageListBoxControl>(f, "lbStandBy").Items.Clear();
+            Assert.Empty(Run(() => Ui.Call(f, "btnRefreshStandBy_Click", null, null)));
+            Assert.NotEqual(0, Ui.Get<ImageListBoxControl>(f, "lbStandBy").Items.Count);
             Assert.Contains("frmHelpMe", Run(() => Ui.Key(f, Keys.F1)));
-            Run(() => Ui.Call(f, "barButtonItem2_ItemClick", null, null));
+            Run(() => Ui.Call(f, "barHelpTopics_ItemClick", null, null));
 
             Assert.Contains("真的退出本系统吗？", Run(() => Ui.Call(f, "NavExit_LinkClicked", null, null), Ui.No));
             Assert.True(f.Visible);
-            Run(() => Ui.Call(f, "barButtonItem4_ItemClick", null, null), Ui.Yes);
+            Run(() => Ui.Call(f, "barExit_ItemClick", null, null), Ui.Yes);
             Assert.True(f.IsDisposed || !f.Visible);
             f.Dispose();
         }

@@ -52,9 +52,9 @@ namespace POS.Tests
         }
 
         [Theory]
-        [InlineData("navBarItem2_LinkClicked")]       // 充值卡报表
+        [InlineData("navVIPFillRecord_LinkClicked")]       // 充值卡报表
         [InlineData("navEmpInfo_LinkClicked")]        // 员工提成报表
-        [InlineData("navBarItem5_LinkClicked")]       // 成交指数分析
+        [InlineData("navBuyInfoRpt_LinkClicked")]       // 成交指数分析
         [InlineData("navPayInInfoReport_LinkClicked")]
         [InlineData("navPosDateEndSms_LinkClicked")]
         [InlineData("navcbSell_LinkClicked")]
@@ -64,7 +64,7 @@ namespace POS.Tests
         [InlineData("NavStorageInfo_LinkClicked")]    // 库存查询
         [InlineData("navStoreInOut_LinkClicked")]     // 仓库流水帐
         [InlineData("navReliefReport_LinkClicked")]
-        [InlineData("navBarItem3_LinkClicked")]       // 货品促销情况表
+        [InlineData("navPromSaleReport_LinkClicked")]       // 货品促销情况表
         [InlineData("navStockRptAge_LinkClicked")]
         [InlineData("navTargetAnly_LinkClicked")]
         [InlineData("navPosDelete_LinkClicked")]      // 前台作废单
@@ -115,7 +115,7 @@ namespace POS.Tests
                     using (frmMain m = Session.Main())
                     {
                         m.StandBy();
-                        string[] items = G<ImageListBoxControl>(m, "navPromSaleInfo").Items.Cast<object>().Select(o => o.ToString()).ToArray();
+                        string[] items = G<ImageListBoxControl>(m, "lbStandBy").Items.Cast<object>().Select(o => o.ToString()).ToArray();
                         foreach (var r in new[] { new[] { "nvVIPInfoQuery_LinkClicked", "会员即将到期" }, new[] { "navBirthdayReminder_LinkClicked", "会员即将生日" },
                             new[] { "navBarVipCentQuery_LinkClicked", "会员积分达到" + limit } })
                         {
@@ -133,7 +133,7 @@ namespace POS.Tests
                 using (frmMain m = Session.Main())
                 {
                     m.StandBy();
-                    Assert.DoesNotContain(G<ImageListBoxControl>(m, "navPromSaleInfo").Items.Cast<object>(), o => o.ToString().Contains("积分"));
+                    Assert.DoesNotContain(G<ImageListBoxControl>(m, "lbStandBy").Items.Cast<object>(), o => o.ToString().Contains("积分"));
                 }
                 Ui u = Menu("navBarVipCentQuery_LinkClicked", Ui.Ok);
                 Assert.Equal(new[] { "你没有此功能权限！" }, u.Messages);

@@ -189,7 +189,7 @@ namespace POS
         private void lbStandBy_DoubleClick(object sender, System.EventArgs e)
         {
             if (SysVar.iConnect == 0)
-                ExeWake(navPromSaleInfo);
+                ExeWake(lbStandBy);
             else
                 POS.Class.BaseClass.YcMsg("请先联机,再操作！！");
         }
@@ -554,8 +554,8 @@ namespace POS
             // shop. This lookup runs before the right check, so even users without FCheckBegEnd
             // see the not-started message.
             string strSql = "select * from t_LockCheck where F_ShopNum = '" + (SysVar.sShopID ?? "").Replace("'", "''") + "'";
-            POS.Class.Base baseClass = new POS.Class.Base();
-            DataSet ds = baseClass.GetDs(strSql);
+            POS.Class.Base myBase = new POS.Class.Base();
+            DataSet ds = myBase.GetDs(strSql);
             if (ds.Tables[0].Rows.Count == 0)
             {
                 POS.Class.BaseClass.YcMsg("未设定开始盘点状态！");
@@ -681,7 +681,7 @@ namespace POS
             form.Dispose();
         }
 
-        private void barButtonItem1_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
+        private void barAbout_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
             navAbout_LinkClicked(null, null);
         }
@@ -709,7 +709,7 @@ namespace POS
         /// This toolbar button blocks offline use before opening the operator password form. The
         /// nav entry navEmpPsw calls EditEmpPsw with no connection check.
         /// </summary>
-        private void barButtonItem3_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
+        private void barEmpPsw_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
             if (SysVar.iConnect == 1)
             {
@@ -719,7 +719,7 @@ namespace POS
             EditEmpPsw();
         }
 
-        private void barButtonItem4_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
+        private void barExit_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
             this.Close();
         }
@@ -835,7 +835,7 @@ namespace POS
             form.Dispose();
         }
 
-        private void navBarItem2_LinkClicked(object sender, DevExpress.XtraNavBar.NavBarLinkEventArgs e)
+        private void navVIPFillRecord_LinkClicked(object sender, DevExpress.XtraNavBar.NavBarLinkEventArgs e)
         {
             SysClass sys = new SysClass();
             if (!sys.GetRight(SysVar.sUID, "FVIPFillRecord"))
